@@ -1,0 +1,46 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using RaldaNo;
+
+namespace DorsaLix
+{
+    /// <summary>
+    /// One typed entry of a contact, used for phones, e-mails, addresses, urls and custom fields
+    /// alike; Type tells them apart.
+    /// </summary>
+    public class CContactInfo : INotifyPropertyChanged
+    {
+        private string _key;
+        private string _label;
+        private EContactInfoType _type;
+        private string _value;
+        private string _rawValue;
+
+        private string _redList;
+        /// <summary>
+        /// EmitDefaultValue = false omits null strings and the enum's zero value when writing;
+        /// readers get defaults for absent members.
+        /// </summary>
+        [DataMember(EmitDefaultValue = false)]
+        public string Key { get { return _key; } set { _key = value; RaisePropertyChanged("Key"); } }
+        [DataMember(EmitDefaultValue = false)]
+        public string Label { get { return _label; } set { _label = value; RaisePropertyChanged("Label"); } }
+        [DataMember(EmitDefaultValue = false)]
+        public EContactInfoType Type { get { return _type; } set { _type = value; RaisePropertyChanged("Type"); } }
+        [DataMember(EmitDefaultValue = false)]
+        public string Value { get { return _value; } set { _value = value; RaisePropertyChanged("Value"); } }
+        [DataMember(EmitDefaultValue = false)]
+        public string RawValue { get { return _rawValue; } set { _rawValue = value; RaisePropertyChanged("RawValue"); } }
+        [DataMember(EmitDefaultValue = false)]
+        public string RedList { get { return _redList; } set { _redList = value; RaisePropertyChanged("RedList"); } }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Agent presence states, numbered from zero in declaration order.
+    /// </summary>
+    public enum EPresenceAgent
+    {
+        AgentBusy,
+        LoggedOff,
+        LoggedOn,
+        NotReady,
+        Ready,
+        WorkingAfterCall
+    }
+}

@@ -1,0 +1,15 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Ring tone to play; none is the zero default.
+    /// </summary>
+    public enum ERingTone
+    {
+        none,
+        deliveredIn,
+        deliveredOut,
+        held,
+        busy,
+        endcall
+    }
+}

@@ -1,0 +1,11 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Call event that starts a script; default DELIVERED_IN.
+    /// </summary>
+    public enum EScriptStartEvent
+    {
+        DELIVERED_IN,
+        DELIVERED_OUT
+    }
+}

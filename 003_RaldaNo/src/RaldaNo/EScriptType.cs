@@ -1,0 +1,13 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// How a script runs; NONE is last, not zero.
+    /// </summary>
+    public enum EScriptType
+    {
+        HTTP,
+        EXE,
+        DLL,
+        NONE
+    }
+}

@@ -1,0 +1,15 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Values are version times a thousand, so 4.2 is 4200.
+    /// </summary>
+    public enum ESystemVersion
+    {
+        TWSv4 = 4000,
+        TWSv41 = 4100,
+        TWSv42 = 4200,
+        TWSv43 = 4300,
+        TWSv5 = 5000,
+        TWSv52 = 5200
+    }
+}

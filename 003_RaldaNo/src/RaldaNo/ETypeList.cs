@@ -1,0 +1,14 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// List kinds; NORMAL is the zero default.
+    /// </summary>
+    public enum ETypeList
+    {
+        NORMAL,
+        ALLCONTACTS,
+        RELATIONSCALLS,
+        STATS,
+        USERS
+    }
+}

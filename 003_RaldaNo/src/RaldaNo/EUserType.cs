@@ -1,0 +1,11 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// User kind; USER is the zero default.
+    /// </summary>
+    public enum EUserType
+    {
+        USER,
+        APPADMIN
+    }
+}

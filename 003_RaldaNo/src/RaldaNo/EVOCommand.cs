@@ -1,0 +1,11 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Command with two values; start is the zero default.
+    /// </summary>
+    public enum EVOCommand
+    {
+        start,
+        stop
+    }
+}

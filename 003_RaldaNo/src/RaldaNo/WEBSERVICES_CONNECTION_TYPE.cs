@@ -1,0 +1,12 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Web service transport; HTTP is the zero default.
+    /// </summary>
+    public enum WEBSERVICES_CONNECTION_TYPE
+    {
+        HTTP,
+        TCP,
+        HTTPS
+    }
+}

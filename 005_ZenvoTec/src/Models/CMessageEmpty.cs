@@ -1,0 +1,15 @@
+using Database;
+
+namespace Models
+{
+    /// <summary>
+    /// Passes a null document, so IsMine throws here.
+    /// </summary>
+    public class CMessageEmpty : CMessageBase
+    {
+        public CMessageEmpty(CUser user)
+            : base(user, null)
+        {
+        }
+    }
+}

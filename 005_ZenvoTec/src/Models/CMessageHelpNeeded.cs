@@ -1,0 +1,15 @@
+using Database;
+
+namespace Models
+{
+    /// <summary>
+    /// Adds nothing to the base class; the type alone tells messages apart.
+    /// </summary>
+    public class CMessageHelpNeeded : CMessageBase
+    {
+        public CMessageHelpNeeded(CUser user, CDocument document)
+            : base(user, document)
+        {
+        }
+    }
+}

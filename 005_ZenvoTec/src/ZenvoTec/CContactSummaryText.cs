@@ -1,0 +1,19 @@
+using System.Windows.Input;
+using ZenvoTec.Interfaces;
+
+namespace ZenvoTec
+{
+    /// <summary>
+    /// A plain data holder with no change notification.
+    /// </summary>
+    public class CContactSummaryText : IContactSummary
+    {
+        public string Summary { get; set; }
+
+        public object Data { get; set; }
+
+        public ICommand CommandAction { get; set; }
+
+        public string SearchValue { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZenvoTec.Tools
+{
+	public static class CImageHelpers
+	{
+		public static void Resize(byte[] data){
+
+		}
+	}
+}

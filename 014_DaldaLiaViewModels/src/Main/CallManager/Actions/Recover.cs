@@ -1,0 +1,53 @@
+using Telvirex.TWS.GenericClass;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using TWS_Logger;
+using BrideNor;
+
+namespace DaldaLia.ViewModels.Main.CallManager.Actions
+{
+    /// <summary>
+    /// Recover
+    /// </summary>
+    internal class Recover : CActionCall
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public Recover(string value) : base(value)
+        {
+        }
+
+        /// <summary>
+        /// GoAsync
+        /// </summary>
+        public async override Task GoAsync(CGenericConnection genericConnection)
+        {
+            try
+            {
+                // recherche la conversation correspondante au connectionId
+                var currentConversation = ViewModelLocator.Instance.Main.Communications.AllConversations.FirstOrDefault(u => u.ConnectionId == genericConnection.m_connectionId);
+
+                // Recovering needs a second conversation on the same ccoId; without one, the
+                // request is never sent.
+                if (currentConversation is not null)
+                {
+                    // recherche une conversation dans la même ccoId et avec un autre connectionId que la conversation courante
+                    var otherConversation = ViewModelLocator.Instance.Main.Communications.AllConversations.FirstOrDefault(u => u.CcoId == currentConversation.CcoId && u.ConnectionId != genericConnection.m_connectionId);
+
+                    if (otherConversation is not null)
+                    {
+                        // Reconnect always goes to the web service, whatever the configured call
+                        // mode.
+                        await CWebServicesManager.Instance.Toolkit.TWS_ReconnectCallAsync(TokenGuid, genericConnection.m_connectionId, genericConnection.m_deviceNumber, otherConversation.ConnectionId, otherConversation.Participants[0].GenericConnection.m_deviceNumber);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                CLogger.Error(e);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace QuabeNor.Components.Base
+{
+    public class MyListBoxItem : ListBoxItem
+    {
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Windows.Controls;
+using System.Windows;
+using ZenvoTec;
+using GalaSoft.MvvmLight.Ioc;
+using ZenvoTec.Interfaces;
+using GalaSoft.MvvmLight.Command;
+using System.ComponentModel;
+using TWS_Logger;
+
+namespace QuabeNor.Contacts
+{  
+    /// <summary>
+	/// MyDisplayContactSummary component.
+	/// </summary>
+	public class MyDisplayContactSummary : Control
+    {
+        public static readonly DependencyProperty ContactProperty = DependencyProperty.RegisterAttached(
+			name: @"Contact",
+			propertyType: typeof(CContactExt),
+			ownerType: typeof(MyDisplayContactSummary));
+
+        public CContactExt Contact
+        {
+            get => (CContactExt)GetValue(ContactProperty);
+            set => SetValue(ContactProperty, value);
+        }
+
+        public static readonly DependencyProperty CommandCreateContactProperty = DependencyProperty.RegisterAttached(
+			name: @"CommandCreateContact",
+			propertyType: typeof(RelayCommand<string>),
+			ownerType: typeof(MyDisplayContactSummary),
+			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null));
+
+        public static readonly DependencyProperty CalendarMultiLineProperty = DependencyProperty.RegisterAttached(
+			name: @"CalendarMultiLine",
+			propertyType: typeof(bool),
+			ownerType: typeof(MyDisplayContactSummary),
+            new PropertyMetadata(defaultValue: true));
+        /// <summary>
+		/// Gets/sets the CommandCreateContact property.  
+		/// </summary>
+		public RelayCommand<string> CommandCreateContact
+        {
+            get => (RelayCommand<string>)GetValue(CommandCreateContactProperty);
+            // The command is stored only if the contact's owner may create contacts; otherwise
+            // null is stored. Contact must be set first, since a null Contact or OwnerUser makes
+            // this setter throw.
+            set => SetValue(CommandCreateContactProperty, isAuthorizedValue(value));
+        }
+        public bool CalendarMultiLine
+        {
+            get => (bool)GetValue(CalendarMultiLineProperty);
+            set => SetValue(CalendarMultiLineProperty, value);
+		}
+
+        Grid PART_layoutRoot;
+
+        #region Constructor and destructor
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MyDisplayContactSummary"/> class.
+        /// </summary>
+        public MyDisplayContactSummary()
+        {
+            Loaded += onLoaded;
+            Unloaded += onUnloaded;
+        }
+
+		~MyDisplayContactSummary()
+		{  
+		}
+
+		#endregion
+
+		#region event handlers
+
+		private void onUnloaded( object sender, RoutedEventArgs e )
+		{
+            if (Contact != null)
+            {
+                Contact.PropertyChanged -= onContactPropertyChanged;
+            }
+            // Clearing Contact drops the reference to the contact, so onLoaded will not subscribe
+            // again unless Contact is set anew.
+            Contact = null;
+            PART_layoutRoot = null;
+        }
+
+        private void onLoaded(object sender, RoutedEventArgs e)
+        {
+            if (Contact != null)
+            {
+                // Only the contact present at load time is subscribed; assigning a different
+                // Contact later does not move the handler.
+                Contact.PropertyChanged += onContactPropertyChanged;
+            }
+        }
+
+        void onContactPropertyChanged( object sender, PropertyChangedEventArgs e )
+        {
+            try
+            {
+                if (PART_layoutRoot != null)
+                { 
+                    if (e.PropertyName == nameof(Contact.PresenceTWS) || e.PropertyName == nameof(Contact.PresenceCALENDAR))
+                    {
+                        // The contact may raise PropertyChanged off the UI thread, so refreshing
+                        // the bindings is marshalled to the dispatcher.
+                        SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUi(() =>
+                        {
+                            // Checked again because the control can be unloaded between queuing
+                            // and running this callback.
+                            if (PART_layoutRoot != null)
+                            {
+                                foreach (FrameworkElement element in PART_layoutRoot.Children) 
+                                {
+                                    // Only the Visibility binding of each direct child of the root
+                                    // grid is re-read; nested elements and other bindings are left
+                                    // alone.
+                                    var visibility = element.GetBindingExpression(VisibilityProperty);
+                                    visibility?.UpdateTarget();
+                                }
+                            }
+                        });
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Errors are logged rather than rethrown so one failing handler does not break the
+                // contact's other listeners.
+                CLogger.Error(ex);
+            }
+        }
+
+        #endregion
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            
+            // The cast means a template part named PART_layoutRoot that is not a Grid throws here.
+            // A template without that part leaves the field null, and presence changes are then
+            // ignored.
+            PART_layoutRoot = (Grid)GetTemplateChild(@"PART_layoutRoot");
+        }
+
+        private object isAuthorizedValue(RelayCommand<string> value)
+        {
+            return Contact.OwnerUser.Authorizations.CanCreateContact
+                ? value : (RelayCommand<string>)null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RuntimeSupport
+{
+    internal class RuntimeCheck
+    {
+        private static bool detected;
+        internal static void Run()
+        {
+        }
+    }
+}

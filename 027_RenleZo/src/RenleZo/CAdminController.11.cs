@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+
+using RaldaNo;
+using TWS_Context;
+using DorsaLix;
+using TWS_Interfaces;
+using TWS_Logger;
+
+namespace RenleZo
+{
+  public partial class CAdminController : IAdminController
+  {
+
+    #region AdminUser
+    public CAdminUser[] GetAllAdminUsers()
+    {
+      CAdminUser[] list = null;
+      try
+      {
+        list = CContext.Database.Queryable<CAdminUser>().ToArray();
+
+        // Users with null CompaniesGuids are skipped here, but the loop below still calls Contains
+        // on them.
+        string[] customerGuids = list.Where(adminUser => adminUser.CompaniesGuids != null).SelectMany(adminUser => adminUser.CompaniesGuids).Distinct().ToArray();
+        // A single lookup for the distinct customer guids of all users replaces one query per
+        // user.
+        CMiniData[] customers = GetMiniData(EGuidType.Customer, customerGuids);
+        foreach (CAdminUser adminUser in list)
+        {
+          adminUser.CompaniesList = customers.Where(customer => adminUser.CompaniesGuids.Contains(customer.Guid)).ToList();
+        }
+
+      }
+      catch (Exception ex)
+      {
+
+        // Errors are only logged. The caller receives null, or the users loaded before the
+        // failure.
+        CLogger.Error(ex);
+      }
+
+      return list;
+    }
+
+    public CResult<CAdminUser> SaveAdminUser(CAdminUser adminUser)
+    {
+      CResult<CAdminUser> result = new CResult<CAdminUser>();
+      try
+      {
+        result = CContext.Database.Save(adminUser);
+        if (result.Result != null && result.Result.CompaniesGuids != null)
+          result.Result.CompaniesList = GetMiniData(EGuidType.Customer, result.Result.CompaniesGuids.ToArray()).ToList();
+      }
+      catch (Exception ex)
+      {
+        result.ErrorMessage = ex.Message;
+        CLogger.Error(ex);
+
+      }
+      return result;
+    }
+
+    public CResult DeleteAdminUsers(string[] guidsAdminUsers)
+    {
+      CResult result = new CResult();
+      try
+      {
+        result = CContext.Database.Delete<CAdminUser>(guidsAdminUsers);
+
+      }
+      catch (Exception ex)
+      {
+        result.ErrorMessage = ex.Message;
+        CLogger.Error(ex);
+
+      }
+      return result;
+    }
+    #endregion
+
+    #region Phone Queues
+
+    public CPhoneQueue[] GetPhoneQueuesByDomain(string guidDomain)
+    {
+      CPhoneQueue[] list = null;
+      try
+      {
+
+        list = CContext.Database.Queryable<CPhoneQueue>().Where(p => p.DomainGuid == guidDomain).ToArray();
+
+
+      }
+      catch (Exception ex)
+      {
+        CLogger.Error(ex);
+      }
+
+      // Returns null on failure and an empty array when the domain has no queues.
+      return list;
+    }
+
+    public CResult<CPhoneQueue> SavePhoneQueue(CPhoneQueue phoneQueue)
+    {
+      CResult<CPhoneQueue> result = new CResult<CPhoneQueue>();
+      try
+      {
+        if (String.IsNullOrEmpty(phoneQueue.DomainGuid))
+          throw new CTwsException("DomainGuid not set");
+
+        if (String.IsNullOrEmpty(phoneQueue.Name))
+          throw new CTwsException("Phone queue name is empty");
+
+        // A name must be unique per DomainGuid. The queue's own Guid is excluded so that re-saving
+        // an unchanged queue passes.
+        if (CContext.Database.Queryable<CPhoneQueue>()
+             .Where(p => p.Name == phoneQueue.Name && p.DomainGuid == phoneQueue.DomainGuid && p.Guid != phoneQueue.Guid).FirstOrDefault() != null)
+          throw new CTwsException("Phone queue name already exists in this company");
+
+        result= CContext.Database.Save(phoneQueue);
+        // The update is signalled before the bound group and the parameters are written. If a
+        // later step throws, listeners have already been told about a queue whose group or
+        // parameters may be incomplete.
+        if (result.Result != null)
+          CContext.Controllers.Update.SignalUpdate(result.WasNew ? EUpdateWhat.InsertPhoneQueue : EUpdateWhat.UpdatePhoneQueue, result.Result.Guid);
+        
+        // This runs even when result.Result is null. A failed Save therefore ends in the catch
+        // block through a null dereference, and ErrorMessage is overwritten.
+        SaveBoundGroup(result.Result.Guid, EGuidType.PhoneQueue, result.Result.Name, result.Result.DomainGuid).ThrowIfError();
+        if(result.Ok)
+        {
+          SaveQueueParametersPrimary(result.Result);
+          SaveQueueParametersSecondary(result.Result);
+        }
+      }
+      catch (Exception ex)
+      {
+        result.ErrorMessage = ex.Message;
+        CLogger.Error(ex);
+      }
+      return result;
+    }
+
+
+    #endregion
+
+    private void SaveQueueParametersPrimary(CPhoneQueue phoneQueue)
+    {
+      CParameter[] parameters = BuildQueueParameters("Default.PhoneQueue.", phoneQueue.Guid, phoneQueue.Name, true);
+
+      foreach (CParameter spm in parameters)
+      {
+        CContext.Controllers.Parameters.Save(spm);
+      }
+
+    }
+
+
+
+    private void SaveQueueParametersSecondary(CPhoneQueue phoneQueue)
+    {
+      CParameter[] parameters = BuildQueueParameters("Super.PhoneQueue.", phoneQueue.Guid, phoneQueue.Name, true);
+
+      foreach (CParameter spm in parameters)
+      {
+        CContext.Controllers.Parameters.Save(spm);
+      }
+
+    }
+
+    private CParameter[] BuildQueueParameters(string mask,string forGuid,string forName,bool createSecretsParameter)
+    {
+      List<CParameter> parameters = new List<CParameter>();
+      // Parameter names follow mask + "." + name + "." + guid. The masks already end in '.', so a
+      // queue "Sales Desk" with guid g yields "Default.PhoneQueue..Sales_Desk.g". Only spaces are
+      // replaced in the name.
+      String name = mask + "." + forName.Replace(' ', '_') + "." + forGuid;
+
+      // Existing parameters are matched by substring on the mask and the queue guid, not by the
+      // name. This lets a rename reuse the same rows instead of creating new ones.
+      CParameter[] existing = CContext.Database.Queryable<CParameter>().Where(p => p.Name.Contains(forGuid) && p.Name.Contains(mask)).ToArray();
+
+      // Reusing the Level 1 row keeps its Guid stable. The secret rows point to it through
+      // BaseOnGuid.
+      CParameter pm = existing.FirstOrDefault(p => p.Level == 1) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+      pm.Name = name;
+      pm.Category = "PhoneQueue";
+      pm.InstallType = EInstallType.Installation;
+      pm.ApplicationGuid = "Phone.Queue";
+      pm.Level = 1;
+      pm.Type = "STRING";
+      pm.ParameterType = EParameterType.ReadAndUse;
+      parameters.Add(pm);
+
+      if (createSecretsParameter)
+      {
+        // When a secret row already exists it is updated in place. DefaultValue is reset to empty
+        // on every save.
+        CParameter pm2 = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+        pm2.ApplicationGuid = "Phone.Queue";
+        pm2.Category = "PhoneQueue";
+        pm2.Name = name + ".MusicIntercept";
+        pm2.Type = "STRING";
+        pm2.Level = 0;
+        pm2.DefaultValue = String.Empty;
+        pm2.InstallType = EInstallType.Installation;
+        pm2.BaseOnGuid = pm.Guid;
+        pm2.ParameterType = EParameterType.Secret;
+        parameters.Add(pm2);
+
+        CParameter pm3 = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret2) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+        pm3.ApplicationGuid = "Phone.Queue";
+        pm3.Category = "PhoneQueue";
+        pm3.Name = name + ".MoxieRoutingDefinition";
+        pm3.Type = "STRING";
+        pm3.Level = 0;
+        pm3.DefaultValue = String.Empty;
+        pm3.InstallType = EInstallType.Installation;
+        pm3.BaseOnGuid = pm.Guid;
+        pm3.ParameterType = EParameterType.Secret2;
+        parameters.Add(pm3);
+      }
+      return parameters.ToArray();
+    }
+
+    private void DeleteQueueParameters(string[] guidsToDelete)
+    {
+      foreach (string s in guidsToDelete)
+      {
+        // Parameters are found by a substring of the queue guid in their name. This covers both
+        // the Default and the Super sets.
+        string[] parameterGuidsToDelete = CContext.Database.Queryable<CParameter>().Where(p => p.Name.Contains(s)).Select(p => p.Guid).ToArray();
+        string[] targetedParamterGuids = CContext.Database.Queryable<CTargetedParameter>().Where(tp => parameterGuidsToDelete.Contains(tp.ParameterGuid)).Select(t => t.Guid).ToArray();
+        // Targeted parameters that reference these parameters are deleted before the parameters
+        // themselves.
+        CContext.Database.Delete<CTargetedParameter>(targetedParamterGuids);
+        CContext.Database.Delete<CParameter>(parameterGuidsToDelete);
+      }
+    }
+
+
+
+    public CResult DeletePhoneQueues(string[] guidsPhoneQueues)
+    {
+      CResult result = new CResult();
+      try
+      {
+        // Authorizations are removed first, whether the queue is the subject or the target. This
+        // avoids leaving authorization rows that point at deleted queues.
+        string[] guids = CContext.Database.Queryable<CAuthorization>().Where(p => guidsPhoneQueues.Contains(p.GuidWhat) || guidsPhoneQueues.Contains(p.GuidWho))
+                          .Select(a => a.Guid).ToArray();
+        CContext.Controllers.Authorizations.DeleteAuthorizations(guids);
+
+        result = CContext.Database.Delete<CPhoneQueue>(guidsPhoneQueues);
+
+        // If the queue delete fails, the function stops before signalling, group removal or
+        // parameter cleanup.
+        result.ThrowIfError();
+        CContext.Controllers.Update.SignalUpdate(EUpdateWhat.DeletePhoneQueue,guidsPhoneQueues);
+
+        DeleteBoundGroups(guidsPhoneQueues, EGuidType.PhoneQueue).ThrowIfError();
+        DeleteQueueParameters(guidsPhoneQueues);
+      }
+      catch (Exception ex)
+      {
+        result.ErrorMessage = ex.Message;
+        CLogger.Error(ex);
+
+      }
+      return result;
+    }
+
+  }
+}

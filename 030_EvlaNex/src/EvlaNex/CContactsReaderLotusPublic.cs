@@ -1,0 +1,15 @@
+using Novell.Directory.Ldap;
+
+using SELDAREX_Context;
+using DorsaLix;
+
+using SELDAREX_Logger;
+namespace EvlaNex
+{
+    /// <summary>
+    /// Class that manage Lotus public contacts
+    /// </summary>
+    public class CContactsReaderLotusPublic : CContactsReaderLdap
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Telvirex.TWS.GenericClass {
+    /// <summary>
+    /// Description résumée de OnDeviceEventDelegate.
+    /// D)finit la signature de la procedure permettant d'envoyer des )v)nements CTI
+    /// en streaming ou en push.
+    /// </summary>
+    public delegate void OnDeviceEventDelegate(CGenericCCo[] ccos);
+}

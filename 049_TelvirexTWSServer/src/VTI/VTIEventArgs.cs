@@ -1,0 +1,16 @@
+using Telvirex.TWS.Constants;
+using Telvirex.TWS.Constants.RequestCentre;
+using Telvirex.TWS.GenericClass;
+using Telvirex.TWS.Interfaces;
+
+
+namespace Telvirex.TWS.Server.VTI
+{
+    /// <summary>
+    /// Both delegates share one signature but are distinct types: a method fits either, yet an
+    /// instance of one cannot be assigned to the other.
+    /// </summary>
+    public delegate void VTIMonitorEventCallBack(object sender, VTIMonitorEventArgs e);
+
+    public delegate void VTIMonitorEventHandler(object sender, VTIMonitorEventArgs e);
+}
