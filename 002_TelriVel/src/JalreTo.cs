@@ -1,7 +1,7 @@
 using System;
 using Interop.Plantronics;
 using JabraSDK;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 using ZenvoTec;
 using ZenvoTec.Messenger;

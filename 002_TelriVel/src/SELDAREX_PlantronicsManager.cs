@@ -1,6 +1,6 @@
 using System;
 using Interop.Plantronics;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 using ZenvoTec;
 using ZenvoTec.Enums;
@@ -127,11 +127,11 @@ namespace TelriVel
         /// </summary>
         private void _deviceListenerEvents_onHeadsetStateChanged(COMDeviceListenerEventArgs args)
         {
-            SELDAREX_Logger.CLogger.Info(args.DeviceEventType.ToString() + " - ");
+            TWS_Logger.CLogger.Info(args.DeviceEventType.ToString() + " - ");
 
             if (args.DeviceEventType == COMDeviceEventType.DeviceEventType_HeadsetStateChanged)
             {
-                SELDAREX_Logger.CLogger.Info("SELDAREX_PlantronicsManager()->onHeadsetStateChanged: {0}", args.HeadsetStateChange.ToString());
+                TWS_Logger.CLogger.Info("SELDAREX_PlantronicsManager()->onHeadsetStateChanged: {0}", args.HeadsetStateChange.ToString());
 
                 switch (args.HeadsetStateChange)
                 {
@@ -150,7 +150,7 @@ namespace TelriVel
                 }
             }
 
-            SELDAREX_Logger.CLogger.Info();
+            TWS_Logger.CLogger.Info();
         }
 
         #endregion Device Managment

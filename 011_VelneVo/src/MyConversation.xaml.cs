@@ -14,7 +14,7 @@ using QuabeNor.Xaml;
 using IxlaTec.Camera;
 using SELDAREX_Localizing;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Interfaces;

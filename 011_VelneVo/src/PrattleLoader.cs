@@ -13,7 +13,7 @@ using IxlaTec.Camera;
 using QuabeNor;
 using IxlaTec;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;

@@ -8,7 +8,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Threading;
 using QuabeNor;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using VelneVo.PrattleManager;
 using DaldaLia;

@@ -13,7 +13,7 @@ using QuabeNor.Contacts;
 using QuabeNor.Xaml;
 using QuabeNor.Xaml.MyMenu;
 using RaldaNo;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Localizing;
 using ZenvoTec;
 using ZenvoTec.Interfaces;

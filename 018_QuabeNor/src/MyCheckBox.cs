@@ -8,7 +8,7 @@ using System.Windows.Media;
 using QuabeNor.Theme;
 using QuabeNor.Theme.Intefaces;
 using SELDAREX_Localizing;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 

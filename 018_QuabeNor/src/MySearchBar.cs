@@ -12,7 +12,7 @@ using QuabeNor.Behavior;
 using QuabeNor.Xaml;
 using SELDAREX_Localizing;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
 using DaldaLia.ViewModels.Main;

@@ -7,7 +7,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Messenger;
 
 namespace QuabeNor

@@ -2,7 +2,7 @@ using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.Wpf;
 using System;
 using GalaSoft.MvvmLight.Ioc;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 using QuabeNor.Xaml;
 

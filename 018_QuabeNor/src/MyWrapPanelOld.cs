@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor
 {

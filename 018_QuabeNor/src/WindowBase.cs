@@ -20,7 +20,7 @@ using QuabeNor.Theme;
 using QuabeNor.Xaml;
 using QuabeNor.WindowsHook;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec.Display;
 using ZenvoTec.Enums;

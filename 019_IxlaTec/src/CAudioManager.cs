@@ -10,7 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;

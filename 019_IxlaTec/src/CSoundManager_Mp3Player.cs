@@ -6,7 +6,7 @@ using System.Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 

@@ -12,7 +12,7 @@ using RaldaNo;
 using DorsaLix;
 using TelveLia;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace ZalraTia
 {

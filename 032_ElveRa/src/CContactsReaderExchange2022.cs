@@ -12,7 +12,7 @@ using Microsoft.Graph;
 using TelveLia;
 using System.Collections.Generic;
 using System.Reflection;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 
 namespace ElveRa

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MongoDB.Driver;
-using SELDAREX_Logger;
+using TWS_Logger;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ using SELDAREX_Context;
 using SELDAREX_ContextSvc;
 using DorsaLix;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace TeltaTor
 {

@@ -4,7 +4,7 @@ using Telvirex.TWS.Constants;
 using Telvirex.TWS.Context;
 using Telvirex.TWS.I3.Helpers;
 using Telvirex.TWS.I3.Infrastructure;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using Telvirex.TWS.Utils;
 using System;
 using System.Collections.Generic;

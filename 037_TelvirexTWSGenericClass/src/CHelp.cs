@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Telvirex.TWS.Database;
 using Telvirex.TWS.Context.ControllersBLL;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using Telvirex.TWS.GenericClass;
 
 namespace Telvirex.TWS.GenericClass

@@ -6,7 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace TorroVia
 {

@@ -9,7 +9,7 @@ using RaldaNo;
 using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_Factory;
-using SELDAREX_Logger;
+using TWS_Logger;
 using TorroVia.Interfaces;
 using System.Text.RegularExpressions;
 

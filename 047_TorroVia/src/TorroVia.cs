@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.ServiceProcess;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace TorroVia
 {

@@ -1,5 +1,5 @@
 using System;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Localizing.Languages;
 using ZenvoTec.Enums;
 

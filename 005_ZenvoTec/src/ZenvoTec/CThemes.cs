@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using System.Collections.Generic;
 using System.Linq;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace ZenvoTec
 {

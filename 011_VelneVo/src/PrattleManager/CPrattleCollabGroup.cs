@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;

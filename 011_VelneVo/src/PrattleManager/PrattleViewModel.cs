@@ -9,7 +9,7 @@ namespace VelneVo.PrattleManager
 	using System.Threading.Tasks;
 	using RaldaNo;
 	using DorsaLix;
-	using SELDAREX_Logger;
+	using TWS_Logger;
 	using ZenvoTec;
 	using ZenvoTec.Enums;
 	using ZenvoTec.Extensions;

@@ -16,7 +16,7 @@ using DaldaLia.ViewModels.Conversation;
 using System.Threading;
 using ZenvoTec.Messenger;
 using ZenvoTec.Tools.Javascript;
-using SELDAREX_Logger;
+using TWS_Logger;
 using GalaSoft.MvvmLight.Command;
 using DorsaLix;
 using SELDAREX_Localizing;
@@ -155,7 +155,7 @@ namespace DaldaLia.ViewModels.Contacts
             // Setup runs on the UI thread because it builds the collections and timer that the
             // view binds to.
             SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUiAsync(() =>       {
-                SELDAREX_Logger.CLogger.Debug("Instanciation de CContactsManagerViewModel");
+                TWS_Logger.CLogger.Debug("Instanciation de CContactsManagerViewModel");
                 initDatas();
                 _timerToDisplay = new System.Timers.Timer(200);
                 _timerToDisplay.Elapsed += new ElapsedEventHandler(_timerToDisplay_Tick);

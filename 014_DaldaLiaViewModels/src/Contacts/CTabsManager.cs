@@ -3,7 +3,7 @@ namespace DaldaLia.ViewModels.Contacts
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Messaging;
     using SELDAREX_Localizing;
-    using SELDAREX_Logger;
+    using TWS_Logger;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
 using SELDAREX_Localizing;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Extensions;
 using SELDAREX_Security;

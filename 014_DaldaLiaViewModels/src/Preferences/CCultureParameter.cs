@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SELDAREX_Localizing;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Messenger;
 using ZenvoTec.Tools;
 using BrideNor;

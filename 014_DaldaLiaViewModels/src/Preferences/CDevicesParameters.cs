@@ -9,7 +9,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;

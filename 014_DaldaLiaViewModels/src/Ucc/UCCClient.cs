@@ -5,7 +5,7 @@ using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
 using DorsaLix;
 using DorsaLix.DorsaLix.Models.Collaboration;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Messenger;
 using BrideNor;

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using DorsaLix;
 using DorsaLix.DorsaLix.Models.Collaboration;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using BrideNor;
 

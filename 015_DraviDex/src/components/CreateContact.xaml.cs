@@ -8,7 +8,7 @@ using GalaSoft.MvvmLight.Messaging;
 using DaldaLia.ViewModels.UserMessages;
 using ZenvoTec.Interfaces;
 using Microsoft.Win32;
-using SELDAREX_Logger;
+using TWS_Logger;
 using DaldaLia;
 using SELDAREX_Localizing;
 using ZenvoTec.Tasking;

@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight.Ioc;
 using DaldaLia.ViewModels.UserMessages;
 using ZenvoTec.Interfaces;
 using Microsoft.Win32;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 using DaldaLia;
 using SELDAREX_Localizing;

@@ -7,7 +7,7 @@ using DaldaLia.ViewModels.Contacts;
 using System.Diagnostics;
 using ZenvoTec;
 using ZenvoTec.Messenger;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace DraviDex.components {
     /// <summary>

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using QuabeNor;
 using RaldaNo;
 using QuabeNor.Contacts;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;

@@ -12,7 +12,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Extensions;
 
 namespace QuabeNor.Behavior

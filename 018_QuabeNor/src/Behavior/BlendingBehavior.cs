@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Media;
 using QuabeNor.Theme;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor.Behavior
 {

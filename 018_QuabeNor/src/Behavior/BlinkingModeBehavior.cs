@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor.Behavior
 {

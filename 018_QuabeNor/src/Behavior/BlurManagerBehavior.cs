@@ -7,7 +7,7 @@ using System.Windows.Media;
 using QuabeNor;
 using QuabeNor.Controls;
 using QuabeNor.Theme;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor.Behavior
 {

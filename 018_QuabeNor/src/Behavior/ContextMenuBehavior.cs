@@ -219,7 +219,7 @@ namespace QuabeNor.Behavior
             }
             catch (Exception ex)
             {
-                SELDAREX_Logger.CLogger.Error(ex);
+                TWS_Logger.CLogger.Error(ex);
             }
         }
 
@@ -296,7 +296,7 @@ namespace QuabeNor.Behavior
             }
             catch (Exception ex)
             {
-                SELDAREX_Logger.CLogger.Error(ex);
+                TWS_Logger.CLogger.Error(ex);
             }
         }
     }

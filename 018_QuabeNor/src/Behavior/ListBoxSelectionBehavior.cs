@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using QuabeNor.Controls;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 
 namespace QuabeNor.Behavior

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using QuabeNor.Xaml;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor.Behavior
 {

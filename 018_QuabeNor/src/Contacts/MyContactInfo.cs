@@ -9,7 +9,7 @@ using System.Windows.Media;
 using RaldaNo;
 using DorsaLix;
 using SELDAREX_Localizing;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace QuabeNor.Contacts
 {

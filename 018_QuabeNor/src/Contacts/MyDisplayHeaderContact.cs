@@ -15,7 +15,7 @@ using QuabeNor.Contacts.Infocard;
 using RaldaNo;
 using DorsaLix;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;

@@ -12,7 +12,7 @@ using System.Windows.Threading;
 using QuabeNor.Behavior;
 using QuabeNor.Theme;
 using RaldaNo;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using QuabeNor.Xaml;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using DaldaLia;

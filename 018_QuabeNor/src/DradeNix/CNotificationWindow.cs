@@ -12,7 +12,7 @@ using Sharpnado.Tasks;
 using QuabeNor;
 using QuabeNor.Tools;
 using QuabeNor.Xaml;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Display;
 using ZenvoTec.Enums;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using QuabeNor.Xaml;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Display;
 
 namespace QuabeNor.Extensions

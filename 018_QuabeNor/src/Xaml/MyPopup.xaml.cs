@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using QuabeNor.Base;
 using QuabeNor.Extensions;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Messenger;
 using WpfPageTransitions;
 

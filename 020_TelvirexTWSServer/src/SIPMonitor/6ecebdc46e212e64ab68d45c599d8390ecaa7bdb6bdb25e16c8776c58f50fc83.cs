@@ -1,6 +1,6 @@
 using Telvirex.TWS.Database;
 using Telvirex.TWS.Interfaces;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using PJSIP_PJSUA2;
 using System;
 using System.Security.Cryptography.X509Certificates;

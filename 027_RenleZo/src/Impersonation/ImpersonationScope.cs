@@ -3,7 +3,7 @@ using System.Security.Principal;
 using System.Net;
 using System.Runtime.InteropServices;
 using SELDAREX_Context;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace Impersonation
 {

@@ -7,7 +7,7 @@ namespace RenleZo
 	using RaldaNo;
 	using DorsaLix;
 	using SELDAREX_Interfaces;
-	using SELDAREX_Logger;
+	using TWS_Logger;
 	using SELDAREX_Context;
 
 	public partial class CAdminController : IAdminController

@@ -5,7 +5,7 @@ using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_GenericClass;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace EvlaNex
 {

@@ -21,7 +21,7 @@ using SELDAREX_GoogleApps.Extensions;
 using SELDAREX_Helpers;
 using SELDAREX_Helpers.Exchange;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_LuceneSearch;
 using SELDAREX_PhoneBook;
 using SELDAREX_SalesForce;

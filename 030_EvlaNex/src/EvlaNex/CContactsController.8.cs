@@ -17,7 +17,7 @@ using System.Net;
 using Independentsoft.Webdav.Exchange;
 using Independentsoft.Webdav;
 using Independentsoft.Exchange.ExchangeService;
-using SELDAREX_Logger;
+using TWS_Logger;
 using System.Data.SqlClient;
 
 namespace EvlaNex

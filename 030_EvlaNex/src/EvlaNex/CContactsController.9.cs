@@ -8,7 +8,7 @@ using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_GoogleApps;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace EvlaNex
 {

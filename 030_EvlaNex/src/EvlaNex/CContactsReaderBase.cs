@@ -16,7 +16,7 @@ using DorsaLix;
 using SELDAREX_GenericClass;
 using SELDAREX_GenericServicesClass;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace EvlaNex
 {

@@ -12,7 +12,7 @@ namespace EvlaNex
     using RaldaNo;
     using SELDAREX_Context;
     using DorsaLix;
-    using SELDAREX_Logger;
+    using TWS_Logger;
 
     public class CContactsReaderCardDav : CContactsReaderBase, IContactsReader
     {

@@ -4,7 +4,7 @@ using DorsaLix;
 using RaldaNo;
 using SELDAREX_Interfaces;
 using SELDAREX_Context;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_telephonbuch;
 using SELDAREX_GenericClass;
 using SELDAREX_GenericServicesClass;

@@ -5,7 +5,7 @@ using SELDAREX_Context;
 using RaldaNo;
 using DorsaLix;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 using System.Net;
 using Independentsoft.Webdav.Exchange;
 using Independentsoft.Webdav.Exchange.Properties;

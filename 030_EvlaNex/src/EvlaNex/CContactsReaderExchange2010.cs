@@ -8,7 +8,7 @@ using DorsaLix;
 using RaldaNo;
 using System.IO;
 using System.Net;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Context;
 
 namespace EvlaNex

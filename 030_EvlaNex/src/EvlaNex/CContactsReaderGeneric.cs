@@ -6,7 +6,7 @@ using RaldaNo;
 using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 using RemoteContactsLoader;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace EvlaNex
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SELDAREX_Context;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 namespace EvlaNex
 {
     /// <summary>

@@ -3,7 +3,7 @@ using Novell.Directory.Ldap;
 using SELDAREX_Context;
 using DorsaLix;
 
-using SELDAREX_Logger;
+using TWS_Logger;
 namespace EvlaNex
 {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Data.Odbc;
 using System.Linq;
 using RaldaNo;
 using SELDAREX_Context;
-using SELDAREX_Logger;
+using TWS_Logger;
 using DorsaLix;
 
 namespace EvlaNex

@@ -7,7 +7,7 @@ using System.Linq;
 using RaldaNo;
 using SELDAREX_Interfaces;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using System.Collections;
 
 namespace EvlaNex

@@ -4,7 +4,7 @@ using RaldaNo;
 using SELDAREX_Context;
 using DorsaLix;
 using SELDAREX_Interfaces;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_SalesForce;
 
 namespace EvlaNex

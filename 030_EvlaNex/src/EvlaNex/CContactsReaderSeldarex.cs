@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Context;
 using RaldaNo;
 

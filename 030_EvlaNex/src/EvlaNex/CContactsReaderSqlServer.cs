@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Context;
 
 namespace EvlaNex

@@ -7,7 +7,7 @@ using System.IO;
 using RaldaNo;
 using SELDAREX_Interfaces;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using Newtonsoft.Json.Linq;
 
 namespace EvlaNex

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using SELDAREX_Context;
 using DorsaLix;
 using RaldaNo;
-using SELDAREX_Logger;
+using TWS_Logger;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using System.IO;

@@ -6,7 +6,7 @@ using PresenceModels;
 using RaldaNo;
 using SELDAREX_Context;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace EvlaNex
 {

@@ -10,7 +10,7 @@ using System.Net.Http;
 using RaldaNo;
 using SELDAREX_Context;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using static RaldaNo.Constants;
 using Exchange = Independentsoft.Exchange;
 using graph = Microsoft.Graph;

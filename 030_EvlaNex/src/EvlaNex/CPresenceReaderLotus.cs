@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Context;
 using System.Globalization;
 using ContactCollaborations;

@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 using SELDAREX_Context;
 using DorsaLix;
 using RaldaNo;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_SalesForce;
 
 namespace EvlaNex

@@ -2,7 +2,7 @@ using System;
 using System.Data.Odbc;
 using RaldaNo;
 using SELDAREX_Context;
-using SELDAREX_Logger;
+using TWS_Logger;
 using DorsaLix;
 
 namespace EvlaNex

@@ -7,7 +7,7 @@ using RaldaNo;
 using SELDAREX_Context;
 using System.IO;
 using System.Data;
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_GenericServicesClass;
 
 namespace EvlaNex

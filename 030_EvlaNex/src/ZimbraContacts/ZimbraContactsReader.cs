@@ -10,7 +10,7 @@ using RaldaNo;
 using EvlaNex;
 using SELDAREX_Context;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace ZimbraContacts
 {
@@ -35,7 +35,7 @@ namespace ZimbraContacts
                 // The "@place@" marker in the host URL is replaced with the account address or
                 // prefix, and "?action=query" is appended to request the contact list.
                 url = url.Replace("@place@", email);
-                SELDAREX_Logger.CLogger.InfoLog(filename, "ReadContactsFromJson URL: " + url + "?action=query");
+                TWS_Logger.CLogger.InfoLog(filename, "ReadContactsFromJson URL: " + url + "?action=query");
                 WebRequest request = WebRequest.Create(url + "?action=query");
                 request.PreAuthenticate = true;
                 request.Credentials = csidcred;
@@ -69,7 +69,7 @@ namespace ZimbraContacts
                             // template's ExternalKey field name.
                             contact.ExternalKey = (string)collection["contact"][i]["folderId"];
                             contact.OwnerGuid = ownerguid;
-                            SELDAREX_Logger.CLogger.InfoLog(filename, contact.LastName);
+                            TWS_Logger.CLogger.InfoLog(filename, contact.LastName);
 
                             res.Add(contact);
                         }
@@ -155,7 +155,7 @@ namespace ZimbraContacts
 
                         try
                         {
-                            SELDAREX_Logger.CLogger.InfoLog(this.filename, "Fetching contacts for: {0}", rawContact.UserInfos.Username);
+                            TWS_Logger.CLogger.InfoLog(this.filename, "Fetching contacts for: {0}", rawContact.UserInfos.Username);
                             // Emails[0] is read before the null and count check on the next
                             // statement, so a user with an empty email list throws here and is
                             // skipped by the catch below.
@@ -163,9 +163,9 @@ namespace ZimbraContacts
 
                             if ((returnedContacts == null || returnedContacts.Count == 0) && rawContact.Emails != null && rawContact.Emails.Count > 0)
                             {
-                                SELDAREX_Logger.CLogger.InfoLog(this.filename, "Try to fetching contacts with email for: {0}, {1}", rawContact.UserInfos.Username, rawContact.Emails[0].Value);
+                                TWS_Logger.CLogger.InfoLog(this.filename, "Try to fetching contacts with email for: {0}, {1}", rawContact.UserInfos.Username, rawContact.Emails[0].Value);
                                 string mailprefix = rawContact.Emails[0].Value.Split('@')[0];
-                                SELDAREX_Logger.CLogger.InfoLog(this.filename, "Try to fetching contacts with prefix for: {0}", mailprefix);
+                                TWS_Logger.CLogger.InfoLog(this.filename, "Try to fetching contacts with prefix for: {0}", mailprefix);
                                 returnedContacts = ReadContactsFromJson(_directory.Host, mailprefix, ResolveCredentials(rawContact.Guid), rawContact.Guid);
                             }
 
@@ -175,7 +175,7 @@ namespace ZimbraContacts
                         }
                         catch (Exception ex)
                         {
-                            SELDAREX_Logger.CLogger.ErrorLog(this.filename, ex);
+                            TWS_Logger.CLogger.ErrorLog(this.filename, ex);
                         }
                     }
                 }

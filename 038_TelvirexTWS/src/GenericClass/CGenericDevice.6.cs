@@ -5,7 +5,7 @@ using System.Net.NetworkInformation;
 
 using Telvirex.TWS.Database;
 using Telvirex.TWS.Context;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using Telvirex.TWS.Constants;
 using DomainReferenceShares;
 using DomainReferenceShares.DataBaseHandle;

@@ -5,7 +5,7 @@ using Telvirex.TWS.Constants;
 using Telvirex.TWS.GenericClass;
 using PopcV3.MODULEPOPC;
 using Telvirex.TWS.Context;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using RaldaNo;
 using System.Linq;
 using System.Threading.Tasks;

@@ -3,7 +3,7 @@ using Telvirex.TWS.Constants;
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.GenericServices.serveur;
 using Telvirex.TWS.Interfaces;
-using Telvirex.TWS.Logger;
+using TWS_Logger;
 using asnDATA;
 using Telvirex.TWS.Constants.RequestCentre;
 using System.ServiceModel.Web;

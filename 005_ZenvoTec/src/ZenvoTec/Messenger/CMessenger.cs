@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
 using System;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace ZenvoTec.Messenger
 {

@@ -1,6 +1,6 @@
 using LiteDB;
 using System;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec.Interfaces;
 
 namespace ZenvoTec.Tools

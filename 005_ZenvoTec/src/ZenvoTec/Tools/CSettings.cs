@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight;
 using Newtonsoft.Json;
 using RaldaNo;
 using SELDAREX_Localizing;
-using SELDAREX_Logger;
+using TWS_Logger;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using DorsaLix;
 using ZenvoTec;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using BrideNor.WebManager;
 using DaldaLia.ViewModels.Main;
 using GalaSoft.MvvmLight;

@@ -7,7 +7,7 @@ using System.Windows.Threading;
 using DaldaLia;
 using System.Windows.Media;
 using System.Windows.Controls;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Display;
 using QuabeNor.Extensions;

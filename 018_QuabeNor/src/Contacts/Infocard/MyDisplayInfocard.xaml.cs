@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QuabeNor.Xaml;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using System.Windows;
 using System.Windows.Controls;

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;

@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Threading;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 using ZenvoTec;
 using ZenvoTec.Enumerators;

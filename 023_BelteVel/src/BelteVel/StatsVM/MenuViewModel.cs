@@ -4,7 +4,7 @@ using GalaSoft.MvvmLight.Messaging;
 using System.Collections.ObjectModel;
 using System.Windows.Threading;
 using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;

@@ -11,7 +11,7 @@ using System.Windows.Threading;
 
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Logger;
+using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using BelteVel.StatsManager;

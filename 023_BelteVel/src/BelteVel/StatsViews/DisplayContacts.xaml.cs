@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media.Animation;
 using QuabeNor;
-using SELDAREX_Logger;
+using TWS_Logger;
 
 namespace BelteVel.StatsViews
 {

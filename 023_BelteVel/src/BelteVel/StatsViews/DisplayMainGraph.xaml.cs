@@ -158,7 +158,7 @@ namespace BelteVel.StatsViews
             }
             catch(Exception ex)
             {
-                SELDAREX_Logger.CLogger.Error(ex);
+                TWS_Logger.CLogger.Error(ex);
             }
 
            

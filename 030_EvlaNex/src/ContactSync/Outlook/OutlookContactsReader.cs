@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 
-using SELDAREX_Logger;
+using TWS_Logger;
 using SELDAREX_Context;
 using RaldaNo;
 using DorsaLix;
@@ -30,28 +30,28 @@ namespace ContactSync.Outlook
             {
                 if (SourceContacts == null)
                 {
-                    SELDAREX_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
+                    TWS_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
                     // Creates the COM application object from its class id.
                     outlookApp = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046")));
 
                     if (outlookApp != null)
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "Outlook Application Initialized", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "Outlook Application Initialized", new string[0]);
                     else
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "Outlook Application Error", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "Outlook Application Error", new string[0]);
 
                     // GetNamespace needs the application object; if creation returned null this
                     // throws and is caught below.
                     mapiNamespace = outlookApp.GetNamespace("MAPI");
 
                     if (mapiNamespace != null)
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "MAPI", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "MAPI", new string[0]);
                     else
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "MAPI Error", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "MAPI Error", new string[0]);
                 }
             }
             catch (System.Exception e)
             {
-                SELDAREX_Logger.CLogger.ErrorLog(filename, e);
+                TWS_Logger.CLogger.ErrorLog(filename, e);
             }
         }
         /// <summary>
@@ -64,35 +64,35 @@ namespace ContactSync.Outlook
             {
                 if (SourceContacts == null)
                 {
-                    SELDAREX_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
+                    TWS_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
 
                     if (outlookApp == null)
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "oApp is null", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "oApp is null", new string[0]);
                     else
-                        SELDAREX_Logger.CLogger.InfoLog(filename, "oApp is not null", new string[0]);
+                        TWS_Logger.CLogger.InfoLog(filename, "oApp is not null", new string[0]);
 
                     if (outlookApp != null)
                     {
                         if (outlookApp.Session == null)
-                            SELDAREX_Logger.CLogger.InfoLog(filename, "Session is null", new string[0]);
+                            TWS_Logger.CLogger.InfoLog(filename, "Session is null", new string[0]);
                         else
-                            SELDAREX_Logger.CLogger.InfoLog(filename, "Session is not null", new string[0]);
+                            TWS_Logger.CLogger.InfoLog(filename, "Session is not null", new string[0]);
 
                         // Without a session the folder keeps whatever value it already had.
                         if (outlookApp.Session != null)
                             contactsFolder = outlookApp.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
 
                         if (contactsFolder != null)
-                            SELDAREX_Logger.CLogger.InfoLog(filename, "ContactFolder is not null", new string[0]);
+                            TWS_Logger.CLogger.InfoLog(filename, "ContactFolder is not null", new string[0]);
                         else
-                            SELDAREX_Logger.CLogger.InfoLog(filename, "ContactFolder is null", new string[0]);
+                            TWS_Logger.CLogger.InfoLog(filename, "ContactFolder is null", new string[0]);
                     }
                 }
                 
             }
             catch (System.Exception e) 
             {
-                SELDAREX_Logger.CLogger.Error(e);
+                TWS_Logger.CLogger.Error(e);
             }
         }
          /// <summary>
@@ -101,7 +101,7 @@ namespace ContactSync.Outlook
          /// </summary>
          public IEnumerable<CContact> GetContacts()
          {
-             SELDAREX_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
+             TWS_Logger.CLogger.InfoLog(filename, "IN", new string[0]);
              outlookContacts = new List<CContactOutlook>();
              // An explicit owner guid from the base class wins; the database lookup below only
              // runs when none is set.
@@ -209,7 +209,7 @@ namespace ContactSync.Outlook
             }
             catch (System.Exception e)
             {
-                SELDAREX_Logger.CLogger.ErrorLog(filename, e);
+                TWS_Logger.CLogger.ErrorLog(filename, e);
             }
             // Null marks an item that could not be read; callers skip it instead of failing the
             // whole folder.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Runtime.Caching;
 using Telvirex.TWS.Server.TWS_Context;
-using Telvirex.TWS.Server.TWS_Logger;
+using TWS_Logger;
 using Telvirex.TWS.Server.RaldaNo;
 using Telvirex.TWS.Server.DorsaLix;
 using Telvirex.TWS.GenericClass;

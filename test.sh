@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Installs what the build and the tests need, builds Backend.sln and runs every test under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+if ! command -v mono-service >/dev/null 2>&1; then
+  apt-get update
+  DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete
+fi
+export MONO_IOMAP=all
+dotnet build Backend.sln -nologo -v q -clp:ErrorsOnly
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+status=0
+mono "$runner" tests/Backend.Tests/bin/Debug/Backend.Tests.dll -noshadow -parallel none -xml tests/results.xml || status=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse("tests/results.xml").getroot().find("assembly")
+total, failed = int(a.get("total")), int(a.get("failed")) + int(a.get("errors"))
+print(f"{total - failed - int(a.get('skipped'))} passed, {failed} failed")
+PY
+exit $status
