@@ -11,7 +11,7 @@ using Newtonsoft.Json.Linq;
 using RaldaNo;
 using DorsaLix;
 using TelveLia;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace ZalraTia

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using DorsaLix;
 using System.Linq;
 using Newtonsoft.Json;

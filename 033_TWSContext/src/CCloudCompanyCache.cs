@@ -2,6 +2,7 @@ using System.Linq;
 
 using RaldaNo;
 using DorsaLix;
+using DorsaLix.Cloud;
 
 namespace TWS_Context
 {

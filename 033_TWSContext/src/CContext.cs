@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 
 using RaldaNo;
 using DorsaLix;
@@ -196,6 +199,27 @@ namespace TWS_Context
 				}
 
 				return _ports;
+			}
+		}
+
+		static private string _localIPAddress = null;
+
+		/// <summary>
+		/// First IPv4 address of this host that is not a loopback one, else 127.0.0.1.
+		/// </summary>
+		static public string LocalIPAddress
+		{
+			get
+			{
+				if (_localIPAddress == null)
+				{
+					IPAddress address = Dns.GetHostAddresses(Dns.GetHostName())
+						.FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a));
+
+					_localIPAddress = (address != null) ? address.ToString() : IPAddress.Loopback.ToString();
+				}
+
+				return _localIPAddress;
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using MongoDB.Bson.Serialization.Attributes;
-using DorsaLix.DBUtility;
 using RaldaNo;
 using System.Net.Mail;
 

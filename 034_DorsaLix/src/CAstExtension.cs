@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MongoDB.Bson.Serialization.Attributes;
 using RaldaNo;
-using DorsaLix.DBUtility;
 
 namespace DorsaLix
 {

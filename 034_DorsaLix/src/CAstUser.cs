@@ -1,7 +1,6 @@
 using System;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Collections.Generic;
-using DorsaLix.DBUtility;
 using RaldaNo;
 using System.Net.Mail;
 

@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using System.Runtime.Serialization;
 using RaldaNo;
-using DorsaLix.DBUtility;
 
 namespace DorsaLix
 {

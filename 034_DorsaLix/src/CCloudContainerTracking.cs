@@ -2,7 +2,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Runtime.Serialization;
 using RaldaNo;
-using DorsaLix.DBUtility;
 
 namespace DorsaLix
 {

@@ -2,7 +2,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using DorsaLix.DBUtility;
 using RaldaNo;
 
 

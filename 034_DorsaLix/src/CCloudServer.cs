@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Runtime.Serialization;
-using DorsaLix.DBUtility;
 using RaldaNo;
 
 namespace DorsaLix

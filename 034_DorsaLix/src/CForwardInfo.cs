@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Telephony.Database;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using RaldaNo;

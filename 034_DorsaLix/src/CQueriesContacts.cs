@@ -381,7 +381,7 @@ namespace DorsaLix
                     // this is null and the next line throws, which ends up as the error message.
                     var contactCustom = _databaseMongo.Queryable<CContact>().Where(u => u.Customs==null && u.Guid == guidUser).FirstOrDefault();
 
-                    contactCustom.Customs = new List<CContactInfo>();
+                    contactCustom.Customs = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                     contactCustom.Customs.Add(custom);
                     // Saves the whole document, which starts the Customs list with this single
                     // entry.
@@ -422,7 +422,7 @@ namespace DorsaLix
 
                     // Set Presences on vcard2
                     if(contact != null && contact.Presences == null){
-                        contact.Presences = new List<CPresenceInfo>(0);
+                        contact.Presences = new System.Collections.ObjectModel.ObservableCollection<CPresenceInfo>();
 
                         CResult<CContact> resultSave = _databaseMongo.Save<CContact>(contact);
                         CLogger.Info("New save done={0} - contact={1}", resultSave.ErrorMessage, (contact.UserInfos!=null && !string.IsNullOrEmpty(contact.UserInfos.Username)) ? contact.UserInfos.Username:"");

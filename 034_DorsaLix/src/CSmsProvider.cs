@@ -1,5 +1,4 @@
 using MongoDB.Bson.Serialization.Attributes;
-using DorsaLix.DBUtility;
 using RaldaNo;
 
 namespace DorsaLix

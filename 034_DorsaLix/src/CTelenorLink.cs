@@ -1,6 +1,5 @@
 using MongoDB.Bson.Serialization.Attributes;
 using RaldaNo;
-using DorsaLix.DBUtility;
 
 namespace DorsaLix
 {

@@ -2,7 +2,6 @@ using System;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using DorsaLix.DBUtility;
 using RaldaNo;
 
 namespace DorsaLix

@@ -5,7 +5,6 @@ using MongoDB.Driver.Linq;
 using RaldaNo;
 using System.Collections.Concurrent;
 using DorsaLix.DorsaLix.Models.Stats;
-using Telephony.Database;
 using System.IO;
 
 namespace DorsaLix

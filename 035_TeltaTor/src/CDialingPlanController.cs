@@ -5,10 +5,10 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using SELDAREX_ContextSvc;
 using DorsaLix;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace TeltaTor

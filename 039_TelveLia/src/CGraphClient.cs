@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 
 namespace TelveLia

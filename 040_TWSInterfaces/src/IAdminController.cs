@@ -34,6 +34,9 @@ namespace TWS_Interfaces
         [OperationContract]
         int InitDefaultData(ETwsVariant variant);
 
+        [OperationContract]
+        int InitAdminWebSvcIpAddrForCloud();
+
         /// <summary>
         /// The password arrives already encrypted, so callers must encrypt it before sending.
         /// </summary>

@@ -19,7 +19,7 @@ namespace TWS_Interfaces
         /// <param name="guidDomain">guid of the domain.</param>
         /// <param name="useCache">allows to use a cache</param>
         /// <returns>object of dialing plan</returns>
-        CDialingPlan GetByDomain(string guidDomain, bool useCache);
+        CDialingPlan GetByDomain(string guidDomain, bool useCache = true);
         /// <summary>
         /// Returns every plan of the domain, not only the Default one.
         /// </summary>
@@ -63,7 +63,7 @@ namespace TWS_Interfaces
         /// <param name="direction">direction the number should be transformed to</param>
         /// <param name="useCache">allows to use the in memory cache</param>
         /// <returns>Normalized number</returns>
-        string NormalizeNumber(string guidDomain, string number, EDialingPlanRuleType type, EDialingPlanRuleDirection direction, bool useCache = true);
+        string NormalizeNumber(string guidDomain, string number, EDialingPlanRuleType type = EDialingPlanRuleType.CALLER, EDialingPlanRuleDirection direction = EDialingPlanRuleDirection.OUT, bool useCache = true);
 
         /// <summary>
         /// Normalizes a number in order to be able to compare it to other numbers, even if they

@@ -96,7 +96,7 @@ namespace TWS_Interfaces
         /// <summary>
         /// Typed form of GetValue, with the default value's type as the return type.
         /// </summary>
-        T GetValue<T>(string parameterName, T defaultValue, string guidUserOrDomain = null, string applicationShortName = null);
+        T GetValue<T>(string parameterName, T defaultValue = default(T), string guidUserOrDomain = null, string applicationShortName = null, bool useCache = true);
 
         /// <summary>
         /// Install-level value. The domain, user and group setters below apply at narrower levels.

@@ -45,7 +45,7 @@ namespace BelmeRa
     /// <summary>
     /// All user operations come from the base class; this type only binds them to the contract.
     /// </summary>
-    public class BelmeRaS : BelmeRa, SELDAREX_Interfaces.IUserService
+    public class BelmeRaS : BelmeRa, TWS_Interfaces.IUserService
     {
     }
 }

@@ -1,6 +1,7 @@
 using MongoDB.Bson.Serialization.Attributes;
 using System;
 using RaldaNo;
+using DorsaLix.Cloud;
 
 namespace DorsaLix
 {

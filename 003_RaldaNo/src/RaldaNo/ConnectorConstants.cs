@@ -456,7 +456,35 @@ namespace RaldaNo {
         /// The value 'all' is used only inside TWS and is never sent by the monitor.
         /// </summary>
         all, // TWS, jamais passé sur le monitor
-        wrapup
+        wrapup,
+        // Other spellings of the states above, as the connectors and clients name them
+        none = idle, Idle = idle, CS_eNull = idle, CO_STATE_IDLE = idle, E_CC_IDLE = idle, CONN_IDLE = idle, EConnectionState_Null = idle, er_IdleCall = idle, cnxNull = idle, eConnectionStateInvalid = idle,
+        INITIATED = initiated, Initiated = initiated, CO_STATE_INITIATED = initiated, EConnectionState_Initiated = initiated, twsTS_INITIATED = initiated, CNX_STATE_INITIATED = initiated, CNX_STATE_DIALING = initiated, Dialing = initiated, Dialling = initiated,
+        Orginiatedd = originated, twsTS_TRANSFERRING = originated, NetworkAlerting = originated, E_CC_NETWORK_REACHED = originated,
+        Delivered = delivered, DELIVERED = delivered, eDelivered = delivered, CO_STATE_DELIVERED = delivered, twsTS_DELIVERED = delivered, cnxDelivered = delivered, alerting = delivered, Alerting = delivered, E_CC_ALERTING = delivered, EConnectionState_Alerting = delivered, CNX_STATE_ALERTING = delivered, twsTS_CONNECTION_PENDING = delivered,
+        RINGING = delivered, Ringing = delivered, RING = delivered, EOCS_RINGING = delivered, CNX_STATE_RINGING = delivered, David_Ringing = delivered, CST_Terminating = delivered, IC_D = delivered, Offering = delivered, offering = delivered, Connection_Offered = delivered, CONNECTIONSTATE_INCOMING = delivered, er_MustBeAnswered = delivered, eConnectionStateOfferingConsultation = delivered, Opening = delivered,
+        Established = established, ESTABLISHED = established, CO_STATE_ESTABLISHED = established, ESTABLISHED_CONNECTION = established, ESTABLISHED_nbx = established, cnxEstablished = established, CONNECTED = established, Connected = established, connected = established, CNX_STATE_CONNECTED = established, er_Connected = established, er_Conversation = established,
+        twsTS_ACTIVE = established, ANSWERED = established, Answered = established, cnxPickedUp = established, CST_Accepted = established, Opened = established, IC_CS = established, CONNECTIONSTATE_PROCESS = established, eConnectionStateInAction = established,
+        Cleared = cleared, twsTS_NORMAL_CLEARING = cleared, Connection_Ended = cleared, Closed = cleared, cnxClosed = cleared, E_CONNECT_RELEASE = cleared, CONNECTIONSTATE_CFD = cleared,
+        Held = held, HELD = held, CO_STATE_HELD = held, E_CC_HELD = held, twsTS_HELD = held, OnHold = held, ECS_Held = held, cnxHeld = held, CONNECTIONSTATE_HOLD = held, CNX_STATE_HELD = held, eConnectionStateWaitingPlaceOnHold = held, E_CC_WAITING_RECONNECT = held, E_CC_WAITING_TRANSFER = held,
+        Multisited = conferenced, twsTS_CONFERENCED = conferenced,
+        Transferred = transfered, E_CC_TRANSFERRED = transfered,
+        Redirected = diverted,
+        Queued = queued, QUEUED = queued, CNX_STATE_QUEUED = queued, twsTS_TALKING = queued,
+        DELIVERING = predelivered,
+        Disconnected = disconnected, CST_Disconnected = disconnected, E_CC_DISCONNECTED = disconnected, twsTS_REMOTE_CLEARING = disconnected, er_WarningClear = disconnected,
+        FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
+        WRAPUP = wrapup, WrapUp = wrapup,
+        // States of their own
+        STARTING_RING = 20, // first ring of a supervised call: clears the RING and LOUD_RINGTONE keys of the filters
+        LOUD_RINGTONE = 21,
+        UPDATE = 22, // the call's data changed, not its state
+        Unknown = 23,
+        unknown = Unknown,
+        SRV_TELECOM_OK = 24, // supervision of the telecom server link
+        SRV_TELECOM_DOWN = 25,
+        IC_DA = 26,
+        er_NotWanted = 27,
     };
     #region EContatInfoType
     /// <summary>

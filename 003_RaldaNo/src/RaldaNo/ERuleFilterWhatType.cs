@@ -11,6 +11,29 @@ namespace RaldaNo
         NumOrRegExp,
         Group,
         Number,
-        Info
+        Info,
+        // Other spellings used by callers
+        Contacts = Person,
+        ContactsGroup = Group,
+        PhoneBook = Directory,
+        PhoneNumber = Number,
+
+        // Used by callers; values follow the existing ones
+        NotUseful = 7,
+        ALL_Generic = 8,
+        Action_CallBack = 9,
+        Contact = 10,
+        Numbers = 11,
+        ACDplan = 12,
+        Action_Routing = 13,
+        Action_Transfert = 14,
+        Condition_CalledDDI_DDIBlock = 15,
+        Condition_Calling_CallingNumber = 16,
+        ContactNumber = 17,
+        MyUserConfig = 18,
+        MyUserGenericConfig = 19,
+        Queue = 20,
+        StrInclusion = 21,
+        Toolkit_ToGSM = 22,
     }
 }

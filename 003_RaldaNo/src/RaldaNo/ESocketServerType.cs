@@ -11,6 +11,30 @@ namespace RaldaNo
         STAllRmt,
         STAllRmtC,
         STMediaSIP,
-        STAppZIP
+        STAppZIP,
+        // Other spellings used by callers
+        MulticastSocketsEvtServeur = STSup,
+        SocketsEvtAllServeur = STAll,
+        SocketEvtAllRmtClientConnection = STAllRmtC,
+        SocketMessageOnlySvrAnyRmt = STAllRmt,
+        SocketsEvtServeur = STApp,
+
+        // Used by callers; values follow the existing ones
+        generic_call_data = 7,
+        WebSocketServer = 8,
+        ProfitLoss = 9,
+        Trading = 10,
+        EVENT = 11,
+        GENERICSERVERTYPE = 12,
+        L_EVENT_SERVER = 13,
+        MarketData = 14,
+        PJS_LISTENER_JSON = 15,
+        ProfitLoss_Proxy = 16,
+        Proxy_Compressed = 17,
+        SOCKET_STREAM = 18,
+        Server_General = 19,
+        Server_Originante = 20,
+        SetRuleStates = 21,
+        WebSocketsEvtServeur = 22,
     }
 }

@@ -219,7 +219,98 @@ namespace RaldaNo
         /// <summary>
         /// Update concerning ContactsList;
         /// </summary>
-        ContactsList_UPDATE
+        ContactsList_UPDATE,
+
+        // Other names used by the controllers and caches for the signals above
+        Company = Company_UPDATE,
+        CompanyModify = Company_UPDATE,
+        CompanyDeleted = Company_DELETE,
+        CloudCompanyCreate = CloudCompany_CREATE,
+        CloudCompanyModify = CloudCompany_UPDATE,
+        Domain = Domain_UPDATE,
+        DomainModify = Domain_UPDATE,
+        Domains = Domain_DELETE,
+        DirectoryModify = Directory_UPDATE,
+        Groups = Group_DELETE,
+        InsertPhoneQueue = PhoneQueue_CREATE,
+        UpdatePhoneQueue = PhoneQueue_UPDATE,
+        DeletePhoneQueue = PhoneQueue_DELETE,
+        AllFromIntercomGroup = IntercomGroup_UPDATE,
+        DeleteFromIntercomGroup = IntercomGroup_DELETE,
+        DirectoryServerIntelligateChanged = DirectoryServerIntelligate_UPDATE,
+        DirectoryServerIntelligateRemoved = DirectoryServerIntelligate_DELETE,
+        DirectoryServerA5000Changed = DirectoryServerA5000_UPDATE,
+        DirectoryServerA5000Removed = DirectoryServerA5000_DELETE,
+        TelenorSmsChanged = PbxLinksTelenor_UPDATE,
+        TelenorSmsRemoved = PbxLinksTelenor_DELETE,
+        Blacklistupdate = BlackList_UPDATE,
+        DialingPlan = DialingPlan_UPDATE,
+        DialingPlanDelete = DialingPlan_DELETE,
+        ContactList = ContactsList_UPDATE,
+        /// <summary>
+        /// A new user (contact with a user name) was saved
+        /// </summary>
+        eContacts = User_CREATE,
+        eContact_User = User_UPDATE,
+        CONTACT_UPDATE = User_UPDATE,
+        CONTACT_DELETE = User_DELETE,
+        /// <summary>
+        /// Sent when cleaning the licences finds users over the limit
+        /// </summary>
+        USR = UsersCache,
+
+        /// <summary>
+        /// Update concerning new company
+        /// </summary>
+        CompanyCreate = 53,
+        /// <summary>
+        /// Update concerning new domain
+        /// </summary>
+        DomainCreate = 54,
+        /// <summary>
+        /// Update concerning new directory
+        /// </summary>
+        DirectoryCreate = 55,
+        /// <summary>
+        /// Update concerning new directory server intelligate
+        /// </summary>
+        DirectoryServerIntelligateAdded = 56,
+        /// <summary>
+        /// Update concerning new directory server A5000
+        /// </summary>
+        DirectoryServerA5000Added = 57,
+        /// <summary>
+        /// Update concerning new Telenor SD directory server
+        /// </summary>
+        TelenorSdAdded = 58,
+        /// <summary>
+        /// Updates concerning a Telenor SD directory server
+        /// </summary>
+        TelenorSdChanged = 59,
+        /// <summary>
+        /// Update concerning new database scanner
+        /// </summary>
+        DatabaseScannerAdded = 60,
+        /// <summary>
+        /// Updates concerning a database scanner
+        /// </summary>
+        DatabaseScannerChanged = 61,
+        /// <summary>
+        /// Works with <see cref="DatabaseScannerChanged"/>
+        /// </summary>
+        DatabaseScannerRemoved = 62,
+        /// <summary>
+        /// The devices of a user changed
+        /// </summary>
+        eUsersDevicesChanged = 63,
+        /// <summary>
+        /// Authorizations of deleted users were removed
+        /// </summary>
+        Authorizations = 64,
+        /// <summary>
+        /// A provider (PBX link) is restarted
+        /// </summary>
+        Brains = 65
     }
     #endregion
 }

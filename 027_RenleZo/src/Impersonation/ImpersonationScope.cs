@@ -2,7 +2,7 @@ using System;
 using System.Security.Principal;
 using System.Net;
 using System.Runtime.InteropServices;
-using SELDAREX_Context;
+using TWS_Context;
 using TWS_Logger;
 
 namespace Impersonation

@@ -6,9 +6,9 @@ namespace RenleZo
 	using System.Linq.Expressions;
 	using RaldaNo;
 	using DorsaLix;
-	using SELDAREX_Interfaces;
+	using TWS_Interfaces;
 	using TWS_Logger;
-	using SELDAREX_Context;
+	using TWS_Context;
 
 	public partial class CAdminController : IAdminController
 	{

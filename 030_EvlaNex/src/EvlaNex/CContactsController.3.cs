@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using SELDAREX_GenericClass;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace EvlaNex

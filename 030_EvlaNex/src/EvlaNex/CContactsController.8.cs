@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

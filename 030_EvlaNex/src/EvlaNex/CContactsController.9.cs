@@ -4,10 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using SELDAREX_GoogleApps;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace EvlaNex

@@ -11,11 +11,11 @@ using System.Text.RegularExpressions;
 using System.Reflection;
 using EvlaNex;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using SELDAREX_GenericClass;
 using SELDAREX_GenericServicesClass;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace EvlaNex

@@ -10,7 +10,7 @@ namespace EvlaNex
     using System.Net.Security;
     using System.Security.Cryptography.X509Certificates;
     using RaldaNo;
-    using SELDAREX_Context;
+    using TWS_Context;
     using DorsaLix;
     using TWS_Logger;
 

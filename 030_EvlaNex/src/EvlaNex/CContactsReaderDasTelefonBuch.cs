@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using DorsaLix;
 using RaldaNo;
-using SELDAREX_Interfaces;
-using SELDAREX_Context;
+using TWS_Interfaces;
+using TWS_Context;
 using TWS_Logger;
 using SELDAREX_telephonbuch;
 using SELDAREX_GenericClass;
@@ -69,7 +69,7 @@ namespace EvlaNex
             CTelephonebuchManager manager = new CTelephonebuchManager();
             CContactsDTB[] listDTBContacts = null;
 
-            SELDAREX_Context.CContext.Controllers.Parameters.GetValue<int>("DTBSearchResultCount", 100);
+            TWS_Context.CContext.Controllers.Parameters.GetValue<int>("DTBSearchResultCount", 100);
 
             manager.initialise(this._directory.ConnectionString);
             // Reset before searching so a search that fails or finds nothing reports 0 rather than
@@ -85,7 +85,7 @@ namespace EvlaNex
                     // Only a search starting with a digit gets here; the outside-line prefix is
                     // cut off by length alone, without checking that the search begins with it,
                     // and only when at least one character would be left.
-                    CDialingPlan plan = SELDAREX_Context.CContext.Controllers.DialingPlan.GetByDomain(_directory.DomainGuid, true);
+                    CDialingPlan plan = TWS_Context.CContext.Controllers.DialingPlan.GetByDomain(_directory.DomainGuid, true);
                     if (plan?.ExternalPrefix != null && decoratedSearch.Length > plan.ExternalPrefix.Length)
                         decoratedSearch = decoratedSearch.Substring(plan.ExternalPrefix.Length);
 

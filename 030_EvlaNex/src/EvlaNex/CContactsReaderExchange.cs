@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SELDAREX_Context;
+using TWS_Context;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 using System.Net;
 using Independentsoft.Webdav.Exchange;

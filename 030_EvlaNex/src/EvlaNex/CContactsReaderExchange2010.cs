@@ -9,7 +9,7 @@ using RaldaNo;
 using System.IO;
 using System.Net;
 using TWS_Logger;
-using SELDAREX_Context;
+using TWS_Context;
 
 namespace EvlaNex
 {

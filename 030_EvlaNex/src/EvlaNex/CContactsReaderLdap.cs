@@ -6,9 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Security;
 using System.Text.RegularExpressions;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 
 namespace EvlaNex

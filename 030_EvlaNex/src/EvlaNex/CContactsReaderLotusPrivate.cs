@@ -4,7 +4,7 @@ using MailFileTracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using TWS_Logger;
 namespace EvlaNex

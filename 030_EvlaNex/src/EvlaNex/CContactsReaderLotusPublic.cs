@@ -1,6 +1,6 @@
 using Novell.Directory.Ldap;
 
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 
 using TWS_Logger;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Linq;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using TWS_Logger;
 using DorsaLix;
 

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using TWS_Logger;
 using SELDAREX_SalesForce;
 

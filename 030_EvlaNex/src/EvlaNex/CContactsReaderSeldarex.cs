@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using DorsaLix;
 using TWS_Logger;
-using SELDAREX_Context;
+using TWS_Context;
 using RaldaNo;
 
 namespace EvlaNex

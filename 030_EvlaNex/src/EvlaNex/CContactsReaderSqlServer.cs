@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using RaldaNo;
 using DorsaLix;
 using TWS_Logger;
-using SELDAREX_Context;
+using TWS_Context;
 
 namespace EvlaNex
 {

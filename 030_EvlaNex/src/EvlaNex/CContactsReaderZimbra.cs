@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using SELDAREX_Context;
+using TWS_Context;
 using System.Linq;
 using System.IO;
 using RaldaNo;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using DorsaLix;
 using TWS_Logger;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using RaldaNo;
 using TWS_Logger;

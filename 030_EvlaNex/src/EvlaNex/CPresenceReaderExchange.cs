@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using PresenceModels;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using TWS_Logger;
 

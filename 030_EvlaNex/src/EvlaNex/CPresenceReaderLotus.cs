@@ -4,7 +4,7 @@ using System.Linq;
 using RaldaNo;
 using DorsaLix;
 using TWS_Logger;
-using SELDAREX_Context;
+using TWS_Context;
 using System.Globalization;
 using ContactCollaborations;
 using DateRanges;

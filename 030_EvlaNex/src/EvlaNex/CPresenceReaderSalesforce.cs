@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Linq.Expressions;
 
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using RaldaNo;
 using TWS_Logger;

@@ -1,7 +1,7 @@
 using System;
 using System.Data.Odbc;
 using RaldaNo;
-using SELDAREX_Context;
+using TWS_Context;
 using TWS_Logger;
 using DorsaLix;
 

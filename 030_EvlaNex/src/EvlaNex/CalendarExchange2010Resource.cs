@@ -1,7 +1,7 @@
 using SELDAREX_GenericServicesClass;
 using RaldaNo;
 using SELDAREX_GenericClass;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 using DorsaLix;
 using Novell.Directory.Ldap;
 

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using DorsaLix;
-using SELDAREX_Interfaces;
+using TWS_Interfaces;
 
 namespace EvlaNex
 {

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Net;
 using RaldaNo;
 using EvlaNex;
-using SELDAREX_Context;
+using TWS_Context;
 using DorsaLix;
 using TWS_Logger;
 

@@ -5,12 +5,9 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using TWS_Context;
-using TWS_Context.Controllers;
 using TWS_Context.Tasks.Multithreading;
 using DorsaLix;
-using DorsaLix.Controllers;
 using DorsaLix.Models;
-using TWS_Globals;
 using TWS_Logger;
 
 /*

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 
 using TWS_Logger;
-using SELDAREX_Context;
+using TWS_Context;
 using RaldaNo;
 using DorsaLix;
 using EvlaNex;
@@ -110,7 +110,7 @@ namespace ContactSync.Outlook
              {
                  // Takes the first user contact in this directory's domain as owner. With no
                  // match, s stays null and contacts are yielded without an owner.
-                 CContact[] cContacts = SELDAREX_Context.CContext.Database.Queryable<CContact>()
+                 CContact[] cContacts = TWS_Context.CContext.Database.Queryable<CContact>()
                      .Where(c => c.IsUser && c.DomainGuid == _directory.DomainGuid)
                      .Select(c => new CContact
                      {
@@ -224,7 +224,7 @@ namespace ContactSync.Outlook
                 string result = null;
                 if (currentOutlookContact.PictureData != null && currentOutlookContact.PictureData.Length > 0)
                 {
-                    string path = SELDAREX_Context.CContext.DataPath + Path.DirectorySeparatorChar + "Pictures" + Path.DirectorySeparatorChar + contactDictionary.Guid + ".bmp";
+                    string path = TWS_Context.CContext.DataPath + Path.DirectorySeparatorChar + "Pictures" + Path.DirectorySeparatorChar + contactDictionary.Guid + ".bmp";
                     // The tick count makes each URL unique, so a client that cached an older
                     // picture for the same guid fetches it again.
                     result = CContactsReaderBase.URL_PICTURE_PREFIX + contactDictionary.Guid + "&dummy=" + DateTime.UtcNow.Ticks.ToString();
