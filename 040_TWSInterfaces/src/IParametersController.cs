@@ -96,7 +96,11 @@ namespace TWS_Interfaces
         /// <summary>
         /// Typed form of GetValue, with the default value's type as the return type.
         /// </summary>
-        T GetValue<T>(string parameterName, T defaultValue = default(T), string guidUserOrDomain = null, string applicationShortName = null, bool useCache = true);
+        T GetValue<T>(string parameterName, T defaultValue = default(T), string guidUserOrDomain = null, string applicationShortName = null);
+        /// <summary>
+        /// Same, choosing whether a cached value may be returned (036 passes false).
+        /// </summary>
+        T GetValue<T>(string parameterName, T defaultValue, string guidUserOrDomain, string applicationShortName, bool useCache);
 
         /// <summary>
         /// Install-level value. The domain, user and group setters below apply at narrower levels.

@@ -322,5 +322,38 @@ namespace RaldaNo
                 return Encoding.UTF8.WebName;
             }
         }
+
+        /// <summary>
+        /// Path separator used when joining the configuration folder and a file name.
+        /// </summary>
+        public const string BACKSLASH = "\\";
+
+        /// <summary>
+        /// Joins two sentences of a log message.
+        /// </summary>
+        public const string POINT_SPACE = ". ";
+
+        /// <summary>
+        /// Separates the arguments of a plain text message (ASCII unit separator, never found in
+        /// XML text).
+        /// </summary>
+        public const string ARG_SEPARATOR = "\u001F";
+
+        /// <summary>
+        /// Separates the entries of a map text message (ASCII record separator, never found in XML
+        /// text).
+        /// </summary>
+        public const string MAP_SEPARATOR = "\u001E";
+
+        /// <summary>
+        /// The message delimiter, as text.
+        /// </summary>
+        public static string DELIMITER_MSG
+        {
+            get
+            {
+                return DELIMITER;
+            }
+        }
     }
 }

@@ -35,7 +35,10 @@ namespace RaldaNo {
     public enum CnDir {
         cin = 0,
         cout,
-        na
+        na,
+        // Written by name into the XML connection events, so they keep values (and names) of their own
+        Inbound = 3,
+        Outbound = 4,
     }
     #endregion
 
@@ -138,7 +141,31 @@ namespace RaldaNo {
         CALLMISSED  =1003,
         ALLWITHOUTCALL=1004,
         CALLNOTEOPEN=1005,
-        CALLCOMMENT     =1006
+        CALLCOMMENT     =1006,
+        // Other spellings of the types above, as the clients and servers name them
+        Note = NOTE,
+        Call = CALL, CallLog = CALL, CALL_LOG = CALL, atSERVER = CALL, PT_SAY_GROUP_CALL_LOGS = CALL,
+        ChatV4 = CHAT, Reply = CHAT, eNewTask = CHAT, PT_SAY_GROUP_MESSAGE = CHAT, PT_SAY_GROUP_PARTICIPANT = CHAT,
+        VOICEMAIL = PBXVOICEMAIL, NEW_NOTIF_VOICE_MAIL = PBXVOICEMAIL,
+        VoiceMail = TWSVOICEMAIL, Voicemail = TWSVOICEMAIL, PT_SAY_GROUP_VOICE_MAIL_MESSAGES = TWSVOICEMAIL,
+        F_RECORD = RECORD,
+        CONTACT_SYNC_END = DIRECTORY,
+        FileSending = FILE, DOCUMENT = FILE, PT_SAY_GROUP_FILE = FILE,
+        ChatSending = CHATSENDING,
+        eNewEvent = CHATUPDATED,
+        ALLTYPES = ALL, LIST = ALL,
+        Inbound = CALLIN, CALL_RECEIVED = CALLIN,
+        Outbound = CALLOUT, CALL_MADE = CALLOUT,
+        NotAnswered = CALLMISSED, CALL_MISSED_MADE = CALLMISSED, DisplayMissedCall = CALLMISSED,
+        ALLTYPES_EXCEPT_CALL = ALLWITHOUTCALL,
+        // Types of their own
+        None = -1, // no type set yet
+        NONE = None,
+        GROUP_INVITE = 11, // invitation to a collaboration group
+        eInvitation = GROUP_INVITE,
+        SYSTEM = 12,
+        DEVIATION = 13, // a forward (deviation) rule action
+        ALLTYPES_WITH_MYCALLS = 1007, // search filter: every type, the user's own calls included
     };
     #endregion
 
@@ -240,7 +267,17 @@ namespace RaldaNo {
         predelivered,   // 4
         undef,          // 5
         nochange,       // 6
-        wrapup          // 7
+        wrapup, // 7
+        // Other spellings of the states above, as the connectors and clients name them
+        None = free, NONE = free, CCO_NONE = free, CCO_NULL = free, CCO_eNull = free, ECCoState_Null = free, IDLE = free, zc_Idle = free, eCCoStateFree = free,
+        Terminal = free, twsCCO_ENDED = free, State_Ended = free, CCO_ST_DISCONNECTED = free, ccsRELEASED = free, zc_Released = free, zc_Releasing = free, InactiveByAgent = free,
+        Active = active, ACTIVE = active, eCCoStateActive = active, ECCoState_Active = active, twsCCO_ACTIVE = active, MONO_ACTIVE = active, Established = active, established = active, STABLE_CCO = active,
+        Conversation = active, Talking = active, Accepted = active, CURRENT = active, C_STATE_ONCALL = active, E_CALL_CONNECTED = active, zc_Normal = active, Destination = active,
+        HELD = held, Held = held, C_STATE_HELD = held, twsCCO_HELD = held, E_CALL_HELD = held, HOLDING = held, Local = held,
+        RINGING = delivered, Ringing = delivered, ccsRINGING = delivered, E_CALL_ALERTING = delivered, E_CALL_INCOMMING = delivered, Offering = delivered, ECCoState_Notify = delivered, CCOSTATE_PROGRESS = delivered,
+        Supervision = delivered, twsCCO_INBOUND = delivered, Passive = delivered, Queued = delivered, CCO_ST_QUEUED = delivered, RequestSentToExternalModuleByAgent = delivered, CCO_STATE_ORIGINAL = delivered,
+        Initiated = predelivered, Dialling = predelivered, E_CALL_ORIGINATING = predelivered, init = predelivered, internalProceeding = predelivered, CCO_STATE_EXPERTISE = predelivered,
+        CCO_STATE_TEMP = undef,
     }
     #endregion
 
@@ -253,7 +290,18 @@ namespace RaldaNo {
         free,           // 0
         simplecall,     // 1
         doublecall,     // 2
-        conference      // 3
+        conference, // 3
+        // Other spellings of the types above, as the connectors and clients name them
+        None = free, none = free, CCO_NONE = free, Terminal = free, twsCALL_DISC = free,
+        Active = simplecall, call = simplecall, ccoCall = simplecall, ECCoType_Call = simplecall, twsCALL = simplecall, C_NORMAL = simplecall, PURE = simplecall, Local = simplecall, Voice = simplecall, Trunk = simplecall,
+        E_CALL_NORMAL = simplecall, E_CALL_ORIGINATING_INTER = simplecall, E_CALL_INTERCOMMING = simplecall, E_CALL_OT = simplecall, INCOMING_CCO = simplecall, OUTGOING_CCO = simplecall,
+        ctINBOUND = simplecall, ctOUTBOUND = simplecall, CCOTYPE_CALL_ARRIVAL = simplecall, ESPO_CCO = simplecall,
+        consult = doublecall, Consult = doublecall, DBL_CONSULT = doublecall, C_CONSULT_INTERNAL = doublecall, ESPO_CALLINFO = doublecall, Conversation = doublecall, twsTRANSFERT = doublecall,
+        CONFERENCE = conference, Type_Conference = conference, C_CONFERENCE = conference, ESPO_CONFERENCE = conference, twsCONFERENCE = conference, Join = conference, Merger = conference, ConferenceTransfert = conference,
+        // Types of their own
+        multiple = 4, // several calls on one line (multiline)
+        ESPO_MULTILINE = multiple, C_CONSULT_EXTERNAL = multiple, User_Principal = multiple,
+        factel = 5, // call object of a factel (feature key) dialog
     }
     #endregion
 
@@ -428,7 +476,13 @@ namespace RaldaNo {
     /// </summary>
     public enum EConnectionDirection {
         incoming,
-        outgoing
+        outgoing,
+        // Other spellings of the directions above, as the connectors and clients name them
+        Incoming = incoming, Incomming = incoming, IN = incoming, In = incoming, d_In = incoming, dirIn = incoming, Input = incoming, Received = incoming, CD_Received = incoming,
+        inbound = incoming, Inbound = incoming, INBOUND = incoming, cdINBOUND = incoming, EOCD_INBOUND = incoming, CONNECTIONDIRECTION_INBOUND = incoming,
+        twsCD_INCOMING = incoming, DIR_INCOMING = incoming, EConnectionDirection_Incoming = incoming, USER = incoming,
+        Outgoing = outgoing, OUTGOING_CONNECTION = outgoing, Out = outgoing, d_Out = outgoing, Sortant = outgoing, Emission = outgoing, CD_Emitted = outgoing,
+        outbound = outgoing, Outbound = outgoing, OUTBOUND = outgoing, twsCD_OUTGOING = outgoing, EXTERNAL = outgoing, THIRDPARTY = outgoing,
     }
     /// <summary>
     /// EConnectionState
@@ -462,16 +516,16 @@ namespace RaldaNo {
         INITIATED = initiated, Initiated = initiated, CO_STATE_INITIATED = initiated, EConnectionState_Initiated = initiated, twsTS_INITIATED = initiated, CNX_STATE_INITIATED = initiated, CNX_STATE_DIALING = initiated, Dialing = initiated, Dialling = initiated,
         Orginiatedd = originated, twsTS_TRANSFERRING = originated, NetworkAlerting = originated, E_CC_NETWORK_REACHED = originated,
         Delivered = delivered, DELIVERED = delivered, eDelivered = delivered, CO_STATE_DELIVERED = delivered, twsTS_DELIVERED = delivered, cnxDelivered = delivered, alerting = delivered, Alerting = delivered, E_CC_ALERTING = delivered, EConnectionState_Alerting = delivered, CNX_STATE_ALERTING = delivered, twsTS_CONNECTION_PENDING = delivered,
-        RINGING = delivered, Ringing = delivered, RING = delivered, EOCS_RINGING = delivered, CNX_STATE_RINGING = delivered, David_Ringing = delivered, CST_Terminating = delivered, IC_D = delivered, Offering = delivered, offering = delivered, Connection_Offered = delivered, CONNECTIONSTATE_INCOMING = delivered, er_MustBeAnswered = delivered, eConnectionStateOfferingConsultation = delivered, Opening = delivered,
+        RINGING = delivered, Ringing = delivered, RING = delivered, EOCS_RINGING = delivered, CNX_STATE_RINGING = delivered, David_Ringing = delivered, CST_Terminating = delivered, IC_D = delivered, Connection_Offered = delivered, CONNECTIONSTATE_INCOMING = delivered, er_MustBeAnswered = delivered, eConnectionStateOfferingConsultation = delivered, Opening = delivered,
         Established = established, ESTABLISHED = established, CO_STATE_ESTABLISHED = established, ESTABLISHED_CONNECTION = established, ESTABLISHED_nbx = established, cnxEstablished = established, CONNECTED = established, Connected = established, connected = established, CNX_STATE_CONNECTED = established, er_Connected = established, er_Conversation = established,
-        twsTS_ACTIVE = established, ANSWERED = established, Answered = established, cnxPickedUp = established, CST_Accepted = established, Opened = established, IC_CS = established, CONNECTIONSTATE_PROCESS = established, eConnectionStateInAction = established,
+        twsTS_ACTIVE = established, Answered = established, cnxPickedUp = established, CST_Accepted = established, Opened = established, IC_CS = established, CONNECTIONSTATE_PROCESS = established, eConnectionStateInAction = established,
         Cleared = cleared, twsTS_NORMAL_CLEARING = cleared, Connection_Ended = cleared, Closed = cleared, cnxClosed = cleared, E_CONNECT_RELEASE = cleared, CONNECTIONSTATE_CFD = cleared,
         Held = held, HELD = held, CO_STATE_HELD = held, E_CC_HELD = held, twsTS_HELD = held, OnHold = held, ECS_Held = held, cnxHeld = held, CONNECTIONSTATE_HOLD = held, CNX_STATE_HELD = held, eConnectionStateWaitingPlaceOnHold = held, E_CC_WAITING_RECONNECT = held, E_CC_WAITING_TRANSFER = held,
         Multisited = conferenced, twsTS_CONFERENCED = conferenced,
         Transferred = transfered, E_CC_TRANSFERRED = transfered,
         Redirected = diverted,
         Queued = queued, QUEUED = queued, CNX_STATE_QUEUED = queued, twsTS_TALKING = queued,
-        DELIVERING = predelivered,
+        DELIVERING = predelivered, Offering = predelivered, offering = predelivered, // offered, not yet alerting
         Disconnected = disconnected, CST_Disconnected = disconnected, E_CC_DISCONNECTED = disconnected, twsTS_REMOTE_CLEARING = disconnected, er_WarningClear = disconnected,
         FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
         WRAPUP = wrapup, WrapUp = wrapup,
@@ -485,6 +539,7 @@ namespace RaldaNo {
         SRV_TELECOM_DOWN = 25,
         IC_DA = 26,
         er_NotWanted = 27,
+        ANSWERED = 28, // answered, told apart from CONNECTED by the multiline switches
     };
     #region EContatInfoType
     /// <summary>
@@ -498,7 +553,19 @@ namespace RaldaNo {
         EMAIL,
         URL,
         ADDRESS,
-        HIDDEN
+        HIDDEN,
+        // Other spellings of the types above, as the directory readers and clients name them
+        None = INFO, Custom = INFO, eString = INFO,
+        Phone = PHONE, phone = PHONE, Tel = PHONE, eNumber = PHONE, eWork = PHONE, EWork = PHONE, workphone = PHONE, Professionnel = PHONE, HOME = PHONE, SipEntry = PHONE,
+        Mobile = MOBILE, eMobile = MOBILE, mobilePhone = MOBILE, PHONE_MOBILE = MOBILE, Gsm = MOBILE, SMS = MOBILE, PhonePerso = MOBILE,
+        EPhone = TWS, EXTENSION = TWS, PhoneOffice = TWS, IM = TWS, Jabber = TWS,
+        Email = EMAIL, email = EMAIL, EMail = EMAIL, eEmail = EMAIL, Mail = EMAIL, Immediat = EMAIL,
+        Url = URL, WEB_PAGE = URL, ContactWeb = URL, vcard = URL, ePersonal = URL, Video = URL,
+        Address = ADDRESS, eAddress = ADDRESS, postal = ADDRESS, Document = ADDRESS,
+        ePassword = HIDDEN, Profil = HIDDEN, Social = HIDDEN,
+        // Types of their own
+        FAX = 8,
+        Fax = FAX, Fax2 = FAX, Telefax = FAX,
     }
     #endregion
 
@@ -566,7 +633,18 @@ namespace RaldaNo {
         getPersonnalNumber,
         divertCallFromQueue,
         interceptCall,
-        make2CallTransfer
+        make2CallTransfer,
+        // Other spellings of the actions above, as the connectors name them
+        NULL_ACTION = none, ACTION_NONE = none, da_none = none, UNDEFINED = none, E_UNKNOWN_ACTION = none, eRMEventNone = none,
+        Alternate = alternateCall, Answer = answerCall, Clear = clearConnection, Conference = conferenceCall,
+        DA_ConsultationCall = consultationCall, DA_DivertCall = divertCall, DA_HoldCall = holdCall, DA_MakeCall = makeCall, da_dial = makeCall,
+        DA_ReconnectCall = reconnectCall, DA_RetrieveCall = retrieveCall, da_mute = setFeature, DA_SingleStepTransfer = singleStepTrans,
+        eActionResetMonitor = resetMonitor,
+        ACTION_SWITCH_PROVIDER = providerChange, ACTION_REFRESH_PROVIDER = providerChange, ACTION_COMPLETE = providerChange, eActionResetProvider = providerChange, ServerDisableSwitchOver = providerChange, close = providerChange,
+        DA_DivertCallFromQueue = divertCallFromQueue, DA_CallInterceptor = interceptCall, hijack = interceptCall,
+        // Actions of their own: a device opened only for the forward or the DNA service API
+        ServiceApi_OnlyForward = 27,
+        ServiceApi_OnlyDna = 28,
     }
     #endregion
 
@@ -809,6 +887,47 @@ namespace RaldaNo {
         /// error.
         /// </summary>
         makeCallMobile = 20,
+        // Other spellings of the values above, as the connectors, controllers and web services name them
+        NoError = ok, NO_ERROR = ok, NOERROR = ok, _NoError = ok, ENoError = ok, twsNO_ERROR = ok, ERR_NONE = ok, e_error_none = ok, NONE = ok, None = ok,
+        OK = ok, Ok = ok, eOK = ok, ResultOk = ok, Success = ok, SUCCESS = ok, success = ok, ecSuccess = ok, SUCCEEDED = ok,
+        EException = serverException, EXCEPTION = serverException, EXCEPT = serverException, errInternal = serverException, @internal = serverException, INTERNAL_BACKEND_ERROR = serverException, WBS_ERROR = serverException, CustomError = serverException, ERR_UNKNOWN_CLIENT = serverException,
+        UNKNOWN = serverException, Unknown = serverException, ERR_UNKNOWN = serverException, Undefined = serverException, UnspecifiedError = serverException, UnexpectedError = serverException,
+        E_FAIL = actionFailed, FAIL = actionFailed, Failed = actionFailed, Error = actionFailed, ERROR = actionFailed, twsERROR = actionFailed, ErrorStandard = actionFailed, ecVTIfailed = actionFailed, twsPJSIP_DEVICE_DIVERT = actionFailed,
+        ECTINoSuchDevice = deviceNotFound, ERROR_DEVICE_NOT_FOUND = deviceNotFound, InvalidDeviceError = deviceNotFound, WBS_NO_DEVICE = deviceNotFound,
+        eINVALID_ACCESS = deviceForbidden, EtwsNotSupported = deviceForbidden, CTI_WARN_DEVICENOTHANDLED = deviceForbidden, ERR_CLIENT_NOT_SUPERVISED = deviceForbidden,
+        eINVALID_TOKEN = tokenNotFound, EtwsInvalidToken = tokenNotFound, InvalidTokenError = tokenNotFound, ERR_INVALID_TOKEN = tokenNotFound, TOKEN_INVALID = tokenNotFound, CTI_ERROR_TOOLKITFAIL = tokenNotFound,
+        eINVALID_PARAMETER = invalidParameter, INVALID_PARAMETER = invalidParameter, EInvalidParameter = invalidParameter, EtwsParameterError = invalidParameter, CTI_ERROR_BADPARAMETER = invalidParameter, ecBadParameter = invalidParameter, errBadParameter = invalidParameter,
+        _InvalidArgument = invalidParameter, IlligalArqument = invalidParameter, twsINVALID_PARAM = invalidParameter, DefaultDeviceNotSet = invalidParameter, CallNumberIsNotValid = invalidParameter, InvalidOutNumber = invalidParameter, MissingMandatoryFields = invalidParameter,
+        ecNullPointer = nullException, errBadObject = nullException,
+        NoPermission = unauthorizedAction, EOperationForbidden = unauthorizedAction, Wrong_Command = unauthorizedAction, CONNECTION_NOT_ALLOWED = unauthorizedAction, ActionNotAvailable = unauthorizedAction,
+        ENotImplemented = methodNotImplemented, NotImplemented = methodNotImplemented, FeatureNotSupported = methodNotImplemented,
+        EMonitorNoProviderName = providerNotFound, ERROR_PROVIDER_ID_UNVALABLE = providerNotFound, WBS_NO_MONITOR = providerNotFound,
+        ConnectionNotFound = connectionNotFound,
+        TIMEOUT = timeout, device_timeout = timeout, UserNotAnswered = timeout,
+        WBS_NO_USER = contactNotFound, e_error_user_get = contactNotFound,
+        e_error_email_any = sendEmailException,
+        NoPresenceChange = actionAlreadyDone, RuleAlreadyActive = actionAlreadyDone,
+        // Rule activation errors: the number in an ERR_nnn name is its value, negated
+        ERR_025_DBGUID_NO_OPERATOR_OR_AGENT = unauthorizedAction, ERR_027_RULE_ALREADY_IN_THIS_STATE = actionAlreadyDone, ERR_029_RULE_SAMEACTIVATIONSTATE = actionFailed,
+        ERR_250_RULE_NOT_FOUND = nullException, ActivateRuleNotFound = ERR_250_RULE_NOT_FOUND,
+        ERR_501_ATTEMPT_TO_ESTABLISH_THE_RULE_FAILED = ruleActivationFailed, PBXActivationFailed = ruleActivationFailed,
+        PBXNotReachable = providerResponseTimeout,
+        // Errors of their own
+        EInvalidState = -31,
+        EInvalidOperation = EInvalidState, BadCondition = EInvalidState,
+        ERROR_CANNOT_SWITCH_PROVIDER = -32, // a provider switch asked less than 2 seconds after the previous one
+        ObjectNotExist = -33,
+        GuidNotFound = ObjectNotExist,
+        EE_AlreadyExist = -34,
+        EError_RuleAlreadyExists = -35,
+        RuleOutNumberAlreadyExist = EError_RuleAlreadyExists,
+        RuleConflict = -36,
+        RuleInvalid = -37,
+        BAD_RULES = RuleInvalid, IsLoop = RuleInvalid,
+        RuleNotFound = -38,
+        RULE_NOT_FOUND = RuleNotFound, ErrRuleNotFound = RuleNotFound, ERROR_NO_RULE_FOUND = RuleNotFound, NoRule = RuleNotFound,
+        TOOLKIT_ERROR_FWDINFO = -39, // the forward info read back differs from what was sent
+        ValuesDoesntMatch = TOOLKIT_ERROR_FWDINFO,
     };
 
     #region EEventReason
@@ -890,7 +1009,12 @@ namespace RaldaNo {
         NOANSWER_EXTERNAL=12,
         IMMEDIATE_INTERNAL=14 ,
         IMMEDIATE_EXTERNAL=16,
-        PERSONAL_NUMBER = 18
+        PERSONAL_NUMBER = 18,
+        // Other spellings, named as in EForwardType (conversions between the two go by name)
+        Imm = IMMEDIATE_ALL, ImmInt = IMMEDIATE_INTERNAL, ImmExt = IMMEDIATE_EXTERNAL, Busy = BUSY_ALL, BusyInt = BUSY_INTERNAL, BusyExt = BUSY_EXTERNAL,
+        NoAns = NOANSWER_ALL, NoAnsInt = NOANSWER_INTERNAL, NoAnsExt = NOANSWER_EXTERNAL, PersonnalNumber = PERSONAL_NUMBER,
+        eNone = IMMEDIATE_ALL, eTelecom = IMMEDIATE_INTERNAL, eDomain = IMMEDIATE_EXTERNAL, eDiFa = BUSY_ALL, eDataService = BUSY_INTERNAL, eSoftPBX = BUSY_EXTERNAL,
+        eNoReply = NOANSWER_ALL, eSimuRing = NOANSWER_INTERNAL, eBranchOffice = NOANSWER_EXTERNAL, eFwdGateway = PERSONAL_NUMBER,
     }
     #endregion
 
@@ -912,7 +1036,36 @@ namespace RaldaNo {
         NOANSWER_ALL = 12,
         NOANSWER_INTERNAL = 14,
         NOANSWER_EXTERNAL = 16,
-        PERSONAL_NUMBER = 18
+        PERSONAL_NUMBER = 18,
+        // Other spellings of the types above. Where a part lists three names in one case group,
+        // they are taken in the order ALL, INTERNAL, EXTERNAL.
+        ImmediateBoth = IMMEDIATE_ALL, ImmediateInt = IMMEDIATE_INTERNAL, ImmediateExt = IMMEDIATE_EXTERNAL, CFU = IMMEDIATE_ALL,
+        BusyBoth = BUSY_ALL, BusyInt = BUSY_INTERNAL, BusyExt = BUSY_EXTERNAL,
+        NoAnswerBoth = NOANSWER_ALL, NoAnswerInt = NOANSWER_INTERNAL, NoAnswerExt = NOANSWER_EXTERNAL, CallerNoAns = NOANSWER_ALL,
+        Personal = PERSONAL_NUMBER,
+        eNone = IMMEDIATE_ALL, eTelecom = IMMEDIATE_INTERNAL, eDomain = IMMEDIATE_EXTERNAL, eDiFa = BUSY_ALL, eDataService = BUSY_INTERNAL, eSoftPBX = BUSY_EXTERNAL,
+        eNoReply = NOANSWER_ALL, eSimuRing = NOANSWER_INTERNAL, eBranchOffice = NOANSWER_EXTERNAL, eFwdGateway = PERSONAL_NUMBER,
+        INCONDITIONNAL = IMMEDIATE_ALL, WEEKLY = IMMEDIATE_INTERNAL, EX_CALENDAR = IMMEDIATE_EXTERNAL,
+        BUSY = BUSY_ALL, WEEKLY_BUSY = BUSY_INTERNAL, EX_CALENDAR_BUSY = BUSY_EXTERNAL,
+        NOANSWER = NOANSWER_ALL, WEEKLY_NOANSWER = NOANSWER_INTERNAL, EX_CALENDAR_NOANSWER = NOANSWER_EXTERNAL,
+        FWD_IMPLICIT = IMMEDIATE_ALL, FWD_IMMEDIATE = IMMEDIATE_INTERNAL, FWD_INTERNALE = IMMEDIATE_EXTERNAL,
+        FWD_AUTO_SS4 = BUSY_ALL, FWD_AUTO_SS4_2 = BUSY_INTERNAL, FWD_AUTO_SS4_3 = BUSY_EXTERNAL,
+        FWD_BUSY = NOANSWER_ALL, FWD_ABS = NOANSWER_INTERNAL, FWD_ELSE = NOANSWER_EXTERNAL,
+        Old = IMMEDIATE_ALL, OldTriplePC = IMMEDIATE_INTERNAL, OldTripleVM = IMMEDIATE_EXTERNAL,
+        BusyOld = BUSY_ALL, BusyOldTriplePC = BUSY_INTERNAL, BusyOldTripleVM = BUSY_EXTERNAL,
+        NAOld = NOANSWER_ALL, NAOldTriplePC = NOANSWER_INTERNAL, NAOldTripleVM = NOANSWER_EXTERNAL,
+        FaxToMail = IMMEDIATE_ALL, FaxAudio = IMMEDIATE_INTERNAL, FaxVideo = IMMEDIATE_EXTERNAL,
+        Messaging = BUSY_ALL, VmAudio = BUSY_INTERNAL, VmVideo = BUSY_EXTERNAL,
+        FaxPull = NOANSWER_ALL, FaxPullAudio = NOANSWER_INTERNAL, FaxPullVideo = NOANSWER_EXTERNAL,
+        // The Pstn and Mobile variants go with the INT and EXT number types of ENumMapNumberType
+        Eternal = IMMEDIATE_ALL, EternalPstn = IMMEDIATE_INTERNAL, EternalMobile = IMMEDIATE_EXTERNAL,
+        StatusUndefined = BUSY_ALL, StatusUndefinedPstn = BUSY_INTERNAL, StatusUndefinedMobile = BUSY_EXTERNAL,
+        RingingTimeout = NOANSWER_ALL, RingingTimeoutPstn = NOANSWER_INTERNAL, RingingTimeoutMobile = NOANSWER_EXTERNAL,
+        StatusBusyOrRingingOrWarping = PERSONAL_NUMBER,
+        // Types of their own
+        QUEUE_FORWARD = 20, // forward of a phone queue
+        QueueInvite = QUEUE_FORWARD,
+        Caller = 0x100, // flag added to a type, masked out before comparing types
     }
     #endregion
 
@@ -923,7 +1076,11 @@ namespace RaldaNo {
     public enum EForwardTypeOrigin {
         ALL,
         INTERNAL,
-        EXTERNAL 
+        EXTERNAL,
+        All = ALL, eDirect = ALL,
+        Internal = INTERNAL, ePersonal = INTERNAL,
+        External = EXTERNAL, eMobile = EXTERNAL,
+        Caller = 3, // rule built for the caller (voicemail direct access)
     }
     #endregion
 
@@ -935,7 +1092,12 @@ namespace RaldaNo {
         IMMEDIATE,
         BUSY,
         NOANSWER,
-        PERSONAL_NUMBER
+        PERSONAL_NUMBER,
+        Immediat = IMMEDIATE, ePhone = IMMEDIATE,
+        Busy = BUSY, eMobile = BUSY,
+        NoAnswer = NOANSWER, eText = NOANSWER,
+        eFwdGate = PERSONAL_NUMBER,
+        FT_PARK = 4, // the call is parked in a phone queue
     }
     #endregion
 
@@ -1025,7 +1187,31 @@ namespace RaldaNo {
         CONTACTSLIST,
         NONE,
         PARAMETERGROUP,
-        CONTAINER
+        CONTAINER,
+        // Other spellings of the types above, as the controllers and clients name them
+        User = USER, E_User = USER, EGUID_USER = USER, ugtUser = USER, eAccount = USER, PHONE_USER = USER, Client = USER, tContact = USER, Contact = USER, contact = USER,
+        MonitoredUser = USER, UtilisateurSurveille = USER, NumeroSupervise = USER, MessageSonore = USER,
+        Group = GROUP, EGUID_GROUP = GROUP, FUNCTIONGROUP = GROUP,
+        Application = APPLICATION, application = APPLICATION, App = APPLICATION, Apps = APPLICATION, APP_GUID = APPLICATION,
+        Directory = DIRECTORY, directory = DIRECTORY, PeopleDirectory = DIRECTORY, SYSTEM = DIRECTORY,
+        FOOTSTEP_DEVICE = DEVICE,
+        IntercomGroup = INTERCOMGROUP, tIntercomGroup = INTERCOMGROUP, Intercom = INTERCOMGROUP, INTERCOM = INTERCOMGROUP, Something = INTERCOMGROUP,
+        PhoneQueue = PHONEQUEUE, tPhoneQueue = PHONEQUEUE, Queue = PHONEQUEUE, QUEUE = PHONEQUEUE, E_CallQueue = PHONEQUEUE, NumeroDeRoutage = PHONEQUEUE, Function = PHONEQUEUE,
+        Domain = DOMAIN, EGUID_DOMAIN = DOMAIN,
+        RULE = TWSRULE, EGUID_RULE = TWSRULE,
+        Right = RULEADMIN,
+        BotsGroup = BOTSGROUP, tBotsGroup = BOTSGROUP,
+        CallbackGroup = CALLBACKGROUP, tCallbackGroup = CALLBACKGROUP,
+        Company = COMPANY, Customer = COMPANY,
+        None = NONE, UNDEFINED = NONE,
+        GlobalConfigApp = PARAMETERGROUP,
+        // Types of their own
+        CONTACT = 24, // a contact that is not a user
+        SIP_DEVICE = 25,
+        DOMAIN_GROUP = 26, // groups of the sibling domains
+        ALL_USERS = 27, // device lookup in phone queues, intercom groups, then users
+        CDevice = ALL_USERS, Station = ALL_USERS,
+        Profile = 28,
     }
     #endregion
 

@@ -15,6 +15,12 @@ namespace RaldaNo
         DRAVOMEX_ADMIN,
         TWS_CLOUD,
         TWS_BILLING,
-        TWS_CONFERENCE
+        TWS_CONFERENCE,
+
+        // Used by callers; values follow the existing ones
+        TWS_DB = 11,
+        CLOUD_ORDER = 12,
+        INTER_API = 13,
+        STATS = 14,
     }
 }

@@ -17,6 +17,9 @@ namespace RaldaNo
         cstap3XmlEd4,
         Yealink,
         AastraPhone,
-        Android
+        Android,
+
+        // Used by callers; values follow the existing ones
+        eModeNormalPopc = 13,
     }
 }

@@ -11,6 +11,16 @@ namespace RaldaNo
         SMARTATTENDANT,
         RUNTIME,
         SKYPEFORBUSINESS,
-        APIKEY
+        APIKEY,
+        // Other spellings used by callers
+        ADDON_API_KEY = APIKEY,
+        ADDON_SMART_ATTENDANT = SMARTATTENDANT,
+        DORRAREX = SOFTPHONE,
+        TWS_FOR_S4B = SKYPEFORBUSINESS,
+        TWS_PRO = PRO,
+        TWS_PRO_PLUS = PROPLUS,
+
+        // Used by callers; values follow the existing ones
+        ADDON_USER_ACITON_MONITORING = 7,
     }
 }

@@ -15,11 +15,7 @@ namespace RaldaNo
         SIPTRUNK,
         NA = 1000,
         // Other spellings used by callers
-        PROTOCOL_SIP = SIP,
-        sip = SIP,
         CCSTA = CSTA,
-        Sip = SIP,
-        UNDEFINED = NA,
         VTI = eVTI_POPC,
         NONE = NA,
         PROTOCOL_VTI = eVTI_POPC,
@@ -55,5 +51,10 @@ namespace RaldaNo
         Web = 35,
         eVTI_POPC = 36,
         sipnoconfig = 37,
+        // Not aliases of SIP/NA: an alias can become what ToString() returns for the original, and SIP is compared as text
+        Sip = 38,
+        PROTOCOL_SIP = Sip,
+        sip = Sip,
+        UNDEFINED = 41,
     }
 }

@@ -8,6 +8,18 @@ namespace RaldaNo
         none,
         starting,
         running,
-        stopping
+        stopping,
+        // Other spellings used by callers
+        AVAILABLE = running,
+        NONE = none,
+        STATUS_STARTED = running,
+        UP = running,
+        eStart = starting,
+        eStartToStop = stopping,
+        eStop = none,
+
+        // Used by callers; values follow the existing ones
+        ASSOCIATED = 4,
+        CLOSED = 5,
     }
 }

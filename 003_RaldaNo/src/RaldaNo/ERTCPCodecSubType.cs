@@ -8,5 +8,9 @@ namespace RaldaNo
         A,
         Mu,
         NONE,
+        // Other spellings used by callers
+        unknown = NONE,
+        G711a = A,
+        G711m = Mu,
     }
 }

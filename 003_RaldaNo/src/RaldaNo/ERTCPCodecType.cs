@@ -8,6 +8,11 @@ namespace RaldaNo
         G711,
         G729,
         G723,
-        NONE
+        NONE,
+
+        // Used by callers; values follow the existing ones
+        AUDIO = 4,
+        DATA = 5,
+        VIDEO = 6,
     }
 }

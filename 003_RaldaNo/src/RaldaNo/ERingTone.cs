@@ -10,6 +10,9 @@ namespace RaldaNo
         deliveredOut,
         held,
         busy,
-        endcall
+        endcall,
+
+        // Used by callers; values follow the existing ones
+        DEFAULT = 6,
     }
 }

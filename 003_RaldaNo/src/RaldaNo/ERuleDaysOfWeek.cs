@@ -11,6 +11,18 @@ namespace RaldaNo
         wed,
         thur,
         fri,
-        sat
+        sat,
+        // Other spellings used by callers
+        Friday = fri,
+        Monday = mon,
+        Saturday = sat,
+        Sunday = sun,
+        Thursday = thur,
+        Tuesday = tue,
+        Wednesday = wed,
+        None = NONE,
+
+        // Used by callers; values follow the existing ones
+        NONE = 7,
     }
 }

@@ -6,6 +6,13 @@ namespace RaldaNo
     public enum ERuleFilterType
     {
         INCLUDE,
-        EXCLUDE
+        EXCLUDE,
+        // Other spellings used by callers
+        Inclusion = INCLUDE,
+        Exclusion = EXCLUDE,
+        Exclude = EXCLUDE,
+
+        // Used by callers; values follow the existing ones
+        StrictInclude = 2,
     }
 }

@@ -14,8 +14,6 @@ namespace RaldaNo
         Info,
         // Other spellings used by callers
         Contacts = Person,
-        ContactsGroup = Group,
-        PhoneBook = Directory,
         PhoneNumber = Number,
 
         // Used by callers; values follow the existing ones
@@ -35,5 +33,8 @@ namespace RaldaNo
         Queue = 20,
         StrInclusion = 21,
         Toolkit_ToGSM = 22,
+        // Not aliases of Directory/Group: an alias can become what ToString() returns for the original (used as text key)
+        PhoneBook = 23,
+        ContactsGroup = 24,
     }
 }

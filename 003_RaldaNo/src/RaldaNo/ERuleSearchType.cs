@@ -7,6 +7,12 @@ namespace RaldaNo
     {
         WHOISTRANSFERRED,
         WHOTRANSFER,
-        BOTH
+        BOTH,
+        // Other spellings used by callers
+        WhenIsTransfered = WHOISTRANSFERRED,
+        WhenTransfers = WHOTRANSFER,
+        ByNumberFromTo = BOTH,
+        ByNumberFrom = WHOTRANSFER,
+        ByNumberTo = WHOISTRANSFERRED,
     }
 }

@@ -6,6 +6,8 @@ namespace RaldaNo
     public enum EScriptStartEvent
     {
         DELIVERED_IN,
-        DELIVERED_OUT
+        DELIVERED_OUT,
+        // Other spellings used by callers
+        INCOMING_CALL = DELIVERED_IN,
     }
 }

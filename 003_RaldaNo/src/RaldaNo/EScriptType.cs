@@ -8,6 +8,9 @@ namespace RaldaNo
         HTTP,
         EXE,
         DLL,
-        NONE
+        NONE,
+
+        // Used by callers; values follow the existing ones
+        DEFAULT = 4,
     }
 }

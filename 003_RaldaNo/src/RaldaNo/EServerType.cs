@@ -17,6 +17,22 @@ namespace RaldaNo
         XMPP,
         OUTLOOK,
         ZIMBRA,
-        DAV
+        DAV,
+
+        // Used by callers; own values, as names are parsed and printed (Enum.Parse, ToString)
+        GENERIC = 13,
+        LYNC = 14,
+        TEAMS = 15,
+        WEBEX = 16,
+        Outlook = 17,
+        GOOGLE = 18,
+        Zimbra = 19,
+        eZimbra = 20,
+        CollaborationServer = 21,
+        Exchange = 22,
+        GoogleAppsUsers = 23,
+        OFFICE365 = 24,
+        OutlookUsers = 25,
+        exchange = 26,
     }
 }

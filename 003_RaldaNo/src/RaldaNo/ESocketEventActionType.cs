@@ -9,6 +9,21 @@ namespace RaldaNo
         OnReceived,
         OnSent,
         OnDisconnected,
-        OnException
+        OnException,
+        // Other spellings used by callers
+        Connected = OnConnected,
+        Disconnected = OnDisconnected,
+        Received = OnReceived,
+        IsSent = OnSent,
+        CONN_CONNECTED = OnConnected,
+        CONN_DATA_RECEIVED = OnReceived,
+        CONN_DISCONNECTED = OnDisconnected,
+        CONN_ERROR_RECEIVED = OnException,
+
+        // Used by callers; values follow the existing ones
+        Action_SendToClient = 5,
+        Identification = 6,
+        NOTIFY = 7,
+        Remainder = 8,
     }
 }

@@ -6,6 +6,13 @@ namespace RaldaNo
     public enum ESortDateDirection
     {
         TOP,
-        BOTTOM
+        BOTTOM,
+        // Other spellings used by callers
+        BEFORE_DATE = Descending,
+        AFTER_DATE = Ascending,
+
+        // Used by callers; values follow the existing ones
+        Descending = 2,
+        Ascending = 3,
     }
 }

@@ -13,6 +13,16 @@ namespace RaldaNo
         RINGING,
         ESTABLISHED,
         HELD,
-        CLEARED
+        CLEARED,
+        // Other spellings used by callers
+        Redirected = DIVERT,
+        Forwarded = FORWARD,
+        Normal = NONE,
+        Transferred = TRANSFER,
+
+        // Used by callers; values follow the existing ones
+        Conference = 9,
+        Joined = 10,
+        Queue = 11,
     }
 }

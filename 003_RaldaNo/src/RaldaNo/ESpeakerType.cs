@@ -8,6 +8,12 @@ namespace RaldaNo
         UNKNOWN,
         CALLER,
         ANSWERER,
-        REDIRECTER
+        REDIRECTER,
+        // Other spellings used by callers
+        Unknown = UNKNOWN,
+
+        // Used by callers; values follow the existing ones
+        Out = 4,
+        In = 5,
     }
 }

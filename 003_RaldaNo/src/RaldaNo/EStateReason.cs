@@ -42,11 +42,8 @@ namespace RaldaNo
         MakeCall = 44,
         // Other spellings used by callers
         twsSR_NORMAL = normal,
-        Forward = Forwarded,
-        busy = Busy,
         normalCleared = normal,
         twsSR_ABSENT = absent,
-        twsSR_BUSY = Busy,
         twsSR_INVALID_NUMBER = Invalid,
         zs_NONE = None,
         Confer = Conference,
@@ -54,8 +51,6 @@ namespace RaldaNo
         SR_NONE = None,
         diverted = Forwarded,
         erNone = None,
-        forwarded = Forwarded,
-        twsSR_FORWARDED = Forwarded,
         twsSR_OUT_OF_ORDER = OutOfService,
         twsSR_UNDEFINED = Unknown,
         unknown = Unknown,
@@ -98,5 +93,11 @@ namespace RaldaNo
         zs_CALL_NOT_DELIVERED = 79,
         zs_HELD_REMOTE = 80,
         zs_IDLE_CALL = 81,
+        // Not aliases of Busy/Forwarded: an alias can become what ToString() returns for the original, and the reason is sent as text
+        twsSR_BUSY = 82,
+        busy = twsSR_BUSY,
+        Forward = 84,
+        twsSR_FORWARDED = Forward,
+        forwarded = Forward,
     }
 }

@@ -10,6 +10,11 @@ namespace RaldaNo
         TWSv42 = 4200,
         TWSv43 = 4300,
         TWSv5 = 5000,
-        TWSv52 = 5200
+        TWSv52 = 5200,
+        // Other spellings used by callers
+        TWS_4300 = TWSv43,
+
+        // Used by callers; major version times 1000 like the others
+        e_v2 = 2000
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 namespace RaldaNo
 {
@@ -63,6 +64,18 @@ namespace RaldaNo
                 ret = ESystemVersion.TWSv52;
             }
             return ret;
+        }
+
+        /// <summary>
+        /// Compares the version of the running program (its assembly version, dots removed and read
+        /// like GetTWSSystemVersion) with version. appVersion receives that program version.
+        /// </summary>
+        public static bool IsTWSSystemVersionEqualOrUpperThan(ESystemVersion version, out string appVersion)
+        {
+            Assembly assembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
+            appVersion = assembly.GetName().Version.ToString();
+
+            return (int)GetTWSSystemVersion(appVersion.Replace(".", "")) >= (int)version;
         }
     }
 }

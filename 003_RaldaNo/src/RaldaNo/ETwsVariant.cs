@@ -6,6 +6,12 @@ namespace RaldaNo
     public enum ETwsVariant
     {
         TWS,
-        TWP
+        TWP,
+
+        // Used by callers; own values, as the variant is stored and printed by name
+        TELVIREX = 2,
+        ELTAVEL = 3,
+        essential = 4,
+        lite = 5,
     }
 }

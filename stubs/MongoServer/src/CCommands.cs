@@ -39,7 +39,6 @@ namespace MongoServer
         public BsonDocument Execute(string db, BsonDocument command, int connectionId)
         {
             string name = command.GetElement(0).Name;
-            if (Environment.GetEnvironmentVariable("MONGOSERVER_TRACE") == "1") Console.Error.WriteLine("TRACE {0} {1}", db, command.ToJson()); // TEMPTRACE
             try
             {
                 lock (_lock)
