@@ -185,7 +185,15 @@ namespace RaldaNo {
     {
         UNKNOWN,
         ADMIN,
-        USER
+        USER,
+        // Other spellings of the scopes above
+        Unknown = UNKNOWN,
+        Admin = ADMIN, AdminLogin = ADMIN,
+        NORMAL = USER, TWS = USER, Login = USER, AUTH_SERVER_SCOPE = USER,
+        // Scopes of their own
+        All = 3, // every scope; the default for a key created with Unknown
+        Company = 4,
+        CloneUser = 5,
     }
     #endregion
 
@@ -195,7 +203,8 @@ namespace RaldaNo {
         UNKNOWN,
         STATIC,
         DYNAMIC,
-        PUBLIC
+        PUBLIC,
+        Unknown = UNKNOWN, Static = STATIC, Server = STATIC, Dynamic = DYNAMIC, Internal = DYNAMIC, Public = PUBLIC,
     }
     #endregion
 
@@ -207,7 +216,17 @@ namespace RaldaNo {
         TWS_MOBILE,
         OBBELIAADMIN,
         OTHER,
-        SERVER
+        SERVER,
+        // Other spellings of the applications above, as the clients and servers name them
+        TWS = TWS_CALLER, OneClick = TWS_CALLER, AGENADESKTOP = TWS_CALLER, AGENADESKTOPEMBEDDED = TWS_CALLER,
+        Common = TWS_SMARTATTENDANT, Dialer = TWS_SMARTATTENDANT, SmartContacts = TWS_SMARTATTENDANT, AGENABUREAU = TWS_SMARTATTENDANT,
+        MOBILE = TWS_MOBILE,
+        None = OTHER, Undefined = OTHER, UNKNOW = OTHER,
+        Tws = SERVER, App_TelephonyServer = SERVER, Monitor = SERVER, Desktop = SERVER,
+        // CTI modules of the event server
+        EventClient = 6,
+        Supervision = 7,
+        FlashClient = 8,
     }
     #endregion
 
@@ -327,7 +346,14 @@ namespace RaldaNo {
         BUSY,
         OOF,
         WORKING_ELSEWHERE,
-        NONE
+        NONE,
+        // Other spellings of the states above, as the presence readers name them
+        Free = FREE, EFree = FREE, Available = FREE, Online = FREE,
+        Tentative = TENTATIVE,
+        Busy = BUSY, EBooked = BUSY, InMeeting = BUSY,
+        Oof = OOF, OutOfOffice = OOF, Away = OOF, Out = OOF,
+        WorkingElsewhere = WORKING_ELSEWHERE,
+        All = 6, // any calendar state, in rule conditions
     }
     #endregion
 
@@ -356,7 +382,9 @@ namespace RaldaNo {
     public enum ECallDirectionType {
         IN,
         OUT,
-        BOTH
+        BOTH,
+        Both = BOTH,
+        Unknow = 3, // direction not known: only BOTH rules match it
     }
     #endregion
 
@@ -408,7 +436,21 @@ namespace RaldaNo {
         MobileV4,
         CallerV5,
         MobileV5,
-        SMTV5
+        SMTV5,
+        // Other spellings of the types above, as the event server names them
+        NONE = None, Undefined = None,
+        Caller = V4, Phone = MobileV4,
+        CallerOriginant = CallerV5, SPIDER = CallerV5, web = CallerV5,
+        MobileOriginant = MobileV5, MOBILE = MobileV5,
+        ListenerOriginant = SMTV5,
+        // CTI modules (see CHelper.GetApplicationFromType) and other kinds of their own
+        EventClient_V3 = 6,
+        EventClientWeb_V3 = 7,
+        SupervisionClient_V3 = 8,
+        SupervisionClientWeb_V3 = 9,
+        FlashClient_V4 = 10,
+        Supervisor = SupervisionClient_V3,
+        MANAGER = 11,
     }
     #endregion
 
@@ -426,7 +468,23 @@ namespace RaldaNo {
         toolkit,
         sip,
         msr,
-        phonequeue
+        phonequeue,
+        // Web clients, named by their application (VMWEB, CLWEB, CONTACT, ...)
+        Voice = voicephone,
+        Voicemail = 10,
+        CallLog = 11,
+        Contact = 12,
+        Corporate = 13,
+        Presence = 14,
+        Fax = 15,
+        CISCO_AXL = 16,
+        TMGateway = 17,
+        Meeting = 18,
+        VMUsage = 19,
+        // Voice-capable web clients
+        VoiceText = 20,
+        MasterVoice = 21,
+        MasterVoiceText = 22,
     }
     #endregion
 
@@ -470,6 +528,7 @@ namespace RaldaNo {
         G711Mu,                  // 1
         G711A,                   // 2
         G729,                    // 3
+        pcmu = G711Mu, pcma = G711A, g729 = G729, G729Trans = G729,
     }
     /// <summary>
     /// EConnectionDirection
@@ -577,7 +636,13 @@ namespace RaldaNo {
         CONTACT,
         USER,
         GROUP,
-        DUO
+        DUO,
+        // Other spellings of the types above, as the clients and readers name them
+        Contact = CONTACT, PersonalContact = CONTACT, SharedContact = CONTACT, NotSet = CONTACT, Personal = CONTACT, MyPerson = CONTACT,
+        Group = GROUP, GroupCollab = GROUP, Conferenced = GROUP, PERSONAL = GROUP, eRoomGUID = GROUP, Mailingslist = GROUP,
+        Duo = DUO, Collab = DUO, PrivateWall = DUO, eUserGUID = DUO,
+        // Types of their own
+        Mailbox = 4, // contact read from a mailboxes directory
     }
     #endregion
 
@@ -656,7 +721,11 @@ namespace RaldaNo {
     {
         NotRecording,
         Recording,
-        ReadyToRecord
+        ReadyToRecord,
+        // Record task names, compared by name with the object name of an event
+        StartTask = 3,
+        StopTask = 4,
+        PauseTask = 5,
     }
     #endregion
 
@@ -670,7 +739,10 @@ namespace RaldaNo {
         SIPVIDEO,        // 1
         CTI,             // 2
         VOIP_VTIXML,     // 3
-        VOIP_CISCO       // 4
+        VOIP_CISCO, // 4
+        UNDEFINED = NOTYPE,
+        SIP = SIPVIDEO, SoftPhone = SIPVIDEO, softphone = SIPVIDEO, PBX = SIPVIDEO,
+        DeskPhone = CTI, phone = CTI, CtiLink = CTI,
     }
     #endregion
 
@@ -683,7 +755,8 @@ namespace RaldaNo {
         Idle,
         Playing,
         Recording,
-		VideoCalling
+		VideoCalling,
+        DeviceIdle = Idle, Free = Idle, DEVICEFREE = Idle,
     }
     #endregion
 
@@ -693,7 +766,8 @@ namespace RaldaNo {
     /// </summary>
     public enum EDialingPlanRuleDirection {
         IN,
-        OUT
+        OUT,
+        In = IN, Out = OUT, OUTGOING = OUT, DP_RULE_OUTBOUND = OUT,
     }
     #endregion
 
@@ -704,7 +778,8 @@ namespace RaldaNo {
     public enum EDialingPlanRuleType
     {
         CALLER,          // 0
-        OCS              // 1
+        OCS, // 1
+        Call = CALLER, DP_TYPE_VOICE = CALLER, NORMALIZATION = CALLER,
     }
     #endregion
 
@@ -718,7 +793,9 @@ namespace RaldaNo {
         PROFESSIONAL,
         GSM,
         PERSONAL,
-        ALL
+        ALL,
+        DN_TYPE_ALLOT = STANDARD,
+        unknown = 6,
     }
     #endregion
 
@@ -758,7 +835,23 @@ namespace RaldaNo {
         ZIMBRA,
         CARDDAV,
         ADMIN,
-        GENERIC
+        GENERIC,
+        // Other spellings of the server types above, as the directory readers and the installers name them
+        exchange = EXCHANGE2010, Exchange2010 = EXCHANGE2010, Exchange = EXCHANGE,
+        Sql = SQL, SqlServer = SQL, coltellodas = ODBC,
+        SELDAREX = TWS, LOCAL = TWS, Local = TWS, eLocal = TWS, eContacts = TWS, Deprecated = TWS, SmartWcs = TWS, AGENTS = TWS,
+        Lotus = LOTUS, ActiveDirectory = AD,
+        A5000 = A5000_INT, A5000At = A5000_INT, A5000Ext = A5000_EXT, A5000Ct = A5000_EXT,
+        DasTelefonBuch = DASTELEFONBUCH, LOCALSQL = DASTELEFONBUCH, Salesforce = SALESFORCE, GoogleApps = GOOGLEAPPS,
+        OdataV4 = OUTLOOK, OutlookContacts = OUTLOOK, eOutlook = OUTLOOK, outlook_cache = OUTLOOK,
+        MicrosoftGraph = ZIMBRA, Zimbra = ZIMBRA, eZimbra = ZIMBRA, CardDav = CARDDAV, Generic = GENERIC,
+        // Server types of their own
+        INTELLIGATE = 32,
+        asterisk_mysql = 33,
+        asterisk_sqlite = 34,
+        outlook_live = 35,
+        xivo_phonebook = 36,
+        MANUAL = 37,
     }
     #endregion
 
@@ -771,7 +864,15 @@ namespace RaldaNo {
         TWS,
         PRIVATE,
         PUBLIC,
-        IMPORT
+        IMPORT,
+        // Other spellings of the types above, as the directory readers and clients name them
+        INTERNAL = TWS, Users = TWS, Mailboxes = TWS,
+        Private = PRIVATE, ePrivate = PRIVATE, LocalPrivate = PRIVATE, user = PRIVATE, LOCAL = PRIVATE, Builtin = PRIVATE, GoogleApps = PRIVATE, CardDav = PRIVATE, FavoriteContact = PRIVATE, uaconfgiuration = PRIVATE,
+        Public = PUBLIC, ePublic = PUBLIC, Company = PUBLIC, LocalShared = PUBLIC, team = PUBLIC, directory = PUBLIC, ONLINE = PUBLIC, Ldap = PUBLIC, Apps = PUBLIC, Admin = PUBLIC, EXTERNAL = PUBLIC, crm = PUBLIC,
+        Sage = IMPORT,
+        // Types of their own
+        COLLABORATION = 5,
+        Collaboration_ = COLLABORATION,
     }
     #endregion
 
@@ -790,7 +891,10 @@ namespace RaldaNo {
         FINISHED,
         FINISHING,
         LOADING,
-        LOADING_CONTACTS
+        LOADING_CONTACTS,
+        // Other spellings of the states above, as the contacts sync names them
+        Idle = NONE, Error = ERROR_EXCEPTION, FAILED = ERROR_EXCEPTION, PENDING = WAITING, Connecting = INITIALISING, Updating = UPDATING,
+        Success = FINISHED, COMPLETED = FINISHED, Cleaning = FINISHING, Downloading = LOADING,
     }
     #endregion
 
@@ -806,7 +910,10 @@ namespace RaldaNo {
         Small,
         Large,
         // Free   : '....'
-        Free
+        Free,
+        LastName = Classic, Minimal = Small, both = Large, None = Free,
+        Automatic = 4, // the client chooses
+        MyCompanies = 5,
     }
     #endregion
 
@@ -821,7 +928,8 @@ namespace RaldaNo {
         // INFO (SIP specific)
         SIPINFO,
         // RFC 2833 from signaling path rule
-        RTP
+        RTP,
+        None = Auto, Info = SIPINFO, Rfc2833 = RTP,
     }
     #endregion
 
@@ -939,7 +1047,11 @@ namespace RaldaNo {
         Normal,             // 0 - Event is a standard call status change. Use this event to update connection state.
         NameResolved,       // 1 - Event contains detail calling /called device.
         Initialize,         // 2 - Event is issue from the start of the Monitor.
-        ToBeCleared         // 3 - Event occurs before the current call is cleared by the network.
+        ToBeCleared, // 3 - Event occurs before the current call is cleared by the network.
+        Default = Normal, NormalEvent = Normal, Unknown = Normal, c_On_telcom_progress = Normal, termCallOn = Normal, twsER_USER_EXIT = Normal,
+        InitialEvent = Initialize,
+        WebGeneric = 4, // update sent for a web client
+        MaskingCTIEvent = 5, // call progress sent to mask the CTI event
     }
     #endregion
 
@@ -975,6 +1087,15 @@ namespace RaldaNo {
         CGenericMediaConferenceEvent,
         CGenericAgentEvent,
         AuditEvent,
+        // Other spellings of the types above, as the servers and clients name them
+        CCoEvent = CallEvent, COM_STATE_MODIFIED = CallEvent, DISCONNECT = CallEvent,
+        ConnectionSupervision = CallSupervisionEvent, COM_SUP_STATE_MODIFIED = CallSupervisionEvent, AUTHENTICATION = CallSupervisionEvent,
+        QueuedCCoEvent = CallQueueEvent, SLEEP = CallQueueEvent,
+        VoiceMailMessage = VoiceMailEvent, EVENT_VM_COUNT = VoiceMailEvent,
+        RuleEvent = RuleActivationEvent, ChangedRuleStates = RuleActivationEvent,
+        MediaServerEvent = CGenericMediaServerEvent, MediaServerFileEvent = CGenericMediaServerFileEvent, ForwardEvent = CGenericForwardEvent,
+        DeviceRecordEvent = RecorderEvent, DTMFToPlayEvent = DTMFToPlay,
+        MediaDeviceEvent = CGenericMediaDeviceEvent, MediaConferenceEvent = CGenericMediaConferenceEvent, AgentEvent = CGenericAgentEvent,
     }
     #endregion
 
@@ -987,7 +1108,8 @@ namespace RaldaNo {
         Init,
         Add,
         Remove,
-        Done
+        Done,
+        FE_SET = Init, FE_ADD = Add, FE_DEL = Remove,
     }
     #endregion
 
@@ -1115,7 +1237,8 @@ namespace RaldaNo {
         /// <summary>
         /// The value 'all' sits last, after every specific event.
         /// </summary>
-        all
+        all,
+        ADD_PARTY = confereeAdded, TALKER = conferenceActiveTalker,
     }
     #endregion
 
@@ -1128,7 +1251,11 @@ namespace RaldaNo {
         dtmfEvent,       // 3  the device dtmf is dial
         clearEvent,       // 4  soft registration removed
         conferenceEvent, // 5  conference list modified
-        countEvent // 6 count of simple or double call
+        countEvent, // 6 count of simple or double call
+        CCO_NULL = nil,
+        LINE_EVENT = callEvent, DEVICE_IN_SERVICE = callEvent, EGenericMediaDeviceEventType_CallcontrolTp = callEvent, EGenericMediaDeviceEventType_Music = callEvent,
+        VOICE_EVENT = voiceEvent, EGenericMediaDeviceEventType_Timer = voiceEvent,
+        DTMF = dtmfEvent, DEVICE_CONFERENCE_EVENT = conferenceEvent,
     }
     #endregion
 
@@ -1144,7 +1271,8 @@ namespace RaldaNo {
         /// <summary>
         /// startPlayErr comes after 'all', so a range check against 'all' leaves it out.
         /// </summary>
-        startPlayErr
+        startPlayErr,
+        NULL = nil, ERROR = startPlayErr,
     }
     #endregion
 
@@ -1220,7 +1348,9 @@ namespace RaldaNo {
     {
         CLASSIC,
         CLOUD,
-        ALL
+        ALL,
+        Installation = CLASSIC,
+        NONE = 3,
     }
     #endregion
     /// <summary>
@@ -1245,7 +1375,10 @@ namespace RaldaNo {
     {
         recent,
         read,
-        deleted
+        deleted,
+        // Mail states stored by name
+        Completed = 3,
+        SENT = 4,
     }
     #endregion
 
@@ -1259,7 +1392,13 @@ namespace RaldaNo {
         WAV,
         MP3,
         SPX,
-        FLV
+        FLV,
+        MFT_WAV = WAV,
+        VM = 5, // voicemail messages
+        // Text formats, used by name as file extensions
+        CSV = 6,
+        HTML = 7,
+        TEXT = 8,
     }
     #endregion
 
@@ -1279,7 +1418,10 @@ namespace RaldaNo {
         // return a HMP protocol based string for enable communication with browser
         HMP, // 'HMP:RTP_10.235.2.5:010002' RTP type for audio; FRT, SRT, WDT...
         // return a FLASH string for enable communication with browser
-        FLASH
+        FLASH,
+        UNDEFINED = NONE, MEDIA_NO = NONE,
+        TIM = TWS, TWSMediaVMI = TWS, MEDIAPROTOCOL_TCPIP = TWS,
+        RTP = HMP, IFSOFTPHONE = HMP,
     }
     #endregion
 
@@ -1301,7 +1443,8 @@ namespace RaldaNo {
         // a simple declared element, defined by user, stored in workgroup directory
         ANNOUNCEMENT_SIMPLE,
         // a complex declared element, defined with presets
-        ANNOUNCEMENT_PRESET
+        ANNOUNCEMENT_PRESET,
+        File = ANNOUNCEMENT, CALL_WAITING = ANNOUNCEMENT, ASR_TTS = ANNOUNCEMENT_TELVIREX, Recording = MEDIA, MediaPlayerQueue = ANNOUNCEMENT_PRESET,
     }
     #endregion
 
@@ -1341,7 +1484,8 @@ namespace RaldaNo {
     public enum EMobileState
     {
         DISCONNECTED,
-        CONNECTED
+        CONNECTED,
+        Disconnected = DISCONNECTED, OFFLINE = DISCONNECTED, Connected = CONNECTED, ONLINE = CONNECTED,
     }
     #endregion
 
@@ -1358,7 +1502,9 @@ namespace RaldaNo {
         TWS_MSR,            // MSR commande processor
         TWS_CSTA,           // CSTA monitor
         TWS_ATPC3,          // ATPC3 commande processor
-        TWS_SIP             // client SIP monitoring
+        TWS_SIP, // client SIP monitoring
+        TWS = TWS_VTIXML, PHOENIX = TWS_CSTA, HiPath = TWS_SIP, MONITOR_IP = TWS_SIP,
+        MONITOR_MIXED = 5, // VTI monitor over both links
     };
     #endregion
 
@@ -1372,7 +1518,9 @@ namespace RaldaNo {
         MISSED_CALL,
         NOTE,
         VOICEMAIL,
-        RECORDER
+        RECORDER,
+        CALLBACK = MISSED_CALL,
+        Supervision = 5,
     }
     #endregion
 
@@ -1380,7 +1528,10 @@ namespace RaldaNo {
     /// <summary>
     /// ENumNapNumberType
     /// </summary>
-    public enum ENumMapNumberType { INT, EXT }
+    public enum ENumMapNumberType { INT, EXT,
+        INTERNAL = INT, NMT_INTERNAL = INT, Ex_Dialable = INT, PstnNum = INT, eTelecom = INT,
+        EXTERNAL = EXT, NMT_EXTERNAL = EXT, Ex_NonDialable = EXT, MobileNum = EXT, eDid = EXT, NMNT_PHONENUMBER = EXT,
+    }
     #endregion
 
     #region EOffer
@@ -1415,7 +1566,10 @@ namespace RaldaNo {
     public enum EParameterType {
         BASE,
         EDITABLE,
-        VISIBLE
+        VISIBLE,
+        REGULAR = BASE, ReadAndUse = BASE,
+        Secret = EDITABLE, ADDITIONAL_DINO_PORT = EDITABLE,
+        Secret2 = VISIBLE, ADDITIONAL_DINO_CHANNEL = VISIBLE,
     }
     #endregion
 }

@@ -1,0 +1,11 @@
+namespace RaldaNo
+{
+    /// <summary>
+    /// Short names of the TWS applications, as CTwsApplicationsGuids.Get takes them.
+    /// </summary>
+    public static class CTwsApplicationsShortNames
+    {
+        public const string CAS = "CAS";
+        public const string RUL = "RUL";
+    }
+}
