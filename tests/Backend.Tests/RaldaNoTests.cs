@@ -54,5 +54,25 @@ namespace Backend.Tests
             Assert.Equal(EError.serverException, EErrorParser.Parse("no such error"));
             Assert.Equal(EError.serverException, EErrorParser.Parse(null));
         }
+
+        [Fact]
+        public void ApplicationShortNamesAndGuidsMapBothWays()
+        {
+            Assert.Equal(CTwsApplicationsGuids.RUL, CTwsApplicationsGuids.Get(CTwsApplicationsShortNames.RUL));
+            Assert.Equal("CAL", CTwsApplicationsGuids.Parse(CTwsApplicationsGuids.CAL.ToLowerInvariant()));
+            Assert.Equal("SOFRA", CTwsApplicationsGuids.Parse(CTwsApplicationsGuids.Get("SOFRA")));
+            Assert.NotEqual(CTwsApplicationsGuids.CAL, CTwsApplicationsGuids.PHP);
+            Assert.Null(CTwsApplicationsGuids.Get("cal"));
+            Assert.Null(CTwsApplicationsGuids.Get(null));
+            Assert.Null(CTwsApplicationsGuids.Parse("no such guid"));
+        }
+
+        [Fact]
+        public void ReasonsSentAsTextKeepTheirNames()
+        {
+            Assert.Equal("Busy", EStateReason.Busy.ToString());
+            Assert.Equal("Forwarded", EStateReason.Forwarded.ToString());
+            Assert.Equal("SIP", EProtocol.SIP.ToString());
+        }
     }
 }

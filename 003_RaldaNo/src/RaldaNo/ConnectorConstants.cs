@@ -38,7 +38,7 @@ namespace RaldaNo {
         na,
         // Written by name into the XML connection events, so they keep values (and names) of their own
         Inbound = 3,
-        Outbound = 4,
+        Outbound = 4
     }
     #endregion
 
@@ -158,6 +158,7 @@ namespace RaldaNo {
         Outbound = CALLOUT, CALL_MADE = CALLOUT,
         NotAnswered = CALLMISSED, CALL_MISSED_MADE = CALLMISSED, DisplayMissedCall = CALLMISSED,
         ALLTYPES_EXCEPT_CALL = ALLWITHOUTCALL,
+        VoiceCall = CALL, AUDIOCALL_CONTENT = CALL, CHAT_TEXTUAL = CHAT, MESSAGE = SMS, TEXT_EMAIL = EMAIL0, DOCUMENT_EDITED = CHATUPDATED,
         // Types of their own
         None = -1, // no type set yet
         NONE = None,
@@ -165,7 +166,10 @@ namespace RaldaNo {
         eInvitation = GROUP_INVITE,
         SYSTEM = 12,
         DEVIATION = 13, // a forward (deviation) rule action
-        ALLTYPES_WITH_MYCALLS = 1007, // search filter: every type, the user's own calls included
+        CHANGEPRESENCE = 14,
+        PT_SAY_GROUP_HELP_NEEDED = 15, // help asked in a collaboration group
+        PT_SAY_GROUP_PARTICIPANT_HELP_ACCEPTED = 16,
+        ALLTYPES_WITH_MYCALLS = 1007 // search filter: every type, the user's own calls included
     };
     #endregion
 
@@ -193,7 +197,7 @@ namespace RaldaNo {
         // Scopes of their own
         All = 3, // every scope; the default for a key created with Unknown
         Company = 4,
-        CloneUser = 5,
+        CloneUser = 5
     }
     #endregion
 
@@ -204,7 +208,7 @@ namespace RaldaNo {
         STATIC,
         DYNAMIC,
         PUBLIC,
-        Unknown = UNKNOWN, Static = STATIC, Server = STATIC, Dynamic = DYNAMIC, Internal = DYNAMIC, Public = PUBLIC,
+        Unknown = UNKNOWN, Static = STATIC, Server = STATIC, Dynamic = DYNAMIC, Internal = DYNAMIC, Public = PUBLIC
     }
     #endregion
 
@@ -223,10 +227,11 @@ namespace RaldaNo {
         MOBILE = TWS_MOBILE,
         None = OTHER, Undefined = OTHER, UNKNOW = OTHER,
         Tws = SERVER, App_TelephonyServer = SERVER, Monitor = SERVER, Desktop = SERVER,
+        UCSERVER = SERVER, ASSMS_SERVER = SERVER,
         // CTI modules of the event server
         EventClient = 6,
         Supervision = 7,
-        FlashClient = 8,
+        FlashClient = 8
     }
     #endregion
 
@@ -296,7 +301,7 @@ namespace RaldaNo {
         RINGING = delivered, Ringing = delivered, ccsRINGING = delivered, E_CALL_ALERTING = delivered, E_CALL_INCOMMING = delivered, Offering = delivered, ECCoState_Notify = delivered, CCOSTATE_PROGRESS = delivered,
         Supervision = delivered, twsCCO_INBOUND = delivered, Passive = delivered, Queued = delivered, CCO_ST_QUEUED = delivered, RequestSentToExternalModuleByAgent = delivered, CCO_STATE_ORIGINAL = delivered,
         Initiated = predelivered, Dialling = predelivered, E_CALL_ORIGINATING = predelivered, init = predelivered, internalProceeding = predelivered, CCO_STATE_EXPERTISE = predelivered,
-        CCO_STATE_TEMP = undef,
+        CCO_STATE_TEMP = undef
     }
     #endregion
 
@@ -320,7 +325,7 @@ namespace RaldaNo {
         // Types of their own
         multiple = 4, // several calls on one line (multiline)
         ESPO_MULTILINE = multiple, C_CONSULT_EXTERNAL = multiple, User_Principal = multiple,
-        factel = 5, // call object of a factel (feature key) dialog
+        factel = 5 // call object of a factel (feature key) dialog
     }
     #endregion
 
@@ -353,7 +358,7 @@ namespace RaldaNo {
         Busy = BUSY, EBooked = BUSY, InMeeting = BUSY,
         Oof = OOF, OutOfOffice = OOF, Away = OOF, Out = OOF,
         WorkingElsewhere = WORKING_ELSEWHERE,
-        All = 6, // any calendar state, in rule conditions
+        All = 6 // any calendar state, in rule conditions
     }
     #endregion
 
@@ -384,7 +389,7 @@ namespace RaldaNo {
         OUT,
         BOTH,
         Both = BOTH,
-        Unknow = 3, // direction not known: only BOTH rules match it
+        Unknow = 3 // direction not known: only BOTH rules match it
     }
     #endregion
 
@@ -450,7 +455,7 @@ namespace RaldaNo {
         SupervisionClientWeb_V3 = 9,
         FlashClient_V4 = 10,
         Supervisor = SupervisionClient_V3,
-        MANAGER = 11,
+        MANAGER = 11
     }
     #endregion
 
@@ -484,7 +489,7 @@ namespace RaldaNo {
         // Voice-capable web clients
         VoiceText = 20,
         MasterVoice = 21,
-        MasterVoiceText = 22,
+        MasterVoiceText = 22
     }
     #endregion
 
@@ -528,7 +533,7 @@ namespace RaldaNo {
         G711Mu,                  // 1
         G711A,                   // 2
         G729,                    // 3
-        pcmu = G711Mu, pcma = G711A, g729 = G729, G729Trans = G729,
+        pcmu = G711Mu, pcma = G711A, g729 = G729, G729Trans = G729
     }
     /// <summary>
     /// EConnectionDirection
@@ -541,7 +546,7 @@ namespace RaldaNo {
         inbound = incoming, Inbound = incoming, INBOUND = incoming, cdINBOUND = incoming, EOCD_INBOUND = incoming, CONNECTIONDIRECTION_INBOUND = incoming,
         twsCD_INCOMING = incoming, DIR_INCOMING = incoming, EConnectionDirection_Incoming = incoming, USER = incoming,
         Outgoing = outgoing, OUTGOING_CONNECTION = outgoing, Out = outgoing, d_Out = outgoing, Sortant = outgoing, Emission = outgoing, CD_Emitted = outgoing,
-        outbound = outgoing, Outbound = outgoing, OUTBOUND = outgoing, twsCD_OUTGOING = outgoing, EXTERNAL = outgoing, THIRDPARTY = outgoing,
+        outbound = outgoing, Outbound = outgoing, OUTBOUND = outgoing, twsCD_OUTGOING = outgoing, EXTERNAL = outgoing, THIRDPARTY = outgoing
     }
     /// <summary>
     /// EConnectionState
@@ -588,6 +593,7 @@ namespace RaldaNo {
         Disconnected = disconnected, CST_Disconnected = disconnected, E_CC_DISCONNECTED = disconnected, twsTS_REMOTE_CLEARING = disconnected, er_WarningClear = disconnected,
         FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
         WRAPUP = wrapup, WrapUp = wrapup,
+        OFFER = delivered, Calling = initiated,
         // States of their own
         STARTING_RING = 20, // first ring of a supervised call: clears the RING and LOUD_RINGTONE keys of the filters
         LOUD_RINGTONE = 21,
@@ -599,6 +605,7 @@ namespace RaldaNo {
         IC_DA = 26,
         er_NotWanted = 27,
         ANSWERED = 28, // answered, told apart from CONNECTED by the multiline switches
+        Messaging = 29 // the call went to the voice mail
     };
     #region EContatInfoType
     /// <summary>
@@ -624,7 +631,7 @@ namespace RaldaNo {
         ePassword = HIDDEN, Profil = HIDDEN, Social = HIDDEN,
         // Types of their own
         FAX = 8,
-        Fax = FAX, Fax2 = FAX, Telefax = FAX,
+        Fax = FAX, Fax2 = FAX, Telefax = FAX
     }
     #endregion
 
@@ -641,8 +648,9 @@ namespace RaldaNo {
         Contact = CONTACT, PersonalContact = CONTACT, SharedContact = CONTACT, NotSet = CONTACT, Personal = CONTACT, MyPerson = CONTACT,
         Group = GROUP, GroupCollab = GROUP, Conferenced = GROUP, PERSONAL = GROUP, eRoomGUID = GROUP, Mailingslist = GROUP,
         Duo = DUO, Collab = DUO, PrivateWall = DUO, eUserGUID = DUO,
+        Groups = GROUP,
         // Types of their own
-        Mailbox = 4, // contact read from a mailboxes directory
+        Mailbox = 4 // contact read from a mailboxes directory
     }
     #endregion
 
@@ -709,7 +717,7 @@ namespace RaldaNo {
         DA_DivertCallFromQueue = divertCallFromQueue, DA_CallInterceptor = interceptCall, hijack = interceptCall,
         // Actions of their own: a device opened only for the forward or the DNA service API
         ServiceApi_OnlyForward = 27,
-        ServiceApi_OnlyDna = 28,
+        ServiceApi_OnlyDna = 28
     }
     #endregion
 
@@ -725,7 +733,7 @@ namespace RaldaNo {
         // Record task names, compared by name with the object name of an event
         StartTask = 3,
         StopTask = 4,
-        PauseTask = 5,
+        PauseTask = 5
     }
     #endregion
 
@@ -743,6 +751,7 @@ namespace RaldaNo {
         UNDEFINED = NOTYPE,
         SIP = SIPVIDEO, SoftPhone = SIPVIDEO, softphone = SIPVIDEO, PBX = SIPVIDEO,
         DeskPhone = CTI, phone = CTI, CtiLink = CTI,
+        MOBILE = 5
     }
     #endregion
 
@@ -756,7 +765,7 @@ namespace RaldaNo {
         Playing,
         Recording,
 		VideoCalling,
-        DeviceIdle = Idle, Free = Idle, DEVICEFREE = Idle,
+        DeviceIdle = Idle, Free = Idle, DEVICEFREE = Idle
     }
     #endregion
 
@@ -767,7 +776,7 @@ namespace RaldaNo {
     public enum EDialingPlanRuleDirection {
         IN,
         OUT,
-        In = IN, Out = OUT, OUTGOING = OUT, DP_RULE_OUTBOUND = OUT,
+        In = IN, Out = OUT, OUTGOING = OUT, DP_RULE_OUTBOUND = OUT
     }
     #endregion
 
@@ -779,7 +788,7 @@ namespace RaldaNo {
     {
         CALLER,          // 0
         OCS, // 1
-        Call = CALLER, DP_TYPE_VOICE = CALLER, NORMALIZATION = CALLER,
+        Call = CALLER, DP_TYPE_VOICE = CALLER, NORMALIZATION = CALLER
     }
     #endregion
 
@@ -795,7 +804,7 @@ namespace RaldaNo {
         PERSONAL,
         ALL,
         DN_TYPE_ALLOT = STANDARD,
-        unknown = 6,
+        unknown = 6
     }
     #endregion
 
@@ -851,7 +860,7 @@ namespace RaldaNo {
         asterisk_sqlite = 34,
         outlook_live = 35,
         xivo_phonebook = 36,
-        MANUAL = 37,
+        MANUAL = 37
     }
     #endregion
 
@@ -872,7 +881,7 @@ namespace RaldaNo {
         Sage = IMPORT,
         // Types of their own
         COLLABORATION = 5,
-        Collaboration_ = COLLABORATION,
+        Collaboration_ = COLLABORATION
     }
     #endregion
 
@@ -894,7 +903,7 @@ namespace RaldaNo {
         LOADING_CONTACTS,
         // Other spellings of the states above, as the contacts sync names them
         Idle = NONE, Error = ERROR_EXCEPTION, FAILED = ERROR_EXCEPTION, PENDING = WAITING, Connecting = INITIALISING, Updating = UPDATING,
-        Success = FINISHED, COMPLETED = FINISHED, Cleaning = FINISHING, Downloading = LOADING,
+        Success = FINISHED, COMPLETED = FINISHED, Cleaning = FINISHING, Downloading = LOADING
     }
     #endregion
 
@@ -913,7 +922,7 @@ namespace RaldaNo {
         Free,
         LastName = Classic, Minimal = Small, both = Large, None = Free,
         Automatic = 4, // the client chooses
-        MyCompanies = 5,
+        MyCompanies = 5
     }
     #endregion
 
@@ -929,7 +938,7 @@ namespace RaldaNo {
         SIPINFO,
         // RFC 2833 from signaling path rule
         RTP,
-        None = Auto, Info = SIPINFO, Rfc2833 = RTP,
+        None = Auto, Info = SIPINFO, Rfc2833 = RTP
     }
     #endregion
 
@@ -1020,10 +1029,12 @@ namespace RaldaNo {
         ERR_250_RULE_NOT_FOUND = nullException, ActivateRuleNotFound = ERR_250_RULE_NOT_FOUND,
         ERR_501_ATTEMPT_TO_ESTABLISH_THE_RULE_FAILED = ruleActivationFailed, PBXActivationFailed = ruleActivationFailed,
         PBXNotReachable = providerResponseTimeout,
+        ConnectionUnknown = connectionNotFound, UnknownConnection = connectionNotFound, ActionNotSupported = methodNotImplemented,
         // Errors of their own
         EInvalidState = -31,
         EInvalidOperation = EInvalidState, BadCondition = EInvalidState,
-        ERROR_CANNOT_SWITCH_PROVIDER = -32, // a provider switch asked less than 2 seconds after the previous one
+        ERROR_CANNOT_SWITCH_PROVIDER = -32, // an action asked again less than 2 seconds after the previous one
+        DoubleClickTime = ERROR_CANNOT_SWITCH_PROVIDER,
         ObjectNotExist = -33,
         GuidNotFound = ObjectNotExist,
         EE_AlreadyExist = -34,
@@ -1035,7 +1046,7 @@ namespace RaldaNo {
         RuleNotFound = -38,
         RULE_NOT_FOUND = RuleNotFound, ErrRuleNotFound = RuleNotFound, ERROR_NO_RULE_FOUND = RuleNotFound, NoRule = RuleNotFound,
         TOOLKIT_ERROR_FWDINFO = -39, // the forward info read back differs from what was sent
-        ValuesDoesntMatch = TOOLKIT_ERROR_FWDINFO,
+        ValuesDoesntMatch = TOOLKIT_ERROR_FWDINFO
     };
 
     #region EEventReason
@@ -1051,7 +1062,7 @@ namespace RaldaNo {
         Default = Normal, NormalEvent = Normal, Unknown = Normal, c_On_telcom_progress = Normal, termCallOn = Normal, twsER_USER_EXIT = Normal,
         InitialEvent = Initialize,
         WebGeneric = 4, // update sent for a web client
-        MaskingCTIEvent = 5, // call progress sent to mask the CTI event
+        MaskingCTIEvent = 5 // call progress sent to mask the CTI event
     }
     #endregion
 
@@ -1095,7 +1106,7 @@ namespace RaldaNo {
         RuleEvent = RuleActivationEvent, ChangedRuleStates = RuleActivationEvent,
         MediaServerEvent = CGenericMediaServerEvent, MediaServerFileEvent = CGenericMediaServerFileEvent, ForwardEvent = CGenericForwardEvent,
         DeviceRecordEvent = RecorderEvent, DTMFToPlayEvent = DTMFToPlay,
-        MediaDeviceEvent = CGenericMediaDeviceEvent, MediaConferenceEvent = CGenericMediaConferenceEvent, AgentEvent = CGenericAgentEvent,
+        MediaDeviceEvent = CGenericMediaDeviceEvent, MediaConferenceEvent = CGenericMediaConferenceEvent, AgentEvent = CGenericAgentEvent
     }
     #endregion
 
@@ -1109,7 +1120,7 @@ namespace RaldaNo {
         Add,
         Remove,
         Done,
-        FE_SET = Init, FE_ADD = Add, FE_DEL = Remove,
+        FE_SET = Init, FE_ADD = Add, FE_DEL = Remove
     }
     #endregion
 
@@ -1136,7 +1147,7 @@ namespace RaldaNo {
         Imm = IMMEDIATE_ALL, ImmInt = IMMEDIATE_INTERNAL, ImmExt = IMMEDIATE_EXTERNAL, Busy = BUSY_ALL, BusyInt = BUSY_INTERNAL, BusyExt = BUSY_EXTERNAL,
         NoAns = NOANSWER_ALL, NoAnsInt = NOANSWER_INTERNAL, NoAnsExt = NOANSWER_EXTERNAL, PersonnalNumber = PERSONAL_NUMBER,
         eNone = IMMEDIATE_ALL, eTelecom = IMMEDIATE_INTERNAL, eDomain = IMMEDIATE_EXTERNAL, eDiFa = BUSY_ALL, eDataService = BUSY_INTERNAL, eSoftPBX = BUSY_EXTERNAL,
-        eNoReply = NOANSWER_ALL, eSimuRing = NOANSWER_INTERNAL, eBranchOffice = NOANSWER_EXTERNAL, eFwdGateway = PERSONAL_NUMBER,
+        eNoReply = NOANSWER_ALL, eSimuRing = NOANSWER_INTERNAL, eBranchOffice = NOANSWER_EXTERNAL, eFwdGateway = PERSONAL_NUMBER
     }
     #endregion
 
@@ -1187,7 +1198,7 @@ namespace RaldaNo {
         // Types of their own
         QUEUE_FORWARD = 20, // forward of a phone queue
         QueueInvite = QUEUE_FORWARD,
-        Caller = 0x100, // flag added to a type, masked out before comparing types
+        Caller = 0x100 // flag added to a type, masked out before comparing types
     }
     #endregion
 
@@ -1202,7 +1213,7 @@ namespace RaldaNo {
         All = ALL, eDirect = ALL,
         Internal = INTERNAL, ePersonal = INTERNAL,
         External = EXTERNAL, eMobile = EXTERNAL,
-        Caller = 3, // rule built for the caller (voicemail direct access)
+        Caller = 3 // rule built for the caller (voicemail direct access)
     }
     #endregion
 
@@ -1219,7 +1230,7 @@ namespace RaldaNo {
         Busy = BUSY, eMobile = BUSY,
         NoAnswer = NOANSWER, eText = NOANSWER,
         eFwdGate = PERSONAL_NUMBER,
-        FT_PARK = 4, // the call is parked in a phone queue
+        FT_PARK = 4 // the call is parked in a phone queue
     }
     #endregion
 
@@ -1238,7 +1249,7 @@ namespace RaldaNo {
         /// The value 'all' sits last, after every specific event.
         /// </summary>
         all,
-        ADD_PARTY = confereeAdded, TALKER = conferenceActiveTalker,
+        ADD_PARTY = confereeAdded, TALKER = conferenceActiveTalker
     }
     #endregion
 
@@ -1255,7 +1266,7 @@ namespace RaldaNo {
         CCO_NULL = nil,
         LINE_EVENT = callEvent, DEVICE_IN_SERVICE = callEvent, EGenericMediaDeviceEventType_CallcontrolTp = callEvent, EGenericMediaDeviceEventType_Music = callEvent,
         VOICE_EVENT = voiceEvent, EGenericMediaDeviceEventType_Timer = voiceEvent,
-        DTMF = dtmfEvent, DEVICE_CONFERENCE_EVENT = conferenceEvent,
+        DTMF = dtmfEvent, DEVICE_CONFERENCE_EVENT = conferenceEvent
     }
     #endregion
 
@@ -1272,7 +1283,7 @@ namespace RaldaNo {
         /// startPlayErr comes after 'all', so a range check against 'all' leaves it out.
         /// </summary>
         startPlayErr,
-        NULL = nil, ERROR = startPlayErr,
+        NULL = nil, ERROR = startPlayErr
     }
     #endregion
 
@@ -1333,13 +1344,14 @@ namespace RaldaNo {
         Company = COMPANY, Customer = COMPANY,
         None = NONE, UNDEFINED = NONE,
         GlobalConfigApp = PARAMETERGROUP,
+        INTERCOM_GROUP = INTERCOMGROUP,
         // Types of their own
         CONTACT = 24, // a contact that is not a user
         SIP_DEVICE = 25,
         DOMAIN_GROUP = 26, // groups of the sibling domains
         ALL_USERS = 27, // device lookup in phone queues, intercom groups, then users
         CDevice = ALL_USERS, Station = ALL_USERS,
-        Profile = 28,
+        Profile = 28
     }
     #endregion
 
@@ -1350,7 +1362,7 @@ namespace RaldaNo {
         CLOUD,
         ALL,
         Installation = CLASSIC,
-        NONE = 3,
+        NONE = 3
     }
     #endregion
     /// <summary>
@@ -1378,7 +1390,7 @@ namespace RaldaNo {
         deleted,
         // Mail states stored by name
         Completed = 3,
-        SENT = 4,
+        SENT = 4
     }
     #endregion
 
@@ -1398,7 +1410,7 @@ namespace RaldaNo {
         // Text formats, used by name as file extensions
         CSV = 6,
         HTML = 7,
-        TEXT = 8,
+        TEXT = 8
     }
     #endregion
 
@@ -1421,7 +1433,7 @@ namespace RaldaNo {
         FLASH,
         UNDEFINED = NONE, MEDIA_NO = NONE,
         TIM = TWS, TWSMediaVMI = TWS, MEDIAPROTOCOL_TCPIP = TWS,
-        RTP = HMP, IFSOFTPHONE = HMP,
+        RTP = HMP, IFSOFTPHONE = HMP
     }
     #endregion
 
@@ -1444,7 +1456,7 @@ namespace RaldaNo {
         ANNOUNCEMENT_SIMPLE,
         // a complex declared element, defined with presets
         ANNOUNCEMENT_PRESET,
-        File = ANNOUNCEMENT, CALL_WAITING = ANNOUNCEMENT, ASR_TTS = ANNOUNCEMENT_TELVIREX, Recording = MEDIA, MediaPlayerQueue = ANNOUNCEMENT_PRESET,
+        File = ANNOUNCEMENT, CALL_WAITING = ANNOUNCEMENT, ASR_TTS = ANNOUNCEMENT_TELVIREX, Recording = MEDIA, MediaPlayerQueue = ANNOUNCEMENT_PRESET
     }
     #endregion
 
@@ -1485,7 +1497,7 @@ namespace RaldaNo {
     {
         DISCONNECTED,
         CONNECTED,
-        Disconnected = DISCONNECTED, OFFLINE = DISCONNECTED, Connected = CONNECTED, ONLINE = CONNECTED,
+        Disconnected = DISCONNECTED, OFFLINE = DISCONNECTED, Connected = CONNECTED, ONLINE = CONNECTED
     }
     #endregion
 
@@ -1504,7 +1516,7 @@ namespace RaldaNo {
         TWS_ATPC3,          // ATPC3 commande processor
         TWS_SIP, // client SIP monitoring
         TWS = TWS_VTIXML, PHOENIX = TWS_CSTA, HiPath = TWS_SIP, MONITOR_IP = TWS_SIP,
-        MONITOR_MIXED = 5, // VTI monitor over both links
+        MONITOR_MIXED = 5 // VTI monitor over both links
     };
     #endregion
 
@@ -1520,7 +1532,7 @@ namespace RaldaNo {
         VOICEMAIL,
         RECORDER,
         CALLBACK = MISSED_CALL,
-        Supervision = 5,
+        Supervision = 5
     }
     #endregion
 
@@ -1530,7 +1542,7 @@ namespace RaldaNo {
     /// </summary>
     public enum ENumMapNumberType { INT, EXT,
         INTERNAL = INT, NMT_INTERNAL = INT, Ex_Dialable = INT, PstnNum = INT, eTelecom = INT,
-        EXTERNAL = EXT, NMT_EXTERNAL = EXT, Ex_NonDialable = EXT, MobileNum = EXT, eDid = EXT, NMNT_PHONENUMBER = EXT,
+        EXTERNAL = EXT, NMT_EXTERNAL = EXT, Ex_NonDialable = EXT, MobileNum = EXT, eDid = EXT, NMNT_PHONENUMBER = EXT
     }
     #endregion
 
@@ -1569,7 +1581,7 @@ namespace RaldaNo {
         VISIBLE,
         REGULAR = BASE, ReadAndUse = BASE,
         Secret = EDITABLE, ADDITIONAL_DINO_PORT = EDITABLE,
-        Secret2 = VISIBLE, ADDITIONAL_DINO_CHANNEL = VISIBLE,
+        Secret2 = VISIBLE, ADDITIONAL_DINO_CHANNEL = VISIBLE
     }
     #endregion
 }

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using DorsaLix;
+using RaldaNo;
+using TWS_Context;
+using TWS_Context.Tasks;
+using TWS_Interfaces;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The CContext rules server jobs rest on: caches load through the database and drop an entry
+    /// on its update notice, password crypting round-trips, CSmartMultiTasks runs every item.
+    /// CContext gets a fake IFactory (no IFactory implementation is built yet) and its real
+    /// CDatabaseMongo, over the MongoDB stand-in started here on a free local port.
+    /// </summary>
+    public class ContextTests
+    {
+        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
+        static readonly Dictionary<EUpdateWhat, List<Action<string>>> Subscribers = new Dictionary<EUpdateWhat, List<Action<string>>>();
+
+        static ContextTests()
+        {
+            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
+            var update = Fake<IUpdateController>.Create(c =>
+            {
+                if (c.MethodName == "Subscribe")
+                {
+                    var what = (EUpdateWhat)c.Args[0];
+                    if (!Subscribers.ContainsKey(what)) Subscribers[what] = new List<Action<string>>();
+                    Subscribers[what].Add((Action<string>)c.Args[1]);
+                }
+                return null;
+            });
+            CContext.Factory = Fake<IFactory>.Create(c =>
+                c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildUpdateController" ? (object)update : null);
+            Server.Start();
+            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+        }
+
+        [Fact]
+        public void CacheLoadsThroughTheDatabaseAndDropsAnEntryOnItsUpdateNotice()
+        {
+            var directory = new CDirectory { Guid = "dir-1", Name = "first" };
+            CContext.Database.Save(directory);
+            var cache = new CDirectoryCache();
+
+            Assert.Equal("first", cache.Get("dir-1").Name);
+            Assert.Null(cache.Get("dir-missing"));
+
+            directory.Name = "second";
+            CContext.Database.Save(directory);
+            Assert.Equal("first", cache.Get("dir-1").Name);
+
+            foreach (var onUpdate in Subscribers[EUpdateWhat.DirectoryModify]) onUpdate("dir-1");
+            Assert.Equal("second", cache.Get("dir-1").Name);
+        }
+
+        [Fact]
+        public void CryptedTextUncryptsWithTheSameKey()
+        {
+            string crypted = CHelps.Crypt("s3cret-pass", "key-1");
+            Assert.NotEqual("s3cret-pass", crypted);
+            Assert.Equal("s3cret-pass", CHelps.Uncrypt(crypted, "key-1"));
+            Assert.NotEqual("s3cret-pass", CHelps.Uncrypt(crypted, "key-2"));
+            Assert.Equal("s3cret-pass", CHelps.Uncrypt(CHelps.Crypt("s3cret-pass", null)));
+        }
+
+        [Fact]
+        public void SmartMultiTasksRunsEveryQueuedItemOnce()
+        {
+            var tasks = new CSmartMultiTasks<int>("test");
+            var done = new ConcurrentBag<int>();
+            using (var all = new CountdownEvent(60))
+            {
+                for (int i = 0; i < 60; i++)
+                    tasks.Enqueue(i, item => { Thread.Sleep(2); done.Add(item); all.Signal(); });
+
+                Assert.True(all.Wait(TimeSpan.FromSeconds(20)));
+            }
+            Assert.Equal(Enumerable.Range(0, 60), done.OrderBy(i => i));
+        }
+
+        /// <summary>An interface whose calls all go to one handler.</summary>
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
