@@ -1017,9 +1017,9 @@ namespace RaldaNo {
         _InvalidArgument = invalidParameter, IlligalArqument = invalidParameter, twsINVALID_PARAM = invalidParameter, DefaultDeviceNotSet = invalidParameter, CallNumberIsNotValid = invalidParameter, InvalidOutNumber = invalidParameter, MissingMandatoryFields = invalidParameter,
         ecNullPointer = nullException, errBadObject = nullException,
         NoPermission = unauthorizedAction, EOperationForbidden = unauthorizedAction, Wrong_Command = unauthorizedAction, CONNECTION_NOT_ALLOWED = unauthorizedAction, ActionNotAvailable = unauthorizedAction,
-        ENotImplemented = methodNotImplemented, NotImplemented = methodNotImplemented, FeatureNotSupported = methodNotImplemented,
+        ENotImplemented = methodNotImplemented, NotImplemented = methodNotImplemented, FeatureNotSupported = methodNotImplemented, ActionNotSupported = methodNotImplemented,
         EMonitorNoProviderName = providerNotFound, ERROR_PROVIDER_ID_UNVALABLE = providerNotFound, WBS_NO_MONITOR = providerNotFound,
-        ConnectionNotFound = connectionNotFound,
+        ConnectionNotFound = connectionNotFound, ConnectionUnknown = connectionNotFound, UnknownConnection = connectionNotFound,
         TIMEOUT = timeout, device_timeout = timeout, UserNotAnswered = timeout,
         WBS_NO_USER = contactNotFound, e_error_user_get = contactNotFound,
         e_error_email_any = sendEmailException,
@@ -1029,7 +1029,6 @@ namespace RaldaNo {
         ERR_250_RULE_NOT_FOUND = nullException, ActivateRuleNotFound = ERR_250_RULE_NOT_FOUND,
         ERR_501_ATTEMPT_TO_ESTABLISH_THE_RULE_FAILED = ruleActivationFailed, PBXActivationFailed = ruleActivationFailed,
         PBXNotReachable = providerResponseTimeout,
-        ConnectionUnknown = connectionNotFound, UnknownConnection = connectionNotFound, ActionNotSupported = methodNotImplemented,
         // Errors of their own
         EInvalidState = -31,
         EInvalidOperation = EInvalidState, BadCondition = EInvalidState,
@@ -1157,8 +1156,8 @@ namespace RaldaNo {
     /// </summary>
     public enum EForwardType {
         /// <summary>
-        /// The values step by 2, so the position in Enum.GetValues is value / 2, which is how
-        /// CRuleForwardPBXLimit indexes its columns.
+        /// The values step by 2. Enum.GetValues also returns the other spellings below, so a
+        /// position in it is not value / 2.
         /// </summary>
         IMMEDIATE_ALL = 0,
         IMMEDIATE_INTERNAL = 2,

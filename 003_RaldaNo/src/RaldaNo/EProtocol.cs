@@ -55,6 +55,6 @@ namespace RaldaNo
         Sip = 38,
         PROTOCOL_SIP = Sip,
         sip = Sip,
-        UNDEFINED = 41,
+        UNDEFINED = 39,
     }
 }

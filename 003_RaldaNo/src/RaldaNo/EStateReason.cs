@@ -96,7 +96,7 @@ namespace RaldaNo
         // Not aliases of Busy/Forwarded: an alias can become what ToString() returns for the original, and the reason is sent as text
         twsSR_BUSY = 82,
         busy = twsSR_BUSY,
-        Forward = 84,
+        Forward = 83,
         twsSR_FORWARDED = Forward,
         forwarded = Forward,
     }

@@ -6,6 +6,13 @@ namespace RaldaNo
     public enum EUserType
     {
         USER,
-        APPADMIN
+        APPADMIN,
+        // Other spellings used by callers
+        User = USER,
+        eRuleUserUser = USER,
+        EUNKNOWN = Unknown,
+
+        // Used by callers; values follow the existing ones
+        Unknown = 2
     }
 }

@@ -6,6 +6,9 @@ namespace RaldaNo
     public enum EVOCommand
     {
         start,
-        stop
+        stop,
+        // Other spellings used by callers
+        voStart = start,
+        voStop = stop
     }
 }

@@ -7,6 +7,8 @@ namespace RaldaNo
     {
         Auto,
         H264,
-        VP8
+        VP8,
+        // Other spellings used by callers
+        h264 = H264
     }
 }

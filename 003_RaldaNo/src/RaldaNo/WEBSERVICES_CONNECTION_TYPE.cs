@@ -7,6 +7,8 @@ namespace RaldaNo
     {
         HTTP,
         TCP,
-        HTTPS
+        HTTPS,
+        // Other spellings used by callers
+        TCPIP = TCP
     }
 }
