@@ -8,7 +8,7 @@ if ! command -v mono-service >/dev/null 2>&1; then
 fi
 export MONO_IOMAP=all
 dotnet build Backend.sln -nologo -v q -clp:ErrorsOnly
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 status=0
 mono "$runner" tests/Backend.Tests/bin/Debug/Backend.Tests.dll -noshadow -parallel none -xml tests/results.xml || status=$?
 python3 - <<'PY'

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Text;
 using RaldaNo;
 using Xunit;
@@ -73,6 +75,29 @@ namespace Backend.Tests
             Assert.Equal("Busy", EStateReason.Busy.ToString());
             Assert.Equal("Forwarded", EStateReason.Forwarded.ToString());
             Assert.Equal("SIP", EProtocol.SIP.ToString());
+        }
+
+        [Fact]
+        public void EventTypesAndStatesSentAsTextHaveAValueOfTheirOwn()
+        {
+            // A value shared with another name prints as either name under Mono.
+            PrintsItsOwnName<EEventType>("CallEvent", "CallSupervisionEvent", "CallQueueEvent", "CCoEvent", "COM_STATE_MODIFIED",
+                "ConnectionSupervision", "COM_SUP_STATE_MODIFIED", "QueuedCCoEvent", "RuleEvent", "MediaServerEvent", "AgentEvent",
+                "DISCONNECT", "AUTHENTICATION", "SLEEP");
+            PrintsItsOwnName<EApplication>("TWS");
+            PrintsItsOwnName<EConnectionState>("CONN_IDLE");
+            PrintsItsOwnName<EServerError>("EConnectionDown");
+            PrintsItsOwnName<EStateReason>("Busy", "Forwarded", "diverted");
+        }
+
+        private static void PrintsItsOwnName<T>(params string[] names)
+        {
+            foreach (var name in names)
+            {
+                object value = Enum.Parse(typeof(T), name);
+                Assert.Single(Enum.GetValues(typeof(T)).Cast<object>(), v => v.Equals(value));
+                Assert.Equal(name, value.ToString());
+            }
         }
     }
 }

@@ -222,7 +222,7 @@ namespace RaldaNo {
         OTHER,
         SERVER,
         // Other spellings of the applications above, as the clients and servers name them
-        TWS = TWS_CALLER, OneClick = TWS_CALLER, AGENADESKTOP = TWS_CALLER, AGENADESKTOPEMBEDDED = TWS_CALLER,
+        OneClick = TWS_CALLER, AGENADESKTOP = TWS_CALLER, AGENADESKTOPEMBEDDED = TWS_CALLER,
         Common = TWS_SMARTATTENDANT, Dialer = TWS_SMARTATTENDANT, SmartContacts = TWS_SMARTATTENDANT, AGENABUREAU = TWS_SMARTATTENDANT,
         MOBILE = TWS_MOBILE,
         None = OTHER, Undefined = OTHER, UNKNOW = OTHER,
@@ -231,7 +231,9 @@ namespace RaldaNo {
         // CTI modules of the event server
         EventClient = 6,
         Supervision = 7,
-        FlashClient = 8
+        FlashClient = 8,
+        // Own value, not TWS_CALLER's: the name is matched as text in the connection message Type
+        TWS = 9
     }
     #endregion
 
@@ -576,7 +578,7 @@ namespace RaldaNo {
         all, // TWS, jamais passé sur le monitor
         wrapup,
         // Other spellings of the states above, as the connectors and clients name them
-        none = idle, Idle = idle, CS_eNull = idle, CO_STATE_IDLE = idle, E_CC_IDLE = idle, CONN_IDLE = idle, EConnectionState_Null = idle, er_IdleCall = idle, cnxNull = idle, eConnectionStateInvalid = idle,
+        none = idle, Idle = idle, CS_eNull = idle, CO_STATE_IDLE = idle, E_CC_IDLE = idle, EConnectionState_Null = idle, er_IdleCall = idle, cnxNull = idle, eConnectionStateInvalid = idle,
         INITIATED = initiated, Initiated = initiated, CO_STATE_INITIATED = initiated, EConnectionState_Initiated = initiated, twsTS_INITIATED = initiated, CNX_STATE_INITIATED = initiated, CNX_STATE_DIALING = initiated, Dialing = initiated, Dialling = initiated,
         Orginiatedd = originated, twsTS_TRANSFERRING = originated, NetworkAlerting = originated, E_CC_NETWORK_REACHED = originated,
         Delivered = delivered, DELIVERED = delivered, eDelivered = delivered, CO_STATE_DELIVERED = delivered, twsTS_DELIVERED = delivered, cnxDelivered = delivered, alerting = delivered, Alerting = delivered, E_CC_ALERTING = delivered, EConnectionState_Alerting = delivered, CNX_STATE_ALERTING = delivered, twsTS_CONNECTION_PENDING = delivered,
@@ -605,7 +607,8 @@ namespace RaldaNo {
         IC_DA = 26,
         er_NotWanted = 27,
         ANSWERED = 28, // answered, told apart from CONNECTED by the multiline switches
-        Messaging = 29 // the call went to the voice mail
+        Messaging = 29, // the call went to the voice mail
+        CONN_IDLE = 30 // a device with no call, as written in the web clients' <CNST>; own value, as the name is sent as text
     };
     #region EContatInfoType
     /// <summary>
@@ -1097,15 +1100,19 @@ namespace RaldaNo {
         CGenericMediaConferenceEvent,
         CGenericAgentEvent,
         AuditEvent,
-        // Other spellings of the types above, as the servers and clients name them
-        CCoEvent = CallEvent, COM_STATE_MODIFIED = CallEvent, DISCONNECT = CallEvent,
-        ConnectionSupervision = CallSupervisionEvent, COM_SUP_STATE_MODIFIED = CallSupervisionEvent, AUTHENTICATION = CallSupervisionEvent,
-        QueuedCCoEvent = CallQueueEvent, SLEEP = CallQueueEvent,
-        VoiceMailMessage = VoiceMailEvent, EVENT_VM_COUNT = VoiceMailEvent,
-        RuleEvent = RuleActivationEvent, ChangedRuleStates = RuleActivationEvent,
-        MediaServerEvent = CGenericMediaServerEvent, MediaServerFileEvent = CGenericMediaServerFileEvent, ForwardEvent = CGenericForwardEvent,
-        DeviceRecordEvent = RecorderEvent, DTMFToPlayEvent = DTMFToPlay,
-        MediaDeviceEvent = CGenericMediaDeviceEvent, MediaConferenceEvent = CGenericMediaConferenceEvent, AgentEvent = CGenericAgentEvent
+        // Types named as the servers and clients name them. Each has its own value, not that of a
+        // type above: the name goes on the wire as text (CGenericEvent.eventType = x.ToString()),
+        // and a value shared by two names prints as either of them under Mono and .NET Framework.
+        CCoEvent, COM_STATE_MODIFIED,
+        ConnectionSupervision, COM_SUP_STATE_MODIFIED,
+        QueuedCCoEvent,
+        VoiceMailMessage, EVENT_VM_COUNT,
+        RuleEvent, ChangedRuleStates,
+        MediaServerEvent, MediaServerFileEvent, ForwardEvent,
+        DeviceRecordEvent, DTMFToPlayEvent,
+        MediaDeviceEvent, MediaConferenceEvent, AgentEvent,
+        // Mobile connection events (the event type filter of the mobile connections), not call events
+        DISCONNECT, AUTHENTICATION, SLEEP
     }
     #endregion
 

@@ -14,7 +14,6 @@ namespace RaldaNo
         inhibited,
         OutOfService,
         // Other spellings used by callers
-        EConnectionDown = Disconnected,
         eServerErrorNone = ENoError,
         PbxOk = ENoError,
         SERVER_ERROR_NONE = ENoError,
@@ -49,5 +48,7 @@ namespace RaldaNo
         eServerErrorProviderReset = 31,
         invalid_provider = 32,
         supervised = 33,
+        // Own value, not Disconnected's: m_LastError goes to the clients as text (ToString)
+        EConnectionDown = 34,
     }
 }

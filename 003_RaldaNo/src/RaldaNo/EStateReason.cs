@@ -49,7 +49,6 @@ namespace RaldaNo
         Confer = Conference,
         PickedUp = Pickup,
         SR_NONE = None,
-        diverted = Forwarded,
         erNone = None,
         twsSR_OUT_OF_ORDER = OutOfService,
         twsSR_UNDEFINED = Unknown,
@@ -99,5 +98,6 @@ namespace RaldaNo
         Forward = 83,
         twsSR_FORWARDED = Forward,
         forwarded = Forward,
+        diverted = 84,
     }
 }

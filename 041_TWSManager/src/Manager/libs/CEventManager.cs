@@ -64,6 +64,7 @@ namespace TWS_Manager.Manager.libs
                     switch (genericEvent.eventType)
                     {
                         case "RuleActivationEvent":
+                        case "RuleEvent":
                             CMessengerManager.GENERICEVENT_RULEACTIVATIONEVENT.Send(genericEvent.genericRuleEvent);
                             break;
                         case "ServerEvent":
@@ -75,6 +76,7 @@ namespace TWS_Manager.Manager.libs
                             CMessengerManager.GENERICEVENT_SERVER.Send(new CServerEvent(genericEvent.genericServerEvent, genericEvent.userGuid, genericEvent.objectName, genericEvent.eventType));
                             break;
                         case "CallEvent":
+                        case "CCoEvent":
                             //#3136 Si le user utilise la SP, il ne doit pas recevoir les Call Event
                             if (_user.IsUsingSoftphone)
                                 break;
@@ -89,10 +91,12 @@ namespace TWS_Manager.Manager.libs
                             CMessengerManager.GENERICEVENT_CALL.Send(genericEvent.genericCallEvent, genericEvent.userGuid);
                             break;
                         case "CallQueueEvent":
+                        case "QueuedCCoEvent":
                             foreach (var cQueue in genericEvent.genericCallQueueEvent)
                                 CMessengerManager.GENERICEVENT_CALLQUEUE.Send(cQueue);
                             break;
                         case "CallSupervisionEvent":
+                        case "ConnectionSupervision":
                             //in this case we shouldn't take care of the call and it's state, but directly inform the waiting window about the event.
                             CMessengerManager.GENERICEVENT_SUPERVISION.Send(genericEvent.genericCallSupervisionEvent);
                             CMessengerManager.OPEN_POPUP.Send(genericEvent.genericCallSupervisionEvent);

@@ -1,0 +1,11 @@
+namespace RaldaNo.Utilities
+{
+    /// <summary>
+    /// Names of parameters read by the contacts controller (030 imports RaldaNo.Utilities for it).
+    /// The repository shows no text for them: each is its constant's name.
+    /// </summary>
+    public static class ParametersConstants
+    {
+        public const string Search_Private_Contacts_First = "Search_Private_Contacts_First";
+    }
+}
