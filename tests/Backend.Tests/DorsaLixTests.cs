@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Runtime.Serialization;
 using DorsaLix;
 using MongoDB.Bson;
+using MongoDB.Bson.Serialization;
 using RaldaNo;
 using Xunit;
 
@@ -75,6 +77,25 @@ namespace Backend.Tests
         {
             Assert.Equal("r1", new CRule { Guid = "r1" }.ToBsonDocument()["_id"].AsString);
             Assert.Equal("q1", new CPhoneQueue { Guid = "q1" }.ToBsonDocument()["_id"].AsString);
+        }
+
+        [Fact]
+        public void ARuleReferenceResolvedToItsContactOrFileStillPointsAtItAndIsStoredWithTheRule()
+        {
+            var rule = new CRule { Guid = "r1" };
+            var contact = new CContact { PersonGuid = "0f8fad5b-d9cb-469f-a165-70867728950e" };
+            rule.RuleContact = contact;
+            Assert.Same(contact, rule.RuleContact.RuleContact);
+            Assert.Equal(new Guid(contact.PersonGuid), rule.RuleContact.ElementGuid);
+            rule.RuleMediaFile = new CMediaFile { Guid = "7c9e6679-7425-40de-944b-e07fc1f90ae7", Name = "m" };
+            Assert.Equal(new Guid("7c9e6679-7425-40de-944b-e07fc1f90ae7"), rule.RuleMediaFile.ElementGuid);
+
+            var back = BsonSerializer.Deserialize<CRule>(rule.ToBsonDocument());
+            Assert.Equal(rule.RuleContact.ElementGuid, back.RuleContact.ElementGuid);
+            Assert.Equal("m", back.RuleMediaFile.RuleMediaFile.Name);
+
+            rule.RuleContact = (CContact)null;
+            Assert.Null(rule.RuleContact);
         }
 
         [Fact]

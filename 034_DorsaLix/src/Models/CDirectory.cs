@@ -25,6 +25,9 @@ namespace DorsaLix
         public string DomainGuid { get; set; }
 
         [DataMember]
+        public CDomainInfos DomainInfos { get; set; }
+
+        [DataMember]
         public string Name { get; set; }
 
         [DataMember]
@@ -32,6 +35,12 @@ namespace DorsaLix
 
         [DataMember]
         public EDirectoryServerType ServerType { get; set; }
+
+        [DataMember]
+        public EDirectory TDirectory { get; set; }
+
+        [DataMember]
+        public EIntegrationType IntegrationType { get; set; }
 
         [DataMember]
         public string Host { get; set; }
@@ -44,6 +53,12 @@ namespace DorsaLix
 
         [DataMember]
         public string Password { get; set; }
+
+        /// <summary>
+        /// Password of the PBX directory (PbxA5000).
+        /// </summary>
+        [DataMember]
+        public string PbxPass { get; set; }
 
         [DataMember]
         public string Token { get; set; }

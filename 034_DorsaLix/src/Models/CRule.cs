@@ -63,6 +63,21 @@ namespace DorsaLix
         public int PriorityOrder { get; set; }
 
         /// <summary>
+        /// D: the rule is disabled in the profile.
+        /// </summary>
+        [DataMember]
+        public EFlag Flag { get; set; }
+
+        [DataMember]
+        public EState State { get; set; }
+
+        [DataMember]
+        public ETemporarity Temporarity { get; set; }
+
+        [DataMember]
+        public ERuleDestinationType DestinationType { get; set; }
+
+        /// <summary>
         /// Presence source the rule follows.
         /// </summary>
         [DataMember]
@@ -79,6 +94,12 @@ namespace DorsaLix
         /// </summary>
         [DataMember]
         public string InstantCustom { get; set; }
+
+        /// <summary>
+        /// Matching rules are taken highest first.
+        /// </summary>
+        [DataMember]
+        public int PresenceState { get; set; }
 
         [DataMember]
         public EForwardType ForwardType { get; set; }
@@ -101,6 +122,15 @@ namespace DorsaLix
         [DataMember]
         public CContact ForwardPerson { get; set; }
 
+        /// <summary>
+        /// Contact the rule refers to; with an empty ElementGuid, the contacts are those of RuleContacts.
+        /// </summary>
+        [DataMember]
+        public CRuleContact RuleContact { get; set; }
+
+        [DataMember]
+        public List<CRuleContact> RuleContacts { get; set; }
+
         [DataMember]
         public bool ForwardToVoiceMail { get; set; }
 
@@ -111,10 +141,31 @@ namespace DorsaLix
         public CMediaFile ForwardMediaFile { get; set; }
 
         [DataMember]
+        public CRuleMediaFile RuleMediaFile { get; set; }
+
+        [DataMember]
         public string ForwardAppGuid { get; set; }
 
         [DataMember]
+        public CRuleForward Forward { get; set; }
+
+        [DataMember]
         public ECallDirectionType CallDirection { get; set; }
+
+        [DataMember]
+        public ECallFilterType CallFilterType { get; set; }
+
+        [DataMember]
+        public ECallFilterExceptType CallFilterExceptType { get; set; }
+
+        [DataMember]
+        public EPhoneNumberType CallFilterExceptNberType { get; set; }
+
+        /// <summary>
+        /// Numbers of a List call filter.
+        /// </summary>
+        [DataMember]
+        public List<string> NberListFilters { get; set; }
 
         [DataMember]
         public bool IsDateFiltered { get; set; }
@@ -169,6 +220,9 @@ namespace DorsaLix
 
         [DataMember]
         public bool AdminAuthorizationsToBeSaved { get; set; }
+
+        [DataMember]
+        public CTasksParameter TasksParameter { get; set; }
 
         [DataMember]
         public DateTime LastTimeModified { get; set; }

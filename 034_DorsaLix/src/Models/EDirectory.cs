@@ -1,0 +1,12 @@
+namespace DorsaLix
+{
+    /// <summary>
+    /// Where a directory comes from: one filled from the client (see its IntegrationType) or the directory of an
+    /// A5000 PBX. Zero is neither (a directory the server reads itself).
+    /// </summary>
+    public enum EDirectory
+    {
+        FromClient = 1,
+        PbxA5000 = 2
+    }
+}

@@ -1,0 +1,10 @@
+namespace DorsaLix
+{
+    /// <summary>
+    /// State of a loaded rule: eRemoved once it has been deleted from the database. Zero is a rule still stored.
+    /// </summary>
+    public enum EState
+    {
+        eRemoved = 1
+    }
+}
