@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace TWS_Context
 {
 	/// <summary>
-	/// Default ports: every EPortsName member by name, with its value.
+	/// Default ports: every EPortsName member by name, with its value, but for the connectors'
+	/// event server port (InternalEvent, CALWeb), which is EventSupPort's.
 	/// </summary>
 	public static class CDefaultPorts
 	{
@@ -23,6 +24,11 @@ namespace TWS_Context
 			{
 				ports[name.ToString()] = (int)name;
 			}
+
+			// The connectors send their events to the event server's connector listener (036 takes
+			// them on EventSupPort only), so by default they name its port.
+			ports[EPortsName.InternalEvent.ToString()] = (int)EPortsName.EventSupPort;
+			ports[EPortsName.CALWeb.ToString()] = (int)EPortsName.EventSupPort;
 
 			return ports;
 		}

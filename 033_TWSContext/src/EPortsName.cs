@@ -2,8 +2,9 @@ namespace TWS_Context
 {
 	/// <summary>
 	/// Names of the server ports, as keys of CContext.Ports. Each member's value is the default
-	/// port (read as (int)EPortsName.X by 036), so the values must stay distinct: ToString() of a
-	/// member gives its key.
+	/// port (read as (int)EPortsName.X by 036; InternalEvent and CALWeb default to EventSupPort's
+	/// port instead, see CDefaultPorts), so the values must stay distinct: ToString() of a member
+	/// gives its key.
 	/// </summary>
 	public enum EPortsName
 	{
@@ -25,9 +26,11 @@ namespace TWS_Context
 		EventSupPort = 9007,
 		JSONWebsock = 9008,
 		JSONWebsockSSL = 9018,
-		// Port of the event server that the connectors (007) send to.
+		// Port of the event server that the connectors (007) send to; by default EventSupPort's
+		// (CDefaultPorts), the one 036 takes connector events on.
 		InternalEvent = 9009,
-		// Port the toolkit web service (046) sends its events to.
+		// Port the toolkit web service (046) sends its events to; by default EventSupPort's, as
+		// InternalEvent.
 		CALWeb = 9010,
 
 		// SIP listener of the PJSIP connector (020).

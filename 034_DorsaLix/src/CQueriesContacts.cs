@@ -593,8 +593,8 @@ namespace DorsaLix
         
                 // Both pulls run in a single update, so each listed guid is removed from the users
                 // and owners of every temp group in one call.
-                var pullUserFromUsers = Builders<CContact>.Update.PullFilter("GroupCollab.Userguids", Builders<CGroupCollab>.Filter.In<string>("Userguids", userguids));
-                var pullFromUsers = pullUserFromUsers.PullFilter("GroupCollab.Ownerguids", Builders<CGroupCollab>.Filter.In<string>("Ownerguids", userguids));    
+                var pullUserFromUsers = Builders<CContact>.Update.PullAll("GroupCollab.Userguids", userguids);
+                var pullFromUsers = pullUserFromUsers.PullAll("GroupCollab.Ownerguids", userguids);    
 
                 var del = collectionContacts.UpdateMany(filter, pullFromUsers);
 
@@ -621,7 +621,7 @@ namespace DorsaLix
                 
                 var filterDuo = Builders<CContact>.Filter.Eq("Type", 3); // Only DUO groups           
                 // For duo groups only owners are pulled; Userguids is left as it is.
-                var pullUsersOwnersDuo = Builders<CContact>.Update.PullFilter("GroupCollab.Ownerguids", Builders<CGroupCollab>.Filter.In<string>("Ownerguids", userguids));        
+                var pullUsersOwnersDuo = Builders<CContact>.Update.PullAll("GroupCollab.Ownerguids", userguids);        
 
                 if (!collectionContacts.UpdateMany(filterDuo, pullUsersOwnersDuo).IsAcknowledged){
                     throw new Exception("UpdateFailed");

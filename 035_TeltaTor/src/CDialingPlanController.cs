@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using RaldaNo;
 using TWS_Context;
-using SELDAREX_ContextSvc;
+using TWS_ContextSvc;
 using DorsaLix;
 using TWS_Interfaces;
 using TWS_Logger;
@@ -339,7 +339,7 @@ namespace TeltaTor
 				if (token != null)
 				{
 					//user VM
-					normalizedNumber = CContextSvc.Services.Toolkit(guidDomain).SELDAREX_NormalizeNumber(token.Guid, number);
+					normalizedNumber = CContextSvc.Services.Toolkit(guidDomain).TWS_NormalizeNumber(token.Guid, number);
 				}
 				else
 				{
@@ -616,11 +616,11 @@ namespace TeltaTor
 						// Out rules are written to the Rules_In table and In rules to Rules_Out.
 						if (dpr.Direction == EDialingPlanRuleDirection.Out)
 						{
-							_configuration.SELDAREX_Rules_In.AddSELDAREX_Rules_InRow(dpr.Guid, dpr.Name, dpr.Priority, dpr.Pattern, dpr.Value);
+							_configuration.TWS_Rules_In.AddTWS_Rules_InRow(dpr.Guid, dpr.Name, dpr.Priority, dpr.Pattern, dpr.Value);
 						}
 						else if (dpr.Direction == EDialingPlanRuleDirection.In)
 						{
-							_configuration.SELDAREX_Rules_Out.AddSELDAREX_Rules_OutRow(dpr.Guid, dpr.Name, dpr.Priority, dpr.Pattern, dpr.Value);
+							_configuration.TWS_Rules_Out.AddTWS_Rules_OutRow(dpr.Guid, dpr.Name, dpr.Priority, dpr.Pattern, dpr.Value);
 						}
 					}
 				}

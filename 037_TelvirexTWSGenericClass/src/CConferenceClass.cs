@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.Database;
+using DorsaLix;
 
 namespace Telvirex.TWS.GenericClass
 {

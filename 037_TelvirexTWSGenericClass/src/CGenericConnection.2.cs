@@ -127,7 +127,7 @@ namespace Telvirex.TWS.GenericClass
                                         // branch.
                                         if (speakerContact.Phones == null)
                                         {
-                                            speakerContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            speakerContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         // The phone entry is appended, not replacing what is
                                         // already in the list. A party that is processed again
@@ -180,7 +180,7 @@ namespace Telvirex.TWS.GenericClass
                                     speakerContact.Lastname = "Hidden";
                                     if (speakerContact.Phones == null)
                                     {
-                                        speakerContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                        speakerContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                     }
                                     speakerContact.Phones.Add(contactInfo);
 
@@ -241,7 +241,7 @@ namespace Telvirex.TWS.GenericClass
                                         contactInfo.Type = EContactInfoType.Tel;
                                         if (speakerContact.Phones == null)
                                         {
-                                            speakerContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            speakerContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         speakerContact.Phones.Add(contactInfo);
 
@@ -310,7 +310,7 @@ namespace Telvirex.TWS.GenericClass
                                         contactInfo.Type = EContactInfoType.Tel;
                                         if (redirectorContact.Phones == null)
                                         {
-                                            redirectorContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            redirectorContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         redirectorContact.Phones.Add(contactInfo);
 
@@ -371,7 +371,7 @@ namespace Telvirex.TWS.GenericClass
                                         contactInfo.Type = EContactInfoType.Tel;
                                         if (calledContactlog.Phones == null)
                                         {
-                                            calledContactlog.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            calledContactlog.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         calledContactlog.Phones.Add(contactInfo);
 
@@ -429,7 +429,7 @@ namespace Telvirex.TWS.GenericClass
                                         contactInfo.Type = EContactInfoType.Tel;
                                         if (forwardedSpeakerContact.Phones == null)
                                         {
-                                            forwardedSpeakerContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            forwardedSpeakerContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         forwardedSpeakerContact.Phones.Add(contactInfo);
 
@@ -486,7 +486,7 @@ namespace Telvirex.TWS.GenericClass
                                         contactInfo.Type = EContactInfoType.Tel;
                                         if (calledSpeakerContact.Phones == null)
                                         {
-                                            calledSpeakerContact.Phones = new System.Collections.Generic.List<DorsaLix.CContactInfo>();
+                                            calledSpeakerContact.Phones = new System.Collections.ObjectModel.ObservableCollection<DorsaLix.CContactInfo>();
                                         }
                                         calledSpeakerContact.Phones.Add(contactInfo);
 

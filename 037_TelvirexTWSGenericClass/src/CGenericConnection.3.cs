@@ -108,7 +108,7 @@ namespace Telvirex.TWS.GenericClass
                                 phone.Type = EContactInfoType.Professionnel;
                                 if (found.Phones == null)
                                 {
-                                    found.Phones = new List<CContactInfo>();
+                                    found.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                                 }
                                 found.Phones.Add(phone);
                             }
@@ -152,7 +152,7 @@ namespace Telvirex.TWS.GenericClass
                             found.Lastname = StringTable.Get(2046);
                             if (found.Phones == null)
                             {
-                                found.Phones = new List<CContactInfo>();
+                                found.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                             }
                             found.Phones.Add(phone);
                         }
@@ -220,7 +220,7 @@ namespace Telvirex.TWS.GenericClass
                                 phone.Type = EContactInfoType.Professionnel;
                                 if (found.Phones == null)
                                 {
-                                    found.Phones = new List<CContactInfo>();
+                                    found.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                                 }
                                 found.Phones.Add(phone);
                             }
@@ -275,7 +275,7 @@ namespace Telvirex.TWS.GenericClass
                                 phone.Type = EContactInfoType.Professionnel;
                                 if (found.Phones == null)
                                 {
-                                    found.Phones = new List<CContactInfo>();
+                                    found.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                                 }
                                 found.Phones.Add(phone);
                             }

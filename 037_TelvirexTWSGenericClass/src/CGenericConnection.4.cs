@@ -32,7 +32,7 @@ namespace Telvirex.TWS.GenericClass
             {
                 // The first outgoing speaker that is not this user's own phone is taken as the
                 // queue's number.
-                CSpeaker firstSpeaker = currentDoc.Call.Speakers.FirstOrDefault(speaker => speaker.Guid != CContext.User.PhoneGuid && speaker.Type == ESpeakerType.Out);
+                CSpeaker firstSpeaker = currentDoc.Call.Speakers.FirstOrDefault(speaker => speaker.Guid != genericConnexion.m_userGuid && speaker.Type == ESpeakerType.Out);
                 if (firstSpeaker != null && string.IsNullOrEmpty(firstSpeaker.Phone) == false)
                 {
                     // The queue lookup is built on first use and kept for later calls. It is keyed

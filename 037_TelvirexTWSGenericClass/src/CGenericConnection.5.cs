@@ -1,11 +1,8 @@
-using Telvirex.TWS.Database;
-using Telvirex.TWS.Mobile.Classes;
-using Telvirex.TWS.Constants;
-using Telvirex.TWS.Context;
-using Telvirex.TWS.I3.Helpers;
-using Telvirex.TWS.I3.Infrastructure;
+using DorsaLix;
+using RaldaNo;
+using TWS_Context;
 using TWS_Logger;
-using Telvirex.TWS.Utils;
+using RaldaNo;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,8 +14,6 @@ using System.Runtime.Caching;
 namespace Telvirex.TWS.GenericClass
 {
     [KnownType(typeof(CGenericUser))]
-    [DataContract]
-    [Serializable]
     public partial class CGenericConnection : INotifyPropertyChanged
     {
         /// <summary>
@@ -417,9 +412,9 @@ namespace Telvirex.TWS.GenericClass
                                 var c = CContext.Controllers.DialingPlan.NormalizeNumberForReverse(genericConnexion.m_domainGuid, callHistory.ContactPhoneNumber);
 
                                 // Among the user's matching contacts, sorted by directory owner,
-                                // it takes the first one where any of the five phone fields equals
-                                // the normalized number.
-                                var rc = cs.OrderBy(p => p.DirectoryInfos.Owner).FirstOrDefault(p => p.Phone1.Complete == c || p.Phone2.Complete == c || p.Phone3.Complete == c || p.Phone4.Complete == c || p.Phone5.Complete == c);
+                                // it takes the first one where any of its phones equals the
+                                // normalized number.
+                                var rc = cs.OrderBy(p => p.DirectoryInfos.OwnerGuid).FirstOrDefault(p => p.Phones != null && p.Phones.Any(ph => ph.Value == c));
 
                                 if (rc != null)
                                 {

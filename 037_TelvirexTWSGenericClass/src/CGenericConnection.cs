@@ -21,6 +21,8 @@ namespace Telvirex.TWS.GenericClass {
     [KnownType(typeof(CGenericUser))]
     [Serializable]
     public partial class CGenericConnection : INotifyPropertyChanged {
+        public event PropertyChangedEventHandler PropertyChanged;
+
         [DataMember(EmitDefaultValue = false)] public string m_ccoId;
         [DataMember] public string m_connectionId;
         [DataMember] public string m_cstaId;

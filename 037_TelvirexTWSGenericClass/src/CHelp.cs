@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Telvirex.TWS.Database;
-using Telvirex.TWS.Context.ControllersBLL;
+using DorsaLix;
+using TWS_Context;
 using TWS_Logger;
 using Telvirex.TWS.GenericClass;
 
@@ -26,7 +26,7 @@ namespace Telvirex.TWS.GenericClass
                 // The contact lookup is skipped when the user flag already answers true.
                 if (isInRedList == false)
                 {
-                    var contacts = CContext.Controllers.Contacts.GetByPhoneNumber(conn.m_deviceNumber, conn.m_domainGuid, matchFullNumber: false, userGuid: conn.m_userGuid);
+                    var contacts = CContext.Controllers.Contacts.GetByPhoneNumber(conn.m_deviceNumber, conn.m_domainGuid, onlyUsers: false, guidUser: conn.m_userGuid);
                     if (contacts != null) isInRedList = contacts.Any(c =>
                     {
                         var foundInRedList = false;

@@ -1,8 +1,8 @@
-using Telvirex.TWS.Context;
-using Telvirex.TWS.DBEntities;
-using Telvirex.TWS.DBEntities.ViewEntities;
-using Telvirex.TWS.DBStatement;
-using Telvirex.TWS.Utilities;
+using TWS_Context;
+using DorsaLix;
+using DorsaLix;
+using DorsaLix;
+using RaldaNo;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Dynamic;

@@ -13,7 +13,7 @@ namespace TWS_Interfaces
 	/// Interface defining the API for working with admin Services remotely.
 	/// </summary>
 	[RequiredParametersBehavior]
-	[ServiceContract(Namespace = "http://tws.example")]
+	[ServiceContract(Namespace = "http://telvirex.fr")]
 	public interface IAdminService
 	{
 

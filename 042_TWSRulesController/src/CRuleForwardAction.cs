@@ -620,50 +620,50 @@ namespace TWS_RulesController
 
         #region ForwardCondition
         /// <summary>
-        /// Maps between the two enums by member name, not by numeric value. Both enums must keep
-        /// identical member names for the conversion to work. Any name not listed returns -1.
+        /// Maps between the two enums by member name, not by numeric value: each type gives the
+        /// EForwardPBXType member of the same name. Any name not listed returns -1.
         /// </summary>
         public static int GetIntForwardCondition(EForwardType fwdType)
         {
-            // Each ToString call formats the enum anew. The chain is checked top to bottom, so the
-            // first name that matches wins.
-            if (fwdType.ToString() == EForwardPBXType.eDiFa.ToString())
+            // The types are compared as values: ToString would give any one of a value's other
+            // spellings, which differ between the two enums.
+            if (fwdType == EForwardType.eDiFa)
             {
                 return (int)EForwardPBXType.eDiFa;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eSoftPBX.ToString())
+            else if (fwdType == EForwardType.eSoftPBX)
             {
                 return (int)EForwardPBXType.eSoftPBX;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eDataService.ToString())
+            else if (fwdType == EForwardType.eDataService)
             {
                 return (int)EForwardPBXType.eDataService;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eNone.ToString())
+            else if (fwdType == EForwardType.eNone)
             {
                 return (int)EForwardPBXType.eNone;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eDomain.ToString())
+            else if (fwdType == EForwardType.eDomain)
             {
                 return (int)EForwardPBXType.eDomain;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eTelecom.ToString())
+            else if (fwdType == EForwardType.eTelecom)
             {
                 return (int)EForwardPBXType.eTelecom;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eNoReply.ToString())
+            else if (fwdType == EForwardType.eNoReply)
             {
                 return (int)EForwardPBXType.eNoReply;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eBranchOffice.ToString())
+            else if (fwdType == EForwardType.eBranchOffice)
             {
                 return (int)EForwardPBXType.eBranchOffice;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eSimuRing.ToString())
+            else if (fwdType == EForwardType.eSimuRing)
             {
                 return (int)EForwardPBXType.eSimuRing;
             }
-            else if (fwdType.ToString() == EForwardPBXType.eFwdGateway.ToString())
+            else if (fwdType == EForwardType.eFwdGateway)
             {
                 return (int)EForwardPBXType.eFwdGateway;
             }

@@ -10,6 +10,13 @@ namespace TWS_RulesController
     /// </summary>
     public class CRuleInstant
     {
+        /// <summary>
+        /// Sub-states of a MANUAL instant (see the manual instants 0 and 4 of CRulesController):
+        /// switched off, and never on.
+        /// </summary>
+        public const int INTANT_OFF = 0;
+        public const int INTANT_NEVER = 4;
+
         EPresenceType m_instantType = EPresenceType.Passive;
         String m_strEnum = "";
         String m_strCustom = "";

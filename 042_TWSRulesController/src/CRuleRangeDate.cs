@@ -204,6 +204,14 @@ namespace TWS_RulesController
             return false;
         }
 
+        /// <summary>
+        /// The seven days, Sunday first: a rule filtered on all of them is not day filtered.
+        /// </summary>
+        public static List<ERuleDaysOfWeek> GetAllDaysOfWeek()
+        {
+            return new List<ERuleDaysOfWeek> { ERuleDaysOfWeek.sun, ERuleDaysOfWeek.mon, ERuleDaysOfWeek.tue, ERuleDaysOfWeek.wed, ERuleDaysOfWeek.thur, ERuleDaysOfWeek.fri, ERuleDaysOfWeek.sat };
+        }
+
         public static bool IsInsideDay(DateTime dt, List<ERuleDaysOfWeek> ruleDays)
         {
             // A null day list means every day applies. The weekday is taken in UTC and cast by its

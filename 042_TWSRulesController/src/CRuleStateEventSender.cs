@@ -5,8 +5,6 @@ using System.Linq;
 using System.Threading;
 using RaldaNo;
 using DorsaLix;
-using TWS_GenericClass;
-using TWS_GenericServicesClass;
 using TWS_Logger;
 
 namespace TWS_RulesController
@@ -185,7 +183,7 @@ namespace TWS_RulesController
                                             {
                                                 // Rules whose activation state is Undefined are
                                                 // never reported as unchanged states.
-                                                bAdd &= nRule.ActivationState != EActivationState.Undefined;
+                                                bAdd &= nRule.ActivationState != ERuleActivationState.Undefined;
 
                                                 if (bAdd == true)
                                                 {

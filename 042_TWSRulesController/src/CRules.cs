@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using TWS_GenericClass;
+using Telvirex.TWS.GenericClass;
 using TWS_Logger;
 using TWS_Context;
 using DorsaLix;

@@ -12,6 +12,11 @@ namespace TWS_RulesController
     /// </summary>
     public class CRulesCache : ConcurrentDictionary<string, CRules>
     {
+        /// <summary>
+        /// Prefix of the name of the mutex that guards the cached rules of one key.
+        /// </summary>
+        public const string MUTEX_RULES = "TWS_Rules_";
+
         private static System.Timers.Timer m_cleanupTimer;
         private static CRulesCache m_instance = null;
         public static CRulesCache Instance

@@ -8,8 +8,7 @@ using TWS_Context;
 using DorsaLix;
 using TWS_Interfaces;
 using TWS_Logger;
-using TWS_GenericClass;
-using TWS_GenericServicesClass;
+using Telvirex.TWS.GenericClass;
 
 // =========================================================================================================== USINGS
 namespace TWS_RulesController

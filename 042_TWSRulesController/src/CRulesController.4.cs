@@ -226,13 +226,13 @@ namespace TWS_RulesController
             // Disabled rules of an ADMIN user with a VOID destination that some profile of that
             // user still lists get their default server task parameters rebuilt. Disabled rules
             // that no profile lists get their default server cleared instead.
-            if (CContext.Controllers.Users.GetUser(cRuleAdd.UserGuid)?.RuleApplicationType == ERuleApplicationType.ADMIN && cRuleAdd.DestinationType == ERuleDestinationType.VOID && CContext.Database.Any<CProfile>(pP => pP.UserGuid == cRuleAdd.UserGuid && pP.RulesGuids.Contains(cRuleAdd.Guid)))
+            if (CContext.Controllers.User.GetUser(cRuleAdd.UserGuid)?.RuleApplicationType == ERuleApplicationType.ADMIN && cRuleAdd.DestinationType == ERuleDestinationType.VOID && CContext.Database.Queryable<CProfile>().Any(pP => pP.UserGuid == cRuleAdd.UserGuid && pP.RulesGuids.Contains(cRuleAdd.Guid)))
             {
               // lsError starts as null. Concatenating onto null yields just the appended text.
               lsError += UpdateDefaultParametersServerTaskParameters(cRuleAdd.UserGuid, cRuleAdd.Guid);
               fbAdminRulesChanged = true;
             }
-            else if (!CContext.Database.Any<CProfile>(pP => pP.UserGuid == cRuleAdd.UserGuid && pP.RulesGuids.Contains(cRuleAdd.Guid)))
+            else if (!CContext.Database.Queryable<CProfile>().Any(pP => pP.UserGuid == cRuleAdd.UserGuid && pP.RulesGuids.Contains(cRuleAdd.Guid)))
               cRuleAdd.TasksParameter.TaskParameterDefault.Server = null;
           });
         }

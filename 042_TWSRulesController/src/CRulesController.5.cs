@@ -6,12 +6,10 @@ using System.Linq;
 using RaldaNo;
 using DorsaLix;
 using TWS_Context;
-using TWS_ContextSvc.Managers;
 using TWS_Logger;
 using TWS_Interfaces;
-using TWS_GenericServicesClass;
 using TWS_Localizing;
-using TWS_GenericClass;
+using Telvirex.TWS.GenericClass;
 using System.Diagnostics;
 using System.Threading;
 

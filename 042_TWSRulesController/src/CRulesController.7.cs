@@ -313,7 +313,7 @@ namespace TWS_RulesController
                         rule.PublicIdentifier = string.Empty;
                         if (rule.ForwardPerson != null && rule.ForwardPerson.Phones != null && string.IsNullOrEmpty(rule.ForwardPhoneType))
                         {
-                            rule.ForwardPhoneType = rule.ForwardPerson.Phones.Where(m => m.CanText).Select(m => m.PhoneType).FirstOrDefault();
+                            rule.ForwardPhoneType = rule.ForwardPerson.Phones.Where(m => m.Type == EContactInfoType.MOBILE).Select(m => m.Key).FirstOrDefault();
                         }
                         rule.ForwardNumber = CRuleForwardAction.GetOfficialForwardNumber(rule.UserGuid, rule.ForwardPersonGuid, rule.ForwardPerson, rule.ForwardNumber, rule.ForwardPhoneType, rule.ForwardToVoiceMail);
                         if (rule.ActivationState == ERuleActivationState.EPPERSONAL && rule.RuleType == ERuleType.EADMINRULES)

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Globalization;
 using System.IO;
 using Prironor.Configuration;
-using Telvirex.TWS.Common;
 using System.Threading;
 using System.Diagnostics;
 using System.Data;
@@ -263,7 +262,7 @@ namespace TWS_SecurityController
             string newKey ="";
             string serverKey = "";
 
-            key = TWS_Dongle.CFingerPrint.Value(isNewDongle);
+            key = CFingerPrint.Value(isNewDongle);
             if (isNewDongle)
                 newKey = key;
 
@@ -279,7 +278,7 @@ namespace TWS_SecurityController
                     {
                         if (!IsValidKeyR12(app, sn, k,key))
                         {
-                            key = TWS_Dongle.CFingerPrint.Value(!isNewDongle);
+                            key = CFingerPrint.Value(!isNewDongle);
                             if (!isNewDongle)
                                 newKey = key;
                             if (IsValidKeyR12(app, sn, k, key))
@@ -293,7 +292,7 @@ namespace TWS_SecurityController
                             while (!string.IsNullOrWhiteSpace(key))
                             {
                                 int div2Decimal = System.Convert.ToInt32(System.Math.Floor(Iteration / 2));
-                                key = TWS_Dongle.CFingerPrint.GetAllValues(div2Decimal, (div2Decimal == Iteration / 2));
+                                key = CFingerPrint.GetAllValues(div2Decimal, (div2Decimal == Iteration / 2));
                                 if (!string.IsNullOrWhiteSpace(key) && IsValidKeyR12(app, sn, k, key))
                                 {
                                     serverKey = key;
@@ -318,11 +317,11 @@ namespace TWS_SecurityController
                 if (!string.IsNullOrWhiteSpace(newKey))
                     serverKey = newKey;
                 else
-                    serverKey = TWS_Dongle.CFingerPrint.Value(true);
+                    serverKey = CFingerPrint.Value(true);
             }
             
             if (!string.IsNullOrEmpty(serverKey))
-                TWS_Dongle.CFingerPrint.LogDongleChanges(serverKey);
+                CFingerPrint.LogDongleChanges(serverKey);
 
             return serverKey;
         }

@@ -14,7 +14,6 @@ using RaldaNo;
 using TWS_Context;
 using TWS_Logger;
 
-using DTF_Configuration;
 
 namespace TWS_SecurityController
 {

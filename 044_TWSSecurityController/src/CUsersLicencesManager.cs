@@ -72,7 +72,7 @@ public class CUsersLicencesManager
     {
         try
         {
-            var shortNameApplication = CTwsApplicationsGuids.Parse(guidApplication);
+            var shortNameApplication = licenceName(guidApplication);
             // Unlicensed applications consume no seat, so the answer is true without touching the
             // table.
             if (_licencesManager.LicencedApplications.Contains(shortNameApplication))
@@ -126,7 +126,7 @@ public class CUsersLicencesManager
     {
         try
         {
-            var shortNameApplication = CTwsApplicationsGuids.Parse(guidApplication);
+            var shortNameApplication = licenceName(guidApplication);
             if (_licencesManager.LicencedApplications.Contains(shortNameApplication))
             {
                 initDataTable();
@@ -168,6 +168,19 @@ public class CUsersLicencesManager
 
 
     #region private methods
+
+    // Licences name an application "TWS-" + its short name (TWS-CAL), CTwsApplicationsGuids by
+    // its short name alone (CAL).
+    private static string licenceName(string guidApplication)
+    {
+        string shortName = CTwsApplicationsGuids.Parse(guidApplication);
+        return shortName == null ? null : "TWS-" + shortName;
+    }
+
+    private static string applicationGuid(string licenceName)
+    {
+        return CTwsApplicationsGuids.Get(licenceName.Substring(4));
+    }
 
     private bool checkLicenceCountOk(string applicationShortName)
     {
@@ -219,7 +232,7 @@ public class CUsersLicencesManager
             List<string> guids;
             // ToArray runs the query before Parse, so parsing happens in memory. Stored guids
             // become short names, and unlicensed ones are dropped next.
-            guids = CContext.Database.Queryable<DorsaLix.CAuthorization>().Where(a => a.GuidWhatType == EWhatType.Application && a.GuidWho == guidGroup).Select(a => a.GuidWhat).ToArray().Select(guid => CTwsApplicationsGuids.Parse(guid)).ToList();
+            guids = CContext.Database.Queryable<DorsaLix.CAuthorization>().Where(a => a.GuidWhatType == EGuidType.Application && a.GuidWho == guidGroup).Select(a => a.GuidWhat).ToArray().Select(guid => licenceName(guid)).ToList();
             guids.RemoveAll(guid => !_licencesManager.LicencedApplications.Contains(guid));
             return guids.ToArray();
         }
@@ -237,7 +250,7 @@ public class CUsersLicencesManager
             var guids = CContext.Controllers.Admin.GetGroupsGuidsByUser(guidUser).ToList();
             // The user's own direct authorizations count alongside those inherited from groups.
             guids.Add(guidUser);
-            List<string> guidsApplications = CContext.Database.Queryable<DorsaLix.CAuthorization>().Where(a => a.GuidWhatType == EWhatType.Application && guids.Contains(a.GuidWho)).Select(a => a.GuidWhat).ToArray().Select(guid => CTwsApplicationsGuids.Parse(guid)).ToList();
+            List<string> guidsApplications = CContext.Database.Queryable<DorsaLix.CAuthorization>().Where(a => a.GuidWhatType == EGuidType.Application && guids.Contains(a.GuidWho)).Select(a => a.GuidWhat).ToArray().Select(guid => licenceName(guid)).ToList();
             guidsApplications.RemoveAll(guid => !_licencesManager.LicencedApplications.Contains(guid));
             return guidsApplications.ToArray();
         }
@@ -258,14 +271,14 @@ public class CUsersLicencesManager
             {
                 if (userLicence.Applications.Contains(app))
                 {
-                    authorizedApplications.Add(CTwsApplicationsGuids.Get(app));
+                    authorizedApplications.Add(applicationGuid(app));
                 }
             }
             var apps = new List<string>(guidsApplications);
             // Only licensed applications without a user licence are removed. Unlicensed
             // application guids always pass through. This uses the rows from the last reload;
             // nothing is re-read here.
-            apps.RemoveAll(guid => !authorizedApplications.Contains(guid) && CLicencesManager.Instance.LicencedApplications.Contains(CTwsApplicationsGuids.Parse(guid)));
+            apps.RemoveAll(guid => !authorizedApplications.Contains(guid) && CLicencesManager.Instance.LicencedApplications.Contains(licenceName(guid)));
             return apps.ToArray();
         }
         catch (Exception ex)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Runtime.CompilerServices; 
@@ -82,6 +83,11 @@ namespace DorsaLix
         /// </summary>
         [DataMember]
         public ObservableCollection<CDevice> Devices { get; set; } = new ObservableCollection<CDevice>();
+        /// <summary>
+        /// The first device, which the server parts take as the contact's default device (046
+        /// reads Devices[0] so); null without devices. Not stored: read from Devices.
+        /// </summary>
+        public CDevice DefaultDevice { get { return (Devices != null && Devices.Count > 0) ? Devices[0] : null; } }
         [DataMember]
         public ObservableCollection<CContactInfo> Phones { get; set; } = new ObservableCollection<CContactInfo>();
         [DataMember]
@@ -122,6 +128,14 @@ namespace DorsaLix
         public CPersonalInfos PersonalInfos { get { return _personalInfos; } set { _personalInfos = value; RaisePropertyChanged("PersonalInfos"); } }
         [DataMember]
         public CMergedInfos MergedInfos { get { return _mergedInfos; } set { _mergedInfos = value; RaisePropertyChanged("MergedInfos"); } }
+
+        /// <summary>
+        /// Firstname and Lastname joined by a space, either left out when empty.
+        /// </summary>
+        public string GetFullName()
+        {
+            return string.Join(" ", new[] { Firstname, Lastname }.Where(n => !string.IsNullOrWhiteSpace(n)));
+        }
 
         /// <summary>
         /// MemberwiseClone is shallow: the copy shares every collection and info object with the

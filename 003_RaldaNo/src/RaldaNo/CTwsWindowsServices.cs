@@ -45,6 +45,12 @@ namespace RaldaNo
         public const string Browser = "TWS_Browser";
 
         /// <summary>
+        /// The cleaning / polling service itself (029's TProgram): "TWS_" + its program's name, as
+        /// Web is for TWS_WebServices (stand-in: the repository shows no name for it).
+        /// </summary>
+        public const string GenericServices = "TWS_GenericServices";
+
+        /// <summary>
         /// PBX connectors named by an EToken service (049's VTI connector sets eVTI on its links),
         /// with "TWS_" before the name like PJSIP. PBX types of no such connector start nothing.
         /// </summary>

@@ -194,6 +194,8 @@ namespace RaldaNo {
         Unknown = UNKNOWN,
         Admin = ADMIN, AdminLogin = ADMIN,
         NORMAL = USER, TWS = USER, Login = USER, AUTH_SERVER_SCOPE = USER,
+        // 036 gets a user's token with a key of this scope: the login scope of a user.
+        Agent = USER,
         // Scopes of their own
         All = 3, // every scope; the default for a key created with Unknown
         Company = 4,

@@ -43,6 +43,7 @@ namespace RaldaNo
         PendingBackend = 12,
         PendingTWS = 13,
         eRDisabledActive = 14,
+        Undefined = 15,
 
         // Tested as bits by the rules controller: single bits above the other values
         ActifPresence = 0x100,

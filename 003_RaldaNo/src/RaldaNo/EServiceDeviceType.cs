@@ -43,5 +43,6 @@ namespace RaldaNo
         VM = 24,
         XMPP = 25,
         twsSVR_DEVICE_TYPE_GSM = 26,
+        MOBILE = 27,
     }
 }

@@ -22,8 +22,10 @@ namespace RaldaNo
 
         // Used by callers; values follow the existing ones
         Action_SendToClient = 5,
-        Identification = 6,
+        // 036's client connection manager handles a received message under this name, and
+        // ignores a sent one under Remainder.
+        Identification = OnReceived,
         NOTIFY = 7,
-        Remainder = 8,
+        Remainder = OnSent,
     }
 }

@@ -32,8 +32,9 @@ namespace RaldaNo
         ProfitLoss_Proxy = 16,
         Proxy_Compressed = 17,
         SOCKET_STREAM = 18,
-        Server_General = 19,
-        Server_Originante = 20,
+        // The two server types whose connections 036 hands to its client connection manager.
+        Server_General = SocketsEvtServeur,
+        Server_Originante = WebSocketsEvtServeur,
         SetRuleStates = 21,
         WebSocketsEvtServeur = 22,
     }

@@ -24,5 +24,9 @@ namespace RaldaNo
         Conference = 9,
         Joined = 10,
         Queue = 11,
+        // Used by 037's call log (Transfer is another spelling of TRANSFER)
+        Transfer = TRANSFER,
+        Recipient = 12,
+        Talker = 13,
     }
 }

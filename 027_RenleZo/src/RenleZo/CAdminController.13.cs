@@ -196,7 +196,7 @@ namespace RenleZo
         {
             try
             {
-                string sAlphanumeric = CContext.Controllers.Parameters.GetValue(CControllerServer.EXT_ALPHANUMERIC, guidDomain, null, null);
+                string sAlphanumeric = CContext.Controllers.Parameters.GetValue(CControllerServer.EXT_ALPHANUMERIC, "", guidDomain, null);
                 // Only an empty string skips the rewrite. A null value gets past this check and
                 // reaches Regex.Replace, which throws, and that exception is then caught and
                 // logged below.

@@ -231,12 +231,12 @@ namespace RenleZo
 
                     if (currentContact.Phones == null)
                     {
-                        currentContact.Phones = new List<CContactInfo>();
+                        currentContact.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                     }
 
                     if (currentContact.Devices == null)
                     {
-                        currentContact.Devices = new List<CDevice>();
+                        currentContact.Devices = new System.Collections.ObjectModel.ObservableCollection<CDevice>();
                     }
 
                     currentContact.DirectoryInfos.DirectoryGuid = directoryGuid;
@@ -284,11 +284,11 @@ namespace RenleZo
 
                     if (config.IsSoftPhone)
                     {
-                        device.Type = EDeviceType.softphone;
+                        device.Type = (int)EDeviceType.softphone;
                     }
                     else
                     {
-                        device.Type = EDeviceType.phone;
+                        device.Type = (int)EDeviceType.phone;
                     }
 
                     device.DomainGuid = domain.Guid;

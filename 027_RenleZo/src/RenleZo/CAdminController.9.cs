@@ -22,7 +22,7 @@ namespace RenleZo
 				// Only contacts flagged IsUser are touched. Others keep references to the deleted
 				// devices.
 				List<CContact> l_contacts = CContext.Database.Queryable<CContact>().Where(contact => contact.IsUser && contact.Devices.Any(guid => guidsDevices.Contains(guid.Guid))).ToList();
-				l_contacts.ForEach(contact => contact.Devices = contact.Devices.Where(device => !guidsDevices.Contains(device.Guid)).ToList());
+				l_contacts.ForEach(contact => contact.Devices = new System.Collections.ObjectModel.ObservableCollection<CDevice>(contact.Devices.Where(device => !guidsDevices.Contains(device.Guid))));
 				l_contacts.ForEach(con => con.Save());
 				// Queues are matched on their single Device, not their Devices list. A match
 				// removes the whole queue.

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Telvirex.TWS.Server.TWS_Context;
-using Telvirex.TWS.Server.DorsaLix;
+using TWS_Context;
+using DorsaLix;
 using RaldaNo;
 using TWS_Logger;
 
@@ -70,7 +70,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                     // Newest-first order here is what makes the skips in GetGuids keep the most
                     // recent entries.
                     IQueryable<CDocument> dbDocsToClean = CContext.Database.Queryable<CDocument>()
-                        .Where(tr => tr.OwnerGuid == tempGuid && tr.ActionType == (int)EActionType.CallLog).OrderByDescending(c => c.CreateOn);
+                        .Where(tr => tr.OwnerGuid == tempGuid && (int)tr.ActionType == (int)EActionType.CallLog).OrderByDescending(c => c.CreateOn);
 
                     DoCleanWhilePages(dbDocsToClean, GetGuids, tempGuid);
                 }

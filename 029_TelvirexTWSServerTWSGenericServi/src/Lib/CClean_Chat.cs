@@ -49,7 +49,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                 for (int i = 0; i < users.Length; i++)
                 {
                     string o = users[i];
-                    DoCleanWhilePages(CContext.Database.Queryable<CDocument>().Where(d => d.OwnerGuid == o && d.ActionType == (int)CClientDocumentType.Chat_Conversation).OrderByDescending(d => d.CreateOn), GetElements, o);
+                    DoCleanWhilePages(CContext.Database.Queryable<CDocument>().Where(d => d.OwnerGuid == o && (int)d.ActionType == (int)CClientDocumentType.Chat_Conversation).OrderByDescending(d => d.CreateOn), GetElements, o);
                 }
             }
             catch (Exception ex)

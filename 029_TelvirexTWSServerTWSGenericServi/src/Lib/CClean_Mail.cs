@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Telvirex.TWS.Server.TWS_Context;
-using Telvirex.TWS.Server.DorsaLix;
+using TWS_Context;
+using DorsaLix;
 using RaldaNo;
 using TWS_Logger;
 
@@ -124,7 +124,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                 {
                     // Action types 6 and 5 are selected as mail documents; newest first so
                     // GetGuids keeps the latest.
-                    IQueryable<CDocument> dbDocuments = CContext.Database.Queryable<CDocument>().Where(d => d.OwnerGuid == tempGuid && (d.ActionType == 6 || d.ActionType == 5)).OrderByDescending(c => c.CreateOn);
+                    IQueryable<CDocument> dbDocuments = CContext.Database.Queryable<CDocument>().Where(d => d.OwnerGuid == tempGuid && ((int)d.ActionType == 6 || (int)d.ActionType == 5)).OrderByDescending(c => c.CreateOn);
                     DoCleanWhilePages(dbDocuments, GetGuids, tempGuid);
                 }
             }

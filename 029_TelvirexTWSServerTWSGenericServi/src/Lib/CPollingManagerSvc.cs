@@ -6,7 +6,6 @@ using TWS_Context;
 using TWS_Logger;
 using RaldaNo;
 using DorsaLix;
-using RaldaNo.ExceptionDB;
 using System.Configuration;
 using System.IO;
 

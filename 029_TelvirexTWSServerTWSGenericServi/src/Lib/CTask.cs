@@ -5,7 +5,6 @@ using System.Security.AccessControl;
 using System.Threading;
 using System.Timers;
 using RaldaNo;
-using RaldaNo.ExceptionDB;
 using TWS_Context;
 using DorsaLix;
 using TWS_Logger;

@@ -200,6 +200,14 @@ namespace TWS_CleaningController
             }
             return result;
         }
+        public static void Stop(string name)
+        {
+            CServiceManager service = FindService(name, true);
+            if (service != null)
+            {
+                Stop(service);
+            }
+        }
         private static void Stop(CServiceManager service)
         {
             try

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DorsaLix;
 using System.Linq;
-using Crypto.Resources;
 
 namespace ContactSorting
 {

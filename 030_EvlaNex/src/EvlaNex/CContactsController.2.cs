@@ -6,8 +6,7 @@ using System.Security.Cryptography;
 using RaldaNo;
 using TWS_Context;
 using DorsaLix;
-using TWS_GenericClass;
-using TWS_GenericServices;
+using Telvirex.TWS.GenericClass;
 using TWS_Interfaces;
 using TWS_Logger;
 

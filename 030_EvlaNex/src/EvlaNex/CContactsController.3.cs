@@ -3,7 +3,7 @@ using System.Linq;
 using RaldaNo;
 using TWS_Context;
 using DorsaLix;
-using SELDAREX_GenericClass;
+using Telvirex.TWS.GenericClass;
 using TWS_Interfaces;
 using TWS_Logger;
 

@@ -11,12 +11,8 @@ using Newtonsoft.Json.Converters;
 using System.Drawing.Imaging;
 using System.Security;
 
-using CardDav;
 
 using System.Net;
-using Independentsoft.Webdav.Exchange;
-using Independentsoft.Webdav;
-using Independentsoft.Exchange.ExchangeService;
 using TWS_Logger;
 using System.Data.SqlClient;
 
@@ -24,7 +20,6 @@ namespace EvlaNex
 {
     public partial class CContactsController : IContactsController
     {
-        private static object syncRoot = new object();
 
         /// <summary>
         /// Returns null when no record matches the user and server type. Otherwise the returned

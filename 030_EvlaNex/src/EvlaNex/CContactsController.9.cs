@@ -6,7 +6,6 @@ using System.Threading;
 using RaldaNo;
 using TWS_Context;
 using DorsaLix;
-using SELDAREX_GoogleApps;
 using TWS_Interfaces;
 using TWS_Logger;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TWS_Interfaces;
 using RaldaNo;
-using TWS_GenericClass;
+using Telvirex.TWS.GenericClass;
 using DorsaLix;
 using TWS_Context;
 using TWS_Logger;

@@ -13,8 +13,7 @@ using EvlaNex;
 using RaldaNo;
 using TWS_Context;
 using DorsaLix;
-using SELDAREX_GenericClass;
-using SELDAREX_GenericServicesClass;
+using Telvirex.TWS.GenericClass;
 using TWS_Interfaces;
 using TWS_Logger;
 

@@ -6,8 +6,7 @@ using TWS_Interfaces;
 using TWS_Context;
 using TWS_Logger;
 using SELDAREX_telephonbuch;
-using SELDAREX_GenericClass;
-using SELDAREX_GenericServicesClass;
+using Telvirex.TWS.GenericClass;
 
 namespace EvlaNex
 {

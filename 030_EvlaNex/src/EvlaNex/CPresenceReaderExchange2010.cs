@@ -12,8 +12,8 @@ using TWS_Context;
 using DorsaLix;
 using TWS_Logger;
 using static RaldaNo.Constants;
-using Exchange = Independentsoft.Exchange;
 using graph = Microsoft.Graph;
+using Exchange = Independentsoft.Exchange;
 
 namespace EvlaNex
 {

@@ -8,13 +8,11 @@ using RaldaNo;
 using TWS_Context;
 using TWS_Interfaces;
 using DorsaLix;
-using TWS_GenericClass;
-using TWS_GenericServicesClass;
+using Telvirex.TWS.GenericClass;
 using TWS_Logger;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using TZ4Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.IO.Compression;

@@ -1,6 +1,5 @@
-using SELDAREX_GenericServicesClass;
 using RaldaNo;
-using SELDAREX_GenericClass;
+using Telvirex.TWS.GenericClass;
 using TWS_Interfaces;
 using DorsaLix;
 using Novell.Directory.Ldap;

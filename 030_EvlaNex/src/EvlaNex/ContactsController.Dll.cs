@@ -8,7 +8,6 @@ using TWS_Context;
 using System.IO;
 using System.Data;
 using TWS_Logger;
-using SELDAREX_GenericServicesClass;
 
 namespace EvlaNex
 {

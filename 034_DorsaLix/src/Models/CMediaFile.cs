@@ -30,6 +30,12 @@ namespace DorsaLix
         [DataMember]
         public string URL { get; set; }
 
+        /// <summary>
+        /// Folder the file at Path stands in (the cleaning service removes the file only when both exist).
+        /// </summary>
+        [DataMember]
+        public string Directory { get; set; }
+
         [DataMember]
         public int Duration { get; set; }
 

@@ -4,7 +4,6 @@ using System.Text;
 using Telvirex.TWS.Server.SocketsEx;
 using Telvirex.TWS.Server.TWS_EventServer;
 using Telvirex.TWS.Server.TWS_EventServer.Connections;
-using Telvirex.TWS.TWS_SocketClasses;
 using RaldaNo;
 using TWS_Logger;
 using System.Net.Sockets;

@@ -1,7 +1,6 @@
 using Telvirex.TWS.Server.SocketsEx;
 using Telvirex.TWS.Server.TWS_EventServer;
 using Telvirex.TWS.Server.TWS_EventServer.Connections;
-using Telvirex.TWS.TWS_SocketClasses;
 using System;
 using System.Collections;
 using System.Linq;
@@ -299,7 +298,7 @@ namespace Multicast
                     {
                         // Message-length and bad-delimiter errors leave the connection open; any
                         // other exception, or a null one, triggers disconnect.
-                        CLogger.Warn(CEventMessage.GetSocketEventName(10086) + CLogger.GetExceptionMessage(args.Exception),args.Connection.ConnectionId.ToString());
+                        CLogger.Warn(CEventMessage.GetSocketEventName(10086) + args.Exception?.Message,args.Connection.ConnectionId.ToString());
                         args.Connection.BeginDisconnect();
                     }
                 }

@@ -1,4 +1,4 @@
-using Telvirex.TWS.Constants;
+using RaldaNo;
 
 namespace Telvirex.TWS.GenericClass
 {

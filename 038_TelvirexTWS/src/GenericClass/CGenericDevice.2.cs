@@ -1,7 +1,6 @@
-using Telvirex.Middleware.CallControl.CloudConnection;
-using Telvirex.TWS.Constants;
-using Telvirex.TWS.Context;
-using Telvirex.TWS.Interfaces;
+using RaldaNo;
+using TWS_Context;
+using TWS_Interfaces;
 namespace Telvirex.TWS.GenericClass
 {
     public partial class CGenericDevice : IGenericDevice

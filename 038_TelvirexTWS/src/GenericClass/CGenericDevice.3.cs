@@ -2,13 +2,11 @@ using System;
 using System.Text;
 using System.Data;
 using System.Diagnostics;
-using Telvirex.TWS.GenericStructure;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.GenericStructure.Sockets;
-using Telvirex.TWS.Constants;
-using Telvirex.TWS.Database;
-using Telvirex.TWS.Interfaces;
-using Telvirex.Context;
+using RaldaNo;
+using DorsaLix;
+using TWS_Interfaces;
+using TWS_Context;
 
 namespace Telvirex.TWS.GenericClass
 {

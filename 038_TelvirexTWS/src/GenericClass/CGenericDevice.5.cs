@@ -110,7 +110,7 @@ namespace Telvirex.TWS.GenericClass
 
                     // A CtiLink device is promoted to CTITerminal, except skill groups, which keep
                     // their type.
-                    if (m_DeviceType != EServiceDeviceType.SkillGroup && cdevice.Type == EDeviceType.CtiLink)
+                    if (m_DeviceType != EServiceDeviceType.SkillGroup && (EDeviceType)cdevice.Type == EDeviceType.CtiLink)
                         m_DeviceType = EServiceDeviceType.CTITerminal;
 
                     if (!string.IsNullOrWhiteSpace(cdevice.Ip))

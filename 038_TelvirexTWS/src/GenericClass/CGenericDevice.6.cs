@@ -3,13 +3,10 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 
-using Telvirex.TWS.Database;
-using Telvirex.TWS.Context;
+using DorsaLix;
+using TWS_Context;
 using TWS_Logger;
-using Telvirex.TWS.Constants;
-using DomainReferenceShares;
-using DomainReferenceShares.DataBaseHandle;
-using Telvirex.TWS.Exceptions;
+using RaldaNo;
 
 namespace Telvirex.TWS.GenericClass
 {
@@ -43,7 +40,7 @@ namespace Telvirex.TWS.GenericClass
                 m_DeviceGuid = td.Guid;
                 m_ProtocolType = td.Protocole;
                 m_ccoNumber = td.Cco;
-                if (td.Type == Telvirex.TWS.Constants.EDeviceType.MOBILE)
+                if ((RaldaNo.EDeviceType)td.Type == RaldaNo.EDeviceType.MOBILE)
                     m_DeviceType = EServiceDeviceType.MOBILE;
                 if (!String.IsNullOrWhiteSpace(td.Ip))
                 {
@@ -77,7 +74,7 @@ namespace Telvirex.TWS.GenericClass
                         }
                     }
                 }
-                m_intercomGroups = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(t.Guid, Telvirex.TWS.Constants.EGuidType.INTERCOM_GROUP);
+                m_intercomGroups = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(t.Guid, RaldaNo.EGuidType.INTERCOM_GROUP);
 
                 var cal_gui = CTwsApplicationsGuids.CAL;
                 this.m_VMTWSFIRST = CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.MAL, this.m_UserGuid);
@@ -140,7 +137,7 @@ namespace Telvirex.TWS.GenericClass
                 m_DeviceGuid = device.Guid;
                 m_ProtocolType = device.Protocole;
                 m_ccoNumber = device.Cco;
-                if (device.Type == Telvirex.TWS.Constants.EDeviceType.MOBILE)
+                if ((RaldaNo.EDeviceType)device.Type == RaldaNo.EDeviceType.MOBILE)
                     m_DeviceType = EServiceDeviceType.MOBILE;
                 if (!String.IsNullOrWhiteSpace(device.Ip))
                 {
@@ -153,7 +150,7 @@ namespace Telvirex.TWS.GenericClass
                 m_UserGuid = user.Guid.ToString();
                 m_UserName = user.UserInfos.Username;
                 m_UserEnabled = user.UserInfos.Enabled;
-                m_intercomGroups = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, Telvirex.TWS.Constants.EGuidType.INTERCOM_GROUP);
+                m_intercomGroups = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, RaldaNo.EGuidType.INTERCOM_GROUP);
 
                 // Matches the queue by domain and device number, unlike the Guid-based match used
                 // in the other overload.
@@ -224,7 +221,7 @@ namespace Telvirex.TWS.GenericClass
             string userVmNumber = String.Empty;
 
             this.m_VMTWSFIRST = CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.MAL, this.m_UserGuid);
-            userVmNumber = CContext.Controllers.Parameters.GetValue<string>(EParameterKeys.MAILBOX, this.m_UserGuid, null, null);
+            userVmNumber = CContext.Controllers.Parameters.GetValue<string>(EParameterKeys.MAILBOX, String.Empty, this.m_UserGuid, null);
 
             if (m_ProtocolType == EProtocol.SIP && string.IsNullOrEmpty(m_vmNumber))
             {

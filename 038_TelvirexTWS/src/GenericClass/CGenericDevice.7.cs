@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Xml;
 
 
-using TWS_GenericServicesClass;
 using RaldaNo;
 using DorsaLix;
 using TWS_Logger;

@@ -498,7 +498,7 @@ namespace Telvirex.TWS.GenericClass
                         Start = DateTime.Now
                     };
                     // Presence is sent on a pool thread, so this call does not wait for it.
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(sendCallPresence), presenceInfo);
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(SetPresenceCallback), presenceInfo);
                 }
             }
             catch (Exception e)
@@ -646,7 +646,7 @@ namespace Telvirex.TWS.GenericClass
                 {
                     if (genericConnexion.m_IsSaved == false)
                     {
-                      CGenericConnection.save(genericConnexion);
+                      CGenericConnection.save(genericConnexion, false);
                     }
                     else if (genericConnexion.m_currentState == EConnectionState.Established)
                     {

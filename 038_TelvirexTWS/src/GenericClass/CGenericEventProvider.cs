@@ -9,7 +9,6 @@ using RaldaNo;
 using TWS_Logger;
 using System.Linq;
 using TWS_Context;
-using Independentsoft.Sip.Responses;
 using System.ServiceModel.Channels;
 
 namespace Telvirex.TWS.GenericClass
@@ -549,8 +548,8 @@ namespace Telvirex.TWS.GenericClass
                         if (_device.SipConfiguration != null)
                             _device.SipConfiguration = null;
 
-                        if (_device.Type != EDeviceType.UNDEFINED)
-                            _device.Type = EDeviceType.UNDEFINED;
+                        if ((EDeviceType)_device.Type != EDeviceType.UNDEFINED)
+                            _device.Type = (int)EDeviceType.UNDEFINED;
                     }
                 }
 

@@ -12,7 +12,7 @@ using System.Text;
 using System.ServiceModel;
 using System.Linq.Expressions;
 using System.Linq;
-using Telvirex.Sockets;
+using TWS_Sockets;
 using Telvirex.TWS.Server;
 using RaldaNo;
 
@@ -1945,8 +1945,8 @@ namespace Telvirex.TWS.GenericClass
         {
             // Both watch-dog modes are read from the domain's main watch-dog section and are off
             // by default.
-            bool watchDog1 = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>(Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_WatchDogCallKey, false, m_domain.Guid, Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_MainSection);
-            bool watchDog2 = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>(Telvirex.TWS.Interfaces.ServiceWatchDogFakeCallList.m_WatchDogFakeCallKey, false, m_domain.Guid, Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_MainSection);
+            bool watchDog1 = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>(TWS_Interfaces.ServiceWatchDogCallList.m_WatchDogCallKey, false, m_domain.Guid, TWS_Interfaces.ServiceWatchDogCallList.m_MainSection);
+            bool watchDog2 = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>(TWS_Interfaces.ServiceWatchDogFakeCallList.m_WatchDogFakeCallKey, false, m_domain.Guid, TWS_Interfaces.ServiceWatchDogCallList.m_MainSection);
 
             if (watchDog1)
             {
@@ -1967,9 +1967,9 @@ namespace Telvirex.TWS.GenericClass
         {
             Random rand = new Random();
 
-            string incomingNumber = TWS_Context.CContext.Controllers.Parameters.GetValue<string>(Telvirex.TWS.Interfaces.ServiceWatchDogFakeCallList.m_IncomingNumber, String.Empty, m_domain.Guid, Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_MainSection);
-            string dialledNumber = TWS_Context.CContext.Controllers.Parameters.GetValue<string>(Telvirex.TWS.Interfaces.ServiceWatchDogFakeCallList.m_DialledNumber, String.Empty, m_domain.Guid, Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_MainSection);
-            int iCount = TWS_Context.CContext.Controllers.Parameters.GetValue<int>(Telvirex.TWS.Interfaces.ServiceWatchDogFakeCallList.m_Count, 0, m_domain.Guid, Telvirex.TWS.Interfaces.ServiceWatchDogCallList.m_MainSection);
+            string incomingNumber = TWS_Context.CContext.Controllers.Parameters.GetValue<string>(TWS_Interfaces.ServiceWatchDogFakeCallList.m_IncomingNumber, String.Empty, m_domain.Guid, TWS_Interfaces.ServiceWatchDogCallList.m_MainSection);
+            string dialledNumber = TWS_Context.CContext.Controllers.Parameters.GetValue<string>(TWS_Interfaces.ServiceWatchDogFakeCallList.m_DialledNumber, String.Empty, m_domain.Guid, TWS_Interfaces.ServiceWatchDogCallList.m_MainSection);
+            int iCount = TWS_Context.CContext.Controllers.Parameters.GetValue<int>(TWS_Interfaces.ServiceWatchDogFakeCallList.m_Count, 0, m_domain.Guid, TWS_Interfaces.ServiceWatchDogCallList.m_MainSection);
 
             int icountconnection = 0;
 

@@ -2,7 +2,7 @@ using System.Threading;
 using RaldaNo;
 using TWS_Context;
 using DorsaLix;
-using TWS_GenericClass;
+using Telvirex.TWS.GenericClass;
 
 namespace Telvirex.TWS.GenericClass
 {

@@ -1,4 +1,4 @@
-using Telvirex.TWS.Database;
+using DorsaLix;
 using TWS_Context;
 
 namespace Telvirex.TWS.GenericServices

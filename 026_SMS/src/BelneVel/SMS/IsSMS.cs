@@ -5,7 +5,6 @@ using System.Text;
 using Microsoft.VisualBasic.FileIO;
 using System.IO;
 using DorsaLix;
-using MailBee.Mime;
 using System.Net;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -54,6 +53,10 @@ namespace BelneVel.SMS
             if (sdata != null)
             {
                 ecoSms eco = new ecoSms();
+                // The gateway is the ecoSMS server unless host names another one (host[:port], as
+                // for SMSEagle).
+                if (!string.IsNullOrEmpty(sdata.host))
+                    eco.Url = "http://" + sdata.host + "/api/v1/web/ecoSms.php";
                 smsSendRequestType sendRequest = new smsSendRequestType();
                 sendRequest.code = sdata.password; // set the access code
                 sendRequest.sms = sdata.textContent; // set the content of the SMS

@@ -1,21 +1,15 @@
 using System;
 using System.Linq;
-using Telvirex.SELDAREX.Server.Json;
-using Telvirex.SELDAREX.Server.SocketsEx;
+using Telvirex.TWS.Server.SocketsEx;
 
-namespace Telvirex.SELDAREX.Server.SELDAREX_EventServer
+namespace Telvirex.TWS.Server.TWS_EventServer
 {
-    /// <summary>
-    /// Delegate allowing a custom programmable hook to be executed whenever a client event arrives.
-    /// </summary>
-    /// <param name="conn">The socket connection from which the event originated.</param>
-    /// <param name="eventMessage">The event message received from the client.</param>
-    public delegate void OnEventClientHandler(Telvirex.SELDAREX.Server.SocketsEx.ISocketConnection conn, CEventMessage eventMessage);
+    // OnEventClientHandler, a client event hook of the same signature, stands in CEventClient.cs.
 
     /// <summary>
     /// Delegate allowing a custom programmable hook to be executed whenever a server event arrives.
     /// </summary>
     /// <param name="conn">The socket connection that will receive the event.</param>
     /// <param name="eventMessage">The event message to send to the client.</param>
-    public delegate void OnEventServerHandler(Telvirex.SELDAREX.Server.SocketsEx.ISocketConnection conn, CEventMessage eventMessage);
+    public delegate void OnEventServerHandler(Telvirex.TWS.Server.SocketsEx.ISocketConnection conn, CEventMessage eventMessage);
 }

@@ -12,7 +12,6 @@ using Telvirex.TWS.Server.TWS_EventServer.Helpers;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Telvirex.TWS.Server.TWS_EventServer.Controllers;
 using Telvirex.TWS.Server.TWS_EventServer.Connections;
 using Telvirex.TWS.Server.SocketsEx;
 using RaldaNo;
@@ -862,8 +861,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     bool flag2 = true;
                     if (tCEventMessage.EventType == "CGCallEvent" && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.genericCallEvent != null)
                     {
-                        IContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == tCEventMessage.EventMessageGeneric.userGuid);
-                        if (iContact != null && iContact.DefaultDevice != null && iContact.DefaultDevice.Type == EDeviceType.SIP)
+                        CContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == tCEventMessage.EventMessageGeneric.userGuid);
+                        if (iContact != null && iContact.DefaultDevice != null && iContact.DefaultDevice.Type == (int)EDeviceType.SIP)
                         {
                             bool flag3 = false;
                             if (iContact.DefaultDevice.IsOneNumber)
@@ -903,7 +902,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             else if (genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null)
                             {
-                                IContact iContact = Telvirex.TWS.Server.TWS_EventServer.Helpers.GetByPhoneNumberCache.Instance.Get(genericCallSupervisionEvent.m_deviceNumber, genericCallSupervisionEvent.m_Users[0].DomainGuid);
+                                CContact iContact = Telvirex.TWS.Server.TWS_EventServer.Helpers.GetByPhoneNumberCache.Instance.Get(genericCallSupervisionEvent.m_deviceNumber, genericCallSupervisionEvent.m_Users[0].DomainGuid);
                                 if (iContact != null)
                                 {
                                     tOriginalUserGuid = iContact.Guid;
@@ -926,7 +925,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 {
                                     refConcernedUserGuid = tOriginalUserGuid;
                                 }
-                                if (CParameters.CheckCallSupervisionResolver)
+                                if (Helpers.CParameters.CheckCallSupervisionResolver)
                                 {
                                     this.ResolveSupervision(refConcernedUserGuid, tCEventMessage, ref array, tOriginalUserGuid, flag);
                                 }
@@ -1244,7 +1243,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     {
                         return EToken.MSR_TOKEN;
                     }
-                    IContact user = CContext.Controllers.Tokens.GetUserByToken(tUserToken, true);
+                    CContact user = CContext.Controllers.Tokens.GetUserByToken(tUserToken, true);
                     if (user != null)
                     {
                         return user.Guid;
@@ -1454,7 +1453,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 }
                                 result.ToList<string>().ForEach(u =>
                                 {
-                                    bOtherLOFlagForConnectionId = CTWSConnection.GetPresenceTracker().KSDdb2smQM(u) > 0;
+                                    bOtherLOFlagForConnectionId = CTWSConnection.GetPresenceTracker().GetConnectionCount(u) > 0;
                                     if (bOtherLOFlagForConnectionId)
                                     {
                                         CGenericConnectionSupervision genericCallSupervisionEvent = tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent;
@@ -1650,7 +1649,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (string.IsNullOrEmpty(domainGuid) && !string.IsNullOrEmpty(value))
                             {
-                                IContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == value);
+                                CContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == value);
                                 if (iContact != null)
                                 {
                                     domainGuid = iContact.DomainGuid;
@@ -1664,7 +1663,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                     {
                                         foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
                                         {
-                                            IContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
+                                            CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
                                             if (domainGuid == iContact2.DomainGuid)
                                             {
                                                 if (list == null)

@@ -3,22 +3,15 @@ using System.Collections.Generic;
 using Telvirex.TWS.Server.SocketsEx;
 using Telvirex.TWS.Server.SocketsEx.Server;
 using TWS_Sockets;
-using Telvirex.TWS.Helpers;
 using TWS_ContextSvc;
-using Telvirex.TWS.Server.TWS_EventServer.Commands;
-using Telvirex.TWS.Server.TWS_EventServer.Data;
 using TWS_Sockets.Data;
 using Telvirex.TWS.Server.TWS_EventServer.Helpers;
 using Telvirex.TWS.Server.TWS_EventServer.Connections;
-using Telvirex.TWS.TWS_EventServer;
 using TWS_Logger;
 using RaldaNo;
-using TWS_ContextSvc.DTOs;
-using Telvirex.TWS.MVCEntities;
 using TWS_Security;
 using TWS_Context;
 using Newtonsoft.Json;
-using Telvirex.TWS.Server.TWS_EventServer.Connections.Helpers;
 using System.Runtime.Caching;
 
 namespace Telvirex.TWS.Server.TWS_EventServer
@@ -206,7 +199,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 					try
 					{
 						string usuguid = guid.Substring(0, guid.Length - 1);
-						result += " Tipo 1: Guid: " + usuguid + " Respuesta : " + CTWSConnection.GetPresenceTracker().SendToUser(usuguid, eventMessage, "", true) + Environment.NewLine;
+						result += " Tipo 1: Guid: " + usuguid + " Respuesta : " + CTWSConnection.GetPresenceTracker().SendToConnections(usuguid, eventMessage, "", true) + Environment.NewLine;
 						CEventLog.LogEvent(true, usuguid, eventMessage.EventType, eventMessage.EventMessageString);
 					}
 					catch (Exception ex)
@@ -218,7 +211,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 				{
 					try
 					{
-						result += " Tipo 2: Guid: " + guid + " Respuesta : " + CTWSConnection.GetPresenceTracker().SendToUser(guid, eventMessage, "", false) + Environment.NewLine;
+						result += " Tipo 2: Guid: " + guid + " Respuesta : " + CTWSConnection.GetPresenceTracker().SendToConnections(guid, eventMessage, "", false) + Environment.NewLine;
 						CEventLog.LogEvent(true, guid, eventMessage.EventType, eventMessage.EventMessageString);
 					}
 					catch (Exception ex)

@@ -2,11 +2,11 @@ using System.Net.Sockets;
 using Telvirex.TWS.Server.SocketsEx;
 using Telvirex.TWS.Server.TWS_EventServer;
 using Telvirex.TWS.Server.TWS_EventServer.Connections;
-using Telvirex.TWS.TWS_SocketClasses;
 using RaldaNo;
 using TWS_Logger;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using TWS_Context;
 
 namespace Telvirex.TWS.Server.TWS_EventServer
 {
@@ -95,6 +95,39 @@ namespace ConnectionRegistry
             }
 
             return sucessDeleted;
+        }
+
+        /// <summary>
+        /// Users authorized to follow the presence of userGuid (those that receive its presence
+        /// events); empty when none.
+        /// </summary>
+        public string[] GetAuthorizedUsersForPresence(string userGuid)
+        {
+            var guids = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(userGuid, EGuidType.UtilisateurSurveille, true);
+            return guids ?? new string[0];
+        }
+
+        /// <summary>
+        /// Hands the presence message of the user's connection connectionId to the user's other
+        /// connections; returns the ids sent to.
+        /// </summary>
+        public string SetPresence(string userGuid, CEventMessage eventMessage, string connectionId)
+        {
+            string resultStr = string.Empty;
+            if (this.ContainsKey(userGuid))
+            {
+                foreach (var id in this[userGuid].ToArray())
+                {
+                    CTWSConnection connection;
+                    if (id != connectionId && CTWSConnection.DicTWSConn.TryGetValue(id, out connection))
+                    {
+                        connection.Send(eventMessage);
+                        resultStr += " CONID=" + id;
+                    }
+                }
+            }
+
+            return resultStr;
         }
 
         public string[] GetRemoteAddresses(string channelName)

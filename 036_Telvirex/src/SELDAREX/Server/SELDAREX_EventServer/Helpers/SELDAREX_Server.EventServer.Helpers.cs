@@ -1,7 +1,6 @@
-using Telvirex.SELDAREX.Server.Json;
-using Telvirex.SELDAREX.Server.SocketsEx;
+using Telvirex.TWS.Server.SocketsEx;
 
-namespace Telvirex.SELDAREX.Server.SELDAREX_EventServer.Helpers
+namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
 {
     /// <summary>
     /// Provides the prototype of the worker method that calls the correct methods according to the eventMessage.

@@ -51,10 +51,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Connections
             // nothing is appended.
             string strSubscribers = (guids.Length > 0 ? "|" + string.Join("|", guids) : "");
             CGenericMessageEvent oPresenceMessageCaller = new CGenericMessageEvent("Disconnect", "Caller", GetSocket().RemoteEndPoint.Address.ToString() + strSubscribers);
-            CEventMessage oEventMessage = new CEventMessage(new CGenericEvent(UserGuid: User.Guid, App: string.Empty, Session: string.Empty, EventMessageGeneric: oPresenceMessageCaller),
-                                                    Type : ESocketServerType.L_EVENT_SERVER,
-                                                    ActionType: ESocketEventActionType.NOTIFY,
-                                                    Socket: GetSocket());
+            CEventMessage oEventMessage = new CEventMessage(new CGenericEvent(_userGuid: User.Guid, _objectGuid: string.Empty, _objectName: string.Empty, _objectEvent: oPresenceMessageCaller),
+                                                    serverType : ESocketServerType.L_EVENT_SERVER,
+                                                    eventActionType: ESocketEventActionType.NOTIFY,
+                                                    conn: GetSocket());
             CTWSConnection.GetPresenceTracker().SetPresence(User.Guid, oEventMessage, ConnectionId);
 
 

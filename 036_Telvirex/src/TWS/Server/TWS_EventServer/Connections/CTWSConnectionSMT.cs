@@ -1,12 +1,10 @@
 using System;
-using Telvirex.TWS.Server.TWS_EventClient;
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.Server.TWS_EventServer.Helpers;
 using RaldaNo;
 using TWS_Context;
 using TWS_Logger;
 using Telvirex.TWS.Server.SocketsEx;
-using Telvirex.TWS.Server.Encryption;
 
 namespace Telvirex.TWS.Server.TWS_EventServer.Connections
 {

@@ -53,7 +53,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
             {
                 // The token is requested with an agent-scoped API key built for this server and
                 // the contact's username.
-                var res = CContext.Controllers.Tokens.GetMyToken2(CApiKeysManager.Create(CHelps.GetServerNameCached(), CApiKeysManager.EApiKeyScope.Agent), contact.UserInfos.Username, "");
+                var res = CContext.Controllers.Tokens.GetMyToken2(CApiKeysManager.Create(CHelps.GetServerNameCached(), EApiKeyScope.Agent), contact.UserInfos.Username, "");
                 if (res.Ok)
                 {
                     superToken = res.Result.Guid;

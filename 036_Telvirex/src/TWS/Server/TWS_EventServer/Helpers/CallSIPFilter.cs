@@ -201,7 +201,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
 
                     // Merging is attempted only for incoming calls when the user has more than one
                     // client; otherwise the event is simply appended and processed on its own.
-                    if (oldEvts.Count == 0 || !sipEvent.IsIncomingCall || CTWSConnection.GetPresenceTracker().CountUserClient(eventMessage.UserGuid) <= 1)
+                    if (oldEvts.Count == 0 || !sipEvent.IsIncomingCall || CTWSConnection.GetPresenceTracker().GetConnectionCount(eventMessage.UserGuid) <= 1)
                     {
                         oldEvts.Add(sipEvent);
 
@@ -377,7 +377,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                             // With several clients the event waits Timeout milliseconds so that
                             // duplicates from other connections can arrive and be merged before it
                             // is saved.
-                            if (CTWSConnection.GetPresenceTracker().CountUserClient(sipEventRef.UserGuid) > 1)
+                            if (CTWSConnection.GetPresenceTracker().GetConnectionCount(sipEventRef.UserGuid) > 1)
                             {
                                 CLogger.Info("Timer for: " + CCallSipEventDetails.Timeout.ToString() + "ms => " + sipEventRef.ToString());
                                 sipEventRef.StartProcessingTimer(new Action<object>(SIPCallEvents), sipEventRef);
@@ -388,7 +388,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                             }
                         }
                         else if (sipEventRef?.State == CCallSipEventDetails.EEventState.Refused &&
-                            CTWSConnection.GetPresenceTracker().CountUserClient(sipEventRef.UserGuid) > 1 &&
+                            CTWSConnection.GetPresenceTracker().GetConnectionCount(sipEventRef.UserGuid) > 1 &&
                             sipEventRef.Timer == null)
                         {
                             var eventDeleteTimeOut = sipEventRef.CCoState == ECCoState.init ? CCallSipEventDetails.Timeout : CCallSipEventDetails.DeleteTimeout;
@@ -567,7 +567,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
         /// </summary>
         public static void UpdateUserConnections(CTWSConnection twsConn)
         {
-            if (CTWSConnection.GetPresenceTracker().CountUserClient(twsConn.User.Guid) <= 0 && m_CallSipEventsDetails != null)
+            if (CTWSConnection.GetPresenceTracker().GetConnectionCount(twsConn.User.Guid) <= 0 && m_CallSipEventsDetails != null)
             {
                 var newPairList = new List<CCallSipEventDetails>();
                 if (m_CallSipEventsDetails.TryGetValue(twsConn.User.Guid, out newPairList))
@@ -637,7 +637,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                     // With no clients the virtual line is registered; with exactly one client that
                     // just went from zero to one it is unregistered, after SIPRelayDelay (2000 ms
                     // by default) in both cases.
-                    if (CTWSConnection.GetPresenceTracker().CountUserClient(twsConn.User.Guid) <= 0)
+                    if (CTWSConnection.GetPresenceTracker().GetConnectionCount(twsConn.User.Guid) <= 0)
                     {
                         // Register virtual SIP URI for special client account (before than overwrite device)
                         Thread.Sleep(CCallSipEventDetails.SIPRelayDelay);
@@ -646,7 +646,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                         CLogger.Info($"VRT SIP registration: ({twsConn.User.DefaultDevice}) => {activated} [*]");
                     }
                     else 
-                    if (CTWSConnection.GetPresenceTracker().CountUserClient(twsConn.User.Guid) == 1 && CTWSConnection.GetPresenceTracker()[twsConn.User.Guid].IsZeroTo1)
+                    if (CTWSConnection.GetPresenceTracker().GetConnectionCount(twsConn.User.Guid) == 1 && CTWSConnection.GetPresenceTracker()[twsConn.User.Guid].IsZeroTo1)
                     {
                         // Unregister virtual SIP URI for special client account (before than overwrite device) when a first real client is connected
                         Thread.Sleep(CCallSipEventDetails.SIPRelayDelay);

@@ -9,8 +9,6 @@ using Telvirex.TWS.Server.TWS_EventServer.Connections;
 using RaldaNo;
 using TWS_Context;
 using TWS_Context.Tasks;
-using TWS_Controller_Authorizations;
-using TWS_Controller_Contacts;
 using DorsaLix;
 using TWS_Logger;
 
@@ -159,7 +157,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                                 // Duplicate filtering applies only while the user has more than
                                 // one open connection; with a single connection every pending
                                 // event is sent.
-                                if (CTWSConnection.GetPresenceTracker().GetTWSConnectionsByUserGuid(supEvt.UserGuid) > 1)
+                                if (CTWSConnection.GetPresenceTracker().GetConnectionCount(supEvt.UserGuid) > 1)
                                 {
                                     if (supEvt.ConnState == EConnectionState.Opening)
                                     {
@@ -341,7 +339,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
         /// <param name="twsConn">The connection to close</param>
         public static void UpdateUserConnections(CTWSConnection twsConn)
         {
-            var numberOfConnections = CTWSConnection.GetPresenceTracker().GetTWSConnectionsByUserGuid(twsConn.User.Guid);
+            var numberOfConnections = CTWSConnection.GetPresenceTracker().GetConnectionCount(twsConn.User.Guid);
             // Runs only when the presence tracker counts no remaining connections for the user and
             // the user has already had supervision events.
             if (numberOfConnections <= 0 && UserEvents != null)

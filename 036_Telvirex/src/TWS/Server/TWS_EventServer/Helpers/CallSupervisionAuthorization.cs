@@ -56,7 +56,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 {
                     // The parameter defaults to false, so a domain without the setting is not
                     // checked.
-                    check = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>("CS_CheckCallerAuthorization", false, guidDomain: guid_domain);
+                    check = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>("CS_CheckCallerAuthorization", false, guidUserOrDomain: guid_domain);
                     _DomainCache.TryAdd(guid_domain, check);
                 }
                 else

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Runtime.Caching;
-using Telvirex.TWS.Server.TWS_Context;
+using TWS_Context;
 using TWS_Logger;
-using Telvirex.TWS.Server.RaldaNo;
-using Telvirex.TWS.Server.DorsaLix;
+using RaldaNo;
+using DorsaLix;
 using Telvirex.TWS.GenericClass;
 using System.Linq.Expressions;
-using Telvirex.TWS.Server.TWS_Context.Controllers;
 
 namespace Telvirex.TWS.Server.TWS_EventServer.Helpers {
     /// <summary>

@@ -1,5 +1,4 @@
 using Telvirex.TWS.Server.SocketsEx;
-using Telvirex.TWS.Server.TWS_EventServer.Json;
 using RaldaNo;
 using TWS_Context;
 using TWS_Interfaces;

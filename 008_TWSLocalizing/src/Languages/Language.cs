@@ -1,0 +1,33 @@
+using System.Globalization;
+using System.Resources;
+
+namespace TWS_Localizing.Languages
+{
+    /// <summary>
+    /// The localized texts (Language.resx and its cultures) are absent from the repository. This
+    /// class stands for their generated resource class: its ResourceManager holds no text, so
+    /// LangHelper falls back to the default texts its callers give (or to the key).
+    /// </summary>
+    public class Language
+    {
+        private static readonly ResourceManager _resourceManager = new CEmptyResourceManager();
+
+        public static ResourceManager ResourceManager
+        {
+            get { return _resourceManager; }
+        }
+
+        private class CEmptyResourceManager : ResourceManager
+        {
+            public override string GetString(string name)
+            {
+                return null;
+            }
+
+            public override string GetString(string name, CultureInfo culture)
+            {
+                return null;
+            }
+        }
+    }
+}

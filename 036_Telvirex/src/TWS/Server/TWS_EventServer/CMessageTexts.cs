@@ -1,0 +1,10 @@
+namespace Telvirex.TWS.Server.TWS_EventServer
+{
+    /// <summary>
+    /// Texts of the event server's messages (chosen here: the repository shows none).
+    /// </summary>
+    internal static class CMessageTexts
+    {
+        internal const string CERTIFICATE_NO_FOUNDED = "Certificate file not found: ";
+    }
+}

@@ -1,0 +1,15 @@
+namespace Telvirex.TWS.GenericClass
+{
+    /// <summary>
+    /// The string table the call-log code reads its trace texts and phone defaults from stands
+    /// nowhere in the repository. Only its called member is here, and it decodes nothing: every
+    /// text is empty.
+    /// </summary>
+    internal static class StringTable
+    {
+        internal static string Get(int index)
+        {
+            return string.Empty;
+        }
+    }
+}

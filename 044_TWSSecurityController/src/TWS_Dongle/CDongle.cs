@@ -1,0 +1,15 @@
+// Written here from its caller (CDongleManager): the missing TWS_Dongle dongle kinds.
+namespace TWS_Dongle
+{
+	/// <summary>
+	/// Dongle kinds the licence manager tells apart (CDongleManager: Software when a valid key is found, None else).
+	/// </summary>
+	public class CDongle
+	{
+		public enum DgType
+		{
+			None,
+			Software
+		}
+	}
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using RaldaNo;
+using Telvirex.TWS.GenericClass;
+using Telvirex.TWS.Server.TWS_EventServer;
+using TWS_Context;
+using TWS_Interfaces;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The event server (036) as its Windows service starts it (TWS_EventServerService: factory,
+    /// then CEventAppPool2 and its Start), on free local ports put in CContext.Ports, over the
+    /// MongoDB stand-in. Its parameters come from a fake Parameters controller that answers every
+    /// default, a fake Admin controller knows no company and a fake Update controller takes
+    /// subscriptions (the factory builds no controller yet). CEventAppPool2 sets itself up once
+    /// per process, so the server is started once and left running; each test puts the previous
+    /// CControllers and factory back at the end.
+    /// </summary>
+    public class EventServerTests : IDisposable
+    {
+        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly FieldInfo FactoryField = typeof(CContext).GetField("_factory", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly int FlashSecurityPort = FreePort();
+        static readonly CGenericEventSerializer Serializer = new CGenericEventSerializer();
+        static CEventAppPool2 _eventServer;
+
+        readonly object _previousControllers = ControllersField.GetValue(null);
+        readonly object _previousFactory = FactoryField.GetValue(null);
+
+        static EventServerTests()
+        {
+            Server.Start();
+            // Only counts if no other test class opened the database before.
+            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+            foreach (var port in new[] { EPortsName.EventPort, EPortsName.EventAllPort, EPortsName.EventAllRmtPort, EPortsName.EventSupPort,
+                EPortsName.JSONListenerPort, EPortsName.JSONListenerPortSSL, EPortsName.JSONWebsock, EPortsName.JSONWebsockSSL })
+            {
+                CContext.Ports[port.ToString()] = FreePort();
+            }
+        }
+
+        public EventServerTests()
+        {
+            var parameters = Fake<IParametersController>.Create(c =>
+                c.MethodName != "GetValue" ? null : (string)c.Args[0] == "FlashSecurityPort" ? FlashSecurityPort : c.Args[1]);
+            var admin = Fake<IAdminController>.Create(c => null);
+            var update = Fake<IUpdateController>.Create(c => null);
+            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
+                c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildAdminController" ? admin :
+                c.MethodName == "BuildUpdateController" ? (object)update : null)));
+            if (_eventServer == null)
+            {
+                _eventServer = new TWS_EventServerService().StartEventServer();
+            }
+        }
+
+        public void Dispose()
+        {
+            ControllersField.SetValue(null, _previousControllers);
+            FactoryField.SetValue(null, _previousFactory);
+        }
+
+        [Fact]
+        public void ClientOfTheAllEventsPortReceivesTheEventAConnectorSends()
+        {
+            using (var client = Connect(EPortsName.EventAllPort))
+            using (var connector = Connect(EPortsName.EventSupPort))
+            {
+                var received = SendUntilReceived(connector, client, Event("CGEtatEvent", "user-1"));
+
+                Assert.Equal("CGEtatEvent", received.eventType);
+                Assert.Equal("user-1", received.userGuid);
+            }
+        }
+
+        [Fact]
+        public void ClientWithAUserFilterReceivesOnlyTheEventsOfThoseUsers()
+        {
+            using (var client = Connect(EPortsName.EventAllPort))
+            using (var connector = Connect(EPortsName.EventSupPort))
+            {
+                var filter = new CGenericEvent("", "", "", new CGenericMessageEvent("POConection", "TWS", "user-4;user-6"));
+                filter.eventType = "CLintercomMessageEvent";
+                Send(client, filter);
+                System.Threading.Thread.Sleep(300);
+
+                foreach (var user in new[] { "user-5", "user-4", "user-5", "user-6" })
+                {
+                    Send(connector, Event("CGEtatEvent", user));
+                }
+
+                Assert.Equal(new[] { "user-4", "user-6" }, new[] { Receive(client).userGuid, Receive(client).userGuid });
+            }
+        }
+
+        [Fact]
+        public void EventMessageReadsAnEventFromItsBytesButNotAnArgumentList()
+        {
+            var bytes = Serializer.serializeGenericEventFromObject(new CGenericEvent("CGCallEvent", "user-3", "object-3", "name", (string)null));
+            var message = new CEventMessage(bytes, ESocketServerType.STSup, ESocketEventActionType.OnReceived, null);
+
+            Assert.Equal("CGCallEvent", message.EventType);
+            Assert.Equal("user-3", message.UserGuid);
+            Assert.Equal("object-3", message.ObjectGuid);
+
+            var arguments = Encoding.UTF8.GetBytes("CGCallEvent" + CDelimiter.ARG_SEPARATOR + "user-3");
+            var notAnEvent = new CEventMessage(arguments, ESocketServerType.STSup, ESocketEventActionType.OnReceived, null);
+
+            Assert.Null(notAnEvent.EventMessageGeneric);
+            Assert.Equal("", notAnEvent.EventType);
+        }
+
+        static CGenericEvent Event(string eventType, string userGuid)
+        {
+            return new CGenericEvent(eventType, userGuid, "", "name", (string)null);
+        }
+
+        static TcpClient Connect(EPortsName port)
+        {
+            var client = new TcpClient();
+            client.Connect(IPAddress.Loopback, CContext.Ports[port.ToString()]);
+            client.ReceiveTimeout = 10000;
+            return client;
+        }
+
+        /// <summary>One event with the event server's tail delimiter.</summary>
+        static void Send(TcpClient client, CGenericEvent genericEvent)
+        {
+            var packet = Serializer.serializeGenericEventFromObject(genericEvent).Concat(CDelimiter.STATICDELIMITER).ToArray();
+            client.GetStream().Write(packet, 0, packet.Length);
+        }
+
+        /// <summary>The connector's first event can come before the server registered the client: send until one arrives.</summary>
+        static CGenericEvent SendUntilReceived(TcpClient connector, TcpClient client, CGenericEvent genericEvent)
+        {
+            client.ReceiveTimeout = 250;
+            for (int i = 0; i < 40; i++)
+            {
+                Send(connector, genericEvent);
+                try
+                {
+                    return Receive(client);
+                }
+                catch (IOException)
+                {
+                }
+            }
+            throw new TimeoutException("No event received.");
+        }
+
+        /// <summary>Reads up to the next tail delimiter (the server adds one to each message).</summary>
+        static CGenericEvent Receive(TcpClient client)
+        {
+            var data = new List<byte>();
+            var delimiter = CDelimiter.STATICDELIMITER;
+            while (data.Count < delimiter.Length || !data.Skip(data.Count - delimiter.Length).SequenceEqual(delimiter))
+            {
+                int b = client.GetStream().ReadByte();
+                if (b < 0) throw new EndOfStreamException();
+                data.Add((byte)b);
+            }
+            return Serializer.deserializeByteToGenericEvent(data.Take(data.Count - delimiter.Length).ToArray());
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>An interface whose calls all go to one handler.</summary>
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
