@@ -58,7 +58,7 @@ namespace Telvirex.TWS.Server.SIP
                         }
                     }
                 }
-                startMemoryTest = AppDomain.CurrentDomain.BaseDirectory + "TWS_PJSIPServices.config";
+                startMemoryTest = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TWS_PJSIPServices.config");
                 if (startMemoryTest != "")
                 {
                     // Remoting is configured from the service's own config file in the base
@@ -163,7 +163,7 @@ namespace Telvirex.TWS.Server.SIP
 
                 // Only the first device of each user is examined; a user whose device list is
                 // non-null is assumed to have at least one entry.
-                List<CContact> softphoneContactList = CContext.Database.Queryable<CContact>().Where((c) => c.IsUser && c.DomainGuid == domain.Guid && c.Devices != null && c.Devices[0].Type == EDeviceType.PBX && c.Devices[0].Protocole == EProtocol.Softphone).ToList();
+                List<CContact> softphoneContactList = CContext.Database.Queryable<CContact>().Where((c) => c.IsUser && c.DomainGuid == domain.Guid && c.Devices != null && c.Devices[0].Type == (int)EDeviceType.PBX && c.Devices[0].Protocole == EProtocol.Softphone).ToList();
                 if (softphoneContactList?.Count > 0)
                 {
                     foreach (CContact softphoneContact in softphoneContactList)

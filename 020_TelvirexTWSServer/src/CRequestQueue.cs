@@ -5,8 +5,7 @@ using TWS_Interfaces;
 using TWS_Context;
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.Server.SocketsEx;
-using AsnExecutors.Framework;
-using TWS_GenericServicesClass;
+using Telvirex.TWS.GenericServices;
 
 namespace Telvirex.TWS.Server
 {

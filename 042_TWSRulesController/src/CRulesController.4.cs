@@ -397,9 +397,10 @@ namespace TWS_RulesController
             ApplyRules(ltExistingRules, ERuleType.DEF);
           }
 
-          // Input rules that no existing rule derives from (via FromId) are removed. The guids are
+          // Input rules that no existing rule derives from (via FromId) are removed, but the
+          // user's own rules (RuleType User), which come from no admin rule, stay. The guids are
           // materialised with ToList first, so removal does not disturb the enumeration.
-          ptRules.Where(pR => !ltExistingRules.Any(pX => pX.FromId == pR.Guid)).Select(pR => pR.Guid).ToList().ForEach(lsRuleGuid => ltSyncedRules.RemoveAll(pR => pR.Guid == lsRuleGuid));
+          ptRules.Where(pR => pR.RuleType != ERuleType.User && !ltExistingRules.Any(pX => pX.FromId == pR.Guid)).Select(pR => pR.Guid).ToList().ForEach(lsRuleGuid => ltSyncedRules.RemoveAll(pR => pR.Guid == lsRuleGuid));
           // Existing rules are appended after the removals. Input rules that an existing rule
           // derives from therefore stay alongside it.
           ltExistingRules.ToList().ForEach(pR => ltSyncedRules.Add(pR));

@@ -84,7 +84,7 @@ namespace TWS_RulesController
 						}
 						CLogger.Debug("FindTheRuleForService() - variables voicemail", new object[0]);
 						enumerable = from x in cRules
-							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Enabled || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid)) && (flag2 || list2.Contains(x.ForwardType))
+							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid)) && (flag2 || list2.Contains(x.ForwardType))
 							select x;
 					}
 					CLogger.Debug("FindTheRuleForService() - Query", new object[0]);
@@ -211,7 +211,7 @@ namespace TWS_RulesController
 					{
 						flag = (cRules.ProfileActive?.RulesGuids == null || cRules.ProfileActive.RulesGuids.Count == 0);
 						enumerable = from x in cRules
-							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Enabled || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid))
+							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid))
 							select x;
 					}
 					if (enumerable != null && enumerable.ToList().Count() > 0)

@@ -18,7 +18,7 @@ namespace TWS_RulesController
         private static CRuleInstant instantValue0;
 
         private static Queue<Tuple<ERuleActivationState, string, int, string>> activationQueue;
-        private static IComparer<CRule> RuleComparer;
+        private static IComparer<CRule> RuleComparer = new CRulesSorter();
         private static CRulesController instance;
 
         /// <summary>

@@ -7,9 +7,7 @@ using RaldaNo;
 using TWS_Logger;
 
 using System.Security.Claims;
-using TWS_GenericClass;
 using TWS_Factory;
-using TWS_GenericServicesClass;
 using System.IdentityModel.Policy;
 using System.IdentityModel.Selectors;
 using System.Security.Principal;

@@ -38,11 +38,11 @@ namespace TWS_Factory
 
 		public ISecurityController BuildSecurityController() { return new TWS_SecurityController.CSecurityController(); }
 
-		public IContactsController BuildContactsController() { throw NotBuilt("Contacts"); }
+		public IContactsController BuildContactsController() { return new EvlaNex.CContactsController(); }
 
 		public IGroupCollabController BuildGroupCollabController() { return new TWS_GroupCollabController.CGroupCollabController(); }
 
-		public IRulesController BuildRulesController() { throw NotBuilt("Rules"); }
+		public IRulesController BuildRulesController() { return new TWS_RulesController.CRulesController(); }
 
 		public IMediaFileController BuildMediaFileController() { return new TWS_MediaFileController.CMediaFileController(); }
 

@@ -147,6 +147,33 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void PollingRemovesCompletedDocumentsTwoYearsPastTheirEndWithTheirFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "polling-" + System.Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            CDocument Media(string state, double daysSinceEnd)
+            {
+                string path = Path.Combine(folder, System.Guid.NewGuid() + ".wav");
+                File.WriteAllText(path, "x");
+                var doc = new CDocument { OwnerGuid = "polling", MediaFile = new CMediaFile { State = state, Directory = folder, Path = path, DateEnd = DateTime.Now.AddDays(-daysSinceEnd) } };
+                Assert.True(CContext.Database.Save(doc).Ok);
+                return doc;
+            }
+            var expired = Media(EMailMessageState.Completed.ToString(), 731);
+            var young = Media(EMailMessageState.Completed.ToString(), 729);
+            var notCompleted = Media(EMailMessageState.SENT.ToString(), 900);
+
+            // The step the polling loop runs each minute (files of media and downloads).
+            typeof(CPollingManagerSvc).GetMethod("PollingCleaningFiles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new CPollingManagerSvc(), null);
+
+            Assert.Equal(new[] { young.Guid, notCompleted.Guid }.OrderBy(g => g), Left("polling").OrderBy(g => g));
+            Assert.False(File.Exists(expired.MediaFile.Path));
+            Assert.True(File.Exists(young.MediaFile.Path) && File.Exists(notCompleted.MediaFile.Path));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void SmsEagleSendsTheMessageToTheFirstNumberAndReadsBackItsId()
         {
             using (var gateway = new CGateway(true, "OK;ID=[123]\n"))

@@ -88,6 +88,11 @@ namespace DorsaLix
         /// reads Devices[0] so); null without devices. Not stored: read from Devices.
         /// </summary>
         public CDevice DefaultDevice { get { return (Devices != null && Devices.Count > 0) ? Devices[0] : null; } }
+        /// <summary>
+        /// Whether the default device is a softphone that no PBX supervises (046: "a SIPVIEW not
+        /// attached to a PBX"). Not stored: read from DefaultDevice.
+        /// </summary>
+        public bool IsDefaultDeviceSoftphoneNS { get { return DefaultDevice != null && DefaultDevice.IsSoftphoneNotSupervised; } }
         [DataMember]
         public ObservableCollection<CContactInfo> Phones { get; set; } = new ObservableCollection<CContactInfo>();
         [DataMember]

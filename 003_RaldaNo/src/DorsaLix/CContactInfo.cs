@@ -34,6 +34,37 @@ namespace DorsaLix
         public string RawValue { get { return _rawValue; } set { _rawValue = value; RaisePropertyChanged("RawValue"); } }
         [DataMember(EmitDefaultValue = false)]
         public string RedList { get { return _redList; } set { _redList = value; RaisePropertyChanged("RedList"); } }
+        /// <summary>
+        /// The number of a phone entry as the dialing plan normalizes it, and the three uses it is
+        /// marked for (the contacts controller reads them when it resolves a speaker).
+        /// </summary>
+        [DataMember(EmitDefaultValue = false)]
+        public string PhoneNumber { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public bool IndicateUse1 { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public bool IndicateUse2 { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public bool IndicateUse3 { get; set; }
+
+        /// <summary>
+        /// Value as entries are compared when contacts are merged: lower case, without blanks and
+        /// the separators written inside numbers and names (- . / ( )). Not stored: read from Value.
+        /// </summary>
+        public string Mangled
+        {
+            get
+            {
+                if (_value == null) return null;
+                var sb = new System.Text.StringBuilder();
+                foreach (char c in _value.ToLowerInvariant())
+                {
+                    if (!char.IsWhiteSpace(c) && c != '-' && c != '.' && c != '/' && c != '(' && c != ')')
+                        sb.Append(c);
+                }
+                return sb.ToString();
+            }
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -53,6 +53,14 @@ namespace DorsaLix
         public string UserPresenceGuid { get { return _userPresenceGuid; } set { _userPresenceGuid = value; RaisePropertyChanged("UserPresenceGuid"); } }
         [DataMember(EmitDefaultValue = false)]
         public string LastUserPresenceGuid { get { return _lastUserPresenceGuid; } set { _lastUserPresenceGuid = value; RaisePropertyChanged("LastUserPresenceGuid"); } }
+        /// <summary>
+        /// Whether this presence is the one in effect, and whether its status stays after its end
+        /// (046 warns a caller whose line is in use by such a presence).
+        /// </summary>
+        [DataMember(EmitDefaultValue = false)]
+        public bool IsPresent { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public bool StatusAfterEnd { get; set; }
 
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -16,7 +16,7 @@ using System.Collections;
 
 namespace RaldaNo
 {
-    public static class CTools
+    public static partial class CTools
     {
         private static object Locker = new object();
 

@@ -598,6 +598,7 @@ namespace RaldaNo {
         FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
         WRAPUP = wrapup, WrapUp = wrapup,
         OFFER = delivered, Calling = initiated,
+        csCONNECTED = established, csTERMINATED = cleared, // the SIP connector's phone queues
         // States of their own
         STARTING_RING = 20, // first ring of a supervised call: clears the RING and LOUD_RINGTONE keys of the filters
         LOUD_RINGTONE = 21,

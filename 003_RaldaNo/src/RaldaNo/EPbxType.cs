@@ -53,6 +53,7 @@ namespace RaldaNo
         twsSwtAlcatel4400 = ALCATEL4400,
         twsSwtAlcatelOXE = ALCATEL4400,
         twsSwtAsterisk = ASTERISK,
+        PBX_ASTERISKARI = ASTERISK,
 
         // Used by callers; values follow the existing ones
         nt = 32,

@@ -2,7 +2,6 @@ using System;
 using TWS_Interfaces;
 using CSTAp3XMLEd3.Ed3;
 using RaldaNo;
-using TWS_GenericServicesClass;
 using System.Threading.Tasks;
 using AsterNET.ARI;
 using AsterNET.ARI.Models;

@@ -6,6 +6,7 @@ using AsterNET.ARI.Models;
 using CSTAp3XMLEd3.Ed3;
 using CSTAp3XMLEd3.PDUS;
 using System.Linq;
+using RaldaNo;
 using Telvirex.TWS.GenericClass;
 using DorsaLix;
 using TWS_Context;

@@ -10,14 +10,10 @@ using System.Collections;
 using DorsaLix;
 using RaldaNo;
 using TWS_Logger;
-using TWS_IMO;
-using Telvirex.TWS.GenericDevices;
 
-using TWS_IContext;
 using System.Security.AccessControl;
 using Daltatia.Asn1RT;
 using System.Collections.Generic;
-using TWS_IDevice;
 using System.Collections.Concurrent;
 using Telvirex.TWS.GenericClass;
 using System.Net.Sockets;
@@ -509,7 +505,7 @@ namespace Telvirex.TWS.Server.AST
                 }
                 else if (m_pdu.IsMonitorStartResponse())
                 {
-                    string crossId = ((Daltatia.Asn1RT.Type.Asn1Type)((MonitorStartResponse)m_pdu.MonitorStartResponse).monitorCrossRefID()).PrintableValue;
+                    string crossId = ((Daltatia.Asn1RT.Asn1Type)((MonitorStartResponse)m_pdu.MonitorStartResponse).monitorCrossRefID()).PrintableValue;
                     m_device = Devices[device] as Device;
                     if (m_device != null && m_device.m_CrossId != null)
                     {

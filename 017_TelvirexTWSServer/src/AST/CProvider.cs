@@ -5,7 +5,6 @@ using TWS_Logger;
 using RaldaNo;
 using TWS_Interfaces;
 using DorsaLix;
-using TWS_GenericServicesClass;
 using TWS_Context;
 
 namespace Telvirex.TWS.Server.AST

@@ -34,7 +34,7 @@ namespace Telvirex.TWS.Server.AST {
         var company = TWS_Context.CContext.Controllers.Admin.GetCompanies().Where(o => o.Name == Constants.DefaultCompany.NAME).FirstOrDefault();
         var domain = TWS_Context.CContext.Controllers.Admin.GetDomainsByCompany(company.Guid).Where(o => o.Name == Constants.DefaultDomain.NAME).FirstOrDefault();
         // Looks up contacts by caller number within the default company's default domain.
-        var contacts = TWS_Context.CContext.Controllers.Contacts.GetByPhoneNumber(this.evento.Channel.CallerNumber.Number, domain.Guid, true, null);
+        var contacts = TWS_Context.CContext.Controllers.Contacts.GetByPhoneNumber(this.evento.Channel.Caller.Number, domain.Guid, true, null);
         if (contacts != null && contacts.Length > 0) {
           var contact = contacts[0];
           var message = TWS_Context.CContext.Controllers.MediaFiles.GetUserOnlineMedia(contact.Guid);

@@ -57,7 +57,7 @@ namespace Telvirex.TWS.Server.SIP
             PJSIPService.Instance.OnInitAccountForQueue(account, OnConnectionEvent, OnCommandEvent);
             var response = await responseQueue.Task;
             // cela permet d'éviter d'envoyer l'enregistrement à trop de client si le device n'a pas été enregsitré côté CModuleBase.
-            if (response.Message == "OK")
+            if (response.Message == "CMD_RESULT_SUCCEEDED")
             {
                 if (responseQueue?.Task != null)
                 {

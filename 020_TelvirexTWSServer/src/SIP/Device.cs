@@ -13,7 +13,7 @@ using PlugIn;
 namespace Telvirex.TWS.Server.SIP
 {
     [Serializable]
-    public class Device : CGenericDevice, IDevice, IGenericDevice
+    public partial class Device : CGenericDevice, IDevice, IGenericDevice
     {
         #region CONSTRUCTORS
 
@@ -619,7 +619,7 @@ namespace Telvirex.TWS.Server.SIP
                         {
                             // A manual away status set from the desktop allows registration only
                             // when the headset-when-on option is off.
-                            fRegister = !TWS_Context.CContext.Controllers.Parameters.GetValue("O365Protocol", true, device.m_UserGuid, RaldaNo.CSNAME_O365USEHEADSETWHENON);
+                            fRegister = !TWS_Context.CContext.Controllers.Parameters.GetValue("O365Protocol", true, device.m_UserGuid, RaldaNo.CTwsApplicationsShortNames.O365USEHEADSETWHENON);
                         }
                     }
                     
@@ -672,7 +672,7 @@ namespace Telvirex.TWS.Server.SIP
                                 password,
                                 null,
                                 host,
-                                new SIPSorcery.SIP.SIPURI(sipUser, RaldaNo.SIPServerSORCERY, null),
+                                new SIPSorcery.SIP.SIPURI(sipUser, sipsorcery.CSipSorceryServer.SIPServerSORCERY, null),
                                 CGenericDevice.TimeoutSIPRegister,
                                 null,
                                 60,

@@ -1,6 +1,5 @@
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.Server.SocketsEx;
-using Telvirex.TWS.Server.UtilitiesNS;
 using RaldaNo;
 using CSTAp3XMLEd3.PDUS;
 using pjsip;
@@ -423,11 +422,11 @@ namespace Telvirex.TWS.Server.SIP
          CLogger.Info("MyAccount::onRegState [{0}] with [{1}] code [{2}]", myInitAccount.UserName, myInitAccount.Proxy, prm.code);
          if (prm.code == 200)
          {
-            SendAck(PlugIn.API_ACCOUNTLOGON, 0);
+            SendAck(Constants.Constants.API_ACCOUNTLOGON, 0);
          }
          else
          {
-            SendAck(PlugIn.API_ACCOUNTLOGON, -1);
+            SendAck(Constants.Constants.API_ACCOUNTLOGON, -1);
          }
       }
 
@@ -507,7 +506,7 @@ namespace Telvirex.TWS.Server.SIP
       public void InitAccount()
       {
          CLogger.Info("MyAccount::InitAccount [{0}] with [{1}]", myInitAccount.UserName, myInitAccount.Proxy);
-         SendAck(PlugIn.API_INITACCOUNT, 0);
+         SendAck(Constants.Constants.API_INITACCOUNT, 0);
       }
 
 

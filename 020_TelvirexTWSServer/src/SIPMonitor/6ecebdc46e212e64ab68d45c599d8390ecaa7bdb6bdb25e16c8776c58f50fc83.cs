@@ -1,5 +1,5 @@
-using Telvirex.TWS.Database;
-using Telvirex.TWS.Interfaces;
+using DorsaLix;
+using TWS_Interfaces;
 using TWS_Logger;
 using PJSIP_PJSUA2;
 using System;

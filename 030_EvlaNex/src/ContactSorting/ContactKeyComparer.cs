@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DorsaLix;
+using Crypto.Resources;
 using System.Linq;
 
 namespace ContactSorting

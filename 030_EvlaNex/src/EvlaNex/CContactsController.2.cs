@@ -57,7 +57,7 @@ namespace EvlaNex
                     {
                         if (contact.Devices != null && contact.Devices.Count > 0)
                         {
-                            if (contact.Phones == null) contact.Phones = new List<CContactInfo>();
+                            if (contact.Phones == null) contact.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                             if (contact.DirectoryInfos != null && !String.IsNullOrWhiteSpace(contact.DirectoryInfos.DirectoryGuid))
                             {
                                 CContactInfo info = new CContactInfo() { Key = "PHONE_W", RawValue = contact.Devices[0].Number, Type = EContactInfoType.eNumber, Value = contact.Devices[0].Number, Label = "WorkDevice" };
@@ -370,7 +370,7 @@ namespace EvlaNex
                             };
                         }
                         matchContact.DirectoryInfos.Priority = 0;
-                        if (matchContact.Phones == null) matchContact.Phones = new List<CContactInfo>();
+                        if (matchContact.Phones == null) matchContact.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                         foreach (var item in contact.Phones.Where(w => w.Key.Contains("PHONE_W")))
                         {
                             if (!matchContact.Phones.Exists(w => w.Value == item.Value)) matchContact.Phones.Add(item);

@@ -35,7 +35,7 @@ namespace EvlaNex
             {
                 // Ascending priority decides precedence. The first record that supplies a name,
                 // company, picture or domain keeps it, and earlier records win duplicate checks.
-                var items = item.OrderBy(i => i.Priority).ToList();
+                var items = item.OrderBy(i => i.DirectoryInfos.Priority).ToList();
                 // Only the first group's lowest-priority record sets directoryId. Every later
                 // group reuses it to read the private-contacts-first parameter.
                 directoryId = string.IsNullOrEmpty(directoryId) && items.Count > 0 ? items.FirstOrDefault().DomainGuid : directoryId;
@@ -45,9 +45,9 @@ namespace EvlaNex
                 c.PersonGuid = item.Key;
                 c.MergedInfos = new CMergedInfos();
                 c.MergedInfos.DirectoriesGuids = items.Select(i => i.DirectoryInfos.DirectoryGuid).ToList();
-                c.MergedInfos.DirectoriesNames = items.Select(i => i.DirectoryInfos.DirectoryName).ToList();
+                c.MergedInfos.DirectoriesNames = items.Select(i => CContext.Caches.Directory.Get(i.DirectoryInfos.DirectoryGuid)?.Name).ToList();
                 c.MergedInfos.ContactsGuids = items.Select(i => i.Guid).ToList();
-                c.MergedInfos.Priority = items.Min(i => i.Priority);
+                c.MergedInfos.Priority = items.Min(i => i.DirectoryInfos.Priority);
                 c.MergedInfos.InternalKeys.Clear();
                 foreach (var i in items.Select(i => i.MergedInfos.InternalKeys))
                 {
@@ -185,7 +185,7 @@ namespace EvlaNex
                         {
                             // Presences are compared on Mangled or Value only, with no raw-value
                             // check.
-                            if (cp is not null && !c.Presences.Exists(x => x.Mangled == cp.Mangled || x.Value == cp.Value))
+                            if (cp is not null && !c.Presences.Exists(x => x.Type == cp.Type && x.Status == cp.Status))
                             {
                                 c.Presences.Add(cp);
                             }
@@ -220,10 +220,10 @@ namespace EvlaNex
                     if (itemc.ExternalUserInfos != null && itemc.ExternalUserInfos.Count > 0)
                     {
                         if (c.ExternalUserInfos == null)
-                            c.ExternalUserInfos = new List<CExternalUserInfos>();
+                            c.ExternalUserInfos = new System.Collections.ObjectModel.ObservableCollection<CExternalUserInfos>();
                         // Union drops entries that compare equal, so repeated external accounts
                         // appear once.
-                        c.ExternalUserInfos = c.ExternalUserInfos.Union(itemc.ExternalUserInfos).ToList();
+                        c.ExternalUserInfos = new System.Collections.ObjectModel.ObservableCollection<CExternalUserInfos>(c.ExternalUserInfos.Union(itemc.ExternalUserInfos));
                     }
                 }
 
@@ -233,7 +233,7 @@ namespace EvlaNex
                 // and 2 (personal) become personal 2, then directory 1.
                 if (privateContactsFirst)
                 {
-                    items = item.OrderBy(i => i.Priority).OrderByDescending(i => i.Type == EContactType.Personal).ToList();
+                    items = item.OrderBy(i => i.DirectoryInfos.Priority).OrderByDescending(i => i.Type == EContactType.Personal).ToList();
                     if (c.Phones != null)
                     {
                         c.Phones.Clear();
@@ -288,13 +288,13 @@ namespace EvlaNex
                 // The final phone order comes from ContactKeyComparer, built over the merged list
                 // itself. It overrides the insertion order produced above.
                 if (c.Phones != null)
-                    c.Phones.Sort(new ContactKeyComparer(c.Phones));
+                    c.Phones.Sort(new ContactKeyComparer(c.Phones.ToList()));
 
                 result.Add(c);
             }
 
             // Merged contacts are returned in ascending Priority order.
-            return result.OrderBy(c => c.Priority).ToArray();
+            return result.OrderBy(c => c.MergedInfos.Priority).ToArray();
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace EvlaNex
             try
             {
                 // On previent le conflit entre les variables et les parametres de linq to dataase
-                List<string> guidsLinq = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.SYSTEM);
+                List<string> guidsLinq = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.SYSTEM).ToList();
 
                 // Returns null, not an empty list, when the authorization lookup or the query
                 // fails.
@@ -154,7 +154,7 @@ namespace EvlaNex
                     // the batches it has sent so far.
                     contactSync.End += x =>
                     {
-                        Pvn2MUFNG.Clear();
+                        _ODicCachedAuths.Clear();
                     };
                     contactSync.Start();
                 }
@@ -172,15 +172,15 @@ namespace EvlaNex
             CResult result = new CResult();
             try
             {
-                // Contacts from several calls are kept per user in Pvn2MUFNG until the last call.
+                // Contacts from several calls are kept per user in _ODicCachedAuths until the last call.
                 // A first call drops leftovers from an earlier import that never reached its last
                 // call.
-                if (!Pvn2MUFNG.ContainsKey(guidUser)) Pvn2MUFNG.Add(guidUser, new List<Object>());
-                if (isFirstCall) Pvn2MUFNG[guidUser].Clear();
-                Pvn2MUFNG[guidUser].AddRange(contacts);
+                if (!_ODicCachedAuths.ContainsKey(guidUser)) _ODicCachedAuths.Add(guidUser, new List<Object>());
+                if (isFirstCall) _ODicCachedAuths[guidUser].Clear();
+                _ODicCachedAuths[guidUser].AddRange(contacts);
                 // Only the last call starts the sync, and it passes the whole collected list.
                 // Calls with neither flag set just append their batch.
-                if (isLastCall) SyncDirectory(guidDirectory, Pvn2MUFNG[guidUser], guidUser);
+                if (isLastCall) SyncDirectory(guidDirectory, _ODicCachedAuths[guidUser], guidUser);
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace EvlaNex
             {
                 // serverType is not used in the filter, so every sync of the user is returned.
                 // This method has no try/catch, so exceptions reach the caller.
-                CSyncResult[] res = pairDSync.Value.Syncs.Where(s => s.GuidUser == guidUser).Select(s => s.ToSyncResult()).ToArray();
+                CSyncResult[] res = pairDSync.Value.Syncs.Where(s => s.OwnerGuid == guidUser).Select(s => s.ToSyncResult()).ToArray();
                 results.AddRange(res);
             }
             return results.ToArray();
@@ -231,7 +231,7 @@ namespace EvlaNex
                 {
                     // Only the first sync found that matches both the user and the directory is
                     // reported, and Result stays null when none matches.
-                    CContactsSync sync = pairDSync.Value.Syncs.FirstOrDefault(s => s.GuidUser == guidUser && s.Directory.Guid == directoryGuid);
+                    CContactsSync sync = pairDSync.Value.Syncs.FirstOrDefault(s => s.OwnerGuid == guidUser && s.Directory.Guid == directoryGuid);
                     if (sync != null)
                     {
                         result.Result = sync.CollaborationInfos.LastSync;
@@ -286,11 +286,11 @@ namespace EvlaNex
                 List<CContactPicture> result = new List<CContactPicture>();
 
                 // On recherche les contacts(de la personne) accessibles par  l'utilisateur
-                List<string> guids = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUserLinq, EGuidType.SYSTEM);
+                List<string> guids = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUserLinq, EGuidType.SYSTEM).ToList();
                 List<CContact> contacts = Database.Queryable<CContact>().Where(c => c.PersonGuid == guidPersonLinq && guids.Contains(c.DirectoryInfos.DirectoryGuid)).ToList();
 
                 // On retire les contacts correspondant aux comptes SalesForce
-                contacts.RemoveAll(c => c.UserGuid.StartsWith("SF_"));
+                contacts.RemoveAll(c => c.Guid.StartsWith("SF_"));
 
                 // The current picture is the one from the directory with the lowest Priority
                 // value, skipping empty pictures and user contacts. The loop below applies the
@@ -333,7 +333,7 @@ namespace EvlaNex
             try
             {
                 // On recherche les contacts(de la personne) accessibles par  l'utilisateur
-                List<string> guids = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.SYSTEM);
+                List<string> guids = Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.SYSTEM).ToList();
                 // The contact must be in a directory the user is authorized to see. Otherwise the
                 // method returns null and changes nothing.
                 CContact contact = Database.Queryable<CContact>().Where(c => c.Guid == guidContactLinq && guids.Contains(c.DirectoryInfos.DirectoryGuid)).FirstOrDefault();
@@ -414,7 +414,7 @@ namespace EvlaNex
             // the full lookup are passed through.
             if (presecesInfos.Ok && presecesInfos.Result != null)
             {
-                result.Result = presecesInfos.Result.Where(i => i.PresenceType == type).FirstOrDefault();
+                result.Result = presecesInfos.Result.Where(i => i.Type == type).FirstOrDefault();
             }
             else result.ErrorMessage = presecesInfos.ErrorMessage;
             return result;

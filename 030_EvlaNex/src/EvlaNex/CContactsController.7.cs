@@ -233,7 +233,7 @@ namespace EvlaNex
                                 // This creates the list so the lookup below never runs on null.
                                 // The mobile lookup that follows still tolerates a null list when
                                 // existingPresence was passed in.
-                                contact.Presences = new List<CPresenceInfo>();
+                                contact.Presences = new System.Collections.ObjectModel.ObservableCollection<CPresenceInfo>();
                             }
 
                             existingPresence = contact.Presences.Where(p => p.Type == presence.Type).FirstOrDefault();

@@ -28,7 +28,7 @@ namespace EvlaNex
         /// </summary>
         public CCollaborationInfos GetCollaborationInfo(String userGuid, EServerType serverType)
         {
-            CCollaborationInfos lCollaboration = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(cc => cc.UserGuid == userGuid && cc.ServerType == (int)serverType);
+            CCollaborationInfos lCollaboration = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(cc => cc.UserGuid == userGuid && cc.ServerType == serverType);
             if (lCollaboration != null)
             {
                 if (lCollaboration.LastSync == null)

@@ -35,8 +35,8 @@ namespace EvlaNex
                 template.Fields = new CContact();
                 template.Fields.Firstname = "givenName";
                 template.Fields.Lastname = "displayName";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Emails.Add(new CContactInfo() { Key = "Email", Label = "Email", Value = "Email", Type = EContactInfoType.EMail });
 
                 template.Fields.DirectoryInfos = new CDirectoryInfos();

@@ -640,9 +640,9 @@ namespace EvlaNex
 						|| (!String.IsNullOrWhiteSpace(device.Number) && currentContact.Devices[0].Number != device.Number)
 						|| currentContact.Devices[0].Protocole != device.Protocole
 					)
-						currentContact.Devices = new List<CDevice> { device };
+						currentContact.Devices = new System.Collections.ObjectModel.ObservableCollection<CDevice> { device };
 				}
-				currentContact.Phones = new List<CContactInfo>();
+				currentContact.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 				if (_directory.Fields.Phones != null)
 				{
 					foreach (CContactInfo phoneMap in _directory.Fields.Phones)
@@ -659,7 +659,7 @@ namespace EvlaNex
 							currentContact.Phones.Add(contactInfo);
 					}
 				}
-				currentContact.Emails = new List<CContactInfo>();
+				currentContact.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 				if (_directory.Fields.Emails != null)
 				{
 					foreach (CContactInfo emailMap in _directory.Fields.Emails)
@@ -673,7 +673,7 @@ namespace EvlaNex
 							currentContact.Emails.Add(contactInfo);
 					}
 				}
-				currentContact.Addresses = new List<CContactInfo>();
+				currentContact.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 				if (_directory.Fields.Addresses != null)
 				{
 					foreach (CContactInfo addressMap in _directory.Fields.Addresses)
@@ -687,7 +687,7 @@ namespace EvlaNex
 							currentContact.Addresses.Add(contactInfo);
 					}
 				}
-				currentContact.Urls = new List<CContactInfo>();
+				currentContact.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 				if (_directory.Fields.Urls != null)
 				{
 					foreach (CContactInfo urlMap in _directory.Fields.Urls)
@@ -705,7 +705,7 @@ namespace EvlaNex
 							currentContact.Urls.Add(contactInfo);
 					}
 				}
-				currentContact.Customs = new List<CContactInfo>();
+				currentContact.Customs = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 				if (_directory.Fields.Customs != null)
 				{
 					foreach (CContactInfo customMap in _directory.Fields.Customs)

@@ -60,7 +60,7 @@ namespace EvlaNex
                         if (authorizedUsersGuidsBySomething.Any<string>(u => u == user.Guid))
                         {
                             CCollaborationInfos infos = (from c in CContext.Database.Queryable<CCollaborationInfos>()
-                                                         where (c.UserGuid == user.Guid) && (c.ServerType == ECollaborationServerType.CardDav)
+                                                         where (c.UserGuid == user.Guid) && (c.ServerType == EServerType.DAV)
                                                          select c).FirstOrDefault<CCollaborationInfos>();
                             // A user's own CardDav collaboration account replaces the directory
                             // account. The replacement is never reset, so a later user without
@@ -243,9 +243,9 @@ namespace EvlaNex
                 template.Fields.Firstname = "FirstName";
                 template.Fields.Lastname = "LastName";
                 template.Fields.Company = "Organization";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
-                template.Fields.Addresses = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Phones.Add(new CContactInfo { Key = "BusinessTelephoneNumber", Label = "Custom", Value = "BusinessPhone", Type = EContactInfoType.PHONE });
                 template.Fields.Phones.Add(new CContactInfo { Key = "MobileTelephoneNumber", Label = "MobileTelephoneNumber", Value = "MobilePhone", Type = EContactInfoType.PHONE_MOBILE });
                 template.Fields.Phones.Add(new CContactInfo { Key = "HomeTelephoneNumber", Label = "Custom", Value = "HomePhone", Type = EContactInfoType.PHONE });

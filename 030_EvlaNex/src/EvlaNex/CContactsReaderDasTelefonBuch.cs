@@ -46,10 +46,10 @@ namespace EvlaNex
                 directory.Fields.Lastname = "Nachname";
                 directory.Fields.Company = "Firma";
 
-                directory.Fields.Phones = new List<CContactInfo>();
-                directory.Fields.Emails = new List<CContactInfo>();
-                directory.Fields.Addresses = new List<CContactInfo>();
-                directory.Fields.Urls = new List<CContactInfo>();
+                directory.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "PrivateNumber", Type = EContactInfoType.PHONE, Label = "Privat", Value = "+49 89 666777" });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "BusinessNumber", Type = EContactInfoType.PHONE, Label = "Arbeit", Value = "+49 89 666888" });

@@ -149,7 +149,7 @@ namespace EvlaNex
                 {
                     try
                     {
-                        CCollaborationInfos collabInfos = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(c => c.UserGuid == user.Guid && c.ServerType == EDirectoryServerType.EXCHANGE);
+                        CCollaborationInfos collabInfos = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(c => c.UserGuid == user.Guid && c.ServerType == EServerType.EXCHANGE);
 
                         Resource resource = null;
                         string username = string.Empty;
@@ -405,10 +405,10 @@ namespace EvlaNex
                 template.Fields.Firstname = "givenName";
                 template.Fields.Lastname = "sn";
                 template.Fields.Company = "O";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
-                template.Fields.Addresses = new List<CContactInfo>();
-                template.Fields.Urls = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 template.Fields.Phones.Add(new CContactInfo() { Key = "telephoneNumber", Label = "Phone", Value = "Phone", Type = EContactInfoType.PHONE });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "homePhone", Label = "HomePhone", Value = "HomePhone", Type = EContactInfoType.PHONE });

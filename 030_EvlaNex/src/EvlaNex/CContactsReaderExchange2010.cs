@@ -470,7 +470,7 @@ namespace EvlaNex
 
                     if (c.Urls == null)
                     {
-                        c.Urls = new List<CContactInfo>();
+                        c.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                     }
                     c.Urls.Insert(0, new CContactInfo() { Key = "ows", Type = EContactInfoType.vcard, Value = uri });
                 }
@@ -516,10 +516,10 @@ namespace EvlaNex
                 template.Fields.Lastname = "LastName";
                 template.Fields.Company = "CompanyName";
 
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
-                template.Fields.Addresses = new List<CContactInfo>();
-                template.Fields.Urls = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 template.Fields.Phones.Add(new CContactInfo() { Key = "CompanyMainPhone", Label = "work", Value = "CompanyMainPhone", Type = EContactInfoType.phone });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "BusinessPhone", Label = "work", Value = "BusinessPhone", Type = EContactInfoType.phone });

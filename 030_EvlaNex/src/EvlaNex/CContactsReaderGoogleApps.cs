@@ -98,7 +98,7 @@ namespace EvlaNex
                                 if (auth.Emails != null && auth.Emails.Count > 0)
                                 {
                                     authToken = CContext.Controllers.Parameters.GetValue<string>(EParameter.GoogleToken,
-                                        EParameterScope.CurrentUser, auth.Guid);
+                                        null, auth.Guid);
                                     foreach (CContactInfo email in auth.Emails)
                                     {
                                         CLogger.InfoLog(filename, "Try to get contacts :" + email.Value);
@@ -154,7 +154,7 @@ namespace EvlaNex
                 
                 infoContact.DirectoryInfos.OwnerGuid = ggc.OwnerGuid;
                 
-                if (infoContact.Urls == null) infoContact.Urls = new List<CContactInfo>();
+                if (infoContact.Urls == null) infoContact.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 // Inserted at index 0 so the contact's own web address comes before any mapped
                 // URLs.
                 infoContact.Urls.Insert(0, new CContactInfo() { Key = "ContactWebSite", Type = EContactInfoType.ContactWeb, Value = ggc.Url });
@@ -194,10 +194,10 @@ namespace EvlaNex
                 directory.Fields.Firstname = "FirstName";
                 directory.Fields.Lastname = "LastName";
                 directory.Fields.Company = "Company";
-                directory.Fields.Phones = new List<CContactInfo>();
-                directory.Fields.Emails = new List<CContactInfo>();
-                directory.Fields.Addresses = new List<CContactInfo>();
-                directory.Fields.Urls = new List<CContactInfo>();
+                directory.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                directory.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "HomePhone", Label = "Home", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "MobilePhone", Label = "Mobile", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "PagerPhone", Label = "Pager", Value = "email1", Type = EContactInfoType.Phone });

@@ -295,10 +295,10 @@ namespace EvlaNex
                 template.Fields.Company = "CompanyName";
 
                 template.Fields.Picture =  "PictureData";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
-                template.Fields.Addresses = new List<CContactInfo>();
-                template.Fields.Urls = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 // The text before the underscore sets the sort order in CContactInfosComparer,
                 // e.g. "work0" and "work1" come before "mobile0".

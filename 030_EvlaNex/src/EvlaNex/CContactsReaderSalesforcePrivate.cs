@@ -79,14 +79,14 @@ namespace EvlaNex
                 List<DataTable> dts = new List<DataTable>();
                 // A stored SalesForce account takes precedence. Without one, the directory
                 // connection is queried once per e-mail address of the user.
-                CCollaborationInfos citrix = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(p => p.UserGuid == user.Guid && p.ServerType == (int)EProviderType.SalesForce);
+                CCollaborationInfos citrix = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(p => p.UserGuid == user.Guid && p.ServerType == EServerType.SALESFORCE);
                 if (citrix != null)
                 {
                     CLogger.Info(filename, "Citrix account found! Get infirmations...");
                     CSalesForce cl = new CSalesForce(filename);
                     // Stored user passwords use XOR, while the directory password uses the default
                     // algorithm of Uncrypt.
-                    string crypt = CHelps.Uncrypt(citrix.Password, EncryptionAlgorithm.XOR);
+                    string crypt = CHelps.Uncrypt(citrix.Password, null);
                     cl.Connection(citrix.Username, crypt);
                     DataTable tmp = cl.GetPrivateContacts(fields.ToArray(), citrix.Username, _directory.Filter);
                     if (tmp != null)

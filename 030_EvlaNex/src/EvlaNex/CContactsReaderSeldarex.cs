@@ -27,7 +27,7 @@ namespace EvlaNex
 			// are read.
 			var result = CContext.Database.Queryable<CContact>()
 										   .Where(e => e.DirectoryInfos.DirectoryGuid == 			
-														_directory.Guid && (e.Type == (int)EContactType.PersonalContact || e.Type == (int)EContactType.NotSet || e.Type == (int)EContactType.Mailingslist || e.Type == (int)EContactType.SharedContact)) ;
+														_directory.Guid && (e.Type == EContactType.PersonalContact || e.Type == EContactType.NotSet || e.Type == EContactType.Mailingslist || e.Type == EContactType.SharedContact)) ;
 			foreach(var item in result)
 			{
 				// Contacts can come back without directory infos; one is created so the internal

@@ -277,10 +277,10 @@ namespace EvlaNex
                 template.Fields.Lastname = "FirstName";
                 template.Fields.Company = "CompanyName";
 
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
-                template.Fields.Addresses = new List<CContactInfo>();
-                template.Fields.Urls = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 template.Fields.Phones.Add(new CContactInfo() { Key = "work0", Label = "[Work]", Value = "BusinessTelephoneNumber", Type = EContactInfoType.eWork });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "assistant0", Label = "[Assistant]", Value = "AssistantTelephoneNumber", Type = EContactInfoType.eWork });

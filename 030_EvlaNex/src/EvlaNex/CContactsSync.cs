@@ -65,6 +65,14 @@ namespace EvlaNex
             }
         }
         public event Action<CContactsSync> End;
+        /// <summary>
+        /// The result of this run as it stands: the directory's for a global run, the owner's
+        /// collaboration infos' for a user run.
+        /// </summary>
+        public CSyncResult ToSyncResult()
+        {
+            return string.IsNullOrEmpty(_guidOwner) ? _directory.LastSync : CollaborationInfos?.LastSync;
+        }
         public CDirectory Directory
         {
             get
@@ -521,7 +529,7 @@ namespace EvlaNex
                 CLogger.Info("CContactSync.Do Importing User Contacts:" + _guidOwner);
                 sync = new CSyncResult();
 
-                RaldaNo.EServerType si = (RaldaNo.EServerType)Enum.Parse(typeof(EServerType), Enum.GetName(typeof(EDirectoryServerType), _directory.ServerType));
+                RaldaNo.EServerType si = ToServerType(_directory.ServerType);
                 CollaborationInfos = CContext.Database.Queryable<CCollaborationInfos>().FirstOrDefault(c => c.UserGuid == this._guidOwner && c.DirectoryGuid == this.Directory.Guid);
                 if (CollaborationInfos != null)
                 {
@@ -535,6 +543,19 @@ namespace EvlaNex
             }
 
             return sync;
+        }
+        /// <summary>
+        /// The collaboration server type of a directory server type: the name of the value that
+        /// EServerType also has (EDirectoryServerType gives a value several names, and GetName may
+        /// answer any of them); the upper-case spelling first.
+        /// </summary>
+        private static EServerType ToServerType(EDirectoryServerType serverType)
+        {
+            string name = Enum.GetNames(typeof(EDirectoryServerType))
+                .Where(n => (EDirectoryServerType)Enum.Parse(typeof(EDirectoryServerType), n) == serverType && Enum.IsDefined(typeof(EServerType), n))
+                .OrderBy(n => n == n.ToUpperInvariant() ? 0 : 1)
+                .FirstOrDefault();
+            return (EServerType)Enum.Parse(typeof(EServerType), name ?? serverType.ToString());
         }
         /// <summary>
         /// Persists the result and raises End. Exceptions are logged and not rethrown, and in that
@@ -568,13 +589,13 @@ namespace EvlaNex
                     notif.ToGuid = this.OwnerGuid;
                     notif.Summary = sync.Status.ToString() + " Directory " + this._directory.Name;
                     notif.CreatedAt = sync.DateEnd;
-                    CContext.Controllers.Notifications.SendNotification(notif, store: true);
+                    CContext.Controllers.Notifications.SendNotification(notif, true);
 
                     CLogger.Info("CContactSync.Do Completed Global Directory: " + this._directory.Name);
 
                     if (this.CollaborationInfos != null)
                     {
-                        RaldaNo.EServerType si = (RaldaNo.EServerType)Enum.Parse(typeof(EServerType), Enum.GetName(typeof(EDirectoryServerType), _directory.ServerType));
+                        RaldaNo.EServerType si = ToServerType(_directory.ServerType);
                         if (this.CollaborationInfos == null)
                         {
                             CollaborationInfos = new CCollaborationInfos() { UserGuid = this._guidOwner, ServerType = si };

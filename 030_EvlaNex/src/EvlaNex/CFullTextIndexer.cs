@@ -7,7 +7,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Lucene.Net.Index;
 using Lucene.Net.Documents;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
+using Lucene.Net.Analysis.Core;
 using Lucene.Net.Search;
 using TWS_Logger;
 using System.IO;
@@ -19,7 +20,7 @@ namespace EvlaNex
 {
     public class CFullTextIndexer
     {
-        private Lucene.Net.Util.Version lucene_version = Lucene.Net.Util.Version.LUCENE_29;
+        private LuceneVersion lucene_version = LuceneVersion.LUCENE_48;
         private string sys = "SYS";
         private Lucene.Net.Store.Directory index;
         private Lucene.Net.Analysis.Analyzer analyzer;
@@ -45,15 +46,15 @@ namespace EvlaNex
             {
                 // When no index exists yet, the result is null, and SeachQuery then returns an
                 // empty list.
-                if (this.reader == null && Lucene.Net.Index.IndexReader.IndexExists(this.index))
+                if (this.reader == null && DirectoryReader.IndexExists(this.index))
                 {
-                    this.reader = IndexReader.Open(this.index, true);
+                    this.reader = DirectoryReader.Open(this.index);
                 }
                 else if (this.reopenIndex)
                 {
                     // Reopen picks up commits made by Directory or Contact since the reader was
                     // last opened.
-                    this.reader = this.reader.Reopen(true);   
+                    this.reader = DirectoryReader.OpenIfChanged((DirectoryReader)this.reader) ?? this.reader;   
                 }
                 this.reopenIndex = false;
                 return this.reader;
@@ -62,7 +63,7 @@ namespace EvlaNex
         private IndexWriter GetWriter()
         {
             if (this.writer == null)
-                this.writer = new IndexWriter(this.index, this.analyzer, new IndexWriter.MaxFieldLength(200));
+                this.writer = new IndexWriter(this.index, new IndexWriterConfig(this.lucene_version, this.analyzer));
             return this.writer;
         }
         
@@ -71,7 +72,7 @@ namespace EvlaNex
             // The old documents of the directory are deleted and committed before re-adding, so a
             // contact that is no longer in the database does not stay in the index.
             this.GetWriter().DeleteDocuments(new Term("DirectoryGuid", guidDirectory));
-            this.GetWriter().Optimize();
+            this.GetWriter().ForceMerge(1);
             this.GetWriter().Commit();
             var query = from q in CContext.Database.Queryable<CContact>()
                         where q.DirectoryInfos.DirectoryGuid == guidDirectory
@@ -84,7 +85,7 @@ namespace EvlaNex
             }
 
             this.GetWriter().Commit();
-            this.GetWriter().Optimize();
+            this.GetWriter().ForceMerge(1);
             // This makes the next search reopen the reader so the rebuilt entries are visible.
             this.reopenIndex = true;
         }
@@ -220,7 +221,7 @@ namespace EvlaNex
             if (this.GetReader() != null)
             {
 
-                Searcher searcher = new IndexSearcher(this.GetReader());
+                IndexSearcher searcher = new IndexSearcher(this.GetReader());
 
                 QueryParser filterdirectoryQueryParser = new QueryParser(this.lucene_version, "DirectoryGuid", this.analyzer);
                 // The directory guids are OR'ed, so a document in any one of the given directories
@@ -236,20 +237,19 @@ namespace EvlaNex
                 BooleanQuery filterBoolQuery = new BooleanQuery();
                 // Both filters are MUST, so a hit has to be in a listed directory and also be
                 // owned by the user or shared.
-                filterBoolQuery.Add(filterQueryDirectory, BooleanClause.Occur.MUST);
-                filterBoolQuery.Add(filterQueryOwner, BooleanClause.Occur.MUST);
+                filterBoolQuery.Add(filterQueryDirectory, Occur.MUST);
+                filterBoolQuery.Add(filterQueryOwner, Occur.MUST);
 
                 Filter fdirectories = new QueryWrapperFilter(filterBoolQuery);
 
                 // Requesting MaxDoc hits means every match in the index is returned, so no result
                 // is ever cut off by a top-N limit.
-                ScoreDoc[] scoreDocs = searcher.Search(queryfilter, fdirectories, this.GetReader().MaxDoc()).ScoreDocs;
+                ScoreDoc[] scoreDocs = searcher.Search(queryfilter, fdirectories, this.GetReader().MaxDoc).ScoreDocs;
                 foreach (ScoreDoc scoreDoc in scoreDocs)
                 {
-                    Document doc = searcher.Doc(scoreDoc.doc);
+                    Document doc = searcher.Doc(scoreDoc.Doc);
                     documents.Add(doc);
                 }
-                searcher.Close();
             }                
             return documents;
         }
@@ -264,11 +264,11 @@ namespace EvlaNex
 
 
                     MultiFieldQueryParser qp = new MultiFieldQueryParser(this.lucene_version, new string[] { advanced? "Info" : "Name", "Reverse" }, this.analyzer);
-                    qp.SetAllowLeadingWildcard(true);
+                    qp.AllowLeadingWildcard = true;
                     // Wildcard terms bypass the analyzer, so they are lowercased here to match the
                     // lowercased Name and Info values.
-                    qp.SetLowercaseExpandedTerms(true);
-                    qp.SetDefaultOperator(QueryParser.Operator.AND);
+                    qp.LowercaseExpandedTerms = true;
+                    qp.DefaultOperator = Operator.AND;
 
                     List<string> reverses = new List<string>();
                     string[] terms = search

@@ -19,6 +19,20 @@ namespace EvlaNex
         /// </summary>
         protected string collaborationKey = null;
 
+        /// <summary>
+        /// Log file of the reader: its type and its collaboration server, as the contact readers
+        /// name theirs after their directory.
+        /// </summary>
+        protected string filename
+        {
+            get
+            {
+                if (_collaborationServer != null)
+                    return GetType().Name + "_" + _collaborationServer.ServerName;
+                return string.Empty;
+            }
+        }
+
         public CCollaborationServer CollaborationServer
         {
             get { return _collaborationServer; }

@@ -30,7 +30,7 @@ namespace EvlaNex
         /// </summary>
         public void Connect()
         {
-            CLogger.InfoLog(filename);
+            CLogger.InfoLog(filename, string.Empty);
             // The URL is lowercased, so placeholders in the configuration are matched as typed
             // only if they are already uppercase text after ToLower; "%USERNAME%" and "%EMAIL%"
             // checks use uppercase.
@@ -49,7 +49,7 @@ namespace EvlaNex
         {
             try
             {
-                CLogger.InfoLog(filename);
+                CLogger.InfoLog(filename, string.Empty);
                 //On récupère les utilisateurs autorisés
                 var users = GetAuthorizedUsers();
                 foreach (var u in users)
@@ -111,7 +111,7 @@ namespace EvlaNex
         /// </summary>        
         public Dictionary<CContact, CPresenceInfo> GetPresences()
         {
-            CLogger.InfoLog(filename);
+            CLogger.InfoLog(filename, string.Empty);
             var result = new Dictionary<CContact, CPresenceInfo>();
             // An exception stops the loop, but presences gathered so far are still returned.
             try

@@ -24,7 +24,7 @@ namespace EvlaNex
 
         public void Connect()
         {
-            CLogger.InfoLog(filename);
+            CLogger.InfoLog(filename, string.Empty);
 
             // Check server params
             System.Net.Mail.MailAddress address = new System.Net.Mail.MailAddress(_collaborationServer.Login);
@@ -52,7 +52,7 @@ namespace EvlaNex
 
         public void OpenDatabase()
         {
-            CLogger.InfoLog(filename);
+            CLogger.InfoLog(filename, string.Empty);
         }
 
         public Dictionary<CContact, CPresenceInfo> GetPresences()

@@ -230,7 +230,7 @@ namespace EvlaNex
                                     {
                                         CLogger.InfoLog(filename, email + "cQSGYlLVwgYFzTqehd"); if (custom.Customs == null)
                                         {
-                                            custom.Customs = new List<CContactInfo>();
+                                            custom.Customs = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                                         }
 
                                         // The formatted mail file path is added only once per
@@ -280,7 +280,7 @@ namespace EvlaNex
                     {
                         if (u.Customs == null)
                         {
-                            u.Customs = new List<CContactInfo>();
+                            u.Customs = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                         }
 
                         // The duplicate check compares against filename, while the value added is

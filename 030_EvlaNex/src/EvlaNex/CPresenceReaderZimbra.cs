@@ -13,6 +13,7 @@ using TWS_Logger;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using TZ4Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.IO.Compression;
@@ -389,7 +390,7 @@ namespace EvlaNex
                 CLogger.ErrorLog(filename, "No presence found for user. Returning generic Presence");
                 _currentPresence = new CPresenceInfo
                 {
-                    Status = CPresenceStatus.Online,
+                    Status = SERVICES.CONTACTS.cPRESENCE_ONLINE,
                     Type = EPresenceType.Presence
                 };
             }

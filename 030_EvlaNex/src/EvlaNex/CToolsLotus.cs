@@ -10,6 +10,12 @@ namespace EvlaNex
     public class CToolsLotus
     {
         /// <summary>
+        /// The Domino directory database (names.nsf), where the presence reader finds the users
+        /// (chosen here).
+        /// </summary>
+        public const string DOCUMENT_TELEPHONBUCH_NAME = "names.nsf";
+
+        /// <summary>
         /// Only the text before the first comma is used, unless the comma is at index 0; braces are
         /// then stripped. Example: "mail\ab.nsf, x", format "D:\{NEW}", item "NEW" gives
         /// "D:\mail\ab.nsf".

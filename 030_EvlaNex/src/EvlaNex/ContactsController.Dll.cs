@@ -33,7 +33,7 @@ namespace EvlaNex
                     peopleGuids = peopleGuids.Intersect(guidsDirectories).ToArray();
                     // If any requested directory is on a GoogleAppsUsers or OutlookUsers server,
                     // the search is handed to SearchInDirectories and the index is not queried.
-                    CDirectory[] directories = CContext.Database.Queryable<CDirectory>().Where(d => peopleGuids.Contains(d.Guid) && (d.ServerType == EServerType.GoogleAppsUsers || d.ServerType == EServerType.OutlookUsers)).ToArray();
+                    CDirectory[] directories = CContext.Database.Queryable<CDirectory>().Where(d => peopleGuids.Contains(d.Guid) && (d.ServerType == EDirectoryServerType.GOOGLEAPPS || d.ServerType == EDirectoryServerType.OUTLOOK)).ToArray();
                     if (directories != null && directories.Length > 0)
                     {
                         return SearchInDirectories(search, directories);
@@ -44,7 +44,7 @@ namespace EvlaNex
                     // This runs after any intersection, so the "only users" filter keeps
                     // authorized directories of type GoogleApps or on an Outlook server within the
                     // already narrowed set.
-                    peopleGuids = CContext.Database.Queryable<CDirectory>().Where(d => peopleGuids.Contains(d.Guid) && (d.Type == EDirectoryType.GoogleApps || d.ServerType == EServerType.Outlook)).Select(d => d.Guid).ToArray();
+                    peopleGuids = CContext.Database.Queryable<CDirectory>().Where(d => peopleGuids.Contains(d.Guid) && (d.Type == EDirectoryType.GoogleApps || d.ServerType == EDirectoryServerType.OUTLOOK)).Select(d => d.Guid).ToArray();
                 }
                 CSearchResult searchResult = new CSearchResult();
                 searchResult.SearchValue = search;
@@ -68,7 +68,9 @@ namespace EvlaNex
                 searchResult.TimeDatabase = (int)(DateTime.Now - start).TotalMilliseconds - searchResult.TimeIndex;
                 if (contacts != null)
                 {
-                    foreach (string directoryGuid in contacts.Where(c => c.Guid.StartsWith(CContext.GuidTypes[EGuidType.Directory])).Select(c => c.Guid))
+                    // Contact guids carry no type prefix (plain guids): every merged contact that has a guid
+                    // (a merged contact keeps one only when it is a user) is recorded.
+                    foreach (string directoryGuid in contacts.Where(c => c.Guid != null).Select(c => c.Guid))
                     {
                         if (!this.contactOwners.ContainsKey(directoryGuid))
                         {
@@ -133,7 +135,7 @@ namespace EvlaNex
                 string[] directoriesGuids = null;
                 if (onlyUsers)
                 {
-                    directoriesGuids = CContext.Database.Queryable<CDirectory>().Where(d => d.DomainGuid == guidDomain && (d.ServerType == EServerType.Outlook || d.Type == EDirectoryType.GoogleApps)).Select(d => d.Guid).ToArray();
+                    directoriesGuids = CContext.Database.Queryable<CDirectory>().Where(d => d.DomainGuid == guidDomain && (d.ServerType == EDirectoryServerType.OUTLOOK || d.Type == EDirectoryType.GoogleApps)).Select(d => d.Guid).ToArray();
                 }
                 else
                 {
@@ -176,7 +178,7 @@ namespace EvlaNex
             {
                 int maxResult = CContext.Controllers.Parameters.GetValue<int>(CParameters._PeopleMaxResult, 50);
                 string[] directoriesGuids = null;
-                directoriesGuids = CContext.Database.Queryable<CDirectory>().Where(d => d.DomainGuid == guidDomain && (d.ServerType == EServerType.Outlook || d.Type == EDirectoryType.GoogleApps)).Select(d => d.Guid).ToArray();
+                directoriesGuids = CContext.Database.Queryable<CDirectory>().Where(d => d.DomainGuid == guidDomain && (d.ServerType == EDirectoryServerType.OUTLOOK || d.Type == EDirectoryType.GoogleApps)).Select(d => d.Guid).ToArray();
                 CSearchResult searchResult = new CSearchResult();
 
                 DateTime start = DateTime.Now;

@@ -33,8 +33,8 @@ namespace EvlaNex
                 template.Fields.Firstname = "givenName";
                 template.Fields.Lastname = "displayName";
                 template.Fields.Company = "company";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Phones.Add(new CContactInfo() { Key = "Extension", Label = "Extension", Value = "Extension", RedList = "PRIVATE", Type = EContactInfoType.EPhone });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "Telephone", Label = "Telephone", Value = "Telephone", RedList = "PRIVATE", Type = EContactInfoType.EWork });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "Interne", Label = "Internal", Value = "Internal", Type = EContactInfoType.EPhone });
@@ -124,8 +124,8 @@ namespace EvlaNex
                 // The host here is the placeholder that getFieldRawValue replaces with the
                 // directory host.
                 template.Fields.Picture = "http://1.2.3.4/scripts/ThomsonLocate.dll?getpicture";
-                template.Fields.Phones = new List<CContactInfo>();
-                template.Fields.Emails = new List<CContactInfo>();
+                template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Phones.Add(new CContactInfo() { Key = "Extension", Label = "Extension", Value = "Extension", RedList = "http://203.0.113.10/scripts/ThomsonLocate.dll?logcall&name=%23name&num=%23use+number", Type = EContactInfoType.EPhone });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "JobTelephone1", Label = "Extension", Value = "Professional telephone", RedList = "http://203.0.113.10/scripts/ThomsonLocate.dll?logcall&name=%23name&num=%23use+number", Type = EContactInfoType.EPhone });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "JobTelephone2", Label = "Extension", Value = "Professional telephone 2", RedList = "http://203.0.113.10/scripts/ThomsonLocate.dll?logcall&name=%23name&num=%23use+number", Type = EContactInfoType.EPhone });

@@ -12,6 +12,7 @@ namespace ExchangeFolders {
         private bool isDefault = false;
         private string path = null;
         private Service service = null;
+        private string username = null;
 
         public FolderId Id { get; set; }
 
@@ -48,6 +49,10 @@ namespace ExchangeFolders {
                  return path + "|" + OwnerGuid + "|" + Name;
             else
                 return Name;
+        }
+
+        public void SetUsername(string value) {
+            username = value;
         }
 
         public Service GetService() {

@@ -269,10 +269,10 @@ namespace ZimbraContacts
                 ret.Fields.Lastname = "LastName";
                 ret.Fields.Company = "CompanyName";
 
-                ret.Fields.Phones = new List<CContactInfo>();
-                ret.Fields.Emails = new List<CContactInfo>();
-                ret.Fields.Addresses = new List<CContactInfo>();
-                ret.Fields.Urls = new List<CContactInfo>();
+                ret.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                ret.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                ret.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                ret.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
                 ret.Fields.Phones.Add(new CContactInfo() { Key = "PhysicalOfficeItem01", Label = "Office", Value = "WorkPhone", Type = EContactInfoType.PHONE });
                 ret.Fields.Phones.Add(new CContactInfo() { Key = "Business2TelephoneNumber", Label = "2. Business", Value = "WorkPhone2", Type = EContactInfoType.PHONE });

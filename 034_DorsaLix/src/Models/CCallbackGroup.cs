@@ -23,6 +23,12 @@ namespace DorsaLix
         [DataMember]
         public string DomainGuid { get; set; }
 
+        /// <summary>
+        /// The group's name, by which TWS_Make2CallTransferInGroup finds it in its domain.
+        /// </summary>
+        [DataMember]
+        public string Name { get; set; }
+
         [DataMember]
         public List<CDevice> Devices { get; set; }
     }

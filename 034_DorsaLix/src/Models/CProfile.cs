@@ -36,6 +36,12 @@ namespace DorsaLix
         [DataMember]
         public string OutNumber { get; set; }
 
+        /// <summary>
+        /// The number the profile answers on (030 keeps it in step with the user's device number).
+        /// </summary>
+        [DataMember]
+        public string AnswerNumber { get; set; }
+
         [DataMember]
         public string OutSet { get; set; }
 

@@ -20,7 +20,7 @@ namespace DorsaLix
         public EDirectoryUpdateStatus Status { get; set; }
 
         [DataMember]
-        public bool Successful { get; set; }
+        public bool? Successful { get; set; }
 
         [DataMember]
         public bool AuthenticationError { get; set; }

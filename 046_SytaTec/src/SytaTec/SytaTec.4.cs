@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Telvirex.TWS.GenericClass;
 using Alchemy;
 using Alchemy.Classes;
-using CSipTLKMonitor;
 using System.ServiceModel.Web;
 using System.ServiceModel.Channels;
 using RaldaNo;

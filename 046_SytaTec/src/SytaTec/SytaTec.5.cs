@@ -216,7 +216,7 @@ namespace SytaTec
             }
             // user authorization check
             bool permit = false;
-            if (TWS_Context.CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(d447wFirc, this.contact.Guid) || TWS_Context.CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(C53tbyor3, this.contact.Guid))
+            if (TWS_Context.CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(RaldaNo.CTwsApplicationsGuids.OMK, this.contact.Guid) || TWS_Context.CContext.Controllers.Authorizations.IsUserAuthorizedToApplication(RaldaNo.CTwsApplicationsGuids.CAL, this.contact.Guid))
             {
                 permit = true;
             }

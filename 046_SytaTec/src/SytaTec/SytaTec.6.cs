@@ -9,17 +9,11 @@ using System.ServiceModel.Channels;
 using System.Text.RegularExpressions;
 using Telvirex.TWS.GenericClass;
 using Alchemy;
-using CSipTLKMonitor;
 using RaldaNo; 
 using TWS_Context;
-using TWS_Cti.Generic;
 using DorsaLix;
 using TWS_Logger;
-using TWS_Protocoles.JsonZIP;
 using TWS_Sockets;
-using TWS_Toolkit.Classes;
-using TWS_Toolkit.Struct; 
-using TWS_WebServices.Events.CallEvents;
 using System.Runtime.Caching;
 using static RaldaNo.EDefaultGroups;
 using System.ServiceModel.Web;
@@ -32,7 +26,6 @@ namespace SytaTec
 {
     #region ToolkitWebSvc
 
-    [ServiceBehavior(Namespace = "www.telvirex.example", InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SytaTec : IToolkitWebSvc
     {
 

@@ -14,10 +14,8 @@ using TWS_Factory;
 using TWS_Sockets;
 using TWS_Interfaces;
 using TWS_Logger;
-using TWS_GenericServicesClass;
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.Toolkit;
-using TWS_GenericClass;
 
 using Alchemy;
 using Alchemy.Classes;
@@ -417,7 +415,7 @@ namespace SytaTec
 		/// <returns></returns>
 		public bool TWS_IsMyDevice(string tokenGuid, string Device)
 		{
-			CResult<string> result = this.InitContext(tokenGuid, true, EWhereToExecute.None);
+			CResult result = this.InitContext(tokenGuid, true, EWhereToExecute.None);
 
 			if (!result.Ok)
 			{
@@ -497,7 +495,7 @@ namespace SytaTec
 		public CContact TWS_Resolve(string tokenGuid, string number)
 		{
 			//Initialialisation de la configuration en cours (apres le login)
-			CResult<string> result = this.InitContext(tokenGuid);
+			CResult result = this.InitContext(tokenGuid);
 			if (!result.Ok)
 			{
 				return null;
@@ -513,7 +511,7 @@ namespace SytaTec
 			var contact = new CGenericUser();
 
 			//Initialialisation de la configuration en cours (apres le login)
-			CResult<string> result = this.InitContext(tokenGuid);
+			CResult result = this.InitContext(tokenGuid);
 			if (!result.Ok)
 			{
 				return null;
@@ -536,7 +534,7 @@ namespace SytaTec
 				if (!string.IsNullOrEmpty(supervisedNumber))
 				{
 					//Initialialisation de la configuration en cours (apres le login)
-					CResult<string> result = this.InitContext(tokenGuid);
+					CResult result = this.InitContext(tokenGuid);
 
 					if (!result.Ok)
 						return null;
@@ -581,7 +579,7 @@ namespace SytaTec
 		public CContact Resolve(string tokenGuid, string number)
 		{
 			//Initialialisation de la configuration en cours (apres le login)
-			CResult<string> result = this.InitContext(tokenGuid);
+			CResult result = this.InitContext(tokenGuid);
 			if (!result.Ok)
 			{
 				return null;

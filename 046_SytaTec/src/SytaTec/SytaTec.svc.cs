@@ -32,7 +32,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);            
             if (!IsMyDevice(szDevice))            
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.AlternateCallActive(szDevice);
+            return (int)CurrentMonitor.AlternateCallActive(szDevice);
         }
 
         public int TWS_AlternateCallActiveByDefaultDevice(string tokenGuid)
@@ -43,7 +43,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.AlternateCallActive(defaultDevice);
+            return (int)CurrentMonitor.AlternateCallActive(defaultDevice);
         }
 
         public string TWS_GetBisNumber(string tokenGuid, string szDevice)
@@ -100,7 +100,7 @@ namespace SytaTec
             if (!string.IsNullOrEmpty(forwardNumber) && forwardNumber != defaultDevice)
                 return TWS_MakeCallbackByDefaultDevice(tokenGuid, forwardNumber, CurrentMonitor.GetBisNumber(szDevice));
             else// Wait a new call to szNumber
-                return CurrentMonitor.MakeCall(szDevice, szNumber);
+                return (int)CurrentMonitor.MakeCall(szDevice, szNumber);
         }
 
         public int TWS_BisByDefaultDevice(string tokenGuid)
@@ -113,7 +113,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
             string szNumber = string.Empty;
             szNumber = NormalizeNumber(szNumber);
-            return CurrentMonitor.MakeCall(defaultDevice, szNumber);
+            return (int)CurrentMonitor.MakeCall(defaultDevice, szNumber);
         }
 
         public int TWS_AnswerCall(string tokenGuid, string szCall, string szDevice)
@@ -147,8 +147,8 @@ namespace SytaTec
                             if (cco.m_Connections != null && cco.m_Connections.Length > 0)
                             {
                                 connectionFromCaller = cco.m_Connections
-                                    .Where(x => x.m_from.Length >= szCall.Length &&
-                                        x.m_from.Substring(0, szCall.Length) == szCall)
+                                    .Where(x => x.m_connectionId.Length >= szCall.Length &&
+                                        x.m_connectionId.Substring(0, szCall.Length) == szCall)
                                     .FirstOrDefault();
                             }
                             if (connectionFromCaller != null)
@@ -165,7 +165,7 @@ namespace SytaTec
                     }
                 }
             }            
-            return CurrentMonitor.AnswerCall(szCall, szDevice);
+            return (int)CurrentMonitor.AnswerCall(szCall, szDevice);
         }
 
         public int TWS_AnswerCallQueued(string tokenGuid, string szDevice)
@@ -184,7 +184,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.AnswerCallQueued(szDevice);
+            return (int)CurrentMonitor.AnswerCallQueued(szDevice);
         }
 
         public int TWS_AnswerCallQueuedByDefaultDevice(string tokenGuid)
@@ -195,7 +195,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.AnswerCallQueued(defaultDevice);
+            return (int)CurrentMonitor.AnswerCallQueued(defaultDevice);
         }
 
         public int TWS_AutoAnswerCallFrom(string tokenGuid, string szDevice, string szFrom)
@@ -213,7 +213,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice)) 
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.AutoAnswerCallFrom(szDevice, szFrom);
+            return (int)CurrentMonitor.AutoAnswerCallFrom(szDevice, szFrom);
         }
 
         public int TWS_AutoAnswerCallFromByDefaultDevice(string tokenGuid, string szFrom)
@@ -224,7 +224,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.AutoAnswerCallFrom(defaultDevice, szFrom);
+            return (int)CurrentMonitor.AutoAnswerCallFrom(defaultDevice, szFrom);
         }
 
         public int TWS_CallbackConnection(string tokenGuid, string szCall, string szDevice)
@@ -239,7 +239,7 @@ namespace SytaTec
             }
             if (!IsPhoneAuthorized(tokenGuid, szDevice, false)) return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice)) return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.CallbackConnection(szCall, szDevice);
+            return (int)CurrentMonitor.CallbackConnection(szCall, szDevice);
         }
 
         public int TWS_CallbackConnectionActive(string tokenGuid, string szDevice)
@@ -257,7 +257,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice)) 
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.CallbackConnectionActive(szDevice);
+            return (int)CurrentMonitor.CallbackConnectionActive(szDevice);
         }
 
         public int TWS_ClearConnection(string tokenGuid, string szCall, string szDevice)
@@ -275,7 +275,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.ClearConnection(szCall, szDevice);
+            return (int)CurrentMonitor.ClearConnection(szCall, szDevice);
         }
 
         public int TWS_ConferenceClearConnection(string tokenGuid, string szCall, string szDevice, string szOtherDevice)
@@ -293,7 +293,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.ConferenceClearConnection(szCall, szDevice, szOtherDevice);
+            return (int)CurrentMonitor.ConferenceClearConnection(szCall, szDevice, szOtherDevice);
         }
 
         public int TWS_ClearConnectionActive(string tokenGuid, string szDevice)
@@ -311,7 +311,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice)) 
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.ClearConnectionActive(szDevice);
+            return (int)CurrentMonitor.ClearConnectionActive(szDevice);
         }
 
         public int TWS_ClearActiveCallByDefaultDevice(string tokenGuid)
@@ -322,7 +322,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.ClearConnectionActive(defaultDevice);
+            return (int)CurrentMonitor.ClearConnectionActive(defaultDevice);
         }
 
         public int TWS_ClearConnectionActiveByDefaultDevice(string tokenGuid)
@@ -333,7 +333,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.ClearConnectionActive(defaultDevice);
+            return (int)CurrentMonitor.ClearConnectionActive(defaultDevice);
         }
 
         public int TWS_ConferenceCall(string tokenGuid, string szActiveCall, string szActiveDev, string szHeldCall, string szHeldDev)
@@ -351,7 +351,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szActiveDev))
                 return -1;
-            return CurrentMonitor.ConferenceCall(szActiveCall, szActiveDev, szHeldCall, szHeldDev);
+            return (int)CurrentMonitor.ConferenceCall(szActiveCall, szActiveDev, szHeldCall, szHeldDev);
         }
 
         public int TWS_ConferenceCallActive(string tokenGuid, string szDevice)
@@ -369,7 +369,7 @@ namespace SytaTec
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
-            return CurrentMonitor.ConferenceCallActive(szDevice);
+            return (int)CurrentMonitor.ConferenceCallActive(szDevice);
         }
 
         public int TWS_ConferenceCallActiveByDefaultDevice(string tokenGuid)
@@ -380,7 +380,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            return CurrentMonitor.ConferenceCallActive(defaultDevice);
+            return (int)CurrentMonitor.ConferenceCallActive(defaultDevice);
         }
 
         public int TWS_ConsultationCall(string tokenGuid, string szCall, string szDevice, string szTo)
@@ -399,7 +399,7 @@ namespace SytaTec
             if (!IsMyDevice(szDevice)) 
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             szTo = TWS_ResolveNumber(szDevice, szTo);
-            return CurrentMonitor.ConsultationCall(szCall, szDevice, szTo);
+            return (int)CurrentMonitor.ConsultationCall(szCall, szDevice, szTo);
         }
 
         public int TWS_ConsultationCallActive(string tokenGuid, string szDevice, string szTo)
@@ -416,7 +416,7 @@ namespace SytaTec
             if (!IsPhoneAuthorized(tokenGuid, szDevice, false)) return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             if (!IsMyDevice(szDevice)) return Convert.ToInt32(RaldaNo.EError.eINVALID_ACCESS);
             szTo = TWS_ResolveNumber(szDevice, szTo);
-            return CurrentMonitor.ConsultationCallActive(szDevice, szTo);
+            return (int)CurrentMonitor.ConsultationCallActive(szDevice, szTo);
         }
 
         public int TWS_ConsultationCallActiveByDefaultDevice(string tokenGuid, string szTo)
@@ -428,7 +428,7 @@ namespace SytaTec
             if (String.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
             szTo = TWS_ResolveNumber(defaultDevice, szTo);
-            return CurrentMonitor.ConsultationCallActive(defaultDevice, szTo);
+            return (int)CurrentMonitor.ConsultationCallActive(defaultDevice, szTo);
         }
 
         public int TWS_DivertCall(string tokenGuid, string szCall, string szDevice, string szTo)
@@ -460,7 +460,7 @@ namespace SytaTec
             }
             szDevice = NormalizeNumber(szDevice);
             szTo = TWS_ResolveNumber(szDevice, szTo);
-            return CurrentMonitor.DivertCall(szCall, szDevice, szTo);
+            return (int)CurrentMonitor.DivertCall(szCall, szDevice, szTo);
         }
 
         public int TWS_DivertCallFromQueue(string tokenGuid, string szCall, string szDevice, string szTo)
@@ -483,14 +483,14 @@ namespace SytaTec
             szTo = TWS_ResolveNumber(szDevice, szTo);
             IGenericMonitor monitorSave = CurrentMonitor;
             CurrentMonitor = null;
-            contactInitialized = false;
+            contextInitialized = false;
             // If devicce not managed by this toolkit, use TAP point to perform the call
             string szDomainGuid = contact != null ? contact.DomainGuid : domainGuid;
             if (InitDeviceContext(szDomainGuid, szTo).Ok && null != CurrentMonitor)
                 CurrentMonitor.AutoAnswerCallFrom(szTo, szDevice);
             CurrentMonitor = monitorSave;
             TWS_Logger.CLogger.Debug("DivertCallFromQueue callId : {0} szDevice : {1} szTo : {2}", szCall, szDevice, szTo);
-            return CurrentMonitor.DivertCallFromQueue(szCall, szDevice, szTo);
+            return (int)CurrentMonitor.DivertCallFromQueue(szCall, szDevice, szTo);
         }
         #endregion
     }

@@ -19,7 +19,7 @@ namespace SytaTec
         /// Validate Token for services
         /// </summary>
         /// <param name="tokenGuid"></param>
-        CResult InitContext( string tokenGuid, bool withMonitor, EWhereToExecute where = EWhereToExecute.None );
+        CResult InitContext( string tokenGuid, bool withMonitor = true, SytaTec.EWhereToExecute where = SytaTec.EWhereToExecute.None );
 
         /// <summary>
         /// Initialize UserContext For TelSup
@@ -40,7 +40,7 @@ namespace SytaTec
         /// <param name="domainGuid"></param>
         /// <param name="deviceNumber"></param> //  deviceNumberToRetrieveUserForTelSup
         /// <param name="where"></param> //  to specify where this method will be executed, on the caller club or only locally or only on the callee club
-        CResult InitDeviceContext( string domainGuid, string deviceNumber, EWhereToExecute where = EWhereToExecute.None, /*To avoid refetching user*/  CContact userFound = null );
+        CResult InitDeviceContext( string domainGuid, string deviceNumber, SytaTec.EWhereToExecute where = SytaTec.EWhereToExecute.None, /*To avoid refetching user*/  CContact userFound = null );
 
         IGenericMonitor getGenericMonitor( EProtocol protocol, string domainGuid ); //CTwsSofManager
 

@@ -58,7 +58,7 @@ namespace SytaTec
 
         private static string _applicationID, _filterAppID;
 
-        private static CEvent<RaldaNo.stcDial> EventService;
+        private static CEvent EventService;
 
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace SytaTec
 
         #region public methods
 
-        public DorsaLix.CResult InitContext(string tokenGuid, bool withMonitor, EWhereToExecute where = EWhereToExecute.None)
+        public DorsaLix.CResult InitContext(string tokenGuid, bool withMonitor = true, EWhereToExecute where = EWhereToExecute.None)
         {
             var result = new DorsaLix.CResult();
             

@@ -28,7 +28,7 @@ using Telvirex.TWS.Server.VTI;
 
 namespace Telvirex.TWS.Server.VTI
 {
-    public class CMonitor :
+    public partial class CMonitor :
         CGenericMonitor,
         IMonitor,
         IGenericMonitor
@@ -1175,7 +1175,7 @@ namespace Telvirex.TWS.Server.VTI
                             dev.m_cpNumber == providerId &&
                             dev.m_LastError == EServerError.ERROR_SITE_OUT_OF_SERVICE &&
                             dev.m_cpNumber != null &&
-                            (genericProvider[dev.m_cpNumber] as CGenericProvider).m_Status == EProviderStatus.STATUS_STARTED)
+                            (genericProvider[dev.m_cpNumber] as CGenericProvider).m_Status == EProviderStatus.ASSOCIATED)
                         {
                             if (dev.m_DeviceType == EServiceDeviceType.TYPE_SIP_PLUGIN)
                             {
@@ -1907,7 +1907,7 @@ namespace Telvirex.TWS.Server.VTI
 
             string[] authorized = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(userGuid, EGuidType.APPLICATION);
 
-            foreach( CApplication app in m_applicationsList)
+            foreach( DorsaLix.CApplication app in m_applicationsList)
             {
                 foreach (string guid in authorized)
                 {
@@ -1970,7 +1970,7 @@ namespace Telvirex.TWS.Server.VTI
                         {
                             bool startPhone=false;
 
-                            if (CContext.Controllers.PhoneQueue.Queryable.Where(q => (q.DomainGuid == m_domain.Guid)  &&
+                            if (CContext.Controllers.Admin.GetPhoneQueuesByDomain(m_domain.Guid).Where(q => (q.DomainGuid == m_domain.Guid)  &&
                                                                                     q.Device != null &&
                                                                                     q.Device.Number == contact.DefaultDevice.Number ).FirstOrDefault()!=null)
                             {

@@ -13,6 +13,7 @@ using TWS_Context;
 using DorsaLix;
 using TWS_Logger;
 using PopcV3;
+using Remote_Operations_Generic_ROS_PDUs = PopcV3.Remote_Operations_Generic_ROS_PDUs;
 
 namespace Telvirex.TWS.Server.VTI
 {
@@ -179,7 +180,8 @@ namespace Telvirex.TWS.Server.VTI
                 try
                 {
                     rosPdu = (objPdu as Remote_Operations_Generic_ROS_PDUs.ROS);
-                    if (this.m_Status != EProviderStatus.eStart && this.m_Status != EProviderStatus.eStartToStop)
+                    // The generic provider marks a connected link ASSOCIATED (its started state).
+                    if (this.m_Status != EProviderStatus.ASSOCIATED && this.m_Status != EProviderStatus.eStartToStop)
                     {
                         return 0L;
                     }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Telvirex.TWS.Constants;
 using Telvirex.TWS.GenericClass;
 using PopcV3.MODULEPOPC;
-using Telvirex.TWS.Context;
 using TWS_Logger;
 using RaldaNo;
 using System.Linq;

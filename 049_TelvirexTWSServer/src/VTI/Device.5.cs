@@ -1,4 +1,6 @@
 using PopcV3;
+using MODULEPOPC = PopcV3.MODULEPOPC;
+using Remote_Operations_Generic_ROS_PDUs = PopcV3.Remote_Operations_Generic_ROS_PDUs;
 using Telvirex.TWS.GenericClass;
 using RaldaNo;
 using TWS_Context;

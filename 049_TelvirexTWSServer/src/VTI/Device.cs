@@ -91,9 +91,8 @@ namespace Telvirex.TWS.Server.VTI
 
         public Device()
         {
-            // The static list is reassigned from the context on every construction, so all devices
-            // share the latest context list.
-            Device.DevicesList = TWS_Context.CContext.Devices;
+            // CContext holds no device list: Device.DevicesList is set by the CDeviceList that
+            // creates the device.
             m_voiceOrders = new VoiceOrdersArgument();
             m_preOfferingAutoAnswer = true;
             m_disconnectAutoclear = false;
@@ -422,9 +421,9 @@ namespace Telvirex.TWS.Server.VTI
 
                 TWS_Logger.ClTrace.WriteLine("DEBUT CDevice.SendServiceCxPhone m_Device=<{0}>, m_Password=<{1}>", m_Device, "****");
 
-                // Unless the caller forces it, nothing is sent while the provider is not UP.
-                // StartMonitor passes its own flag through.
-                if (m_provider.m_Status != RaldaNo.EProviderStatus.UP && !allwaysSend)
+                // Unless the caller forces it, nothing is sent while the provider is not connected
+                // (ASSOCIATED). StartMonitor passes its own flag through.
+                if (m_provider.m_Status != RaldaNo.EProviderStatus.ASSOCIATED && !allwaysSend)
                     return;
 
                 TWS_Logger.ClTrace.WriteLine("CDevice.SendServiceCxCTI {0}@{1}.", m_cpNumber, m_Device);

@@ -1,11 +1,6 @@
 using System.ServiceModel;
-using Telvirex.TWS.Constants;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.GenericServices.serveur;
-using Telvirex.TWS.Interfaces;
 using TWS_Logger;
-using asnDATA;
-using Telvirex.TWS.Constants.RequestCentre;
 using System.ServiceModel.Web;
 
 namespace Telvirex.TWS.Server.VTI

@@ -1,7 +1,4 @@
-using Telvirex.TWS.Constants;
-using Telvirex.TWS.Constants.RequestCentre;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.Interfaces;
 
 
 namespace Telvirex.TWS.Server.VTI

@@ -30,13 +30,14 @@ namespace Independentsoft.Webdav.Exchange
     }
 
     /// <summary>
-    /// The mailbox of the session's user: its root and calendar addresses.
+    /// The mailbox of the session's user: its root, calendar and contacts addresses.
     /// </summary>
     public class Mailbox
     {
         public Mailbox(string address) { Address = address; }
         public string Address { get; }
         public string Calendar { get { return Address == null ? null : Address.TrimEnd('/') + "/Calendar/"; } }
+        public string Contacts { get { return Address == null ? null : Address.TrimEnd('/') + "/Contacts/"; } }
     }
 
     public class Resource

@@ -1,5 +1,5 @@
-// Stand-in for the outside Lotus Domino Java API as converted for .NET (namespaces lotus.domino and
-// java.util), written from its callers (030 Lotus contacts and presence readers): the types and
+// Stand-in for the outside Lotus Domino Java API as converted for .NET (namespaces lotus.domino,
+// java.util and java.io), written from its callers (030 Lotus contacts and presence readers): the types and
 // members they use. No Domino server can be had here, so opening a session throws a NotesException,
 // which the callers catch and log.
 using System.Collections.Generic;
@@ -28,14 +28,26 @@ namespace java.util
     }
 }
 
+namespace java.io
+{
+    /// <summary>
+    /// End of the stream reached (the session's connection closed).
+    /// </summary>
+    public class EOFException : System.IO.IOException
+    {
+        public EOFException(string message) : base(message) { }
+    }
+}
+
 namespace lotus.domino
 {
     using java.util;
 
     public class NotesException : System.Exception
     {
-        public NotesException(int id, string text) : base(text) { this.id = id; }
+        public NotesException(int id, string text) : base(text) { this.id = id; this.text = text; }
         public readonly int id;
+        public readonly string text;
         public string getMessage() { return Message; }
     }
 
@@ -101,6 +113,7 @@ namespace lotus.domino
     public interface Document : Base
     {
         Vector getItemValue(string name);
+        bool hasItem(string name);
         string getUniversalID();
     }
 

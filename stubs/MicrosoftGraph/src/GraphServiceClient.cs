@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft Graph client library 4.x (Microsoft.Graph + Microsoft.Graph.Core),
-// which can't be had here: only the members that 039 (TelveLia.CGraphClient) and 032
+// which can't be had here: only the members that 039 (TelveLia.CGraphClient), 030 (presence: Calendar.cs) and 032
 // (ElveRa.CContactsReaderExchange2022) call. Requests go to the Graph REST API (v1.0) as the
 // library sends them: GET on the collection, the authentication provider sets the Authorization
 // header, pages follow "@odata.nextLink".
@@ -201,7 +201,7 @@ namespace Microsoft.Graph
         }
     }
 
-    public class UserRequestBuilder
+    public partial class UserRequestBuilder
     {
         private readonly string _requestUrl;
         private readonly GraphServiceClient _client;

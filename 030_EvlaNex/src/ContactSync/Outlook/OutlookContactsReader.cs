@@ -219,7 +219,7 @@ namespace ContactSync.Outlook
         {
             // The picture is written to a file under DataPath/Pictures named after the contact
             // guid, and a URL to it is returned instead of raw bytes.
-            if (mappedField == CContact.PICTURE_FIELD)
+            if (mappedField == "Picture")
             {
                 string result = null;
                 if (currentOutlookContact.PictureData != null && currentOutlookContact.PictureData.Length > 0)
@@ -227,7 +227,7 @@ namespace ContactSync.Outlook
                     string path = TWS_Context.CContext.DataPath + Path.DirectorySeparatorChar + "Pictures" + Path.DirectorySeparatorChar + contactDictionary.Guid + ".bmp";
                     // The tick count makes each URL unique, so a client that cached an older
                     // picture for the same guid fetches it again.
-                    result = CContactsReaderBase.URL_PICTURE_PREFIX + contactDictionary.Guid + "&dummy=" + DateTime.UtcNow.Ticks.ToString();
+                    result = URL_PICTURE_PREFIX + contactDictionary.Guid + "&dummy=" + DateTime.UtcNow.Ticks.ToString();
                     File.WriteAllBytes(path, currentOutlookContact.PictureData);
                 }
                 // Null when the contact has no picture data, so no file is written and no URL is
@@ -267,10 +267,10 @@ namespace ContactSync.Outlook
                 cDirectory.Fields.Lastname = "LastName";
                 cDirectory.Fields.Company = "CompanyName";
                 cDirectory.Fields.Picture = "PictureDate";
-                cDirectory.Fields.Phones = new List<CContactInfo>();
-                cDirectory.Fields.Emails = new List<CContactInfo>();
-                cDirectory.Fields.Addresses = new List<CContactInfo>();
-                cDirectory.Fields.Urls = new List<CContactInfo>();
+                cDirectory.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                cDirectory.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                cDirectory.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
+                cDirectory.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 cDirectory.Fields.Phones.Add(new CContactInfo
                 {
                     Key = "MobileTelephoneNumber",

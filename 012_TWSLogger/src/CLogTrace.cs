@@ -1,0 +1,6 @@
+namespace TWS_Logger
+{
+    public static class CLogTrace
+    {
+    }
+}

@@ -1,0 +1,18 @@
+namespace SytaTec
+{
+    /// <summary>
+    /// The string table the toolkit web service reads its fixed texts and number patterns from
+    /// stands nowhere in the repository. Only its called member is here, and it decodes nothing:
+    /// every text is empty.
+    /// </summary>
+    internal static class StringTable
+    {
+        internal static class Strings
+        {
+            internal static string ImiAnnPyqJ(int index)
+            {
+                return string.Empty;
+            }
+        }
+    }
+}
