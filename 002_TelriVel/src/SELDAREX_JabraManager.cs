@@ -317,14 +317,14 @@ namespace TelriVel
                                 CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent
                                                                      {
                                                                          headsetEvent = EHeadsetEvent.OFFHOOK
-                                                                     }, expectedReceiver: "HeadsetEvent");
+                                                                     }, "HeadsetEvent");
                             }
                             else
                             {
                                 CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent
                                                                      {
                                                                          headsetEvent = EHeadsetEvent.ONHOOK
-                                                                     }, expectedReceiver: "HeadsetEvent");
+                                                                     }, "HeadsetEvent");
                             }
                         }
                     }
@@ -340,7 +340,7 @@ namespace TelriVel
                             CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent
                                                                  {
                                                                      headsetEvent = EHeadsetEvent.MUTE
-                                                                 }, expectedReceiver: "HeadsetEvent");
+                                                                 }, "HeadsetEvent");
                             SelectedDevice.SetMicrophoneMuted(true);
                         }
                         else
@@ -348,7 +348,7 @@ namespace TelriVel
                             CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent
                                                                  {
                                                                      headsetEvent = EHeadsetEvent.UNMUTE
-                                                                 }, expectedReceiver: "HeadsetEvent");
+                                                                 }, "HeadsetEvent");
                             SelectedDevice.SetMicrophoneMuted(false);
                         }
                     }

@@ -79,7 +79,7 @@ namespace TelriVel
                     {
                         headsetEvent = EHeadsetEvent.ANSWER,
                         cnid = callEventArgs.call.Id.ToString()
-                    }, expectedReceiver: "HeadsetEvent");
+                    }, "HeadsetEvent");
                     eState = EState.oncall;
                     break;
                 case CallState.CallState_TerminateCall:
@@ -87,7 +87,7 @@ namespace TelriVel
                     {
                         headsetEvent = EHeadsetEvent.HANGUP,
                         cnid = callEventArgs.call.Id.ToString()
-                    }, expectedReceiver: "HeadsetEvent");
+                    }, "HeadsetEvent");
                     eState = EState.none;
                     break;
                 case CallState.CallState_Resumecall:
@@ -95,7 +95,7 @@ namespace TelriVel
                     {
                         headsetEvent = EHeadsetEvent.RESUME,
                         cnid = callEventArgs.call.Id.ToString()
-                    }, expectedReceiver: "HeadsetEvent");
+                    }, "HeadsetEvent");
                     eState = EState.none;
                     break;
                 case CallState.CallState_HoldCall:
@@ -103,7 +103,7 @@ namespace TelriVel
                     {
                         headsetEvent = EHeadsetEvent.HOLD,
                         cnid = callEventArgs.call.Id.ToString()
-                    }, expectedReceiver: "HeadsetEvent");
+                    }, "HeadsetEvent");
                     eState = EState.none;
                     break;
                 default:
@@ -139,13 +139,13 @@ namespace TelriVel
                         CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent
                         {
                             headsetEvent = EHeadsetEvent.MUTE
-                        }, expectedReceiver: "HeadsetEvent");
+                        }, "HeadsetEvent");
                         break;
                     case DeviceHeadsetStateChange.HeadsetStateChange_MuteOFF:
                         CMessengerManager.HEADSET_EVENT.Send(new CHeadsetEvent()
                         {
                             headsetEvent = EHeadsetEvent.UNMUTE
-                        }, expectedReceiver: "HeadsetEvent");
+                        }, "HeadsetEvent");
                         break;
                 }
             }

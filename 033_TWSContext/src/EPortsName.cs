@@ -33,6 +33,9 @@ namespace TWS_Context
 		// InternalEvent.
 		CALWeb = 9010,
 
+		// Chat hub (047): the SignalR host its clients (014, 041) reach at http://HOST:9006/signalr.
+		SignalR = 9006,
+
 		// SIP listener of the PJSIP connector (020).
 		PORT_SIP = 5060,
 		// WebRTC server, probed by the cleaning service (029).

@@ -46,6 +46,11 @@ namespace Telvirex.TWS.GenericClass
         [DataMember(EmitDefaultValue = false)]
         public bool DivertCall { get; set; }
         /// <summary>
+        /// Adding a call to the running conference is allowed (the client's copy of this class has it).
+        /// </summary>
+        [DataMember]
+        public bool AddToConference { get; set; }
+        /// <summary>
         /// Unlike the other flags, this one is written even when false.
         /// </summary>
         [DataMember]

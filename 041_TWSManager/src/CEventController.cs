@@ -70,6 +70,24 @@ namespace TWS_Manager
             CMessengerManager.INACTIVITY_TIME_UPDATED.Receive(this, onInactivityTimeUpdated);
         }
 
+        /// <summary>
+        /// Keeps the server and port to reach and the identification sent once connected (application,
+        /// version, environment and connection message; the token is set by Connect).
+        /// </summary>
+        public void Init(string servernameOrIp, int port = 9004, EApplication application = EApplication.TWS_CALLER, string connectionMessage = null, string appVersion = null, CAppEnvironment environment = null)
+        {
+            _servername = servernameOrIp;
+            _port = port;
+            _application = application;
+            _genericApplicationEvent = new CGenericApplicationEvent
+            {
+                App = application,
+                AppVersion = appVersion,
+                Environment = environment,
+                Message = connectionMessage
+            };
+        }
+
         public void Connect(string tokenGuid)
         {
             if (!_tokenGuid_Keeper.Contains(tokenGuid))

@@ -187,7 +187,7 @@ namespace TorroVia
             try
             {
                 CContact user = getCurrentUser();
-                CResult<CContact> r = CContext.Controllers.GroupCollab.Create(user.DomainGuid, name, new[] { user.Guid }, contactGuidsAdded, isLocked: false, motif: "");
+                CResult<CContact> r = CContext.Controllers.GroupCollab.Create(user.DomainGuid, name, new[] { user.Guid }, contactGuidsAdded);
 
                 CContact group = r.Result;
 
@@ -702,7 +702,7 @@ namespace TorroVia
                 ToFirstName = contact.Firstname,
                 ToLastName = contact.Lastname,
                 ToPicture = contact.Picture,
-                ChildDocuments = new List<CDocument> { subDocument },
+                ChildDocuments = new ObservableCollection<CDocument> { subDocument },
             };
             Task.Delay(2500).ContinueWith((d) =>
             {
@@ -792,7 +792,7 @@ namespace TorroVia
 
                 CDocument parent = CContext.Database.Queryable<CDocument>().FirstOrDefault(u => u.Guid == parentDocumentGuid);
                 if (document.ChildDocuments == null)
-                    document.ChildDocuments = new List<CDocument>();
+                    document.ChildDocuments = new ObservableCollection<CDocument>();
                 
                 document.ChildDocuments.Add(parent);
             }

@@ -11,21 +11,20 @@ using System.Web;
 using System.Web.Management;
 using System.Web.Security;
 using DorsaLix;
+using DorsaLix.Artifacts;
 using TWS_Context;
 using RaldaNo;
 using TWS_Logger;
 using Telvirex.TWS.GenericClass;
 using System.IO.Compression;
 using System.Net;
-using DorsaLix = DorsaLix;
-using RaldaNo = RaldaNo;
-using TWS_Logger = TWS_Logger;
-using TWS_Context = TWS_Context;
 using System.ServiceModel.Web;
 using System.Net.Http.Headers;
 using System.Web.UI;
 using TWS_Interfaces;
 using TWS_Factory;
+using TWS_WebSvc;
+using TWS_WebSvcExtension;
 using System.Linq.Expressions;
 using System.Linq;
 using System.Security.Policy;
@@ -515,6 +514,40 @@ namespace BelmeRa
             {
                 var guid = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
                 result = CContext.Controllers.User.SetDevicePassword(guid, deviceNumber, newPassword);
+            }
+            catch (Exception ex)
+            {
+                result.ErrorMessage = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The infos of the token's user's device deviceNumber: its number, type and the address
+        /// of the PBX link it is on; deviceNotFound when the user has no such device. The
+        /// contract keeps the parameters of TWS_SetUserDevicePassword: newPassword is not read
+        /// (TWS_SetUserDevicePassword changes it).
+        /// </summary>
+        public CResult<CDeviceInfos> TWS_GetUserDevicePassword(string guidToken, string deviceNumber, string newPassword)
+        {
+            CResult<CDeviceInfos> result = new CResult<CDeviceInfos>();
+            try
+            {
+                var guid = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
+                CContact user = CContext.Database.Queryable<CContact>().FirstOrDefault(c => c.Guid == guid);
+                CDevice device = user != null && user.Devices != null ? user.Devices.FirstOrDefault(d => d.Number == deviceNumber) : null;
+                if (device == null)
+                {
+                    result.ErrorMessage = EError.deviceNotFound.ToString();
+                    return result;
+                }
+                CPbxLink pbxLink = CContext.Database.Queryable<CPbxLink>().FirstOrDefault(p => p.Guid == device.PbxLinkGuid);
+                result.Result = new CDeviceInfos
+                {
+                    Device = device.Number,
+                    Type = device.Type.ToString(),
+                    Provider = pbxLink != null ? pbxLink.Ip : null
+                };
             }
             catch (Exception ex)
             {

@@ -235,6 +235,18 @@ namespace Backend.Tests
 		}
 
 		[Fact]
+		public void UserNameLookupIgnoresCaseAndStaysInTheDomain()
+		{
+			string domain = NewDomain();
+			string name = "u" + new Random().Next(100000, 999999);
+			var user = new CContact { Guid = NewGuid(), DomainGuid = domain, IsUser = true, Lastname = "User", UserInfos = new CUserInfos { Username = name } };
+			Assert.True(CContext.Database.Save(user).Ok);
+
+			Assert.Equal(new[] { user.Guid }, _contacts.GetByUserName(name.ToUpper(), domain).Select(c => c.Guid));
+			Assert.Empty(_contacts.GetByUserName(name, NewDomain()));
+		}
+
+		[Fact]
 		public void SaveKeepsOnlyTypedPhonesAndNumbersTheirKeysPerDirectory()
 		{
 			var directory = NewDirectory(NewDomain(), EDirectoryServerType.TWS);

@@ -82,6 +82,9 @@ namespace Backend.Tests
         [Fact]
         public void ARuleReferenceResolvedToItsContactOrFileStillPointsAtItAndIsStoredWithTheRule()
         {
+            // The database maps CContact's id when it opens; open it first, as the programs do.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+            Assert.NotNull(TWS_Context.CContext.Database);
             var rule = new CRule { Guid = "r1" };
             var contact = new CContact { PersonGuid = "0f8fad5b-d9cb-469f-a165-70867728950e" };
             rule.RuleContact = contact;

@@ -27,194 +27,194 @@ namespace BelraRia {
                 base(binding, remoteAddress) {
         }
 
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_SaveAdminRule(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_SaveAdminRule(
         string applicationShortName, string guidToken, DorsaLix.CRule rule, DorsaLix.CMiniData[] whosGuid) {
-            return base.Channel.SELDAREX_SaveAdminRule(applicationShortName, guidToken, rule, whosGuid);
+            return base.Channel.TWS_SaveAdminRule(applicationShortName, guidToken, rule, whosGuid);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_SaveAdminRuleAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_SaveAdminRuleAsync(
         string applicationShortName, string guidToken, DorsaLix.CRule rule, DorsaLix.CMiniData[] whosGuid) {
-            return base.Channel.SELDAREX_SaveAdminRuleAsync(applicationShortName, guidToken, rule, whosGuid);
+            return base.Channel.TWS_SaveAdminRuleAsync(applicationShortName, guidToken, rule, whosGuid);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_GetAdminRules(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_GetAdminRules(
         string applicationShortName, string guidToken, string guidDomain) {
-            return base.Channel.SELDAREX_GetAdminRules(applicationShortName, guidToken, guidDomain);
+            return base.Channel.TWS_GetAdminRules(applicationShortName, guidToken, guidDomain);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_GetAdminRulesAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_GetAdminRulesAsync(
         string applicationShortName, string guidToken, string guidDomain) {
-            return base.Channel.SELDAREX_GetAdminRulesAsync(applicationShortName, guidToken, guidDomain);
+            return base.Channel.TWS_GetAdminRulesAsync(applicationShortName, guidToken, guidDomain);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_SetAdminActivationState(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_SetAdminActivationState(
         string applicationShortName, string guidToken, string guidDomain, string guidRule, 
         RaldaNo.ERuleActivationState state) {
-            return base.Channel.SELDAREX_SetAdminActivationState(applicationShortName, guidToken, guidDomain, guidRule, state);
+            return base.Channel.TWS_SetAdminActivationState(applicationShortName, guidToken, guidDomain, guidRule, state);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_SetAdminActivationStateAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_SetAdminActivationStateAsync(
         string applicationShortName, string guidToken, string guidDomain, string guidRule, 
         RaldaNo.ERuleActivationState state) {
-            return base.Channel.SELDAREX_SetAdminActivationStateAsync(applicationShortName, guidToken, guidDomain, guidRule, state);
+            return base.Channel.TWS_SetAdminActivationStateAsync(applicationShortName, guidToken, guidDomain, guidRule, state);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_DeleteAdminRules(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_DeleteAdminRules(
         string applicationShortName, string guidToken, string guidDomain) {
-            return base.Channel.SELDAREX_DeleteAdminRules(applicationShortName, guidToken, guidDomain);
+            return base.Channel.TWS_DeleteAdminRules(applicationShortName, guidToken, guidDomain);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_DeleteAdminRulesAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_DeleteAdminRulesAsync(
         string applicationShortName, string guidToken, string guidDomain) {
-            return base.Channel.SELDAREX_DeleteAdminRulesAsync(applicationShortName, guidToken, guidDomain);
+            return base.Channel.TWS_DeleteAdminRulesAsync(applicationShortName, guidToken, guidDomain);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_DeleteAdminRule(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_DeleteAdminRule(
         string applicationShortName, string guidToken, string guidDomain, string guidRule) {
-            return base.Channel.SELDAREX_DeleteAdminRule(applicationShortName, guidToken, guidDomain, guidRule);
+            return base.Channel.TWS_DeleteAdminRule(applicationShortName, guidToken, guidDomain, guidRule);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_DeleteAdminRuleAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_DeleteAdminRuleAsync(
         string applicationShortName, string guidToken, string guidDomain, string guidRule) {
-            return base.Channel.SELDAREX_DeleteAdminRuleAsync(applicationShortName, guidToken, guidDomain, guidRule);
+            return base.Channel.TWS_DeleteAdminRuleAsync(applicationShortName, guidToken, guidDomain, guidRule);
         }
         
-        public DorsaLix.CResult<string> SELDAREX_GetTopUserRuleSharedName(string guidToken, string guidUserContact) {
-            return base.Channel.SELDAREX_GetTopUserRuleSharedName(guidToken, guidUserContact);
+        public DorsaLix.CResult<string> TWS_GetTopUserRuleSharedName(string guidToken, string guidUserContact) {
+            return base.Channel.TWS_GetTopUserRuleSharedName(guidToken, guidUserContact);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<string>> SELDAREX_GetTopUserRuleSharedNameAsync(string guidToken, string guidUserContact) {
-            return base.Channel.SELDAREX_GetTopUserRuleSharedNameAsync(guidToken, guidUserContact);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<string>> TWS_GetTopUserRuleSharedNameAsync(string guidToken, string guidUserContact) {
+            return base.Channel.TWS_GetTopUserRuleSharedNameAsync(guidToken, guidUserContact);
         }
         
-        public DorsaLix.CResult<string> SELDAREX_GetTopUserRuleState(string guidToken, string guidUserContact) {
-            return base.Channel.SELDAREX_GetTopUserRuleState(guidToken, guidUserContact);
+        public DorsaLix.CResult<string> TWS_GetTopUserRuleState(string guidToken, string guidUserContact) {
+            return base.Channel.TWS_GetTopUserRuleState(guidToken, guidUserContact);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<string>> SELDAREX_GetTopUserRuleStateAsync(string guidToken, string guidUserContact) {
-            return base.Channel.SELDAREX_GetTopUserRuleStateAsync(guidToken, guidUserContact);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<string>> TWS_GetTopUserRuleStateAsync(string guidToken, string guidUserContact) {
+            return base.Channel.TWS_GetTopUserRuleStateAsync(guidToken, guidUserContact);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_GetUserRules(string applicationShortName, string guidProfile, string guidToken) {
-            return base.Channel.SELDAREX_GetUserRules(applicationShortName, guidProfile, guidToken);
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_GetUserRules(string applicationShortName, string guidProfile, string guidToken) {
+            return base.Channel.TWS_GetUserRules(applicationShortName, guidProfile, guidToken);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_GetUserRulesAsync(string applicationShortName, string guidProfile, string guidToken) {
-            return base.Channel.SELDAREX_GetUserRulesAsync(applicationShortName, guidProfile, guidToken);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_GetUserRulesAsync(string applicationShortName, string guidProfile, string guidToken) {
+            return base.Channel.TWS_GetUserRulesAsync(applicationShortName, guidProfile, guidToken);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> SELDAREX_GetModelRules(string guidToken, string domainGuid) {
-            return base.Channel.SELDAREX_GetModelRules(guidToken, domainGuid);
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>> TWS_GetModelRules(string guidToken, string domainGuid) {
+            return base.Channel.TWS_GetModelRules(guidToken, domainGuid);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> SELDAREX_GetModelRulesAsync(string guidToken, string domainGuid) {
-            return base.Channel.SELDAREX_GetModelRulesAsync(guidToken, domainGuid);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CRule>>> TWS_GetModelRulesAsync(string guidToken, string domainGuid) {
+            return base.Channel.TWS_GetModelRulesAsync(guidToken, domainGuid);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SaveRule(string applicationShortName, string guidProfile, string guidToken, 
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_SaveRule(string applicationShortName, string guidProfile, string guidToken, 
                                                                         DorsaLix.CRule rule) {
-            return base.Channel.SELDAREX_SaveRule(applicationShortName, guidProfile, guidToken, rule);
+            return base.Channel.TWS_SaveRule(applicationShortName, guidProfile, guidToken, rule);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_SaveRuleAsync(string applicationShortName, 
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_SaveRuleAsync(string applicationShortName, 
                                                                                                            string guidProfile, 
                                                                                                            string guidToken, 
                                                                                                            DorsaLix.CRule rule) {
-            return base.Channel.SELDAREX_SaveRuleAsync(applicationShortName, guidProfile, guidToken, rule);
+            return base.Channel.TWS_SaveRuleAsync(applicationShortName, guidProfile, guidToken, rule);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SetActivationState(string applicationShortName, string guidProfile, string guidToken, 
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_SetActivationState(string applicationShortName, string guidProfile, string guidToken, 
                                                                                   string guidRule, 
                                                                                   RaldaNo.ERuleActivationState state) {
-            return base.Channel.SELDAREX_SetActivationState(applicationShortName, guidProfile, guidToken, guidRule, state);
+            return base.Channel.TWS_SetActivationState(applicationShortName, guidProfile, guidToken, guidRule, state);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_SetActivationStateAsync(string applicationShortName, 
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_SetActivationStateAsync(string applicationShortName, 
                                                                                                                      string guidProfile, 
                                                                                                                      string guidToken, 
                                                                                                                      string guidRule, 
                                                                                                                      RaldaNo.ERuleActivationState state) {
-            return base.Channel.SELDAREX_SetActivationStateAsync(applicationShortName, guidProfile, guidToken, guidRule, state);
+            return base.Channel.TWS_SetActivationStateAsync(applicationShortName, guidProfile, guidToken, guidRule, state);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_DeleteRules(string applicationShortName, string guidProfile, string guidToken) {
-            return base.Channel.SELDAREX_DeleteRules(applicationShortName, guidProfile, guidToken);
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_DeleteRules(string applicationShortName, string guidProfile, string guidToken) {
+            return base.Channel.TWS_DeleteRules(applicationShortName, guidProfile, guidToken);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_DeleteRulesAsync(string applicationShortName, string guidProfile, string guidToken) {
-            return base.Channel.SELDAREX_DeleteRulesAsync(applicationShortName, guidProfile, guidToken);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_DeleteRulesAsync(string applicationShortName, string guidProfile, string guidToken) {
+            return base.Channel.TWS_DeleteRulesAsync(applicationShortName, guidProfile, guidToken);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_DeleteRule(string applicationShortName, 
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_DeleteRule(string applicationShortName, 
                                                                           string guidProfile, 
                                                                           string guidToken, 
                                                                           string guidRule) {
-            return base.Channel.SELDAREX_DeleteRule(applicationShortName, guidProfile, guidToken, guidRule);
+            return base.Channel.TWS_DeleteRule(applicationShortName, guidProfile, guidToken, guidRule);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_DeleteRuleAsync(string applicationShortName, 
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_DeleteRuleAsync(string applicationShortName, 
                                                                                                              string guidProfile, 
                                                                                                              string guidToken, 
                                                                                                              string guidRule) {
-            return base.Channel.SELDAREX_DeleteRuleAsync(applicationShortName, guidProfile, guidToken, guidRule);
+            return base.Channel.TWS_DeleteRuleAsync(applicationShortName, guidProfile, guidToken, guidRule);
         }
         
-        public DorsaLix.CResult SELDAREX_VerifyUserPBXForwards(string guidToken) {
-            return base.Channel.SELDAREX_VerifyUserPBXForwards(guidToken);
+        public DorsaLix.CResult TWS_VerifyUserPBXForwards(string guidToken) {
+            return base.Channel.TWS_VerifyUserPBXForwards(guidToken);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult> SELDAREX_VerifyUserPBXForwardsAsync(string guidToken) {
-            return base.Channel.SELDAREX_VerifyUserPBXForwardsAsync(guidToken);
+        public System.Threading.Tasks.Task<DorsaLix.CResult> TWS_VerifyUserPBXForwardsAsync(string guidToken) {
+            return base.Channel.TWS_VerifyUserPBXForwardsAsync(guidToken);
         }
         
-        public DorsaLix.CResult<ObservableCollection<DorsaLix.CProfile>> SELDAREX_GetProfiles(
+        public DorsaLix.CResult<ObservableCollection<DorsaLix.CProfile>> TWS_GetProfiles(
         string guidToken) {
-            return base.Channel.SELDAREX_GetProfiles(guidToken);
+            return base.Channel.TWS_GetProfiles(guidToken);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CProfile>>> SELDAREX_GetProfilesAsync(
+        public System.Threading.Tasks.Task<DorsaLix.CResult<ObservableCollection<DorsaLix.CProfile>>> TWS_GetProfilesAsync(
         string guidToken) {
-            return base.Channel.SELDAREX_GetProfilesAsync(guidToken);
+            return base.Channel.TWS_GetProfilesAsync(guidToken);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SetActiveProfile(string guidToken, string guidProfile) {
-            return base.Channel.SELDAREX_SetActiveProfile(guidToken, guidProfile);
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_SetActiveProfile(string guidToken, string guidProfile) {
+            return base.Channel.TWS_SetActiveProfile(guidToken, guidProfile);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_SetActiveProfileAsync(string guidToken, string guidProfile) {
-            return base.Channel.SELDAREX_SetActiveProfileAsync(guidToken, guidProfile);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_SetActiveProfileAsync(string guidToken, string guidProfile) {
+            return base.Channel.TWS_SetActiveProfileAsync(guidToken, guidProfile);
         }
         
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SetOutNumberInProfile(string guidToken, string guidProfile, string outNumber) {
-            return base.Channel.SELDAREX_SetOutNumberInProfile(guidToken, guidProfile, outNumber);
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_SetOutNumberInProfile(string guidToken, string guidProfile, string outNumber) {
+            return base.Channel.TWS_SetOutNumberInProfile(guidToken, guidProfile, outNumber);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_SetOutNumberInProfileAsync(string guidToken, string guidProfile, string outNumber) {
-            return base.Channel.SELDAREX_SetOutNumberInProfileAsync(guidToken, guidProfile, outNumber);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_SetOutNumberInProfileAsync(string guidToken, string guidProfile, string outNumber) {
+            return base.Channel.TWS_SetOutNumberInProfileAsync(guidToken, guidProfile, outNumber);
         }
 
-        public DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SaveProfile(string guidToken, DorsaLix.CProfile profile) {
-            return base.Channel.SELDAREX_SaveProfile(guidToken, profile);
+        public DorsaLix.CResult<DorsaLix.CProfile> TWS_SaveProfile(string guidToken, DorsaLix.CProfile profile) {
+            return base.Channel.TWS_SaveProfile(guidToken, profile);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> SELDAREX_SaveProfileAsync(string guidToken, DorsaLix.CProfile profile) {
-            return base.Channel.SELDAREX_SaveProfileAsync(guidToken, profile);
+        public System.Threading.Tasks.Task<DorsaLix.CResult<DorsaLix.CProfile>> TWS_SaveProfileAsync(string guidToken, DorsaLix.CProfile profile) {
+            return base.Channel.TWS_SaveProfileAsync(guidToken, profile);
         }
         
-        public DorsaLix.CResult SELDAREX_DeleteProfile(string guidToken, string guidProfile) {
-            return base.Channel.SELDAREX_DeleteProfile(guidToken, guidProfile);
+        public DorsaLix.CResult TWS_DeleteProfile(string guidToken, string guidProfile) {
+            return base.Channel.TWS_DeleteProfile(guidToken, guidProfile);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CResult> SELDAREX_DeleteProfileAsync(string guidToken, string guidProfile) {
-            return base.Channel.SELDAREX_DeleteProfileAsync(guidToken, guidProfile);
+        public System.Threading.Tasks.Task<DorsaLix.CResult> TWS_DeleteProfileAsync(string guidToken, string guidProfile) {
+            return base.Channel.TWS_DeleteProfileAsync(guidToken, guidProfile);
         }
 
-        public DorsaLix.CMiniData[] SELDAREX_SearchForRulesFilter(string guidToken, RaldaNo.EGuidType guidType, string search) {
-            return base.Channel.SELDAREX_SearchForRulesFilter(guidToken, guidType, search);
+        public DorsaLix.CMiniData[] TWS_SearchForRulesFilter(string guidToken, RaldaNo.EGuidType guidType, string search) {
+            return base.Channel.TWS_SearchForRulesFilter(guidToken, guidType, search);
         }
         
-        public System.Threading.Tasks.Task<DorsaLix.CMiniData[]> SELDAREX_SearchForRulesFilterAsync(string guidToken, RaldaNo.EGuidType guidType, string search) {
-            return base.Channel.SELDAREX_SearchForRulesFilterAsync(guidToken, guidType, search);
+        public System.Threading.Tasks.Task<DorsaLix.CMiniData[]> TWS_SearchForRulesFilterAsync(string guidToken, RaldaNo.EGuidType guidType, string search) {
+            return base.Channel.TWS_SearchForRulesFilterAsync(guidToken, guidType, search);
         }
     }
 }

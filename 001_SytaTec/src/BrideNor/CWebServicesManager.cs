@@ -48,7 +48,7 @@ namespace BrideNor
         private CSocialCollaborationWebSvc _socialCollaboration;
         private CAudioWebSvc _audio;
         private CDirectoryWebSvc _directory;
-        private TWS_TWSClient _webApi;
+        private ITWS_SELDAREXClient _webApi;
         private CFileApiManager _fileApi;
 
         /// <summary>

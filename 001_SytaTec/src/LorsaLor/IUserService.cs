@@ -6,151 +6,151 @@ namespace LorsaLor {
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="LorsaLor.IUserService")]
     public interface IUserService {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_Test", ReplyAction="http://tempuri.org/IUserService/SELDAREX_TestResponse")]
-        string SELDAREX_Test(string username);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_Test", ReplyAction="http://tempuri.org/IUserService/TWS_TestResponse")]
+        string TWS_Test(string username);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_Test", ReplyAction="http://tempuri.org/IUserService/SELDAREX_TestResponse")]
-        System.IAsyncResult BeginSELDAREX_Test(string username, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_Test", ReplyAction="http://tempuri.org/IUserService/TWS_TestResponse")]
+        System.IAsyncResult BeginTWS_Test(string username, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_Test(System.IAsyncResult result);
+        string EndTWS_Test(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetAutoConnectInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetAutoConnectInfosResponse")]
-        DorsaLix.CAutoConnectInfos SELDAREX_GetAutoConnectInfos(string username);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetAutoConnectInfos", ReplyAction="http://tempuri.org/IUserService/TWS_GetAutoConnectInfosResponse")]
+        DorsaLix.CAutoConnectInfos TWS_GetAutoConnectInfos(string username);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetAutoConnectInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetAutoConnectInfosResponse")]
-        System.IAsyncResult BeginSELDAREX_GetAutoConnectInfos(string username, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetAutoConnectInfos", ReplyAction="http://tempuri.org/IUserService/TWS_GetAutoConnectInfosResponse")]
+        System.IAsyncResult BeginTWS_GetAutoConnectInfos(string username, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CAutoConnectInfos EndSELDAREX_GetAutoConnectInfos(System.IAsyncResult result);
+        DorsaLix.CAutoConnectInfos EndTWS_GetAutoConnectInfos(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyToken", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyTokenResponse")]
-        DorsaLix.CToken SELDAREX_GetMyToken(string username, string password);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyToken", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyTokenResponse")]
+        DorsaLix.CToken TWS_GetMyToken(string username, string password);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyToken", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyTokenResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyToken(string username, string password, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyToken", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyTokenResponse")]
+        System.IAsyncResult BeginTWS_GetMyToken(string username, string password, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CToken EndSELDAREX_GetMyToken(System.IAsyncResult result);
+        DorsaLix.CToken EndTWS_GetMyToken(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyToken2", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyToken2Response")]
-        DorsaLix.CResult<DorsaLix.CToken> SELDAREX_GetMyToken2(string apiKey, string username, string password);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyToken2", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyToken2Response")]
+        DorsaLix.CResult<DorsaLix.CToken> TWS_GetMyToken2(string apiKey, string username, string password);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyToken2", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyToken2Response")]
-        System.IAsyncResult BeginSELDAREX_GetMyToken2(string apiKey, string username, string password, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyToken2", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyToken2Response")]
+        System.IAsyncResult BeginTWS_GetMyToken2(string apiKey, string username, string password, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CToken> EndSELDAREX_GetMyToken2(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CToken> EndTWS_GetMyToken2(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyTokenAdmin", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyTokenAdminResponse")]
-        DorsaLix.CResult<DorsaLix.CToken> SELDAREX_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyTokenAdmin", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyTokenAdminResponse")]
+        DorsaLix.CResult<DorsaLix.CToken> TWS_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyTokenAdmin", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyTokenAdminResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyTokenAdmin", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyTokenAdminResponse")]
+        System.IAsyncResult BeginTWS_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CToken> EndSELDAREX_GetMyTokenAdmin(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CToken> EndTWS_GetMyTokenAdmin(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyProfileResponse")]
-        DorsaLix.CUserProfile SELDAREX_GetMyProfile(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyProfile", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyProfileResponse")]
+        DorsaLix.CUserProfile TWS_GetMyProfile(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyProfileResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyProfile(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyProfile", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyProfileResponse")]
+        System.IAsyncResult BeginTWS_GetMyProfile(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CUserProfile EndSELDAREX_GetMyProfile(System.IAsyncResult result);
+        DorsaLix.CUserProfile EndTWS_GetMyProfile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyProfileByVersion", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyProfileByVersionResponse")]
-        DorsaLix.CUserProfile SELDAREX_GetMyProfileByVersion(string guidToken, string appVersion);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyProfileByVersion", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyProfileByVersionResponse")]
+        DorsaLix.CUserProfile TWS_GetMyProfileByVersion(string guidToken, string appVersion);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyProfileByVersion", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyProfileByVersionResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyProfileByVersion(string guidToken, string appVersion, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyProfileByVersion", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyProfileByVersionResponse")]
+        System.IAsyncResult BeginTWS_GetMyProfileByVersion(string guidToken, string appVersion, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CUserProfile EndSELDAREX_GetMyProfileByVersion(System.IAsyncResult result);
+        DorsaLix.CUserProfile EndTWS_GetMyProfileByVersion(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyPorfileLite", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyPorfileLiteResponse")]
-        DorsaLix.CUserProfile SELDAREX_GetMyPorfileLite(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyPorfileLite", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyPorfileLiteResponse")]
+        DorsaLix.CUserProfile TWS_GetMyPorfileLite(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyPorfileLite", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyPorfileLiteResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyPorfileLite(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyPorfileLite", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyPorfileLiteResponse")]
+        System.IAsyncResult BeginTWS_GetMyPorfileLite(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CUserProfile EndSELDAREX_GetMyPorfileLite(System.IAsyncResult result);
+        DorsaLix.CUserProfile EndTWS_GetMyPorfileLite(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyUser", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyUserResponse")]
-        DorsaLix.CContact SELDAREX_GetMyUser(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyUser", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyUserResponse")]
+        DorsaLix.CContact TWS_GetMyUser(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyUser", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyUserResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyUser(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyUser", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyUserResponse")]
+        System.IAsyncResult BeginTWS_GetMyUser(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact EndSELDAREX_GetMyUser(System.IAsyncResult result);
+        DorsaLix.CContact EndTWS_GetMyUser(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_KeepAlive", ReplyAction="http://tempuri.org/IUserService/SELDAREX_KeepAliveResponse")]
-        string SELDAREX_KeepAlive();
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_KeepAlive", ReplyAction="http://tempuri.org/IUserService/TWS_KeepAliveResponse")]
+        string TWS_KeepAlive();
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_KeepAlive", ReplyAction="http://tempuri.org/IUserService/SELDAREX_KeepAliveResponse")]
-        System.IAsyncResult BeginSELDAREX_KeepAlive(System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_KeepAlive", ReplyAction="http://tempuri.org/IUserService/TWS_KeepAliveResponse")]
+        System.IAsyncResult BeginTWS_KeepAlive(System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_KeepAlive(System.IAsyncResult result);
+        string EndTWS_KeepAlive(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyApplicationPages", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyApplicationPagesResponse")]
-        string SELDAREX_GetMyApplicationPages(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyApplicationPages", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyApplicationPagesResponse")]
+        string TWS_GetMyApplicationPages(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyApplicationPages", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyApplicationPagesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyApplicationPages(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyApplicationPages", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyApplicationPagesResponse")]
+        System.IAsyncResult BeginTWS_GetMyApplicationPages(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_GetMyApplicationPages(System.IAsyncResult result);
+        string EndTWS_GetMyApplicationPages(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetParametersForUser", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetParametersForUserResponse")]
-        int SELDAREX_SetParametersForUser(string guidToken, DorsaLix.CMiniParameter[] miniParameters);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetParametersForUser", ReplyAction="http://tempuri.org/IUserService/TWS_SetParametersForUserResponse")]
+        int TWS_SetParametersForUser(string guidToken, DorsaLix.CMiniParameter[] miniParameters);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetParametersForUser", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetParametersForUserResponse")]
-        System.IAsyncResult BeginSELDAREX_SetParametersForUser(string guidToken, DorsaLix.CMiniParameter[] miniParameters, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetParametersForUser", ReplyAction="http://tempuri.org/IUserService/TWS_SetParametersForUserResponse")]
+        System.IAsyncResult BeginTWS_SetParametersForUser(string guidToken, DorsaLix.CMiniParameter[] miniParameters, System.AsyncCallback callback, object asyncState);
         
-        int EndSELDAREX_SetParametersForUser(System.IAsyncResult result);
+        int EndTWS_SetParametersForUser(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyContactsListsResponse")]
-        DorsaLix.CContactsList[] SELDAREX_GetMyContactsLists(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyContactsListsResponse")]
+        DorsaLix.CContactsList[] TWS_GetMyContactsLists(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyContactsLists(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyContactsListsResponse")]
+        System.IAsyncResult BeginTWS_GetMyContactsLists(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContactsList[] EndSELDAREX_GetMyContactsLists(System.IAsyncResult result);
+        DorsaLix.CContactsList[] EndTWS_GetMyContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyPeopleResponse")]
-        DorsaLix.CContact[] SELDAREX_GetMyPeople(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyPeople", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyPeopleResponse")]
+        DorsaLix.CContact[] TWS_GetMyPeople(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyPeopleResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyPeople(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyPeople", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyPeopleResponse")]
+        System.IAsyncResult BeginTWS_GetMyPeople(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetMyPeople(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetMyPeople(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyDirectories", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyDirectoriesResponse")]
-        DorsaLix.CDirectory[] SELDAREX_GetMyDirectories(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyDirectories", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyDirectoriesResponse")]
+        DorsaLix.CDirectory[] TWS_GetMyDirectories(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyDirectories", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyDirectoriesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyDirectories(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyDirectories", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyDirectoriesResponse")]
+        System.IAsyncResult BeginTWS_GetMyDirectories(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CDirectory[] EndSELDAREX_GetMyDirectories(System.IAsyncResult result);
+        DorsaLix.CDirectory[] EndTWS_GetMyDirectories(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyCollaborations", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyCollaborationsResponse")]
-        DorsaLix.CCollaborationServer[] SELDAREX_GetMyCollaborations(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyCollaborations", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyCollaborationsResponse")]
+        DorsaLix.CCollaborationServer[] TWS_GetMyCollaborations(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyCollaborations", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyCollaborationsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyCollaborations(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyCollaborations", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyCollaborationsResponse")]
+        System.IAsyncResult BeginTWS_GetMyCollaborations(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CCollaborationServer[] EndSELDAREX_GetMyCollaborations(System.IAsyncResult result);
+        DorsaLix.CCollaborationServer[] EndTWS_GetMyCollaborations(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyAlerter", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyAlerterResponse")]
-        string SELDAREX_GetMyAlerter(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyAlerter", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyAlerterResponse")]
+        string TWS_GetMyAlerter(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyAlerter", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyAlerterResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyAlerter(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyAlerter", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyAlerterResponse")]
+        System.IAsyncResult BeginTWS_GetMyAlerter(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_GetMyAlerter(System.IAsyncResult result);
+        string EndTWS_GetMyAlerter(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetProfiles", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetProfilesResponse")]
-        DorsaLix.CProfile[] SELDAREX_GetProfiles(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetProfiles", ReplyAction="http://tempuri.org/IUserService/TWS_GetProfilesResponse")]
+        DorsaLix.CProfile[] TWS_GetProfiles(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetProfiles", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetProfilesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetProfiles(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetProfiles", ReplyAction="http://tempuri.org/IUserService/TWS_GetProfilesResponse")]
+        System.IAsyncResult BeginTWS_GetProfiles(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CProfile[] EndSELDAREX_GetProfiles(System.IAsyncResult result);
+        DorsaLix.CProfile[] EndTWS_GetProfiles(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetActiveProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetActiveProfileResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetActiveProfile", ReplyAction="http://tempuri.org/IUserService/TWS_SetActiveProfileResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -160,22 +160,22 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetActiveProfile(string guidToken, string guidProfile);
+        DorsaLix.CResult TWS_SetActiveProfile(string guidToken, string guidProfile);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetActiveProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetActiveProfileResponse")]
-        System.IAsyncResult BeginSELDAREX_SetActiveProfile(string guidToken, string guidProfile, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetActiveProfile", ReplyAction="http://tempuri.org/IUserService/TWS_SetActiveProfileResponse")]
+        System.IAsyncResult BeginTWS_SetActiveProfile(string guidToken, string guidProfile, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetActiveProfile(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetActiveProfile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveProfileResponse")]
-        DorsaLix.CResult<DorsaLix.CProfile> SELDAREX_SaveProfile(string guidToken, DorsaLix.CProfile profile);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveProfile", ReplyAction="http://tempuri.org/IUserService/TWS_SaveProfileResponse")]
+        DorsaLix.CResult<DorsaLix.CProfile> TWS_SaveProfile(string guidToken, DorsaLix.CProfile profile);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveProfileResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveProfile(string guidToken, DorsaLix.CProfile profile, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveProfile", ReplyAction="http://tempuri.org/IUserService/TWS_SaveProfileResponse")]
+        System.IAsyncResult BeginTWS_SaveProfile(string guidToken, DorsaLix.CProfile profile, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CProfile> EndSELDAREX_SaveProfile(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CProfile> EndTWS_SaveProfile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_DeleteProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteProfileResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_DeleteProfile", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteProfileResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -185,22 +185,22 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_DeleteProfile(string guidToken, string guidProfile);
+        DorsaLix.CResult TWS_DeleteProfile(string guidToken, string guidProfile);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_DeleteProfile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteProfileResponse")]
-        System.IAsyncResult BeginSELDAREX_DeleteProfile(string guidToken, string guidProfile, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_DeleteProfile", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteProfileResponse")]
+        System.IAsyncResult BeginTWS_DeleteProfile(string guidToken, string guidProfile, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_DeleteProfile(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_DeleteProfile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveContact", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactResponse")]
-        DorsaLix.CResult<DorsaLix.CContact> SELDAREX_SaveContact(string guidToken, DorsaLix.CContact contact);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveContact", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactResponse")]
+        DorsaLix.CResult<DorsaLix.CContact> TWS_SaveContact(string guidToken, DorsaLix.CContact contact);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveContact", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveContact(string guidToken, DorsaLix.CContact contact, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveContact", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactResponse")]
+        System.IAsyncResult BeginTWS_SaveContact(string guidToken, DorsaLix.CContact contact, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CContact> EndSELDAREX_SaveContact(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CContact> EndTWS_SaveContact(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_DeleteContact", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteContactResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_DeleteContact", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteContactResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -210,30 +210,30 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_DeleteContact(string guidToken, string guidContact);
+        DorsaLix.CResult TWS_DeleteContact(string guidToken, string guidContact);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_DeleteContact", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteContactResponse")]
-        System.IAsyncResult BeginSELDAREX_DeleteContact(string guidToken, string guidContact, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_DeleteContact", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteContactResponse")]
+        System.IAsyncResult BeginTWS_DeleteContact(string guidToken, string guidContact, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_DeleteContact(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_DeleteContact(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetContactsByDirectory", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetContactsByDirectoryResponse")]
-        DorsaLix.CContact[] SELDAREX_GetContactsByDirectory(string guidToken, string guidDirectory);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetContactsByDirectory", ReplyAction="http://tempuri.org/IUserService/TWS_GetContactsByDirectoryResponse")]
+        DorsaLix.CContact[] TWS_GetContactsByDirectory(string guidToken, string guidDirectory);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetContactsByDirectory", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetContactsByDirectoryResponse")]
-        System.IAsyncResult BeginSELDAREX_GetContactsByDirectory(string guidToken, string guidDirectory, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetContactsByDirectory", ReplyAction="http://tempuri.org/IUserService/TWS_GetContactsByDirectoryResponse")]
+        System.IAsyncResult BeginTWS_GetContactsByDirectory(string guidToken, string guidDirectory, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetContactsByDirectory(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetContactsByDirectory(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPeopleByDirectory", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleByDirectoryResponse")]
-        DorsaLix.CContact[] SELDAREX_GetPeopleByDirectory(string guidToken, string guidDirectory);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPeopleByDirectory", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleByDirectoryResponse")]
+        DorsaLix.CContact[] TWS_GetPeopleByDirectory(string guidToken, string guidDirectory);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPeopleByDirectory", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleByDirectoryResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPeopleByDirectory(string guidToken, string guidDirectory, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPeopleByDirectory", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleByDirectoryResponse")]
+        System.IAsyncResult BeginTWS_GetPeopleByDirectory(string guidToken, string guidDirectory, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetPeopleByDirectory(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetPeopleByDirectory(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserCulture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserCultureResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserCulture", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserCultureResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -243,14 +243,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetUserCulture(string guidToken, string newCulture);
+        DorsaLix.CResult TWS_SetUserCulture(string guidToken, string newCulture);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserCulture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserCultureResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserCulture(string guidToken, string newCulture, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserCulture", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserCultureResponse")]
+        System.IAsyncResult BeginTWS_SetUserCulture(string guidToken, string newCulture, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetUserCulture(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetUserCulture(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserDevicePasswordResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserDevicePasswordResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -260,30 +260,30 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetUserDevicePassword(string guidToken, string deviceNumber, string newPassword);
+        DorsaLix.CResult TWS_SetUserDevicePassword(string guidToken, string deviceNumber, string newPassword);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserDevicePasswordResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserDevicePassword(string guidToken, string deviceNumber, string newPassword, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserDevicePasswordResponse")]
+        System.IAsyncResult BeginTWS_SetUserDevicePassword(string guidToken, string deviceNumber, string newPassword, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetUserDevicePassword(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetUserDevicePassword(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserDevicePasswordResponse")]
-        DorsaLix.CResult<DorsaLix.CDeviceInfos> SELDAREX_GetUserDevicePassword(string guidToken, string deviceNumber, string newPassword);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserDevicePasswordResponse")]
+        DorsaLix.CResult<DorsaLix.CDeviceInfos> TWS_GetUserDevicePassword(string guidToken, string deviceNumber, string newPassword);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserDevicePasswordResponse")]
-        System.IAsyncResult BeginSELDAREX_GetUserDevicePassword(string guidToken, string deviceNumber, string newPassword, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetUserDevicePassword", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserDevicePasswordResponse")]
+        System.IAsyncResult BeginTWS_GetUserDevicePassword(string guidToken, string deviceNumber, string newPassword, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CDeviceInfos> EndSELDAREX_GetUserDevicePassword(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CDeviceInfos> EndTWS_GetUserDevicePassword(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetDevicePbxLink", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetDevicePbxLinkResponse")]
-        DorsaLix.Artifacts.CDevicePbxLink SELDAREX_GetDevicePbxLink(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetDevicePbxLink", ReplyAction="http://tempuri.org/IUserService/TWS_GetDevicePbxLinkResponse")]
+        DorsaLix.Artifacts.CDevicePbxLink TWS_GetDevicePbxLink(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetDevicePbxLink", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetDevicePbxLinkResponse")]
-        System.IAsyncResult BeginSELDAREX_GetDevicePbxLink(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetDevicePbxLink", ReplyAction="http://tempuri.org/IUserService/TWS_GetDevicePbxLinkResponse")]
+        System.IAsyncResult BeginTWS_GetDevicePbxLink(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.Artifacts.CDevicePbxLink EndSELDAREX_GetDevicePbxLink(System.IAsyncResult result);
+        DorsaLix.Artifacts.CDevicePbxLink EndTWS_GetDevicePbxLink(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPasswordResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserPassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPasswordResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -293,14 +293,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetUserPassword(string guidToken, string newPassword);
+        DorsaLix.CResult TWS_SetUserPassword(string guidToken, string newPassword);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPasswordResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserPassword(string guidToken, string newPassword, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserPassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPasswordResponse")]
+        System.IAsyncResult BeginTWS_SetUserPassword(string guidToken, string newPassword, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetUserPassword(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetUserPassword(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GenerateUserPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GenerateUserPasswordResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GenerateUserPassword", ReplyAction="http://tempuri.org/IUserService/TWS_GenerateUserPasswordResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -310,14 +310,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_GenerateUserPassword(string username);
+        DorsaLix.CResult TWS_GenerateUserPassword(string username);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GenerateUserPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GenerateUserPasswordResponse")]
-        System.IAsyncResult BeginSELDAREX_GenerateUserPassword(string username, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GenerateUserPassword", ReplyAction="http://tempuri.org/IUserService/TWS_GenerateUserPasswordResponse")]
+        System.IAsyncResult BeginTWS_GenerateUserPassword(string username, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_GenerateUserPassword(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_GenerateUserPassword(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserVoicemailPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserVoicemailPasswordResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserVoicemailPassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserVoicemailPasswordResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -327,14 +327,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword);
+        DorsaLix.CResult TWS_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserVoicemailPassword", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserVoicemailPasswordResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserVoicemailPassword", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserVoicemailPasswordResponse")]
+        System.IAsyncResult BeginTWS_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetUserVoicemailPassword(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetUserVoicemailPassword(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserPresence", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPresenceResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserPresence", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPresenceResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -344,46 +344,46 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence);
+        DorsaLix.CResult TWS_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserPresence", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPresenceResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserPresence", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPresenceResponse")]
+        System.IAsyncResult BeginTWS_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetUserPresence(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetUserPresence(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserPicture2", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPicture2Response")]
-        string SELDAREX_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserPicture2", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPicture2Response")]
+        string TWS_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserPicture2", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPicture2Response")]
-        System.IAsyncResult BeginSELDAREX_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserPicture2", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPicture2Response")]
+        System.IAsyncResult BeginTWS_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_SetUserPicture2(System.IAsyncResult result);
+        string EndTWS_SetUserPicture2(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetUserPicture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPictureResponse")]
-        string SELDAREX_SetUserPicture(string guidToken, byte[] picture);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetUserPicture", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPictureResponse")]
+        string TWS_SetUserPicture(string guidToken, byte[] picture);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetUserPicture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetUserPictureResponse")]
-        System.IAsyncResult BeginSELDAREX_SetUserPicture(string guidToken, byte[] picture, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetUserPicture", ReplyAction="http://tempuri.org/IUserService/TWS_SetUserPictureResponse")]
+        System.IAsyncResult BeginTWS_SetUserPicture(string guidToken, byte[] picture, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_SetUserPicture(System.IAsyncResult result);
+        string EndTWS_SetUserPicture(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetContactPicture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetContactPictureResponse")]
-        string SELDAREX_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetContactPicture", ReplyAction="http://tempuri.org/IUserService/TWS_SetContactPictureResponse")]
+        string TWS_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetContactPicture", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetContactPictureResponse")]
-        System.IAsyncResult BeginSELDAREX_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetContactPicture", ReplyAction="http://tempuri.org/IUserService/TWS_SetContactPictureResponse")]
+        System.IAsyncResult BeginTWS_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format, System.AsyncCallback callback, object asyncState);
         
-        string EndSELDAREX_SetContactPicture(System.IAsyncResult result);
+        string EndTWS_SetContactPicture(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPictures", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPicturesResponse")]
-        DorsaLix.CContactPicture[] SELDAREX_GetPictures(string guidToken, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPictures", ReplyAction="http://tempuri.org/IUserService/TWS_GetPicturesResponse")]
+        DorsaLix.CContactPicture[] TWS_GetPictures(string guidToken, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPictures", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPicturesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPictures(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPictures", ReplyAction="http://tempuri.org/IUserService/TWS_GetPicturesResponse")]
+        System.IAsyncResult BeginTWS_GetPictures(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContactPicture[] EndSELDAREX_GetPictures(System.IAsyncResult result);
+        DorsaLix.CContactPicture[] EndTWS_GetPictures(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetDefaultPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDefaultPhoneResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetDefaultPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SetDefaultPhoneResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -393,22 +393,22 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetDefaultPhone(string guidToken, string guidPerson, string defaultPhoneKey);
+        DorsaLix.CResult TWS_SetDefaultPhone(string guidToken, string guidPerson, string defaultPhoneKey);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetDefaultPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDefaultPhoneResponse")]
-        System.IAsyncResult BeginSELDAREX_SetDefaultPhone(string guidToken, string guidPerson, string defaultPhoneKey, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetDefaultPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SetDefaultPhoneResponse")]
+        System.IAsyncResult BeginTWS_SetDefaultPhone(string guidToken, string guidPerson, string defaultPhoneKey, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetDefaultPhone(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetDefaultPhone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetCollaborationInfosResponse")]
-        DorsaLix.CCollaborationInfos[] SELDAREX_GetCollaborationInfos(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/TWS_GetCollaborationInfosResponse")]
+        DorsaLix.CCollaborationInfos[] TWS_GetCollaborationInfos(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetCollaborationInfosResponse")]
-        System.IAsyncResult BeginSELDAREX_GetCollaborationInfos(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/TWS_GetCollaborationInfosResponse")]
+        System.IAsyncResult BeginTWS_GetCollaborationInfos(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CCollaborationInfos[] EndSELDAREX_GetCollaborationInfos(System.IAsyncResult result);
+        DorsaLix.CCollaborationInfos[] EndTWS_GetCollaborationInfos(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetCollaborationInfosResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/TWS_SetCollaborationInfosResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -418,30 +418,30 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetCollaborationInfos(string guidToken, DorsaLix.CCollaborationInfos collaborationInfos);
+        DorsaLix.CResult TWS_SetCollaborationInfos(string guidToken, DorsaLix.CCollaborationInfos collaborationInfos);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetCollaborationInfosResponse")]
-        System.IAsyncResult BeginSELDAREX_SetCollaborationInfos(string guidToken, DorsaLix.CCollaborationInfos collaborationInfos, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetCollaborationInfos", ReplyAction="http://tempuri.org/IUserService/TWS_SetCollaborationInfosResponse")]
+        System.IAsyncResult BeginTWS_SetCollaborationInfos(string guidToken, DorsaLix.CCollaborationInfos collaborationInfos, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetCollaborationInfos(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetCollaborationInfos(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactsListResponse")]
-        DorsaLix.CContactsList SELDAREX_SaveContactsList(string guidToken, DorsaLix.CContactsList contactsList);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactsListResponse")]
+        DorsaLix.CContactsList TWS_SaveContactsList(string guidToken, DorsaLix.CContactsList contactsList);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactsListResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveContactsList(string guidToken, DorsaLix.CContactsList contactsList, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactsListResponse")]
+        System.IAsyncResult BeginTWS_SaveContactsList(string guidToken, DorsaLix.CContactsList contactsList, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContactsList EndSELDAREX_SaveContactsList(System.IAsyncResult result);
+        DorsaLix.CContactsList EndTWS_SaveContactsList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactsListsResponse")]
-        DorsaLix.CContactsList[] SELDAREX_SaveContactsLists(string guidToken, DorsaLix.CContactsList[] contactsLists);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactsListsResponse")]
+        DorsaLix.CContactsList[] TWS_SaveContactsLists(string guidToken, DorsaLix.CContactsList[] contactsLists);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveContactsLists(string guidToken, DorsaLix.CContactsList[] contactsLists, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SaveContactsListsResponse")]
+        System.IAsyncResult BeginTWS_SaveContactsLists(string guidToken, DorsaLix.CContactsList[] contactsLists, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContactsList[] EndSELDAREX_SaveContactsLists(System.IAsyncResult result);
+        DorsaLix.CContactsList[] EndTWS_SaveContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_DeleteContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteContactsListsResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_DeleteContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteContactsListsResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -451,14 +451,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_DeleteContactsLists(string guidToken, string[] guidsContactsLists);
+        DorsaLix.CResult TWS_DeleteContactsLists(string guidToken, string[] guidsContactsLists);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_DeleteContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_DeleteContactsLists(string guidToken, string[] guidsContactsLists, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_DeleteContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteContactsListsResponse")]
+        System.IAsyncResult BeginTWS_DeleteContactsLists(string guidToken, string[] guidsContactsLists, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_DeleteContactsLists(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_DeleteContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetContactsListsPositions", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetContactsListsPositionsResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetContactsListsPositions", ReplyAction="http://tempuri.org/IUserService/TWS_SetContactsListsPositionsResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -468,150 +468,150 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetContactsListsPositions(string guidToken, string[] orderedGuidsContactsLists);
+        DorsaLix.CResult TWS_SetContactsListsPositions(string guidToken, string[] orderedGuidsContactsLists);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetContactsListsPositions", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetContactsListsPositionsResponse")]
-        System.IAsyncResult BeginSELDAREX_SetContactsListsPositions(string guidToken, string[] orderedGuidsContactsLists, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetContactsListsPositions", ReplyAction="http://tempuri.org/IUserService/TWS_SetContactsListsPositionsResponse")]
+        System.IAsyncResult BeginTWS_SetContactsListsPositions(string guidToken, string[] orderedGuidsContactsLists, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetContactsListsPositions(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetContactsListsPositions(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPublicContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPublicContactsListsResponse")]
-        DorsaLix.CContactsList[] SELDAREX_GetPublicContactsLists(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPublicContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_GetPublicContactsListsResponse")]
+        DorsaLix.CContactsList[] TWS_GetPublicContactsLists(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPublicContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPublicContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPublicContactsLists(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPublicContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_GetPublicContactsListsResponse")]
+        System.IAsyncResult BeginTWS_GetPublicContactsLists(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContactsList[] EndSELDAREX_GetPublicContactsLists(System.IAsyncResult result);
+        DorsaLix.CContactsList[] EndTWS_GetPublicContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPeopleByContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleByContactsListResponse")]
-        DorsaLix.CContact[] SELDAREX_GetPeopleByContactsList(string guidToken, string guidContactsList);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPeopleByContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleByContactsListResponse")]
+        DorsaLix.CContact[] TWS_GetPeopleByContactsList(string guidToken, string guidContactsList);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPeopleByContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleByContactsListResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPeopleByContactsList(string guidToken, string guidContactsList, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPeopleByContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleByContactsListResponse")]
+        System.IAsyncResult BeginTWS_GetPeopleByContactsList(string guidToken, string guidContactsList, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetPeopleByContactsList(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetPeopleByContactsList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_AddPersonToContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AddPersonToContactsListResponse")]
-        DorsaLix.CContact SELDAREX_AddPersonToContactsList(string guidToken, string guidContactsList, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_AddPersonToContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_AddPersonToContactsListResponse")]
+        DorsaLix.CContact TWS_AddPersonToContactsList(string guidToken, string guidContactsList, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_AddPersonToContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AddPersonToContactsListResponse")]
-        System.IAsyncResult BeginSELDAREX_AddPersonToContactsList(string guidToken, string guidContactsList, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_AddPersonToContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_AddPersonToContactsListResponse")]
+        System.IAsyncResult BeginTWS_AddPersonToContactsList(string guidToken, string guidContactsList, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact EndSELDAREX_AddPersonToContactsList(System.IAsyncResult result);
+        DorsaLix.CContact EndTWS_AddPersonToContactsList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetPersonContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetPersonContactsListsResponse")]
-        DorsaLix.CContact SELDAREX_SetPersonContactsLists(string guidToken, string[] guidContactsLists, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetPersonContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SetPersonContactsListsResponse")]
+        DorsaLix.CContact TWS_SetPersonContactsLists(string guidToken, string[] guidContactsLists, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetPersonContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetPersonContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_SetPersonContactsLists(string guidToken, string[] guidContactsLists, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetPersonContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SetPersonContactsListsResponse")]
+        System.IAsyncResult BeginTWS_SetPersonContactsLists(string guidToken, string[] guidContactsLists, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact EndSELDAREX_SetPersonContactsLists(System.IAsyncResult result);
+        DorsaLix.CContact EndTWS_SetPersonContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetPersonsContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetPersonsContactsListsResponse")]
-        DorsaLix.CContact[] SELDAREX_SetPersonsContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetPersonsContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SetPersonsContactsListsResponse")]
+        DorsaLix.CContact[] TWS_SetPersonsContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetPersonsContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetPersonsContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_SetPersonsContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetPersonsContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_SetPersonsContactsListsResponse")]
+        System.IAsyncResult BeginTWS_SetPersonsContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_SetPersonsContactsLists(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_SetPersonsContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_AddPersonsInContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AddPersonsInContactsListsResponse")]
-        DorsaLix.CContact[] SELDAREX_AddPersonsInContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_AddPersonsInContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_AddPersonsInContactsListsResponse")]
+        DorsaLix.CContact[] TWS_AddPersonsInContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_AddPersonsInContactsLists", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AddPersonsInContactsListsResponse")]
-        System.IAsyncResult BeginSELDAREX_AddPersonsInContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_AddPersonsInContactsLists", ReplyAction="http://tempuri.org/IUserService/TWS_AddPersonsInContactsListsResponse")]
+        System.IAsyncResult BeginTWS_AddPersonsInContactsLists(string guidToken, string[] guidContactsLists, string[] guidPersons, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_AddPersonsInContactsLists(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_AddPersonsInContactsLists(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_RemovePersonFromContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_RemovePersonFromContactsListResponse")]
-        int SELDAREX_RemovePersonFromContactsList(string guidToken, string guidContactsList, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_RemovePersonFromContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_RemovePersonFromContactsListResponse")]
+        int TWS_RemovePersonFromContactsList(string guidToken, string guidContactsList, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_RemovePersonFromContactsList", ReplyAction="http://tempuri.org/IUserService/SELDAREX_RemovePersonFromContactsListResponse")]
-        System.IAsyncResult BeginSELDAREX_RemovePersonFromContactsList(string guidToken, string guidContactsList, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_RemovePersonFromContactsList", ReplyAction="http://tempuri.org/IUserService/TWS_RemovePersonFromContactsListResponse")]
+        System.IAsyncResult BeginTWS_RemovePersonFromContactsList(string guidToken, string guidContactsList, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        int EndSELDAREX_RemovePersonFromContactsList(System.IAsyncResult result);
+        int EndTWS_RemovePersonFromContactsList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SavePersonDefaultPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SavePersonDefaultPhoneResponse")]
-        int SELDAREX_SavePersonDefaultPhone(string guidToken, string guidPerson, string defaultPhone);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SavePersonDefaultPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SavePersonDefaultPhoneResponse")]
+        int TWS_SavePersonDefaultPhone(string guidToken, string guidPerson, string defaultPhone);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SavePersonDefaultPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SavePersonDefaultPhoneResponse")]
-        System.IAsyncResult BeginSELDAREX_SavePersonDefaultPhone(string guidToken, string guidPerson, string defaultPhone, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SavePersonDefaultPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SavePersonDefaultPhoneResponse")]
+        System.IAsyncResult BeginTWS_SavePersonDefaultPhone(string guidToken, string guidPerson, string defaultPhone, System.AsyncCallback callback, object asyncState);
         
-        int EndSELDAREX_SavePersonDefaultPhone(System.IAsyncResult result);
+        int EndTWS_SavePersonDefaultPhone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SavePersonDisplayName", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SavePersonDisplayNameResponse")]
-        int SELDAREX_SavePersonDisplayName(string guidToken, string guidPerson, string displayName);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SavePersonDisplayName", ReplyAction="http://tempuri.org/IUserService/TWS_SavePersonDisplayNameResponse")]
+        int TWS_SavePersonDisplayName(string guidToken, string guidPerson, string displayName);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SavePersonDisplayName", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SavePersonDisplayNameResponse")]
-        System.IAsyncResult BeginSELDAREX_SavePersonDisplayName(string guidToken, string guidPerson, string displayName, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SavePersonDisplayName", ReplyAction="http://tempuri.org/IUserService/TWS_SavePersonDisplayNameResponse")]
+        System.IAsyncResult BeginTWS_SavePersonDisplayName(string guidToken, string guidPerson, string displayName, System.AsyncCallback callback, object asyncState);
         
-        int EndSELDAREX_SavePersonDisplayName(System.IAsyncResult result);
+        int EndTWS_SavePersonDisplayName(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SearchPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleResponse")]
-        DorsaLix.CSearchResult SELDAREX_SearchPeople(string guidToken, string search);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SearchPeople", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleResponse")]
+        DorsaLix.CSearchResult TWS_SearchPeople(string guidToken, string search);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SearchPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleResponse")]
-        System.IAsyncResult BeginSELDAREX_SearchPeople(string guidToken, string search, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SearchPeople", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleResponse")]
+        System.IAsyncResult BeginTWS_SearchPeople(string guidToken, string search, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CSearchResult EndSELDAREX_SearchPeople(System.IAsyncResult result);
+        DorsaLix.CSearchResult EndTWS_SearchPeople(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SearchPeopleShrinked", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleShrinkedResponse")]
-        DorsaLix.CSearchResult SELDAREX_SearchPeopleShrinked(string guidToken, string search, string[] keepProperties);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SearchPeopleShrinked", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleShrinkedResponse")]
+        DorsaLix.CSearchResult TWS_SearchPeopleShrinked(string guidToken, string search, string[] keepProperties);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SearchPeopleShrinked", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleShrinkedResponse")]
-        System.IAsyncResult BeginSELDAREX_SearchPeopleShrinked(string guidToken, string search, string[] keepProperties, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SearchPeopleShrinked", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleShrinkedResponse")]
+        System.IAsyncResult BeginTWS_SearchPeopleShrinked(string guidToken, string search, string[] keepProperties, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CSearchResult EndSELDAREX_SearchPeopleShrinked(System.IAsyncResult result);
+        DorsaLix.CSearchResult EndTWS_SearchPeopleShrinked(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SearchPeopleAdvanced", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleAdvancedResponse")]
-        DorsaLix.CSearchResult SELDAREX_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SearchPeopleAdvanced", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleAdvancedResponse")]
+        DorsaLix.CSearchResult TWS_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SearchPeopleAdvanced", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SearchPeopleAdvancedResponse")]
-        System.IAsyncResult BeginSELDAREX_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SearchPeopleAdvanced", ReplyAction="http://tempuri.org/IUserService/TWS_SearchPeopleAdvancedResponse")]
+        System.IAsyncResult BeginTWS_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CSearchResult EndSELDAREX_SearchPeopleAdvanced(System.IAsyncResult result);
+        DorsaLix.CSearchResult EndTWS_SearchPeopleAdvanced(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPerson", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPersonResponse")]
-        DorsaLix.CContact SELDAREX_GetPerson(string guidToken, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPerson", ReplyAction="http://tempuri.org/IUserService/TWS_GetPersonResponse")]
+        DorsaLix.CContact TWS_GetPerson(string guidToken, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPerson", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPersonResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPerson", ReplyAction="http://tempuri.org/IUserService/TWS_GetPersonResponse")]
+        System.IAsyncResult BeginTWS_GetPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact EndSELDAREX_GetPerson(System.IAsyncResult result);
+        DorsaLix.CContact EndTWS_GetPerson(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleResponse")]
-        DorsaLix.CContact[] SELDAREX_GetPeople(string guidToken, string[] guidsPeople);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPeople", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleResponse")]
+        DorsaLix.CContact[] TWS_GetPeople(string guidToken, string[] guidsPeople);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPeople", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPeopleResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPeople(string guidToken, string[] guidsPeople, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPeople", ReplyAction="http://tempuri.org/IUserService/TWS_GetPeopleResponse")]
+        System.IAsyncResult BeginTWS_GetPeople(string guidToken, string[] guidsPeople, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetPeople(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetPeople(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetContactsByPerson", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetContactsByPersonResponse")]
-        DorsaLix.CContact[] SELDAREX_GetContactsByPerson(string guidToken, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetContactsByPerson", ReplyAction="http://tempuri.org/IUserService/TWS_GetContactsByPersonResponse")]
+        DorsaLix.CContact[] TWS_GetContactsByPerson(string guidToken, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetContactsByPerson", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetContactsByPersonResponse")]
-        System.IAsyncResult BeginSELDAREX_GetContactsByPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetContactsByPerson", ReplyAction="http://tempuri.org/IUserService/TWS_GetContactsByPersonResponse")]
+        System.IAsyncResult BeginTWS_GetContactsByPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CContact[] EndSELDAREX_GetContactsByPerson(System.IAsyncResult result);
+        DorsaLix.CContact[] EndTWS_GetContactsByPerson(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetUserPhones", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserPhonesResponse")]
-        DorsaLix.CUserPhone[] SELDAREX_GetUserPhones(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetUserPhones", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserPhonesResponse")]
+        DorsaLix.CUserPhone[] TWS_GetUserPhones(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetUserPhones", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserPhonesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetUserPhones(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetUserPhones", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserPhonesResponse")]
+        System.IAsyncResult BeginTWS_GetUserPhones(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CUserPhone[] EndSELDAREX_GetUserPhones(System.IAsyncResult result);
+        DorsaLix.CUserPhone[] EndTWS_GetUserPhones(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveUserPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveUserPhoneResponse")]
-        DorsaLix.CResult<DorsaLix.CUserPhone> SELDAREX_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveUserPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SaveUserPhoneResponse")]
+        DorsaLix.CResult<DorsaLix.CUserPhone> TWS_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveUserPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveUserPhoneResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveUserPhone", ReplyAction="http://tempuri.org/IUserService/TWS_SaveUserPhoneResponse")]
+        System.IAsyncResult BeginTWS_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CUserPhone> EndSELDAREX_SaveUserPhone(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CUserPhone> EndTWS_SaveUserPhone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_DeleteUserPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteUserPhoneResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_DeleteUserPhone", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteUserPhoneResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -621,38 +621,38 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_DeleteUserPhone(string guidToken, string guidUserPhone);
+        DorsaLix.CResult TWS_DeleteUserPhone(string guidToken, string guidUserPhone);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_DeleteUserPhone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteUserPhoneResponse")]
-        System.IAsyncResult BeginSELDAREX_DeleteUserPhone(string guidToken, string guidUserPhone, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_DeleteUserPhone", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteUserPhoneResponse")]
+        System.IAsyncResult BeginTWS_DeleteUserPhone(string guidToken, string guidUserPhone, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_DeleteUserPhone(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_DeleteUserPhone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetMyNotifications", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyNotificationsResponse")]
-        DorsaLix.CNotification[] SELDAREX_GetMyNotifications(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetMyNotifications", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyNotificationsResponse")]
+        DorsaLix.CNotification[] TWS_GetMyNotifications(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetMyNotifications", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetMyNotificationsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetMyNotifications(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetMyNotifications", ReplyAction="http://tempuri.org/IUserService/TWS_GetMyNotificationsResponse")]
+        System.IAsyncResult BeginTWS_GetMyNotifications(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CNotification[] EndSELDAREX_GetMyNotifications(System.IAsyncResult result);
+        DorsaLix.CNotification[] EndTWS_GetMyNotifications(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetNewDocuments", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetNewDocumentsResponse")]
-        DorsaLix.CDocument[] SELDAREX_GetNewDocuments(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetNewDocuments", ReplyAction="http://tempuri.org/IUserService/TWS_GetNewDocumentsResponse")]
+        DorsaLix.CDocument[] TWS_GetNewDocuments(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetNewDocuments", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetNewDocumentsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetNewDocuments(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetNewDocuments", ReplyAction="http://tempuri.org/IUserService/TWS_GetNewDocumentsResponse")]
+        System.IAsyncResult BeginTWS_GetNewDocuments(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CDocument[] EndSELDAREX_GetNewDocuments(System.IAsyncResult result);
+        DorsaLix.CDocument[] EndTWS_GetNewDocuments(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetNotificationViews", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetNotificationViewsResponse")]
-        DorsaLix.CNotification[] SELDAREX_GetNotificationViews(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetNotificationViews", ReplyAction="http://tempuri.org/IUserService/TWS_GetNotificationViewsResponse")]
+        DorsaLix.CNotification[] TWS_GetNotificationViews(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetNotificationViews", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetNotificationViewsResponse")]
-        System.IAsyncResult BeginSELDAREX_GetNotificationViews(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetNotificationViews", ReplyAction="http://tempuri.org/IUserService/TWS_GetNotificationViewsResponse")]
+        System.IAsyncResult BeginTWS_GetNotificationViews(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CNotification[] EndSELDAREX_GetNotificationViews(System.IAsyncResult result);
+        DorsaLix.CNotification[] EndTWS_GetNotificationViews(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_AcknowledgeNotifications", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AcknowledgeNotificationsResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_AcknowledgeNotifications", ReplyAction="http://tempuri.org/IUserService/TWS_AcknowledgeNotificationsResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -662,14 +662,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_AcknowledgeNotifications(string guidToken, string[] guidsNotifications);
+        DorsaLix.CResult TWS_AcknowledgeNotifications(string guidToken, string[] guidsNotifications);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_AcknowledgeNotifications", ReplyAction="http://tempuri.org/IUserService/SELDAREX_AcknowledgeNotificationsResponse")]
-        System.IAsyncResult BeginSELDAREX_AcknowledgeNotifications(string guidToken, string[] guidsNotifications, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_AcknowledgeNotifications", ReplyAction="http://tempuri.org/IUserService/TWS_AcknowledgeNotificationsResponse")]
+        System.IAsyncResult BeginTWS_AcknowledgeNotifications(string guidToken, string[] guidsNotifications, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_AcknowledgeNotifications(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_AcknowledgeNotifications(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SendNotification", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SendNotificationResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SendNotification", ReplyAction="http://tempuri.org/IUserService/TWS_SendNotificationResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -679,30 +679,30 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SendNotification(string guidToken, DorsaLix.CNotification notification, bool includeOwner);
+        DorsaLix.CResult TWS_SendNotification(string guidToken, DorsaLix.CNotification notification, bool includeOwner);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SendNotification", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SendNotificationResponse")]
-        System.IAsyncResult BeginSELDAREX_SendNotification(string guidToken, DorsaLix.CNotification notification, bool includeOwner, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SendNotification", ReplyAction="http://tempuri.org/IUserService/TWS_SendNotificationResponse")]
+        System.IAsyncResult BeginTWS_SendNotification(string guidToken, DorsaLix.CNotification notification, bool includeOwner, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SendNotification(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SendNotification(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetUserPresences", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserPresencesResponse")]
-        DorsaLix.CUserPresence[] SELDAREX_GetUserPresences(string guidToken);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetUserPresences", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserPresencesResponse")]
+        DorsaLix.CUserPresence[] TWS_GetUserPresences(string guidToken);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetUserPresences", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetUserPresencesResponse")]
-        System.IAsyncResult BeginSELDAREX_GetUserPresences(string guidToken, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetUserPresences", ReplyAction="http://tempuri.org/IUserService/TWS_GetUserPresencesResponse")]
+        System.IAsyncResult BeginTWS_GetUserPresences(string guidToken, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CUserPresence[] EndSELDAREX_GetUserPresences(System.IAsyncResult result);
+        DorsaLix.CUserPresence[] EndTWS_GetUserPresences(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveUserPresence", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveUserPresenceResponse")]
-        DorsaLix.CResult<DorsaLix.CUserPresence> SELDAREX_SaveUserPresence(string guidToken, DorsaLix.CUserPresence userPresence);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveUserPresence", ReplyAction="http://tempuri.org/IUserService/TWS_SaveUserPresenceResponse")]
+        DorsaLix.CResult<DorsaLix.CUserPresence> TWS_SaveUserPresence(string guidToken, DorsaLix.CUserPresence userPresence);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveUserPresence", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveUserPresenceResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveUserPresence(string guidToken, DorsaLix.CUserPresence userPresence, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveUserPresence", ReplyAction="http://tempuri.org/IUserService/TWS_SaveUserPresenceResponse")]
+        System.IAsyncResult BeginTWS_SaveUserPresence(string guidToken, DorsaLix.CUserPresence userPresence, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CUserPresence> EndSELDAREX_SaveUserPresence(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CUserPresence> EndTWS_SaveUserPresence(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_DeleteUserPresences", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteUserPresencesResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_DeleteUserPresences", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteUserPresencesResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -712,38 +712,38 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_DeleteUserPresences(string guidToken, string[] guidsUserPresences);
+        DorsaLix.CResult TWS_DeleteUserPresences(string guidToken, string[] guidsUserPresences);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_DeleteUserPresences", ReplyAction="http://tempuri.org/IUserService/SELDAREX_DeleteUserPresencesResponse")]
-        System.IAsyncResult BeginSELDAREX_DeleteUserPresences(string guidToken, string[] guidsUserPresences, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_DeleteUserPresences", ReplyAction="http://tempuri.org/IUserService/TWS_DeleteUserPresencesResponse")]
+        System.IAsyncResult BeginTWS_DeleteUserPresences(string guidToken, string[] guidsUserPresences, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_DeleteUserPresences(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_DeleteUserPresences(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_IsUserAuthorizedToCallLog", ReplyAction="http://tempuri.org/IUserService/SELDAREX_IsUserAuthorizedToCallLogResponse")]
-        bool SELDAREX_IsUserAuthorizedToCallLog(string guidUserRequester, string guidPerson);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_IsUserAuthorizedToCallLog", ReplyAction="http://tempuri.org/IUserService/TWS_IsUserAuthorizedToCallLogResponse")]
+        bool TWS_IsUserAuthorizedToCallLog(string guidUserRequester, string guidPerson);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_IsUserAuthorizedToCallLog", ReplyAction="http://tempuri.org/IUserService/SELDAREX_IsUserAuthorizedToCallLogResponse")]
-        System.IAsyncResult BeginSELDAREX_IsUserAuthorizedToCallLog(string guidUserRequester, string guidPerson, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_IsUserAuthorizedToCallLog", ReplyAction="http://tempuri.org/IUserService/TWS_IsUserAuthorizedToCallLogResponse")]
+        System.IAsyncResult BeginTWS_IsUserAuthorizedToCallLog(string guidUserRequester, string guidPerson, System.AsyncCallback callback, object asyncState);
         
-        bool EndSELDAREX_IsUserAuthorizedToCallLog(System.IAsyncResult result);
+        bool EndTWS_IsUserAuthorizedToCallLog(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SaveConfigStandalone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveConfigStandaloneResponse")]
-        DorsaLix.CResult<DorsaLix.CConfigStandalone> SELDAREX_SaveConfigStandalone(DorsaLix.CConfigStandalone config);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SaveConfigStandalone", ReplyAction="http://tempuri.org/IUserService/TWS_SaveConfigStandaloneResponse")]
+        DorsaLix.CResult<DorsaLix.CConfigStandalone> TWS_SaveConfigStandalone(DorsaLix.CConfigStandalone config);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SaveConfigStandalone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SaveConfigStandaloneResponse")]
-        System.IAsyncResult BeginSELDAREX_SaveConfigStandalone(DorsaLix.CConfigStandalone config, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SaveConfigStandalone", ReplyAction="http://tempuri.org/IUserService/TWS_SaveConfigStandaloneResponse")]
+        System.IAsyncResult BeginTWS_SaveConfigStandalone(DorsaLix.CConfigStandalone config, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CConfigStandalone> EndSELDAREX_SaveConfigStandalone(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CConfigStandalone> EndTWS_SaveConfigStandalone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetConfigStandalone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetConfigStandaloneResponse")]
-        DorsaLix.CConfigStandalone SELDAREX_GetConfigStandalone();
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetConfigStandalone", ReplyAction="http://tempuri.org/IUserService/TWS_GetConfigStandaloneResponse")]
+        DorsaLix.CConfigStandalone TWS_GetConfigStandalone();
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetConfigStandalone", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetConfigStandaloneResponse")]
-        System.IAsyncResult BeginSELDAREX_GetConfigStandalone(System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetConfigStandalone", ReplyAction="http://tempuri.org/IUserService/TWS_GetConfigStandaloneResponse")]
+        System.IAsyncResult BeginTWS_GetConfigStandalone(System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CConfigStandalone EndSELDAREX_GetConfigStandalone(System.IAsyncResult result);
+        DorsaLix.CConfigStandalone EndTWS_GetConfigStandalone(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_StoreFile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_StoreFileResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_StoreFile", ReplyAction="http://tempuri.org/IUserService/TWS_StoreFileResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -753,30 +753,30 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_StoreFile(string guid, string filePath);
+        DorsaLix.CResult TWS_StoreFile(string guid, string filePath);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_StoreFile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_StoreFileResponse")]
-        System.IAsyncResult BeginSELDAREX_StoreFile(string guid, string filePath, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_StoreFile", ReplyAction="http://tempuri.org/IUserService/TWS_StoreFileResponse")]
+        System.IAsyncResult BeginTWS_StoreFile(string guid, string filePath, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_StoreFile(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_StoreFile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetFile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetFileResponse")]
-        DorsaLix.CResult<string> SELDAREX_GetFile(string guid);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetFile", ReplyAction="http://tempuri.org/IUserService/TWS_GetFileResponse")]
+        DorsaLix.CResult<string> TWS_GetFile(string guid);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetFile", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetFileResponse")]
-        System.IAsyncResult BeginSELDAREX_GetFile(string guid, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetFile", ReplyAction="http://tempuri.org/IUserService/TWS_GetFileResponse")]
+        System.IAsyncResult BeginTWS_GetFile(string guid, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<string> EndSELDAREX_GetFile(System.IAsyncResult result);
+        DorsaLix.CResult<string> EndTWS_GetFile(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_GetPbxLinkByGuid", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPbxLinkByGuidResponse")]
-        DorsaLix.CResult<DorsaLix.CPbxLink> SELDAREX_GetPbxLinkByGuid(string pbxLinkGuid);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_GetPbxLinkByGuid", ReplyAction="http://tempuri.org/IUserService/TWS_GetPbxLinkByGuidResponse")]
+        DorsaLix.CResult<DorsaLix.CPbxLink> TWS_GetPbxLinkByGuid(string pbxLinkGuid);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_GetPbxLinkByGuid", ReplyAction="http://tempuri.org/IUserService/SELDAREX_GetPbxLinkByGuidResponse")]
-        System.IAsyncResult BeginSELDAREX_GetPbxLinkByGuid(string pbxLinkGuid, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_GetPbxLinkByGuid", ReplyAction="http://tempuri.org/IUserService/TWS_GetPbxLinkByGuidResponse")]
+        System.IAsyncResult BeginTWS_GetPbxLinkByGuid(string pbxLinkGuid, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult<DorsaLix.CPbxLink> EndSELDAREX_GetPbxLinkByGuid(System.IAsyncResult result);
+        DorsaLix.CResult<DorsaLix.CPbxLink> EndTWS_GetPbxLinkByGuid(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetDeviceAdminInfo", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDeviceAdminInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetDeviceAdminInfo", ReplyAction="http://tempuri.org/IUserService/TWS_SetDeviceAdminInfoResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -786,14 +786,14 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetDeviceAdminInfo(string guidToken, string deviceNumber, string adminUsername, string adminPassword);
+        DorsaLix.CResult TWS_SetDeviceAdminInfo(string guidToken, string deviceNumber, string adminUsername, string adminPassword);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetDeviceAdminInfo", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDeviceAdminInfoResponse")]
-        System.IAsyncResult BeginSELDAREX_SetDeviceAdminInfo(string guidToken, string deviceNumber, string adminUsername, string adminPassword, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetDeviceAdminInfo", ReplyAction="http://tempuri.org/IUserService/TWS_SetDeviceAdminInfoResponse")]
+        System.IAsyncResult BeginTWS_SetDeviceAdminInfo(string guidToken, string deviceNumber, string adminUsername, string adminPassword, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetDeviceAdminInfo(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetDeviceAdminInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/SELDAREX_SetDeviceIp", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDeviceIpResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUserService/TWS_SetDeviceIp", ReplyAction="http://tempuri.org/IUserService/TWS_SetDeviceIpResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CProfile>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CContact>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CDeviceInfos>))]
@@ -803,11 +803,11 @@ namespace LorsaLor {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<string>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CPbxLink>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(DorsaLix.CResult<DorsaLix.CToken>))]
-        DorsaLix.CResult SELDAREX_SetDeviceIp(string guidToken, string deviceNumber, string ip);
+        DorsaLix.CResult TWS_SetDeviceIp(string guidToken, string deviceNumber, string ip);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/SELDAREX_SetDeviceIp", ReplyAction="http://tempuri.org/IUserService/SELDAREX_SetDeviceIpResponse")]
-        System.IAsyncResult BeginSELDAREX_SetDeviceIp(string guidToken, string deviceNumber, string ip, System.AsyncCallback callback, object asyncState);
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IUserService/TWS_SetDeviceIp", ReplyAction="http://tempuri.org/IUserService/TWS_SetDeviceIpResponse")]
+        System.IAsyncResult BeginTWS_SetDeviceIp(string guidToken, string deviceNumber, string ip, System.AsyncCallback callback, object asyncState);
         
-        DorsaLix.CResult EndSELDAREX_SetDeviceIp(System.IAsyncResult result);
+        DorsaLix.CResult EndTWS_SetDeviceIp(System.IAsyncResult result);
     }
 }

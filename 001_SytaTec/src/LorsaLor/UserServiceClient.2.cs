@@ -9,516 +9,516 @@ namespace LorsaLor {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<LorsaLor.IUserService>, LorsaLor.IUserService {
         
-        public event System.EventHandler<LorsaLor.SELDAREX_DeleteContactCompletedEventArgs> SELDAREX_DeleteContactCompleted;
+        public event System.EventHandler<LorsaLor.TWS_DeleteContactCompletedEventArgs> TWS_DeleteContactCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetContactsByDirectoryCompletedEventArgs> SELDAREX_GetContactsByDirectoryCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetContactsByDirectoryCompletedEventArgs> TWS_GetContactsByDirectoryCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPeopleByDirectoryCompletedEventArgs> SELDAREX_GetPeopleByDirectoryCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPeopleByDirectoryCompletedEventArgs> TWS_GetPeopleByDirectoryCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserCultureCompletedEventArgs> SELDAREX_SetUserCultureCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserCultureCompletedEventArgs> TWS_SetUserCultureCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserDevicePasswordCompletedEventArgs> SELDAREX_SetUserDevicePasswordCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserDevicePasswordCompletedEventArgs> TWS_SetUserDevicePasswordCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetUserDevicePasswordCompletedEventArgs> SELDAREX_GetUserDevicePasswordCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetUserDevicePasswordCompletedEventArgs> TWS_GetUserDevicePasswordCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetDevicePbxLinkCompletedEventArgs> SELDAREX_GetDevicePbxLinkCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetDevicePbxLinkCompletedEventArgs> TWS_GetDevicePbxLinkCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserPasswordCompletedEventArgs> SELDAREX_SetUserPasswordCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserPasswordCompletedEventArgs> TWS_SetUserPasswordCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GenerateUserPasswordCompletedEventArgs> SELDAREX_GenerateUserPasswordCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GenerateUserPasswordCompletedEventArgs> TWS_GenerateUserPasswordCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserVoicemailPasswordCompletedEventArgs> SELDAREX_SetUserVoicemailPasswordCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserVoicemailPasswordCompletedEventArgs> TWS_SetUserVoicemailPasswordCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserPresenceCompletedEventArgs> SELDAREX_SetUserPresenceCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserPresenceCompletedEventArgs> TWS_SetUserPresenceCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserPicture2CompletedEventArgs> SELDAREX_SetUserPicture2Completed;
+        public event System.EventHandler<LorsaLor.TWS_SetUserPicture2CompletedEventArgs> TWS_SetUserPicture2Completed;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetUserPictureCompletedEventArgs> SELDAREX_SetUserPictureCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetUserPictureCompletedEventArgs> TWS_SetUserPictureCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetContactPictureCompletedEventArgs> SELDAREX_SetContactPictureCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetContactPictureCompletedEventArgs> TWS_SetContactPictureCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPicturesCompletedEventArgs> SELDAREX_GetPicturesCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPicturesCompletedEventArgs> TWS_GetPicturesCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetDefaultPhoneCompletedEventArgs> SELDAREX_SetDefaultPhoneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetDefaultPhoneCompletedEventArgs> TWS_SetDefaultPhoneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetCollaborationInfosCompletedEventArgs> SELDAREX_GetCollaborationInfosCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetCollaborationInfosCompletedEventArgs> TWS_GetCollaborationInfosCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetCollaborationInfosCompletedEventArgs> SELDAREX_SetCollaborationInfosCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetCollaborationInfosCompletedEventArgs> TWS_SetCollaborationInfosCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SaveContactsListCompletedEventArgs> SELDAREX_SaveContactsListCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SaveContactsListCompletedEventArgs> TWS_SaveContactsListCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SaveContactsListsCompletedEventArgs> SELDAREX_SaveContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SaveContactsListsCompletedEventArgs> TWS_SaveContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_DeleteContactsListsCompletedEventArgs> SELDAREX_DeleteContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_DeleteContactsListsCompletedEventArgs> TWS_DeleteContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetContactsListsPositionsCompletedEventArgs> SELDAREX_SetContactsListsPositionsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetContactsListsPositionsCompletedEventArgs> TWS_SetContactsListsPositionsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPublicContactsListsCompletedEventArgs> SELDAREX_GetPublicContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPublicContactsListsCompletedEventArgs> TWS_GetPublicContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPeopleByContactsListCompletedEventArgs> SELDAREX_GetPeopleByContactsListCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPeopleByContactsListCompletedEventArgs> TWS_GetPeopleByContactsListCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_AddPersonToContactsListCompletedEventArgs> SELDAREX_AddPersonToContactsListCompleted;
+        public event System.EventHandler<LorsaLor.TWS_AddPersonToContactsListCompletedEventArgs> TWS_AddPersonToContactsListCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetPersonContactsListsCompletedEventArgs> SELDAREX_SetPersonContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetPersonContactsListsCompletedEventArgs> TWS_SetPersonContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetPersonsContactsListsCompletedEventArgs> SELDAREX_SetPersonsContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetPersonsContactsListsCompletedEventArgs> TWS_SetPersonsContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_AddPersonsInContactsListsCompletedEventArgs> SELDAREX_AddPersonsInContactsListsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_AddPersonsInContactsListsCompletedEventArgs> TWS_AddPersonsInContactsListsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_RemovePersonFromContactsListCompletedEventArgs> SELDAREX_RemovePersonFromContactsListCompleted;
+        public event System.EventHandler<LorsaLor.TWS_RemovePersonFromContactsListCompletedEventArgs> TWS_RemovePersonFromContactsListCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SavePersonDefaultPhoneCompletedEventArgs> SELDAREX_SavePersonDefaultPhoneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SavePersonDefaultPhoneCompletedEventArgs> TWS_SavePersonDefaultPhoneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SavePersonDisplayNameCompletedEventArgs> SELDAREX_SavePersonDisplayNameCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SavePersonDisplayNameCompletedEventArgs> TWS_SavePersonDisplayNameCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SearchPeopleCompletedEventArgs> SELDAREX_SearchPeopleCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SearchPeopleCompletedEventArgs> TWS_SearchPeopleCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SearchPeopleShrinkedCompletedEventArgs> SELDAREX_SearchPeopleShrinkedCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SearchPeopleShrinkedCompletedEventArgs> TWS_SearchPeopleShrinkedCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SearchPeopleAdvancedCompletedEventArgs> SELDAREX_SearchPeopleAdvancedCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SearchPeopleAdvancedCompletedEventArgs> TWS_SearchPeopleAdvancedCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPersonCompletedEventArgs> SELDAREX_GetPersonCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPersonCompletedEventArgs> TWS_GetPersonCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPeopleCompletedEventArgs> SELDAREX_GetPeopleCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPeopleCompletedEventArgs> TWS_GetPeopleCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetContactsByPersonCompletedEventArgs> SELDAREX_GetContactsByPersonCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetContactsByPersonCompletedEventArgs> TWS_GetContactsByPersonCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetUserPhonesCompletedEventArgs> SELDAREX_GetUserPhonesCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetUserPhonesCompletedEventArgs> TWS_GetUserPhonesCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SaveUserPhoneCompletedEventArgs> SELDAREX_SaveUserPhoneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SaveUserPhoneCompletedEventArgs> TWS_SaveUserPhoneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_DeleteUserPhoneCompletedEventArgs> SELDAREX_DeleteUserPhoneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_DeleteUserPhoneCompletedEventArgs> TWS_DeleteUserPhoneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetMyNotificationsCompletedEventArgs> SELDAREX_GetMyNotificationsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetMyNotificationsCompletedEventArgs> TWS_GetMyNotificationsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetNewDocumentsCompletedEventArgs> SELDAREX_GetNewDocumentsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetNewDocumentsCompletedEventArgs> TWS_GetNewDocumentsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetNotificationViewsCompletedEventArgs> SELDAREX_GetNotificationViewsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetNotificationViewsCompletedEventArgs> TWS_GetNotificationViewsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_AcknowledgeNotificationsCompletedEventArgs> SELDAREX_AcknowledgeNotificationsCompleted;
+        public event System.EventHandler<LorsaLor.TWS_AcknowledgeNotificationsCompletedEventArgs> TWS_AcknowledgeNotificationsCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SendNotificationCompletedEventArgs> SELDAREX_SendNotificationCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SendNotificationCompletedEventArgs> TWS_SendNotificationCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetUserPresencesCompletedEventArgs> SELDAREX_GetUserPresencesCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetUserPresencesCompletedEventArgs> TWS_GetUserPresencesCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SaveUserPresenceCompletedEventArgs> SELDAREX_SaveUserPresenceCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SaveUserPresenceCompletedEventArgs> TWS_SaveUserPresenceCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_DeleteUserPresencesCompletedEventArgs> SELDAREX_DeleteUserPresencesCompleted;
+        public event System.EventHandler<LorsaLor.TWS_DeleteUserPresencesCompletedEventArgs> TWS_DeleteUserPresencesCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_IsUserAuthorizedToCallLogCompletedEventArgs> SELDAREX_IsUserAuthorizedToCallLogCompleted;
+        public event System.EventHandler<LorsaLor.TWS_IsUserAuthorizedToCallLogCompletedEventArgs> TWS_IsUserAuthorizedToCallLogCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SaveConfigStandaloneCompletedEventArgs> SELDAREX_SaveConfigStandaloneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SaveConfigStandaloneCompletedEventArgs> TWS_SaveConfigStandaloneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetConfigStandaloneCompletedEventArgs> SELDAREX_GetConfigStandaloneCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetConfigStandaloneCompletedEventArgs> TWS_GetConfigStandaloneCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_StoreFileCompletedEventArgs> SELDAREX_StoreFileCompleted;
+        public event System.EventHandler<LorsaLor.TWS_StoreFileCompletedEventArgs> TWS_StoreFileCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetFileCompletedEventArgs> SELDAREX_GetFileCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetFileCompletedEventArgs> TWS_GetFileCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_GetPbxLinkByGuidCompletedEventArgs> SELDAREX_GetPbxLinkByGuidCompleted;
+        public event System.EventHandler<LorsaLor.TWS_GetPbxLinkByGuidCompletedEventArgs> TWS_GetPbxLinkByGuidCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetDeviceAdminInfoCompletedEventArgs> SELDAREX_SetDeviceAdminInfoCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetDeviceAdminInfoCompletedEventArgs> TWS_SetDeviceAdminInfoCompleted;
         
-        public event System.EventHandler<LorsaLor.SELDAREX_SetDeviceIpCompletedEventArgs> SELDAREX_SetDeviceIpCompleted;
+        public event System.EventHandler<LorsaLor.TWS_SetDeviceIpCompletedEventArgs> TWS_SetDeviceIpCompleted;
         
-        public string SELDAREX_Test(string username) {
-            return base.Channel.SELDAREX_Test(username);
+        public string TWS_Test(string username) {
+            return base.Channel.TWS_Test(username);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_Test(string username, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_Test(username, callback, asyncState);
+        public System.IAsyncResult BeginTWS_Test(string username, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_Test(username, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public string EndSELDAREX_Test(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_Test(result);
+        public string EndTWS_Test(System.IAsyncResult result) {
+            return base.Channel.EndTWS_Test(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_Test(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_Test(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string username = ((string)(inValues[0]));
-            return this.BeginSELDAREX_Test(username, callback, asyncState);
+            return this.BeginTWS_Test(username, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_Test(System.IAsyncResult result) {
-            string retVal = this.EndSELDAREX_Test(result);
+        private object[] OnEndTWS_Test(System.IAsyncResult result) {
+            string retVal = this.EndTWS_Test(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_TestCompleted(object state) {
-            if ((this.SELDAREX_TestCompleted != null)) {
+        private void OnTWS_TestCompleted(object state) {
+            if ((this.TWS_TestCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_TestCompleted(this, new LorsaLor.SELDAREX_TestCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_TestCompleted(this, new LorsaLor.TWS_TestCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_TestAsync(string username) {
-            this.SELDAREX_TestAsync(username, null);
+        public void TWS_TestAsync(string username) {
+            this.TWS_TestAsync(username, null);
         }
         
-        public void SELDAREX_TestAsync(string username, object userState) {
-            if ((this.onBeginSELDAREX_TestDelegate == null)) {
-                this.onBeginSELDAREX_TestDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_Test);
+        public void TWS_TestAsync(string username, object userState) {
+            if ((this.onBeginTWS_TestDelegate == null)) {
+                this.onBeginTWS_TestDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_Test);
             }
-            if ((this.onEndSELDAREX_TestDelegate == null)) {
-                this.onEndSELDAREX_TestDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_Test);
+            if ((this.onEndTWS_TestDelegate == null)) {
+                this.onEndTWS_TestDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_Test);
             }
-            if ((this.onSELDAREX_TestCompletedDelegate == null)) {
-                this.onSELDAREX_TestCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_TestCompleted);
+            if ((this.onTWS_TestCompletedDelegate == null)) {
+                this.onTWS_TestCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_TestCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_TestDelegate, new object[] {
-                        username}, this.onEndSELDAREX_TestDelegate, this.onSELDAREX_TestCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_TestDelegate, new object[] {
+                        username}, this.onEndTWS_TestDelegate, this.onTWS_TestCompletedDelegate, userState);
         }
         
-        public DorsaLix.CAutoConnectInfos SELDAREX_GetAutoConnectInfos(string username) {
-            return base.Channel.SELDAREX_GetAutoConnectInfos(username);
+        public DorsaLix.CAutoConnectInfos TWS_GetAutoConnectInfos(string username) {
+            return base.Channel.TWS_GetAutoConnectInfos(username);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetAutoConnectInfos(string username, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetAutoConnectInfos(username, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetAutoConnectInfos(string username, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetAutoConnectInfos(username, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CAutoConnectInfos EndSELDAREX_GetAutoConnectInfos(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetAutoConnectInfos(result);
+        public DorsaLix.CAutoConnectInfos EndTWS_GetAutoConnectInfos(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetAutoConnectInfos(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetAutoConnectInfos(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetAutoConnectInfos(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string username = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetAutoConnectInfos(username, callback, asyncState);
+            return this.BeginTWS_GetAutoConnectInfos(username, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetAutoConnectInfos(System.IAsyncResult result) {
-            DorsaLix.CAutoConnectInfos retVal = this.EndSELDAREX_GetAutoConnectInfos(result);
+        private object[] OnEndTWS_GetAutoConnectInfos(System.IAsyncResult result) {
+            DorsaLix.CAutoConnectInfos retVal = this.EndTWS_GetAutoConnectInfos(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetAutoConnectInfosCompleted(object state) {
-            if ((this.SELDAREX_GetAutoConnectInfosCompleted != null)) {
+        private void OnTWS_GetAutoConnectInfosCompleted(object state) {
+            if ((this.TWS_GetAutoConnectInfosCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetAutoConnectInfosCompleted(this, new LorsaLor.SELDAREX_GetAutoConnectInfosCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetAutoConnectInfosCompleted(this, new LorsaLor.TWS_GetAutoConnectInfosCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetAutoConnectInfosAsync(string username) {
-            this.SELDAREX_GetAutoConnectInfosAsync(username, null);
+        public void TWS_GetAutoConnectInfosAsync(string username) {
+            this.TWS_GetAutoConnectInfosAsync(username, null);
         }
         
-        public void SELDAREX_GetAutoConnectInfosAsync(string username, object userState) {
-            if ((this.onBeginSELDAREX_GetAutoConnectInfosDelegate == null)) {
-                this.onBeginSELDAREX_GetAutoConnectInfosDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetAutoConnectInfos);
+        public void TWS_GetAutoConnectInfosAsync(string username, object userState) {
+            if ((this.onBeginTWS_GetAutoConnectInfosDelegate == null)) {
+                this.onBeginTWS_GetAutoConnectInfosDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetAutoConnectInfos);
             }
-            if ((this.onEndSELDAREX_GetAutoConnectInfosDelegate == null)) {
-                this.onEndSELDAREX_GetAutoConnectInfosDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetAutoConnectInfos);
+            if ((this.onEndTWS_GetAutoConnectInfosDelegate == null)) {
+                this.onEndTWS_GetAutoConnectInfosDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetAutoConnectInfos);
             }
-            if ((this.onSELDAREX_GetAutoConnectInfosCompletedDelegate == null)) {
-                this.onSELDAREX_GetAutoConnectInfosCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetAutoConnectInfosCompleted);
+            if ((this.onTWS_GetAutoConnectInfosCompletedDelegate == null)) {
+                this.onTWS_GetAutoConnectInfosCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetAutoConnectInfosCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetAutoConnectInfosDelegate, new object[] {
-                        username}, this.onEndSELDAREX_GetAutoConnectInfosDelegate, this.onSELDAREX_GetAutoConnectInfosCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GetAutoConnectInfosDelegate, new object[] {
+                        username}, this.onEndTWS_GetAutoConnectInfosDelegate, this.onTWS_GetAutoConnectInfosCompletedDelegate, userState);
         }
         
-        public DorsaLix.CToken SELDAREX_GetMyToken(string username, string password) {
-            return base.Channel.SELDAREX_GetMyToken(username, password);
+        public DorsaLix.CToken TWS_GetMyToken(string username, string password) {
+            return base.Channel.TWS_GetMyToken(username, password);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyToken(string username, string password, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyToken(username, password, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetMyToken(string username, string password, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyToken(username, password, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CToken EndSELDAREX_GetMyToken(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyToken(result);
+        public DorsaLix.CToken EndTWS_GetMyToken(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyToken(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyToken(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetMyToken(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string username = ((string)(inValues[0]));
             string password = ((string)(inValues[1]));
-            return this.BeginSELDAREX_GetMyToken(username, password, callback, asyncState);
+            return this.BeginTWS_GetMyToken(username, password, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyToken(System.IAsyncResult result) {
-            DorsaLix.CToken retVal = this.EndSELDAREX_GetMyToken(result);
+        private object[] OnEndTWS_GetMyToken(System.IAsyncResult result) {
+            DorsaLix.CToken retVal = this.EndTWS_GetMyToken(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyTokenCompleted(object state) {
-            if ((this.SELDAREX_GetMyTokenCompleted != null)) {
+        private void OnTWS_GetMyTokenCompleted(object state) {
+            if ((this.TWS_GetMyTokenCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyTokenCompleted(this, new LorsaLor.SELDAREX_GetMyTokenCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyTokenCompleted(this, new LorsaLor.TWS_GetMyTokenCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyTokenAsync(string username, string password) {
-            this.SELDAREX_GetMyTokenAsync(username, password, null);
+        public void TWS_GetMyTokenAsync(string username, string password) {
+            this.TWS_GetMyTokenAsync(username, password, null);
         }
         
-        public void SELDAREX_GetMyTokenAsync(string username, string password, object userState) {
-            if ((this.onBeginSELDAREX_GetMyTokenDelegate == null)) {
-                this.onBeginSELDAREX_GetMyTokenDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetMyToken);
+        public void TWS_GetMyTokenAsync(string username, string password, object userState) {
+            if ((this.onBeginTWS_GetMyTokenDelegate == null)) {
+                this.onBeginTWS_GetMyTokenDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetMyToken);
             }
-            if ((this.onEndSELDAREX_GetMyTokenDelegate == null)) {
-                this.onEndSELDAREX_GetMyTokenDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetMyToken);
+            if ((this.onEndTWS_GetMyTokenDelegate == null)) {
+                this.onEndTWS_GetMyTokenDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetMyToken);
             }
-            if ((this.onSELDAREX_GetMyTokenCompletedDelegate == null)) {
-                this.onSELDAREX_GetMyTokenCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyTokenCompleted);
+            if ((this.onTWS_GetMyTokenCompletedDelegate == null)) {
+                this.onTWS_GetMyTokenCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyTokenCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyTokenDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetMyTokenDelegate, new object[] {
                         username,
-                        password}, this.onEndSELDAREX_GetMyTokenDelegate, this.onSELDAREX_GetMyTokenCompletedDelegate, userState);
+                        password}, this.onEndTWS_GetMyTokenDelegate, this.onTWS_GetMyTokenCompletedDelegate, userState);
         }
         
-        public DorsaLix.CResult<DorsaLix.CToken> SELDAREX_GetMyToken2(string apiKey, string username, string password) {
-            return base.Channel.SELDAREX_GetMyToken2(apiKey, username, password);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyToken2(string apiKey, string username, string password, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyToken2(apiKey, username, password, callback, asyncState);
+        public DorsaLix.CResult<DorsaLix.CToken> TWS_GetMyToken2(string apiKey, string username, string password) {
+            return base.Channel.TWS_GetMyToken2(apiKey, username, password);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult<DorsaLix.CToken> EndSELDAREX_GetMyToken2(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyToken2(result);
+        public System.IAsyncResult BeginTWS_GetMyToken2(string apiKey, string username, string password, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyToken2(apiKey, username, password, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyToken2(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CResult<DorsaLix.CToken> EndTWS_GetMyToken2(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyToken2(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetMyToken2(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string apiKey = ((string)(inValues[0]));
             string username = ((string)(inValues[1]));
             string password = ((string)(inValues[2]));
-            return this.BeginSELDAREX_GetMyToken2(apiKey, username, password, callback, asyncState);
+            return this.BeginTWS_GetMyToken2(apiKey, username, password, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyToken2(System.IAsyncResult result) {
-            DorsaLix.CResult<DorsaLix.CToken> retVal = this.EndSELDAREX_GetMyToken2(result);
+        private object[] OnEndTWS_GetMyToken2(System.IAsyncResult result) {
+            DorsaLix.CResult<DorsaLix.CToken> retVal = this.EndTWS_GetMyToken2(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyToken2Completed(object state) {
-            if ((this.SELDAREX_GetMyToken2Completed != null)) {
+        private void OnTWS_GetMyToken2Completed(object state) {
+            if ((this.TWS_GetMyToken2Completed != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyToken2Completed(this, new LorsaLor.SELDAREX_GetMyToken2CompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyToken2Completed(this, new LorsaLor.TWS_GetMyToken2CompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyToken2Async(string apiKey, string username, string password) {
-            this.SELDAREX_GetMyToken2Async(apiKey, username, password, null);
+        public void TWS_GetMyToken2Async(string apiKey, string username, string password) {
+            this.TWS_GetMyToken2Async(apiKey, username, password, null);
         }
         
-        public void SELDAREX_GetMyToken2Async(string apiKey, string username, string password, object userState) {
-            if ((this.onBeginSELDAREX_GetMyToken2Delegate == null)) {
-                this.onBeginSELDAREX_GetMyToken2Delegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetMyToken2);
+        public void TWS_GetMyToken2Async(string apiKey, string username, string password, object userState) {
+            if ((this.onBeginTWS_GetMyToken2Delegate == null)) {
+                this.onBeginTWS_GetMyToken2Delegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetMyToken2);
             }
-            if ((this.onEndSELDAREX_GetMyToken2Delegate == null)) {
-                this.onEndSELDAREX_GetMyToken2Delegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetMyToken2);
+            if ((this.onEndTWS_GetMyToken2Delegate == null)) {
+                this.onEndTWS_GetMyToken2Delegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetMyToken2);
             }
-            if ((this.onSELDAREX_GetMyToken2CompletedDelegate == null)) {
-                this.onSELDAREX_GetMyToken2CompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyToken2Completed);
+            if ((this.onTWS_GetMyToken2CompletedDelegate == null)) {
+                this.onTWS_GetMyToken2CompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyToken2Completed);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyToken2Delegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetMyToken2Delegate, new object[] {
                         apiKey,
                         username,
-                        password}, this.onEndSELDAREX_GetMyToken2Delegate, this.onSELDAREX_GetMyToken2CompletedDelegate, userState);
+                        password}, this.onEndTWS_GetMyToken2Delegate, this.onTWS_GetMyToken2CompletedDelegate, userState);
         }
         
-        public DorsaLix.CResult<DorsaLix.CToken> SELDAREX_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username) {
-            return base.Channel.SELDAREX_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username, callback, asyncState);
+        public DorsaLix.CResult<DorsaLix.CToken> TWS_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username) {
+            return base.Channel.TWS_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult<DorsaLix.CToken> EndSELDAREX_GetMyTokenAdmin(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyTokenAdmin(result);
+        public System.IAsyncResult BeginTWS_GetMyTokenAdmin(string apiKey, string adminUsername, string adminPassword, string username, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyTokenAdmin(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CResult<DorsaLix.CToken> EndTWS_GetMyTokenAdmin(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyTokenAdmin(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetMyTokenAdmin(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string apiKey = ((string)(inValues[0]));
             string adminUsername = ((string)(inValues[1]));
             string adminPassword = ((string)(inValues[2]));
             string username = ((string)(inValues[3]));
-            return this.BeginSELDAREX_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username, callback, asyncState);
+            return this.BeginTWS_GetMyTokenAdmin(apiKey, adminUsername, adminPassword, username, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyTokenAdmin(System.IAsyncResult result) {
-            DorsaLix.CResult<DorsaLix.CToken> retVal = this.EndSELDAREX_GetMyTokenAdmin(result);
+        private object[] OnEndTWS_GetMyTokenAdmin(System.IAsyncResult result) {
+            DorsaLix.CResult<DorsaLix.CToken> retVal = this.EndTWS_GetMyTokenAdmin(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyTokenAdminCompleted(object state) {
-            if ((this.SELDAREX_GetMyTokenAdminCompleted != null)) {
+        private void OnTWS_GetMyTokenAdminCompleted(object state) {
+            if ((this.TWS_GetMyTokenAdminCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyTokenAdminCompleted(this, new LorsaLor.SELDAREX_GetMyTokenAdminCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyTokenAdminCompleted(this, new LorsaLor.TWS_GetMyTokenAdminCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username) {
-            this.SELDAREX_GetMyTokenAdminAsync(apiKey, adminUsername, adminPassword, username, null);
+        public void TWS_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username) {
+            this.TWS_GetMyTokenAdminAsync(apiKey, adminUsername, adminPassword, username, null);
         }
         
-        public void SELDAREX_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username, object userState) {
-            if ((this.onBeginSELDAREX_GetMyTokenAdminDelegate == null)) {
-                this.onBeginSELDAREX_GetMyTokenAdminDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetMyTokenAdmin);
+        public void TWS_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username, object userState) {
+            if ((this.onBeginTWS_GetMyTokenAdminDelegate == null)) {
+                this.onBeginTWS_GetMyTokenAdminDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetMyTokenAdmin);
             }
-            if ((this.onEndSELDAREX_GetMyTokenAdminDelegate == null)) {
-                this.onEndSELDAREX_GetMyTokenAdminDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetMyTokenAdmin);
+            if ((this.onEndTWS_GetMyTokenAdminDelegate == null)) {
+                this.onEndTWS_GetMyTokenAdminDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetMyTokenAdmin);
             }
-            if ((this.onSELDAREX_GetMyTokenAdminCompletedDelegate == null)) {
-                this.onSELDAREX_GetMyTokenAdminCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyTokenAdminCompleted);
+            if ((this.onTWS_GetMyTokenAdminCompletedDelegate == null)) {
+                this.onTWS_GetMyTokenAdminCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyTokenAdminCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyTokenAdminDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetMyTokenAdminDelegate, new object[] {
                         apiKey,
                         adminUsername,
                         adminPassword,
-                        username}, this.onEndSELDAREX_GetMyTokenAdminDelegate, this.onSELDAREX_GetMyTokenAdminCompletedDelegate, userState);
+                        username}, this.onEndTWS_GetMyTokenAdminDelegate, this.onTWS_GetMyTokenAdminCompletedDelegate, userState);
         }
         
-        public DorsaLix.CUserProfile SELDAREX_GetMyProfile(string guidToken) {
-            return base.Channel.SELDAREX_GetMyProfile(guidToken);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyProfile(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyProfile(guidToken, callback, asyncState);
+        public DorsaLix.CUserProfile TWS_GetMyProfile(string guidToken) {
+            return base.Channel.TWS_GetMyProfile(guidToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CUserProfile EndSELDAREX_GetMyProfile(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyProfile(result);
+        public System.IAsyncResult BeginTWS_GetMyProfile(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyProfile(guidToken, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyProfile(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CUserProfile EndTWS_GetMyProfile(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyProfile(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetMyProfile(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetMyProfile(guidToken, callback, asyncState);
+            return this.BeginTWS_GetMyProfile(guidToken, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyProfile(System.IAsyncResult result) {
-            DorsaLix.CUserProfile retVal = this.EndSELDAREX_GetMyProfile(result);
+        private object[] OnEndTWS_GetMyProfile(System.IAsyncResult result) {
+            DorsaLix.CUserProfile retVal = this.EndTWS_GetMyProfile(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyProfileCompleted(object state) {
-            if ((this.SELDAREX_GetMyProfileCompleted != null)) {
+        private void OnTWS_GetMyProfileCompleted(object state) {
+            if ((this.TWS_GetMyProfileCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyProfileCompleted(this, new LorsaLor.SELDAREX_GetMyProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyProfileCompleted(this, new LorsaLor.TWS_GetMyProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyProfileAsync(string guidToken) {
-            this.SELDAREX_GetMyProfileAsync(guidToken, null);
+        public void TWS_GetMyProfileAsync(string guidToken) {
+            this.TWS_GetMyProfileAsync(guidToken, null);
         }
         
-        public void SELDAREX_GetMyProfileAsync(string guidToken, object userState) {
-            if ((this.onBeginSELDAREX_GetMyProfileDelegate == null)) {
-                this.onBeginSELDAREX_GetMyProfileDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetMyProfile);
+        public void TWS_GetMyProfileAsync(string guidToken, object userState) {
+            if ((this.onBeginTWS_GetMyProfileDelegate == null)) {
+                this.onBeginTWS_GetMyProfileDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetMyProfile);
             }
-            if ((this.onEndSELDAREX_GetMyProfileDelegate == null)) {
-                this.onEndSELDAREX_GetMyProfileDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetMyProfile);
+            if ((this.onEndTWS_GetMyProfileDelegate == null)) {
+                this.onEndTWS_GetMyProfileDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetMyProfile);
             }
-            if ((this.onSELDAREX_GetMyProfileCompletedDelegate == null)) {
-                this.onSELDAREX_GetMyProfileCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyProfileCompleted);
+            if ((this.onTWS_GetMyProfileCompletedDelegate == null)) {
+                this.onTWS_GetMyProfileCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyProfileCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyProfileDelegate, new object[] {
-                        guidToken}, this.onEndSELDAREX_GetMyProfileDelegate, this.onSELDAREX_GetMyProfileCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GetMyProfileDelegate, new object[] {
+                        guidToken}, this.onEndTWS_GetMyProfileDelegate, this.onTWS_GetMyProfileCompletedDelegate, userState);
         }
         
-        public DorsaLix.CUserProfile SELDAREX_GetMyProfileByVersion(string guidToken, string appVersion) {
-            return base.Channel.SELDAREX_GetMyProfileByVersion(guidToken, appVersion);
+        public DorsaLix.CUserProfile TWS_GetMyProfileByVersion(string guidToken, string appVersion) {
+            return base.Channel.TWS_GetMyProfileByVersion(guidToken, appVersion);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyProfileByVersion(string guidToken, string appVersion, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyProfileByVersion(guidToken, appVersion, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetMyProfileByVersion(string guidToken, string appVersion, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyProfileByVersion(guidToken, appVersion, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CUserProfile EndSELDAREX_GetMyProfileByVersion(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyProfileByVersion(result);
+        public DorsaLix.CUserProfile EndTWS_GetMyProfileByVersion(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyProfileByVersion(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyProfileByVersion(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetMyProfileByVersion(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string appVersion = ((string)(inValues[1]));
-            return this.BeginSELDAREX_GetMyProfileByVersion(guidToken, appVersion, callback, asyncState);
+            return this.BeginTWS_GetMyProfileByVersion(guidToken, appVersion, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyProfileByVersion(System.IAsyncResult result) {
-            DorsaLix.CUserProfile retVal = this.EndSELDAREX_GetMyProfileByVersion(result);
+        private object[] OnEndTWS_GetMyProfileByVersion(System.IAsyncResult result) {
+            DorsaLix.CUserProfile retVal = this.EndTWS_GetMyProfileByVersion(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyProfileByVersionCompleted(object state) {
-            if ((this.SELDAREX_GetMyProfileByVersionCompleted != null)) {
+        private void OnTWS_GetMyProfileByVersionCompleted(object state) {
+            if ((this.TWS_GetMyProfileByVersionCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyProfileByVersionCompleted(this, new LorsaLor.SELDAREX_GetMyProfileByVersionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyProfileByVersionCompleted(this, new LorsaLor.TWS_GetMyProfileByVersionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyProfileByVersionAsync(string guidToken, string appVersion) {
-            this.SELDAREX_GetMyProfileByVersionAsync(guidToken, appVersion, null);
+        public void TWS_GetMyProfileByVersionAsync(string guidToken, string appVersion) {
+            this.TWS_GetMyProfileByVersionAsync(guidToken, appVersion, null);
         }
         
-        public void SELDAREX_GetMyProfileByVersionAsync(string guidToken, string appVersion, object userState) {
-            if ((this.onBeginSELDAREX_GetMyProfileByVersionDelegate == null)) {
-                this.onBeginSELDAREX_GetMyProfileByVersionDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginSELDAREX_GetMyProfileByVersion);
+        public void TWS_GetMyProfileByVersionAsync(string guidToken, string appVersion, object userState) {
+            if ((this.onBeginTWS_GetMyProfileByVersionDelegate == null)) {
+                this.onBeginTWS_GetMyProfileByVersionDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.BeginOperationDelegate(this.OnBeginTWS_GetMyProfileByVersion);
             }
-            if ((this.onEndSELDAREX_GetMyProfileByVersionDelegate == null)) {
-                this.onEndSELDAREX_GetMyProfileByVersionDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndSELDAREX_GetMyProfileByVersion);
+            if ((this.onEndTWS_GetMyProfileByVersionDelegate == null)) {
+                this.onEndTWS_GetMyProfileByVersionDelegate = new System.ServiceModel.ClientBase<LorsaLor.IUserService>.EndOperationDelegate(this.OnEndTWS_GetMyProfileByVersion);
             }
-            if ((this.onSELDAREX_GetMyProfileByVersionCompletedDelegate == null)) {
-                this.onSELDAREX_GetMyProfileByVersionCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyProfileByVersionCompleted);
+            if ((this.onTWS_GetMyProfileByVersionCompletedDelegate == null)) {
+                this.onTWS_GetMyProfileByVersionCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyProfileByVersionCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyProfileByVersionDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetMyProfileByVersionDelegate, new object[] {
                         guidToken,
-                        appVersion}, this.onEndSELDAREX_GetMyProfileByVersionDelegate, this.onSELDAREX_GetMyProfileByVersionCompletedDelegate, userState);
+                        appVersion}, this.onEndTWS_GetMyProfileByVersionDelegate, this.onTWS_GetMyProfileByVersionCompletedDelegate, userState);
         }
         
-        public DorsaLix.CUserProfile SELDAREX_GetMyPorfileLite(string guidToken) {
-            return base.Channel.SELDAREX_GetMyPorfileLite(guidToken);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyPorfileLite(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyPorfileLite(guidToken, callback, asyncState);
+        public DorsaLix.CUserProfile TWS_GetMyPorfileLite(string guidToken) {
+            return base.Channel.TWS_GetMyPorfileLite(guidToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CUserProfile EndSELDAREX_GetMyPorfileLite(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyPorfileLite(result);
+        public System.IAsyncResult BeginTWS_GetMyPorfileLite(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyPorfileLite(guidToken, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyPorfileLite(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CUserProfile EndTWS_GetMyPorfileLite(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyPorfileLite(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetMyPorfileLite(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetMyPorfileLite(guidToken, callback, asyncState);
+            return this.BeginTWS_GetMyPorfileLite(guidToken, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyPorfileLite(System.IAsyncResult result) {
-            DorsaLix.CUserProfile retVal = this.EndSELDAREX_GetMyPorfileLite(result);
+        private object[] OnEndTWS_GetMyPorfileLite(System.IAsyncResult result) {
+            DorsaLix.CUserProfile retVal = this.EndTWS_GetMyPorfileLite(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyPorfileLiteCompleted(object state) {
-            if ((this.SELDAREX_GetMyPorfileLiteCompleted != null)) {
+        private void OnTWS_GetMyPorfileLiteCompleted(object state) {
+            if ((this.TWS_GetMyPorfileLiteCompleted != null)) {
                 System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<LorsaLor.IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyPorfileLiteCompleted(this, new LorsaLor.SELDAREX_GetMyPorfileLiteCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyPorfileLiteCompleted(this, new LorsaLor.TWS_GetMyPorfileLiteCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyPorfileLiteAsync(string guidToken) {
-            this.SELDAREX_GetMyPorfileLiteAsync(guidToken, null);
+        public void TWS_GetMyPorfileLiteAsync(string guidToken) {
+            this.TWS_GetMyPorfileLiteAsync(guidToken, null);
         }
     }
 }

@@ -8,48 +8,48 @@ namespace LorsaLor {
     
     public partial class UserServiceClient : System.ServiceModel.ClientBase<IUserService>, IUserService {
 
-        public void SELDAREX_GetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword) {
-            this.SELDAREX_GetUserDevicePasswordAsync(guidToken, deviceNumber, newPassword, null);
+        public void TWS_GetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword) {
+            this.TWS_GetUserDevicePasswordAsync(guidToken, deviceNumber, newPassword, null);
         }
 
-        public void SELDAREX_GetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword, object userState) {
+        public void TWS_GetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword, object userState) {
             // The three delegates are created once and cached in fields, so repeated async calls
             // reuse them. Two threads racing here can only build identical delegates, so the one
             // that is kept does not matter.
-            if ((this.onBeginSELDAREX_GetUserDevicePasswordDelegate == null)) {
-                this.onBeginSELDAREX_GetUserDevicePasswordDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetUserDevicePassword);
+            if ((this.onBeginTWS_GetUserDevicePasswordDelegate == null)) {
+                this.onBeginTWS_GetUserDevicePasswordDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetUserDevicePassword);
             }
-            if ((this.onEndSELDAREX_GetUserDevicePasswordDelegate == null)) {
-                this.onEndSELDAREX_GetUserDevicePasswordDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetUserDevicePassword);
+            if ((this.onEndTWS_GetUserDevicePasswordDelegate == null)) {
+                this.onEndTWS_GetUserDevicePasswordDelegate = new EndOperationDelegate(this.OnEndTWS_GetUserDevicePassword);
             }
-            if ((this.onSELDAREX_GetUserDevicePasswordCompletedDelegate == null)) {
-                this.onSELDAREX_GetUserDevicePasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetUserDevicePasswordCompleted);
+            if ((this.onTWS_GetUserDevicePasswordCompletedDelegate == null)) {
+                this.onTWS_GetUserDevicePasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetUserDevicePasswordCompleted);
             }
             // InvokeAsync captures the caller's synchronization context, so the completed callback
             // is posted back to it. On a UI thread, the event is raised on that thread.
-            base.InvokeAsync(this.onBeginSELDAREX_GetUserDevicePasswordDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetUserDevicePasswordDelegate, new object[] {
                         guidToken,
                         deviceNumber,
-                        newPassword}, this.onEndSELDAREX_GetUserDevicePasswordDelegate, this.onSELDAREX_GetUserDevicePasswordCompletedDelegate, userState);
+                        newPassword}, this.onEndTWS_GetUserDevicePasswordDelegate, this.onTWS_GetUserDevicePasswordCompletedDelegate, userState);
         }
 
         /// <summary>
         /// This unpacks the array built by the Async method. Index 0 is the token, 1 is the device
         /// number and 2 is the password, in the same order they were packed.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_GetUserDevicePassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetUserDevicePassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string deviceNumber = ((string)(inValues[1]));
             string newPassword = ((string)(inValues[2]));
-            return this.BeginSELDAREX_GetUserDevicePassword(guidToken, deviceNumber, newPassword, callback, asyncState);
+            return this.BeginTWS_GetUserDevicePassword(guidToken, deviceNumber, newPassword, callback, asyncState);
         }
 
         /// <summary>
         /// The single-element array returned here becomes e.Results in the completed callback. The
         /// event args read the result from index 0, so this stays a one-element array.
         /// </summary>
-        private object[] OnEndSELDAREX_GetUserDevicePassword(System.IAsyncResult result) {
-            DorsaLix.CResult<DorsaLix.CDeviceInfos> retVal = this.EndSELDAREX_GetUserDevicePassword(result);
+        private object[] OnEndTWS_GetUserDevicePassword(System.IAsyncResult result) {
+            DorsaLix.CResult<DorsaLix.CDeviceInfos> retVal = this.EndTWS_GetUserDevicePassword(result);
             return new object[] {
                     retVal};
         }
@@ -58,22 +58,22 @@ namespace LorsaLor {
         /// If nobody subscribed to the event, the result is dropped. Any error from the call is
         /// dropped too, because e.Error is only seen through the event.
         /// </summary>
-        private void OnSELDAREX_GetUserDevicePasswordCompleted(object state) {
-            if ((this.SELDAREX_GetUserDevicePasswordCompleted != null)) {
+        private void OnTWS_GetUserDevicePasswordCompleted(object state) {
+            if ((this.TWS_GetUserDevicePasswordCompleted != null)) {
                 // The state passed to a SendOrPostCallback by InvokeAsync is always an
                 // InvokeAsyncCompletedEventArgs, so this cast holds.
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
                 // Results, Error, Cancelled and UserState are copied into the typed args. When
                 // Error is set, reading the typed result from those args throws instead of
                 // returning a value.
-                this.SELDAREX_GetUserDevicePasswordCompleted(this, new SELDAREX_GetUserDevicePasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetUserDevicePasswordCompleted(this, new TWS_GetUserDevicePasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
-        public DorsaLix.Artifacts.CDevicePbxLink SELDAREX_GetDevicePbxLink(string guidToken) {
+        public DorsaLix.Artifacts.CDevicePbxLink TWS_GetDevicePbxLink(string guidToken) {
             // base.Channel opens the channel on first use. A service fault or a communication
             // failure surfaces here as an exception, not as a return value.
-            return base.Channel.SELDAREX_GetDevicePbxLink(guidToken);
+            return base.Channel.TWS_GetDevicePbxLink(guidToken);
         }
 
         /// <summary>
@@ -81,52 +81,52 @@ namespace LorsaLor {
         /// event-based forms. The methods stay public and callable.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetDevicePbxLink(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetDevicePbxLink(guidToken, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetDevicePbxLink(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetDevicePbxLink(guidToken, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.Artifacts.CDevicePbxLink EndSELDAREX_GetDevicePbxLink(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetDevicePbxLink(result);
+        public DorsaLix.Artifacts.CDevicePbxLink EndTWS_GetDevicePbxLink(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetDevicePbxLink(result);
         }
 
-        public void SELDAREX_GetDevicePbxLinkAsync(string guidToken) {
-            this.SELDAREX_GetDevicePbxLinkAsync(guidToken, null);
+        public void TWS_GetDevicePbxLinkAsync(string guidToken) {
+            this.TWS_GetDevicePbxLinkAsync(guidToken, null);
         }
 
         /// <summary>
         /// Each call passes its own userState. That value comes back unchanged in the completed
         /// args, which lets a caller with several calls in flight tell them apart.
         /// </summary>
-        public void SELDAREX_GetDevicePbxLinkAsync(string guidToken, object userState) {
-            if ((this.onBeginSELDAREX_GetDevicePbxLinkDelegate == null)) {
-                this.onBeginSELDAREX_GetDevicePbxLinkDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetDevicePbxLink);
+        public void TWS_GetDevicePbxLinkAsync(string guidToken, object userState) {
+            if ((this.onBeginTWS_GetDevicePbxLinkDelegate == null)) {
+                this.onBeginTWS_GetDevicePbxLinkDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetDevicePbxLink);
             }
-            if ((this.onEndSELDAREX_GetDevicePbxLinkDelegate == null)) {
-                this.onEndSELDAREX_GetDevicePbxLinkDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetDevicePbxLink);
+            if ((this.onEndTWS_GetDevicePbxLinkDelegate == null)) {
+                this.onEndTWS_GetDevicePbxLinkDelegate = new EndOperationDelegate(this.OnEndTWS_GetDevicePbxLink);
             }
-            if ((this.onSELDAREX_GetDevicePbxLinkCompletedDelegate == null)) {
-                this.onSELDAREX_GetDevicePbxLinkCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetDevicePbxLinkCompleted);
+            if ((this.onTWS_GetDevicePbxLinkCompletedDelegate == null)) {
+                this.onTWS_GetDevicePbxLinkCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetDevicePbxLinkCompleted);
             }
             // The single token is wrapped in a one-element array to match the index read in
-            // OnBeginSELDAREX_GetDevicePbxLink.
-            base.InvokeAsync(this.onBeginSELDAREX_GetDevicePbxLinkDelegate, new object[] {
-                        guidToken}, this.onEndSELDAREX_GetDevicePbxLinkDelegate, this.onSELDAREX_GetDevicePbxLinkCompletedDelegate, userState);
+            // OnBeginTWS_GetDevicePbxLink.
+            base.InvokeAsync(this.onBeginTWS_GetDevicePbxLinkDelegate, new object[] {
+                        guidToken}, this.onEndTWS_GetDevicePbxLinkDelegate, this.onTWS_GetDevicePbxLinkCompletedDelegate, userState);
         }
 
         /// <summary>
-        /// Index 0 is the only value packed by SELDAREX_GetDevicePbxLinkAsync.
+        /// Index 0 is the only value packed by TWS_GetDevicePbxLinkAsync.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_GetDevicePbxLink(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetDevicePbxLink(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetDevicePbxLink(guidToken, callback, asyncState);
+            return this.BeginTWS_GetDevicePbxLink(guidToken, callback, asyncState);
         }
 
         /// <summary>
         /// The returned link is placed at index 0 for the completed event args.
         /// </summary>
-        private object[] OnEndSELDAREX_GetDevicePbxLink(System.IAsyncResult result) {
-            DorsaLix.Artifacts.CDevicePbxLink retVal = this.EndSELDAREX_GetDevicePbxLink(result);
+        private object[] OnEndTWS_GetDevicePbxLink(System.IAsyncResult result) {
+            DorsaLix.Artifacts.CDevicePbxLink retVal = this.EndTWS_GetDevicePbxLink(result);
             return new object[] {
                     retVal};
         }
@@ -135,10 +135,10 @@ namespace LorsaLor {
         /// This is raised on the context captured at call time. Without a subscriber, both the
         /// result and any error are discarded.
         /// </summary>
-        private void OnSELDAREX_GetDevicePbxLinkCompleted(object state) {
-            if ((this.SELDAREX_GetDevicePbxLinkCompleted != null)) {
+        private void OnTWS_GetDevicePbxLinkCompleted(object state) {
+            if ((this.TWS_GetDevicePbxLinkCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetDevicePbxLinkCompleted(this, new SELDAREX_GetDevicePbxLinkCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetDevicePbxLinkCompleted(this, new TWS_GetDevicePbxLinkCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -146,55 +146,55 @@ namespace LorsaLor {
         /// The result is a CResult that the service fills in. A transport failure still throws
         /// rather than coming back inside the CResult.
         /// </summary>
-        public DorsaLix.CResult SELDAREX_SetUserPassword(string guidToken, string newPassword) {
-            return base.Channel.SELDAREX_SetUserPassword(guidToken, newPassword);
+        public DorsaLix.CResult TWS_SetUserPassword(string guidToken, string newPassword) {
+            return base.Channel.TWS_SetUserPassword(guidToken, newPassword);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetUserPassword(string guidToken, string newPassword, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetUserPassword(guidToken, newPassword, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetUserPassword(string guidToken, string newPassword, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetUserPassword(guidToken, newPassword, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult EndSELDAREX_SetUserPassword(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetUserPassword(result);
+        public DorsaLix.CResult EndTWS_SetUserPassword(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetUserPassword(result);
         }
 
-        public void SELDAREX_SetUserPasswordAsync(string guidToken, string newPassword) {
-            this.SELDAREX_SetUserPasswordAsync(guidToken, newPassword, null);
+        public void TWS_SetUserPasswordAsync(string guidToken, string newPassword) {
+            this.TWS_SetUserPasswordAsync(guidToken, newPassword, null);
         }
 
         /// <summary>
         /// The token goes at index 0 and the new password at index 1.
-        /// OnBeginSELDAREX_SetUserPassword depends on this order.
+        /// OnBeginTWS_SetUserPassword depends on this order.
         /// </summary>
-        public void SELDAREX_SetUserPasswordAsync(string guidToken, string newPassword, object userState) {
-            if ((this.onBeginSELDAREX_SetUserPasswordDelegate == null)) {
-                this.onBeginSELDAREX_SetUserPasswordDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetUserPassword);
+        public void TWS_SetUserPasswordAsync(string guidToken, string newPassword, object userState) {
+            if ((this.onBeginTWS_SetUserPasswordDelegate == null)) {
+                this.onBeginTWS_SetUserPasswordDelegate = new BeginOperationDelegate(this.OnBeginTWS_SetUserPassword);
             }
-            if ((this.onEndSELDAREX_SetUserPasswordDelegate == null)) {
-                this.onEndSELDAREX_SetUserPasswordDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SetUserPassword);
+            if ((this.onEndTWS_SetUserPasswordDelegate == null)) {
+                this.onEndTWS_SetUserPasswordDelegate = new EndOperationDelegate(this.OnEndTWS_SetUserPassword);
             }
-            if ((this.onSELDAREX_SetUserPasswordCompletedDelegate == null)) {
-                this.onSELDAREX_SetUserPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetUserPasswordCompleted);
+            if ((this.onTWS_SetUserPasswordCompletedDelegate == null)) {
+                this.onTWS_SetUserPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetUserPasswordCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetUserPasswordDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetUserPasswordDelegate, new object[] {
                         guidToken,
-                        newPassword}, this.onEndSELDAREX_SetUserPasswordDelegate, this.onSELDAREX_SetUserPasswordCompletedDelegate, userState);
+                        newPassword}, this.onEndTWS_SetUserPasswordDelegate, this.onTWS_SetUserPasswordCompletedDelegate, userState);
         }
 
         /// <summary>
         /// Both values are strings, so a swapped index would not fail the cast. It would send the
         /// password as the token.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetUserPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetUserPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string newPassword = ((string)(inValues[1]));
-            return this.BeginSELDAREX_SetUserPassword(guidToken, newPassword, callback, asyncState);
+            return this.BeginTWS_SetUserPassword(guidToken, newPassword, callback, asyncState);
         }
 
-        private object[] OnEndSELDAREX_SetUserPassword(System.IAsyncResult result) {
-            DorsaLix.CResult retVal = this.EndSELDAREX_SetUserPassword(result);
+        private object[] OnEndTWS_SetUserPassword(System.IAsyncResult result) {
+            DorsaLix.CResult retVal = this.EndTWS_SetUserPassword(result);
             return new object[] {
                     retVal};
         }
@@ -203,62 +203,62 @@ namespace LorsaLor {
         /// Errors from the call reach the caller only through this event, so an unsubscribed caller
         /// never sees them.
         /// </summary>
-        private void OnSELDAREX_SetUserPasswordCompleted(object state) {
-            if ((this.SELDAREX_SetUserPasswordCompleted != null)) {
+        private void OnTWS_SetUserPasswordCompleted(object state) {
+            if ((this.TWS_SetUserPasswordCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetUserPasswordCompleted(this, new SELDAREX_SetUserPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetUserPasswordCompleted(this, new TWS_SetUserPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
         /// <summary>
         /// Unlike the other password calls, this one takes a username rather than a token.
         /// </summary>
-        public DorsaLix.CResult SELDAREX_GenerateUserPassword(string username) {
-            return base.Channel.SELDAREX_GenerateUserPassword(username);
+        public DorsaLix.CResult TWS_GenerateUserPassword(string username) {
+            return base.Channel.TWS_GenerateUserPassword(username);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GenerateUserPassword(string username, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GenerateUserPassword(username, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GenerateUserPassword(string username, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GenerateUserPassword(username, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult EndSELDAREX_GenerateUserPassword(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GenerateUserPassword(result);
+        public DorsaLix.CResult EndTWS_GenerateUserPassword(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GenerateUserPassword(result);
         }
 
-        public void SELDAREX_GenerateUserPasswordAsync(string username) {
-            this.SELDAREX_GenerateUserPasswordAsync(username, null);
+        public void TWS_GenerateUserPasswordAsync(string username) {
+            this.TWS_GenerateUserPasswordAsync(username, null);
         }
 
         /// <summary>
         /// Only the username is packed, at index 0.
         /// </summary>
-        public void SELDAREX_GenerateUserPasswordAsync(string username, object userState) {
-            if ((this.onBeginSELDAREX_GenerateUserPasswordDelegate == null)) {
-                this.onBeginSELDAREX_GenerateUserPasswordDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GenerateUserPassword);
+        public void TWS_GenerateUserPasswordAsync(string username, object userState) {
+            if ((this.onBeginTWS_GenerateUserPasswordDelegate == null)) {
+                this.onBeginTWS_GenerateUserPasswordDelegate = new BeginOperationDelegate(this.OnBeginTWS_GenerateUserPassword);
             }
-            if ((this.onEndSELDAREX_GenerateUserPasswordDelegate == null)) {
-                this.onEndSELDAREX_GenerateUserPasswordDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GenerateUserPassword);
+            if ((this.onEndTWS_GenerateUserPasswordDelegate == null)) {
+                this.onEndTWS_GenerateUserPasswordDelegate = new EndOperationDelegate(this.OnEndTWS_GenerateUserPassword);
             }
-            if ((this.onSELDAREX_GenerateUserPasswordCompletedDelegate == null)) {
-                this.onSELDAREX_GenerateUserPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GenerateUserPasswordCompleted);
+            if ((this.onTWS_GenerateUserPasswordCompletedDelegate == null)) {
+                this.onTWS_GenerateUserPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GenerateUserPasswordCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GenerateUserPasswordDelegate, new object[] {
-                        username}, this.onEndSELDAREX_GenerateUserPasswordDelegate, this.onSELDAREX_GenerateUserPasswordCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GenerateUserPasswordDelegate, new object[] {
+                        username}, this.onEndTWS_GenerateUserPasswordDelegate, this.onTWS_GenerateUserPasswordCompletedDelegate, userState);
         }
 
         /// <summary>
         /// This reads index 0 as the username, matching the one-element array packed in
-        /// SELDAREX_GenerateUserPasswordAsync.
+        /// TWS_GenerateUserPasswordAsync.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_GenerateUserPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GenerateUserPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string username = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GenerateUserPassword(username, callback, asyncState);
+            return this.BeginTWS_GenerateUserPassword(username, callback, asyncState);
         }
 
-        private object[] OnEndSELDAREX_GenerateUserPassword(System.IAsyncResult result) {
-            DorsaLix.CResult retVal = this.EndSELDAREX_GenerateUserPassword(result);
+        private object[] OnEndTWS_GenerateUserPassword(System.IAsyncResult result) {
+            DorsaLix.CResult retVal = this.EndTWS_GenerateUserPassword(result);
             return new object[] {
                     retVal};
         }
@@ -266,61 +266,61 @@ namespace LorsaLor {
         /// <summary>
         /// The generated outcome is read by the handler from the typed args built here.
         /// </summary>
-        private void OnSELDAREX_GenerateUserPasswordCompleted(object state) {
-            if ((this.SELDAREX_GenerateUserPasswordCompleted != null)) {
+        private void OnTWS_GenerateUserPasswordCompleted(object state) {
+            if ((this.TWS_GenerateUserPasswordCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GenerateUserPasswordCompleted(this, new SELDAREX_GenerateUserPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GenerateUserPasswordCompleted(this, new TWS_GenerateUserPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
-        public DorsaLix.CResult SELDAREX_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword) {
-            return base.Channel.SELDAREX_SetUserVoicemailPassword(guidToken, newVoiceMailPassword);
+        public DorsaLix.CResult TWS_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword) {
+            return base.Channel.TWS_SetUserVoicemailPassword(guidToken, newVoiceMailPassword);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetUserVoicemailPassword(guidToken, newVoiceMailPassword, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetUserVoicemailPassword(string guidToken, string newVoiceMailPassword, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetUserVoicemailPassword(guidToken, newVoiceMailPassword, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult EndSELDAREX_SetUserVoicemailPassword(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetUserVoicemailPassword(result);
+        public DorsaLix.CResult EndTWS_SetUserVoicemailPassword(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetUserVoicemailPassword(result);
         }
 
-        public void SELDAREX_SetUserVoicemailPasswordAsync(string guidToken, string newVoiceMailPassword) {
-            this.SELDAREX_SetUserVoicemailPasswordAsync(guidToken, newVoiceMailPassword, null);
+        public void TWS_SetUserVoicemailPasswordAsync(string guidToken, string newVoiceMailPassword) {
+            this.TWS_SetUserVoicemailPasswordAsync(guidToken, newVoiceMailPassword, null);
         }
 
         /// <summary>
         /// The token goes at index 0 and the voicemail password at index 1, matching
-        /// OnBeginSELDAREX_SetUserVoicemailPassword.
+        /// OnBeginTWS_SetUserVoicemailPassword.
         /// </summary>
-        public void SELDAREX_SetUserVoicemailPasswordAsync(string guidToken, string newVoiceMailPassword, object userState) {
-            if ((this.onBeginSELDAREX_SetUserVoicemailPasswordDelegate == null)) {
-                this.onBeginSELDAREX_SetUserVoicemailPasswordDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetUserVoicemailPassword);
+        public void TWS_SetUserVoicemailPasswordAsync(string guidToken, string newVoiceMailPassword, object userState) {
+            if ((this.onBeginTWS_SetUserVoicemailPasswordDelegate == null)) {
+                this.onBeginTWS_SetUserVoicemailPasswordDelegate = new BeginOperationDelegate(this.OnBeginTWS_SetUserVoicemailPassword);
             }
-            if ((this.onEndSELDAREX_SetUserVoicemailPasswordDelegate == null)) {
-                this.onEndSELDAREX_SetUserVoicemailPasswordDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SetUserVoicemailPassword);
+            if ((this.onEndTWS_SetUserVoicemailPasswordDelegate == null)) {
+                this.onEndTWS_SetUserVoicemailPasswordDelegate = new EndOperationDelegate(this.OnEndTWS_SetUserVoicemailPassword);
             }
-            if ((this.onSELDAREX_SetUserVoicemailPasswordCompletedDelegate == null)) {
-                this.onSELDAREX_SetUserVoicemailPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetUserVoicemailPasswordCompleted);
+            if ((this.onTWS_SetUserVoicemailPasswordCompletedDelegate == null)) {
+                this.onTWS_SetUserVoicemailPasswordCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetUserVoicemailPasswordCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetUserVoicemailPasswordDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetUserVoicemailPasswordDelegate, new object[] {
                         guidToken,
-                        newVoiceMailPassword}, this.onEndSELDAREX_SetUserVoicemailPasswordDelegate, this.onSELDAREX_SetUserVoicemailPasswordCompletedDelegate, userState);
+                        newVoiceMailPassword}, this.onEndTWS_SetUserVoicemailPasswordDelegate, this.onTWS_SetUserVoicemailPasswordCompletedDelegate, userState);
         }
 
         /// <summary>
         /// Both entries are strings, so their order here must track the packing order exactly.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetUserVoicemailPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetUserVoicemailPassword(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string newVoiceMailPassword = ((string)(inValues[1]));
-            return this.BeginSELDAREX_SetUserVoicemailPassword(guidToken, newVoiceMailPassword, callback, asyncState);
+            return this.BeginTWS_SetUserVoicemailPassword(guidToken, newVoiceMailPassword, callback, asyncState);
         }
 
-        private object[] OnEndSELDAREX_SetUserVoicemailPassword(System.IAsyncResult result) {
-            DorsaLix.CResult retVal = this.EndSELDAREX_SetUserVoicemailPassword(result);
+        private object[] OnEndTWS_SetUserVoicemailPassword(System.IAsyncResult result) {
+            DorsaLix.CResult retVal = this.EndTWS_SetUserVoicemailPassword(result);
             return new object[] {
                     retVal};
         }
@@ -329,10 +329,10 @@ namespace LorsaLor {
         /// The completed event fires only when a handler is attached. Otherwise the CResult is
         /// lost.
         /// </summary>
-        private void OnSELDAREX_SetUserVoicemailPasswordCompleted(object state) {
-            if ((this.SELDAREX_SetUserVoicemailPasswordCompleted != null)) {
+        private void OnTWS_SetUserVoicemailPasswordCompleted(object state) {
+            if ((this.TWS_SetUserVoicemailPasswordCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetUserVoicemailPasswordCompleted(this, new SELDAREX_SetUserVoicemailPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetUserVoicemailPasswordCompleted(this, new TWS_SetUserVoicemailPasswordCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -340,54 +340,54 @@ namespace LorsaLor {
         /// The presence object is serialized by the WCF data contract serializer when the call is
         /// sent.
         /// </summary>
-        public DorsaLix.CResult SELDAREX_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence) {
-            return base.Channel.SELDAREX_SetUserPresence(guidToken, presence);
+        public DorsaLix.CResult TWS_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence) {
+            return base.Channel.TWS_SetUserPresence(guidToken, presence);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetUserPresence(guidToken, presence, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetUserPresence(string guidToken, DorsaLix.CPresenceInfo presence, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetUserPresence(guidToken, presence, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult EndSELDAREX_SetUserPresence(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetUserPresence(result);
+        public DorsaLix.CResult EndTWS_SetUserPresence(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetUserPresence(result);
         }
 
-        public void SELDAREX_SetUserPresenceAsync(string guidToken, DorsaLix.CPresenceInfo presence) {
-            this.SELDAREX_SetUserPresenceAsync(guidToken, presence, null);
+        public void TWS_SetUserPresenceAsync(string guidToken, DorsaLix.CPresenceInfo presence) {
+            this.TWS_SetUserPresenceAsync(guidToken, presence, null);
         }
 
         /// <summary>
         /// The presence object is held by reference in the array until the begin call runs.
         /// Changing it before then changes what is sent.
         /// </summary>
-        public void SELDAREX_SetUserPresenceAsync(string guidToken, DorsaLix.CPresenceInfo presence, object userState) {
-            if ((this.onBeginSELDAREX_SetUserPresenceDelegate == null)) {
-                this.onBeginSELDAREX_SetUserPresenceDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetUserPresence);
+        public void TWS_SetUserPresenceAsync(string guidToken, DorsaLix.CPresenceInfo presence, object userState) {
+            if ((this.onBeginTWS_SetUserPresenceDelegate == null)) {
+                this.onBeginTWS_SetUserPresenceDelegate = new BeginOperationDelegate(this.OnBeginTWS_SetUserPresence);
             }
-            if ((this.onEndSELDAREX_SetUserPresenceDelegate == null)) {
-                this.onEndSELDAREX_SetUserPresenceDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SetUserPresence);
+            if ((this.onEndTWS_SetUserPresenceDelegate == null)) {
+                this.onEndTWS_SetUserPresenceDelegate = new EndOperationDelegate(this.OnEndTWS_SetUserPresence);
             }
-            if ((this.onSELDAREX_SetUserPresenceCompletedDelegate == null)) {
-                this.onSELDAREX_SetUserPresenceCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetUserPresenceCompleted);
+            if ((this.onTWS_SetUserPresenceCompletedDelegate == null)) {
+                this.onTWS_SetUserPresenceCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetUserPresenceCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetUserPresenceDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetUserPresenceDelegate, new object[] {
                         guidToken,
-                        presence}, this.onEndSELDAREX_SetUserPresenceDelegate, this.onSELDAREX_SetUserPresenceCompletedDelegate, userState);
+                        presence}, this.onEndTWS_SetUserPresenceDelegate, this.onTWS_SetUserPresenceCompletedDelegate, userState);
         }
 
         /// <summary>
         /// Index 1 is cast to CPresenceInfo. A null presence passes the cast and is sent as null.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetUserPresence(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetUserPresence(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             DorsaLix.CPresenceInfo presence = ((DorsaLix.CPresenceInfo)(inValues[1]));
-            return this.BeginSELDAREX_SetUserPresence(guidToken, presence, callback, asyncState);
+            return this.BeginTWS_SetUserPresence(guidToken, presence, callback, asyncState);
         }
 
-        private object[] OnEndSELDAREX_SetUserPresence(System.IAsyncResult result) {
-            DorsaLix.CResult retVal = this.EndSELDAREX_SetUserPresence(result);
+        private object[] OnEndTWS_SetUserPresence(System.IAsyncResult result) {
+            DorsaLix.CResult retVal = this.EndTWS_SetUserPresence(result);
             return new object[] {
                     retVal};
         }
@@ -395,75 +395,75 @@ namespace LorsaLor {
         /// <summary>
         /// The CResult for the presence change reaches callers only through this event.
         /// </summary>
-        private void OnSELDAREX_SetUserPresenceCompleted(object state) {
-            if ((this.SELDAREX_SetUserPresenceCompleted != null)) {
+        private void OnTWS_SetUserPresenceCompleted(object state) {
+            if ((this.TWS_SetUserPresenceCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetUserPresenceCompleted(this, new SELDAREX_SetUserPresenceCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetUserPresenceCompleted(this, new TWS_SetUserPresenceCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
         /// <summary>
         /// This returns a string named pictureURI in the async path, rather than a CResult.
         /// </summary>
-        public string SELDAREX_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture) {
-            return base.Channel.SELDAREX_SetUserPicture2(guidToken, picture);
+        public string TWS_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture) {
+            return base.Channel.TWS_SetUserPicture2(guidToken, picture);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetUserPicture2(guidToken, picture, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetUserPicture2(string guidToken, DorsaLix.CContactPicture picture, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetUserPicture2(guidToken, picture, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public string EndSELDAREX_SetUserPicture2(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetUserPicture2(result);
+        public string EndTWS_SetUserPicture2(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetUserPicture2(result);
         }
 
-        public void SELDAREX_SetUserPicture2Async(string guidToken, DorsaLix.CContactPicture picture) {
-            this.SELDAREX_SetUserPicture2Async(guidToken, picture, null);
+        public void TWS_SetUserPicture2Async(string guidToken, DorsaLix.CContactPicture picture) {
+            this.TWS_SetUserPicture2Async(guidToken, picture, null);
         }
 
         /// <summary>
         /// The picture object stays referenced in the array until the begin call serializes it.
         /// </summary>
-        public void SELDAREX_SetUserPicture2Async(string guidToken, DorsaLix.CContactPicture picture, object userState) {
-            if ((this.onBeginSELDAREX_SetUserPicture2Delegate == null)) {
-                this.onBeginSELDAREX_SetUserPicture2Delegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetUserPicture2);
+        public void TWS_SetUserPicture2Async(string guidToken, DorsaLix.CContactPicture picture, object userState) {
+            if ((this.onBeginTWS_SetUserPicture2Delegate == null)) {
+                this.onBeginTWS_SetUserPicture2Delegate = new BeginOperationDelegate(this.OnBeginTWS_SetUserPicture2);
             }
-            if ((this.onEndSELDAREX_SetUserPicture2Delegate == null)) {
-                this.onEndSELDAREX_SetUserPicture2Delegate = new EndOperationDelegate(this.OnEndSELDAREX_SetUserPicture2);
+            if ((this.onEndTWS_SetUserPicture2Delegate == null)) {
+                this.onEndTWS_SetUserPicture2Delegate = new EndOperationDelegate(this.OnEndTWS_SetUserPicture2);
             }
-            if ((this.onSELDAREX_SetUserPicture2CompletedDelegate == null)) {
-                this.onSELDAREX_SetUserPicture2CompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetUserPicture2Completed);
+            if ((this.onTWS_SetUserPicture2CompletedDelegate == null)) {
+                this.onTWS_SetUserPicture2CompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetUserPicture2Completed);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetUserPicture2Delegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetUserPicture2Delegate, new object[] {
                         guidToken,
-                        picture}, this.onEndSELDAREX_SetUserPicture2Delegate, this.onSELDAREX_SetUserPicture2CompletedDelegate, userState);
+                        picture}, this.onEndTWS_SetUserPicture2Delegate, this.onTWS_SetUserPicture2CompletedDelegate, userState);
         }
 
         /// <summary>
         /// Index 1 must be a CContactPicture. Any other type throws an InvalidCastException inside
         /// the async operation, and that exception is reported through the completed event.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetUserPicture2(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetUserPicture2(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             DorsaLix.CContactPicture picture = ((DorsaLix.CContactPicture)(inValues[1]));
-            return this.BeginSELDAREX_SetUserPicture2(guidToken, picture, callback, asyncState);
+            return this.BeginTWS_SetUserPicture2(guidToken, picture, callback, asyncState);
         }
 
         /// <summary>
         /// The picture URI string is placed at index 0 for the completed event args.
         /// </summary>
-        private object[] OnEndSELDAREX_SetUserPicture2(System.IAsyncResult result) {
-            string pictureURI = this.EndSELDAREX_SetUserPicture2(result);
+        private object[] OnEndTWS_SetUserPicture2(System.IAsyncResult result) {
+            string pictureURI = this.EndTWS_SetUserPicture2(result);
             return new object[] {
                     pictureURI};
         }
 
-        private void OnSELDAREX_SetUserPicture2Completed(object state) {
-            if ((this.SELDAREX_SetUserPicture2Completed != null)) {
+        private void OnTWS_SetUserPicture2Completed(object state) {
+            if ((this.TWS_SetUserPicture2Completed != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetUserPicture2Completed(this, new SELDAREX_SetUserPicture2CompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetUserPicture2Completed(this, new TWS_SetUserPicture2CompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -471,57 +471,57 @@ namespace LorsaLor {
         /// The picture is sent as a raw byte array. Its size counts toward the binding's message
         /// size limits.
         /// </summary>
-        public string SELDAREX_SetUserPicture(string guidToken, byte[] picture) {
-            return base.Channel.SELDAREX_SetUserPicture(guidToken, picture);
+        public string TWS_SetUserPicture(string guidToken, byte[] picture) {
+            return base.Channel.TWS_SetUserPicture(guidToken, picture);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetUserPicture(string guidToken, byte[] picture, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetUserPicture(guidToken, picture, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetUserPicture(string guidToken, byte[] picture, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetUserPicture(guidToken, picture, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public string EndSELDAREX_SetUserPicture(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetUserPicture(result);
+        public string EndTWS_SetUserPicture(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetUserPicture(result);
         }
 
-        public void SELDAREX_SetUserPictureAsync(string guidToken, byte[] picture) {
-            this.SELDAREX_SetUserPictureAsync(guidToken, picture, null);
+        public void TWS_SetUserPictureAsync(string guidToken, byte[] picture) {
+            this.TWS_SetUserPictureAsync(guidToken, picture, null);
         }
 
         /// <summary>
         /// The byte array is not copied here, so changing it before the request is serialized
         /// changes what is uploaded.
         /// </summary>
-        public void SELDAREX_SetUserPictureAsync(string guidToken, byte[] picture, object userState) {
-            if ((this.onBeginSELDAREX_SetUserPictureDelegate == null)) {
-                this.onBeginSELDAREX_SetUserPictureDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetUserPicture);
+        public void TWS_SetUserPictureAsync(string guidToken, byte[] picture, object userState) {
+            if ((this.onBeginTWS_SetUserPictureDelegate == null)) {
+                this.onBeginTWS_SetUserPictureDelegate = new BeginOperationDelegate(this.OnBeginTWS_SetUserPicture);
             }
-            if ((this.onEndSELDAREX_SetUserPictureDelegate == null)) {
-                this.onEndSELDAREX_SetUserPictureDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SetUserPicture);
+            if ((this.onEndTWS_SetUserPictureDelegate == null)) {
+                this.onEndTWS_SetUserPictureDelegate = new EndOperationDelegate(this.OnEndTWS_SetUserPicture);
             }
-            if ((this.onSELDAREX_SetUserPictureCompletedDelegate == null)) {
-                this.onSELDAREX_SetUserPictureCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetUserPictureCompleted);
+            if ((this.onTWS_SetUserPictureCompletedDelegate == null)) {
+                this.onTWS_SetUserPictureCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetUserPictureCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetUserPictureDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetUserPictureDelegate, new object[] {
                         guidToken,
-                        picture}, this.onEndSELDAREX_SetUserPictureDelegate, this.onSELDAREX_SetUserPictureCompletedDelegate, userState);
+                        picture}, this.onEndTWS_SetUserPictureDelegate, this.onTWS_SetUserPictureCompletedDelegate, userState);
         }
 
         /// <summary>
         /// This reads index 0 as the token and index 1 as the picture bytes.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetUserPicture(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetUserPicture(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             byte[] picture = ((byte[])(inValues[1]));
-            return this.BeginSELDAREX_SetUserPicture(guidToken, picture, callback, asyncState);
+            return this.BeginTWS_SetUserPicture(guidToken, picture, callback, asyncState);
         }
 
         /// <summary>
         /// The URI returned by the service is exposed as the typed result of the completed event.
         /// </summary>
-        private object[] OnEndSELDAREX_SetUserPicture(System.IAsyncResult result) {
-            string pictureURI = this.EndSELDAREX_SetUserPicture(result);
+        private object[] OnEndTWS_SetUserPicture(System.IAsyncResult result) {
+            string pictureURI = this.EndTWS_SetUserPicture(result);
             return new object[] {
                     pictureURI};
         }
@@ -529,10 +529,10 @@ namespace LorsaLor {
         /// <summary>
         /// Without a handler attached, the URI from the upload is discarded.
         /// </summary>
-        private void OnSELDAREX_SetUserPictureCompleted(object state) {
-            if ((this.SELDAREX_SetUserPictureCompleted != null)) {
+        private void OnTWS_SetUserPictureCompleted(object state) {
+            if ((this.TWS_SetUserPictureCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetUserPictureCompleted(this, new SELDAREX_SetUserPictureCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetUserPictureCompleted(this, new TWS_SetUserPictureCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -540,62 +540,62 @@ namespace LorsaLor {
         /// The contact id, the picture bytes and the format string are passed through to the
         /// service as they are.
         /// </summary>
-        public string SELDAREX_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format) {
-            return base.Channel.SELDAREX_SetContactPicture(guidToken, guidContact, pictureData, format);
+        public string TWS_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format) {
+            return base.Channel.TWS_SetContactPicture(guidToken, guidContact, pictureData, format);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SetContactPicture(guidToken, guidContact, pictureData, format, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SetContactPicture(string guidToken, string guidContact, byte[] pictureData, string format, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SetContactPicture(guidToken, guidContact, pictureData, format, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public string EndSELDAREX_SetContactPicture(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SetContactPicture(result);
+        public string EndTWS_SetContactPicture(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SetContactPicture(result);
         }
 
-        public void SELDAREX_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format) {
-            this.SELDAREX_SetContactPictureAsync(guidToken, guidContact, pictureData, format, null);
+        public void TWS_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format) {
+            this.TWS_SetContactPictureAsync(guidToken, guidContact, pictureData, format, null);
         }
 
         /// <summary>
         /// Four values are packed in order: token, contact id, data and format.
-        /// OnBeginSELDAREX_SetContactPicture reads them back by these same indexes.
+        /// OnBeginTWS_SetContactPicture reads them back by these same indexes.
         /// </summary>
-        public void SELDAREX_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format, object userState) {
-            if ((this.onBeginSELDAREX_SetContactPictureDelegate == null)) {
-                this.onBeginSELDAREX_SetContactPictureDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SetContactPicture);
+        public void TWS_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format, object userState) {
+            if ((this.onBeginTWS_SetContactPictureDelegate == null)) {
+                this.onBeginTWS_SetContactPictureDelegate = new BeginOperationDelegate(this.OnBeginTWS_SetContactPicture);
             }
-            if ((this.onEndSELDAREX_SetContactPictureDelegate == null)) {
-                this.onEndSELDAREX_SetContactPictureDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SetContactPicture);
+            if ((this.onEndTWS_SetContactPictureDelegate == null)) {
+                this.onEndTWS_SetContactPictureDelegate = new EndOperationDelegate(this.OnEndTWS_SetContactPicture);
             }
-            if ((this.onSELDAREX_SetContactPictureCompletedDelegate == null)) {
-                this.onSELDAREX_SetContactPictureCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SetContactPictureCompleted);
+            if ((this.onTWS_SetContactPictureCompletedDelegate == null)) {
+                this.onTWS_SetContactPictureCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SetContactPictureCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SetContactPictureDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SetContactPictureDelegate, new object[] {
                         guidToken,
                         guidContact,
                         pictureData,
-                        format}, this.onEndSELDAREX_SetContactPictureDelegate, this.onSELDAREX_SetContactPictureCompletedDelegate, userState);
+                        format}, this.onEndTWS_SetContactPictureDelegate, this.onTWS_SetContactPictureCompletedDelegate, userState);
         }
 
         /// <summary>
         /// Indexes 0, 1 and 3 are all strings. Only index 2 would throw on a wrong type, so a
         /// mix-up among the strings goes unnoticed.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_SetContactPicture(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SetContactPicture(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string guidContact = ((string)(inValues[1]));
             byte[] pictureData = ((byte[])(inValues[2]));
             string format = ((string)(inValues[3]));
-            return this.BeginSELDAREX_SetContactPicture(guidToken, guidContact, pictureData, format, callback, asyncState);
+            return this.BeginTWS_SetContactPicture(guidToken, guidContact, pictureData, format, callback, asyncState);
         }
 
         /// <summary>
         /// The returned URI goes at index 0 for the completed event args.
         /// </summary>
-        private object[] OnEndSELDAREX_SetContactPicture(System.IAsyncResult result) {
-            string pictureURI = this.EndSELDAREX_SetContactPicture(result);
+        private object[] OnEndTWS_SetContactPicture(System.IAsyncResult result) {
+            string pictureURI = this.EndTWS_SetContactPicture(result);
             return new object[] {
                     pictureURI};
         }
@@ -603,10 +603,10 @@ namespace LorsaLor {
         /// <summary>
         /// The URI returned for the contact picture is delivered only to subscribers of this event.
         /// </summary>
-        private void OnSELDAREX_SetContactPictureCompleted(object state) {
-            if ((this.SELDAREX_SetContactPictureCompleted != null)) {
+        private void OnTWS_SetContactPictureCompleted(object state) {
+            if ((this.TWS_SetContactPictureCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SetContactPictureCompleted(this, new SELDAREX_SetContactPictureCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SetContactPictureCompleted(this, new TWS_SetContactPictureCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -614,41 +614,41 @@ namespace LorsaLor {
         /// This returns an array of pictures for the given person. The shown code adds no handling
         /// of its own, so whatever the service returns is passed straight to the caller.
         /// </summary>
-        public DorsaLix.CContactPicture[] SELDAREX_GetPictures(string guidToken, string guidPerson) {
-            return base.Channel.SELDAREX_GetPictures(guidToken, guidPerson);
+        public DorsaLix.CContactPicture[] TWS_GetPictures(string guidToken, string guidPerson) {
+            return base.Channel.TWS_GetPictures(guidToken, guidPerson);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetPictures(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetPictures(guidToken, guidPerson, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetPictures(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetPictures(guidToken, guidPerson, callback, asyncState);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CContactPicture[] EndSELDAREX_GetPictures(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetPictures(result);
+        public DorsaLix.CContactPicture[] EndTWS_GetPictures(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetPictures(result);
         }
 
         /// <summary>
         /// This passes null as the userState.
         /// </summary>
-        public void SELDAREX_GetPicturesAsync(string guidToken, string guidPerson) {
-            this.SELDAREX_GetPicturesAsync(guidToken, guidPerson, null);
+        public void TWS_GetPicturesAsync(string guidToken, string guidPerson) {
+            this.TWS_GetPicturesAsync(guidToken, guidPerson, null);
         }
 
         /// <summary>
         /// This reads index 0 as the token and index 1 as the person id.
         /// </summary>
-        private System.IAsyncResult OnBeginSELDAREX_GetPictures(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetPictures(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string guidPerson = ((string)(inValues[1]));
-            return this.BeginSELDAREX_GetPictures(guidToken, guidPerson, callback, asyncState);
+            return this.BeginTWS_GetPictures(guidToken, guidPerson, callback, asyncState);
         }
 
         /// <summary>
         /// The whole picture array is a single result at index 0, not one entry per picture.
         /// </summary>
-        private object[] OnEndSELDAREX_GetPictures(System.IAsyncResult result) {
-            DorsaLix.CContactPicture[] retVal = this.EndSELDAREX_GetPictures(result);
+        private object[] OnEndTWS_GetPictures(System.IAsyncResult result) {
+            DorsaLix.CContactPicture[] retVal = this.EndTWS_GetPictures(result);
             return new object[] {
                     retVal};
         }
@@ -656,10 +656,10 @@ namespace LorsaLor {
         /// <summary>
         /// The picture array reaches the handler as the typed result of the args built here.
         /// </summary>
-        private void OnSELDAREX_GetPicturesCompleted(object state) {
-            if ((this.SELDAREX_GetPicturesCompleted != null)) {
+        private void OnTWS_GetPicturesCompleted(object state) {
+            if ((this.TWS_GetPicturesCompleted != null)) {
                 System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IUserService>.InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetPicturesCompleted(this, new SELDAREX_GetPicturesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetPicturesCompleted(this, new TWS_GetPicturesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
     }

@@ -6,495 +6,495 @@ namespace LorsaLor {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<IUserService>, IUserService {
         
-        private void OnSELDAREX_SearchPeopleShrinkedCompleted(object state) {
-            if ((this.SELDAREX_SearchPeopleShrinkedCompleted != null)) {
+        private void OnTWS_SearchPeopleShrinkedCompleted(object state) {
+            if ((this.TWS_SearchPeopleShrinkedCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SearchPeopleShrinkedCompleted(this, new SELDAREX_SearchPeopleShrinkedCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SearchPeopleShrinkedCompleted(this, new TWS_SearchPeopleShrinkedCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_SearchPeopleShrinkedAsync(string guidToken, string search, string[] keepProperties) {
-            this.SELDAREX_SearchPeopleShrinkedAsync(guidToken, search, keepProperties, null);
+        public void TWS_SearchPeopleShrinkedAsync(string guidToken, string search, string[] keepProperties) {
+            this.TWS_SearchPeopleShrinkedAsync(guidToken, search, keepProperties, null);
         }
         
-        public void SELDAREX_SearchPeopleShrinkedAsync(string guidToken, string search, string[] keepProperties, object userState) {
-            if ((this.onBeginSELDAREX_SearchPeopleShrinkedDelegate == null)) {
-                this.onBeginSELDAREX_SearchPeopleShrinkedDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SearchPeopleShrinked);
+        public void TWS_SearchPeopleShrinkedAsync(string guidToken, string search, string[] keepProperties, object userState) {
+            if ((this.onBeginTWS_SearchPeopleShrinkedDelegate == null)) {
+                this.onBeginTWS_SearchPeopleShrinkedDelegate = new BeginOperationDelegate(this.OnBeginTWS_SearchPeopleShrinked);
             }
-            if ((this.onEndSELDAREX_SearchPeopleShrinkedDelegate == null)) {
-                this.onEndSELDAREX_SearchPeopleShrinkedDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SearchPeopleShrinked);
+            if ((this.onEndTWS_SearchPeopleShrinkedDelegate == null)) {
+                this.onEndTWS_SearchPeopleShrinkedDelegate = new EndOperationDelegate(this.OnEndTWS_SearchPeopleShrinked);
             }
-            if ((this.onSELDAREX_SearchPeopleShrinkedCompletedDelegate == null)) {
-                this.onSELDAREX_SearchPeopleShrinkedCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SearchPeopleShrinkedCompleted);
+            if ((this.onTWS_SearchPeopleShrinkedCompletedDelegate == null)) {
+                this.onTWS_SearchPeopleShrinkedCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SearchPeopleShrinkedCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SearchPeopleShrinkedDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SearchPeopleShrinkedDelegate, new object[] {
                         guidToken,
                         search,
-                        keepProperties}, this.onEndSELDAREX_SearchPeopleShrinkedDelegate, this.onSELDAREX_SearchPeopleShrinkedCompletedDelegate, userState);
+                        keepProperties}, this.onEndTWS_SearchPeopleShrinkedDelegate, this.onTWS_SearchPeopleShrinkedCompletedDelegate, userState);
         }
         
-        public DorsaLix.CSearchResult SELDAREX_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories) {
-            return base.Channel.SELDAREX_SearchPeopleAdvanced(guidToken, search, guidsDirectories);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SearchPeopleAdvanced(guidToken, search, guidsDirectories, callback, asyncState);
+        public DorsaLix.CSearchResult TWS_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories) {
+            return base.Channel.TWS_SearchPeopleAdvanced(guidToken, search, guidsDirectories);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CSearchResult EndSELDAREX_SearchPeopleAdvanced(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SearchPeopleAdvanced(result);
+        public System.IAsyncResult BeginTWS_SearchPeopleAdvanced(string guidToken, string search, string[] guidsDirectories, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SearchPeopleAdvanced(guidToken, search, guidsDirectories, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_SearchPeopleAdvanced(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CSearchResult EndTWS_SearchPeopleAdvanced(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SearchPeopleAdvanced(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_SearchPeopleAdvanced(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string search = ((string)(inValues[1]));
             string[] guidsDirectories = ((string[])(inValues[2]));
-            return this.BeginSELDAREX_SearchPeopleAdvanced(guidToken, search, guidsDirectories, callback, asyncState);
+            return this.BeginTWS_SearchPeopleAdvanced(guidToken, search, guidsDirectories, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_SearchPeopleAdvanced(System.IAsyncResult result) {
-            DorsaLix.CSearchResult retVal = this.EndSELDAREX_SearchPeopleAdvanced(result);
+        private object[] OnEndTWS_SearchPeopleAdvanced(System.IAsyncResult result) {
+            DorsaLix.CSearchResult retVal = this.EndTWS_SearchPeopleAdvanced(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_SearchPeopleAdvancedCompleted(object state) {
-            if ((this.SELDAREX_SearchPeopleAdvancedCompleted != null)) {
+        private void OnTWS_SearchPeopleAdvancedCompleted(object state) {
+            if ((this.TWS_SearchPeopleAdvancedCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SearchPeopleAdvancedCompleted(this, new SELDAREX_SearchPeopleAdvancedCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SearchPeopleAdvancedCompleted(this, new TWS_SearchPeopleAdvancedCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_SearchPeopleAdvancedAsync(string guidToken, string search, string[] guidsDirectories) {
-            this.SELDAREX_SearchPeopleAdvancedAsync(guidToken, search, guidsDirectories, null);
+        public void TWS_SearchPeopleAdvancedAsync(string guidToken, string search, string[] guidsDirectories) {
+            this.TWS_SearchPeopleAdvancedAsync(guidToken, search, guidsDirectories, null);
         }
         
-        public void SELDAREX_SearchPeopleAdvancedAsync(string guidToken, string search, string[] guidsDirectories, object userState) {
-            if ((this.onBeginSELDAREX_SearchPeopleAdvancedDelegate == null)) {
-                this.onBeginSELDAREX_SearchPeopleAdvancedDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SearchPeopleAdvanced);
+        public void TWS_SearchPeopleAdvancedAsync(string guidToken, string search, string[] guidsDirectories, object userState) {
+            if ((this.onBeginTWS_SearchPeopleAdvancedDelegate == null)) {
+                this.onBeginTWS_SearchPeopleAdvancedDelegate = new BeginOperationDelegate(this.OnBeginTWS_SearchPeopleAdvanced);
             }
-            if ((this.onEndSELDAREX_SearchPeopleAdvancedDelegate == null)) {
-                this.onEndSELDAREX_SearchPeopleAdvancedDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SearchPeopleAdvanced);
+            if ((this.onEndTWS_SearchPeopleAdvancedDelegate == null)) {
+                this.onEndTWS_SearchPeopleAdvancedDelegate = new EndOperationDelegate(this.OnEndTWS_SearchPeopleAdvanced);
             }
-            if ((this.onSELDAREX_SearchPeopleAdvancedCompletedDelegate == null)) {
-                this.onSELDAREX_SearchPeopleAdvancedCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SearchPeopleAdvancedCompleted);
+            if ((this.onTWS_SearchPeopleAdvancedCompletedDelegate == null)) {
+                this.onTWS_SearchPeopleAdvancedCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SearchPeopleAdvancedCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SearchPeopleAdvancedDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SearchPeopleAdvancedDelegate, new object[] {
                         guidToken,
                         search,
-                        guidsDirectories}, this.onEndSELDAREX_SearchPeopleAdvancedDelegate, this.onSELDAREX_SearchPeopleAdvancedCompletedDelegate, userState);
+                        guidsDirectories}, this.onEndTWS_SearchPeopleAdvancedDelegate, this.onTWS_SearchPeopleAdvancedCompletedDelegate, userState);
         }
         
-        public DorsaLix.CContact SELDAREX_GetPerson(string guidToken, string guidPerson) {
-            return base.Channel.SELDAREX_GetPerson(guidToken, guidPerson);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetPerson(guidToken, guidPerson, callback, asyncState);
+        public DorsaLix.CContact TWS_GetPerson(string guidToken, string guidPerson) {
+            return base.Channel.TWS_GetPerson(guidToken, guidPerson);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CContact EndSELDAREX_GetPerson(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetPerson(result);
+        public System.IAsyncResult BeginTWS_GetPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetPerson(guidToken, guidPerson, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetPerson(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CContact EndTWS_GetPerson(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetPerson(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetPerson(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string guidPerson = ((string)(inValues[1]));
-            return this.BeginSELDAREX_GetPerson(guidToken, guidPerson, callback, asyncState);
+            return this.BeginTWS_GetPerson(guidToken, guidPerson, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetPerson(System.IAsyncResult result) {
-            DorsaLix.CContact retVal = this.EndSELDAREX_GetPerson(result);
+        private object[] OnEndTWS_GetPerson(System.IAsyncResult result) {
+            DorsaLix.CContact retVal = this.EndTWS_GetPerson(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetPersonCompleted(object state) {
-            if ((this.SELDAREX_GetPersonCompleted != null)) {
+        private void OnTWS_GetPersonCompleted(object state) {
+            if ((this.TWS_GetPersonCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetPersonCompleted(this, new SELDAREX_GetPersonCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetPersonCompleted(this, new TWS_GetPersonCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetPersonAsync(string guidToken, string guidPerson) {
-            this.SELDAREX_GetPersonAsync(guidToken, guidPerson, null);
+        public void TWS_GetPersonAsync(string guidToken, string guidPerson) {
+            this.TWS_GetPersonAsync(guidToken, guidPerson, null);
         }
         
-        public void SELDAREX_GetPersonAsync(string guidToken, string guidPerson, object userState) {
-            if ((this.onBeginSELDAREX_GetPersonDelegate == null)) {
-                this.onBeginSELDAREX_GetPersonDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetPerson);
+        public void TWS_GetPersonAsync(string guidToken, string guidPerson, object userState) {
+            if ((this.onBeginTWS_GetPersonDelegate == null)) {
+                this.onBeginTWS_GetPersonDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetPerson);
             }
-            if ((this.onEndSELDAREX_GetPersonDelegate == null)) {
-                this.onEndSELDAREX_GetPersonDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetPerson);
+            if ((this.onEndTWS_GetPersonDelegate == null)) {
+                this.onEndTWS_GetPersonDelegate = new EndOperationDelegate(this.OnEndTWS_GetPerson);
             }
-            if ((this.onSELDAREX_GetPersonCompletedDelegate == null)) {
-                this.onSELDAREX_GetPersonCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetPersonCompleted);
+            if ((this.onTWS_GetPersonCompletedDelegate == null)) {
+                this.onTWS_GetPersonCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetPersonCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetPersonDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetPersonDelegate, new object[] {
                         guidToken,
-                        guidPerson}, this.onEndSELDAREX_GetPersonDelegate, this.onSELDAREX_GetPersonCompletedDelegate, userState);
+                        guidPerson}, this.onEndTWS_GetPersonDelegate, this.onTWS_GetPersonCompletedDelegate, userState);
         }
         
-        public DorsaLix.CContact[] SELDAREX_GetPeople(string guidToken, string[] guidsPeople) {
-            return base.Channel.SELDAREX_GetPeople(guidToken, guidsPeople);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetPeople(string guidToken, string[] guidsPeople, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetPeople(guidToken, guidsPeople, callback, asyncState);
+        public DorsaLix.CContact[] TWS_GetPeople(string guidToken, string[] guidsPeople) {
+            return base.Channel.TWS_GetPeople(guidToken, guidsPeople);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CContact[] EndSELDAREX_GetPeople(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetPeople(result);
+        public System.IAsyncResult BeginTWS_GetPeople(string guidToken, string[] guidsPeople, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetPeople(guidToken, guidsPeople, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetPeople(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CContact[] EndTWS_GetPeople(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetPeople(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetPeople(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string[] guidsPeople = ((string[])(inValues[1]));
-            return this.BeginSELDAREX_GetPeople(guidToken, guidsPeople, callback, asyncState);
+            return this.BeginTWS_GetPeople(guidToken, guidsPeople, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetPeople(System.IAsyncResult result) {
-            DorsaLix.CContact[] retVal = this.EndSELDAREX_GetPeople(result);
+        private object[] OnEndTWS_GetPeople(System.IAsyncResult result) {
+            DorsaLix.CContact[] retVal = this.EndTWS_GetPeople(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetPeopleCompleted(object state) {
-            if ((this.SELDAREX_GetPeopleCompleted != null)) {
+        private void OnTWS_GetPeopleCompleted(object state) {
+            if ((this.TWS_GetPeopleCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetPeopleCompleted(this, new SELDAREX_GetPeopleCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetPeopleCompleted(this, new TWS_GetPeopleCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetPeopleAsync(string guidToken, string[] guidsPeople) {
-            this.SELDAREX_GetPeopleAsync(guidToken, guidsPeople, null);
+        public void TWS_GetPeopleAsync(string guidToken, string[] guidsPeople) {
+            this.TWS_GetPeopleAsync(guidToken, guidsPeople, null);
         }
         
-        public void SELDAREX_GetPeopleAsync(string guidToken, string[] guidsPeople, object userState) {
-            if ((this.onBeginSELDAREX_GetPeopleDelegate == null)) {
-                this.onBeginSELDAREX_GetPeopleDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetPeople);
+        public void TWS_GetPeopleAsync(string guidToken, string[] guidsPeople, object userState) {
+            if ((this.onBeginTWS_GetPeopleDelegate == null)) {
+                this.onBeginTWS_GetPeopleDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetPeople);
             }
-            if ((this.onEndSELDAREX_GetPeopleDelegate == null)) {
-                this.onEndSELDAREX_GetPeopleDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetPeople);
+            if ((this.onEndTWS_GetPeopleDelegate == null)) {
+                this.onEndTWS_GetPeopleDelegate = new EndOperationDelegate(this.OnEndTWS_GetPeople);
             }
-            if ((this.onSELDAREX_GetPeopleCompletedDelegate == null)) {
-                this.onSELDAREX_GetPeopleCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetPeopleCompleted);
+            if ((this.onTWS_GetPeopleCompletedDelegate == null)) {
+                this.onTWS_GetPeopleCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetPeopleCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetPeopleDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetPeopleDelegate, new object[] {
                         guidToken,
-                        guidsPeople}, this.onEndSELDAREX_GetPeopleDelegate, this.onSELDAREX_GetPeopleCompletedDelegate, userState);
+                        guidsPeople}, this.onEndTWS_GetPeopleDelegate, this.onTWS_GetPeopleCompletedDelegate, userState);
         }
         
-        public DorsaLix.CContact[] SELDAREX_GetContactsByPerson(string guidToken, string guidPerson) {
-            return base.Channel.SELDAREX_GetContactsByPerson(guidToken, guidPerson);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetContactsByPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetContactsByPerson(guidToken, guidPerson, callback, asyncState);
+        public DorsaLix.CContact[] TWS_GetContactsByPerson(string guidToken, string guidPerson) {
+            return base.Channel.TWS_GetContactsByPerson(guidToken, guidPerson);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CContact[] EndSELDAREX_GetContactsByPerson(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetContactsByPerson(result);
+        public System.IAsyncResult BeginTWS_GetContactsByPerson(string guidToken, string guidPerson, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetContactsByPerson(guidToken, guidPerson, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetContactsByPerson(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CContact[] EndTWS_GetContactsByPerson(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetContactsByPerson(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetContactsByPerson(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string guidPerson = ((string)(inValues[1]));
-            return this.BeginSELDAREX_GetContactsByPerson(guidToken, guidPerson, callback, asyncState);
+            return this.BeginTWS_GetContactsByPerson(guidToken, guidPerson, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetContactsByPerson(System.IAsyncResult result) {
-            DorsaLix.CContact[] retVal = this.EndSELDAREX_GetContactsByPerson(result);
+        private object[] OnEndTWS_GetContactsByPerson(System.IAsyncResult result) {
+            DorsaLix.CContact[] retVal = this.EndTWS_GetContactsByPerson(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetContactsByPersonCompleted(object state) {
-            if ((this.SELDAREX_GetContactsByPersonCompleted != null)) {
+        private void OnTWS_GetContactsByPersonCompleted(object state) {
+            if ((this.TWS_GetContactsByPersonCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetContactsByPersonCompleted(this, new SELDAREX_GetContactsByPersonCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetContactsByPersonCompleted(this, new TWS_GetContactsByPersonCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetContactsByPersonAsync(string guidToken, string guidPerson) {
-            this.SELDAREX_GetContactsByPersonAsync(guidToken, guidPerson, null);
+        public void TWS_GetContactsByPersonAsync(string guidToken, string guidPerson) {
+            this.TWS_GetContactsByPersonAsync(guidToken, guidPerson, null);
         }
         
-        public void SELDAREX_GetContactsByPersonAsync(string guidToken, string guidPerson, object userState) {
-            if ((this.onBeginSELDAREX_GetContactsByPersonDelegate == null)) {
-                this.onBeginSELDAREX_GetContactsByPersonDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetContactsByPerson);
+        public void TWS_GetContactsByPersonAsync(string guidToken, string guidPerson, object userState) {
+            if ((this.onBeginTWS_GetContactsByPersonDelegate == null)) {
+                this.onBeginTWS_GetContactsByPersonDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetContactsByPerson);
             }
-            if ((this.onEndSELDAREX_GetContactsByPersonDelegate == null)) {
-                this.onEndSELDAREX_GetContactsByPersonDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetContactsByPerson);
+            if ((this.onEndTWS_GetContactsByPersonDelegate == null)) {
+                this.onEndTWS_GetContactsByPersonDelegate = new EndOperationDelegate(this.OnEndTWS_GetContactsByPerson);
             }
-            if ((this.onSELDAREX_GetContactsByPersonCompletedDelegate == null)) {
-                this.onSELDAREX_GetContactsByPersonCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetContactsByPersonCompleted);
+            if ((this.onTWS_GetContactsByPersonCompletedDelegate == null)) {
+                this.onTWS_GetContactsByPersonCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetContactsByPersonCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetContactsByPersonDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_GetContactsByPersonDelegate, new object[] {
                         guidToken,
-                        guidPerson}, this.onEndSELDAREX_GetContactsByPersonDelegate, this.onSELDAREX_GetContactsByPersonCompletedDelegate, userState);
+                        guidPerson}, this.onEndTWS_GetContactsByPersonDelegate, this.onTWS_GetContactsByPersonCompletedDelegate, userState);
         }
         
-        public DorsaLix.CUserPhone[] SELDAREX_GetUserPhones(string guidToken) {
-            return base.Channel.SELDAREX_GetUserPhones(guidToken);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetUserPhones(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetUserPhones(guidToken, callback, asyncState);
+        public DorsaLix.CUserPhone[] TWS_GetUserPhones(string guidToken) {
+            return base.Channel.TWS_GetUserPhones(guidToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CUserPhone[] EndSELDAREX_GetUserPhones(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetUserPhones(result);
+        public System.IAsyncResult BeginTWS_GetUserPhones(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetUserPhones(guidToken, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetUserPhones(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CUserPhone[] EndTWS_GetUserPhones(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetUserPhones(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetUserPhones(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetUserPhones(guidToken, callback, asyncState);
+            return this.BeginTWS_GetUserPhones(guidToken, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetUserPhones(System.IAsyncResult result) {
-            DorsaLix.CUserPhone[] retVal = this.EndSELDAREX_GetUserPhones(result);
+        private object[] OnEndTWS_GetUserPhones(System.IAsyncResult result) {
+            DorsaLix.CUserPhone[] retVal = this.EndTWS_GetUserPhones(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetUserPhonesCompleted(object state) {
-            if ((this.SELDAREX_GetUserPhonesCompleted != null)) {
+        private void OnTWS_GetUserPhonesCompleted(object state) {
+            if ((this.TWS_GetUserPhonesCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetUserPhonesCompleted(this, new SELDAREX_GetUserPhonesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetUserPhonesCompleted(this, new TWS_GetUserPhonesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetUserPhonesAsync(string guidToken) {
-            this.SELDAREX_GetUserPhonesAsync(guidToken, null);
+        public void TWS_GetUserPhonesAsync(string guidToken) {
+            this.TWS_GetUserPhonesAsync(guidToken, null);
         }
         
-        public void SELDAREX_GetUserPhonesAsync(string guidToken, object userState) {
-            if ((this.onBeginSELDAREX_GetUserPhonesDelegate == null)) {
-                this.onBeginSELDAREX_GetUserPhonesDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetUserPhones);
+        public void TWS_GetUserPhonesAsync(string guidToken, object userState) {
+            if ((this.onBeginTWS_GetUserPhonesDelegate == null)) {
+                this.onBeginTWS_GetUserPhonesDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetUserPhones);
             }
-            if ((this.onEndSELDAREX_GetUserPhonesDelegate == null)) {
-                this.onEndSELDAREX_GetUserPhonesDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetUserPhones);
+            if ((this.onEndTWS_GetUserPhonesDelegate == null)) {
+                this.onEndTWS_GetUserPhonesDelegate = new EndOperationDelegate(this.OnEndTWS_GetUserPhones);
             }
-            if ((this.onSELDAREX_GetUserPhonesCompletedDelegate == null)) {
-                this.onSELDAREX_GetUserPhonesCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetUserPhonesCompleted);
+            if ((this.onTWS_GetUserPhonesCompletedDelegate == null)) {
+                this.onTWS_GetUserPhonesCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetUserPhonesCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetUserPhonesDelegate, new object[] {
-                        guidToken}, this.onEndSELDAREX_GetUserPhonesDelegate, this.onSELDAREX_GetUserPhonesCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GetUserPhonesDelegate, new object[] {
+                        guidToken}, this.onEndTWS_GetUserPhonesDelegate, this.onTWS_GetUserPhonesCompletedDelegate, userState);
         }
         
-        public DorsaLix.CResult<DorsaLix.CUserPhone> SELDAREX_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone) {
-            return base.Channel.SELDAREX_SaveUserPhone(guidToken, userPhone);
+        public DorsaLix.CResult<DorsaLix.CUserPhone> TWS_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone) {
+            return base.Channel.TWS_SaveUserPhone(guidToken, userPhone);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_SaveUserPhone(guidToken, userPhone, callback, asyncState);
+        public System.IAsyncResult BeginTWS_SaveUserPhone(string guidToken, DorsaLix.CUserPhone userPhone, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_SaveUserPhone(guidToken, userPhone, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult<DorsaLix.CUserPhone> EndSELDAREX_SaveUserPhone(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_SaveUserPhone(result);
+        public DorsaLix.CResult<DorsaLix.CUserPhone> EndTWS_SaveUserPhone(System.IAsyncResult result) {
+            return base.Channel.EndTWS_SaveUserPhone(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_SaveUserPhone(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_SaveUserPhone(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             DorsaLix.CUserPhone userPhone = ((DorsaLix.CUserPhone)(inValues[1]));
-            return this.BeginSELDAREX_SaveUserPhone(guidToken, userPhone, callback, asyncState);
+            return this.BeginTWS_SaveUserPhone(guidToken, userPhone, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_SaveUserPhone(System.IAsyncResult result) {
-            DorsaLix.CResult<DorsaLix.CUserPhone> retVal = this.EndSELDAREX_SaveUserPhone(result);
+        private object[] OnEndTWS_SaveUserPhone(System.IAsyncResult result) {
+            DorsaLix.CResult<DorsaLix.CUserPhone> retVal = this.EndTWS_SaveUserPhone(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_SaveUserPhoneCompleted(object state) {
-            if ((this.SELDAREX_SaveUserPhoneCompleted != null)) {
+        private void OnTWS_SaveUserPhoneCompleted(object state) {
+            if ((this.TWS_SaveUserPhoneCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_SaveUserPhoneCompleted(this, new SELDAREX_SaveUserPhoneCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_SaveUserPhoneCompleted(this, new TWS_SaveUserPhoneCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_SaveUserPhoneAsync(string guidToken, DorsaLix.CUserPhone userPhone) {
-            this.SELDAREX_SaveUserPhoneAsync(guidToken, userPhone, null);
+        public void TWS_SaveUserPhoneAsync(string guidToken, DorsaLix.CUserPhone userPhone) {
+            this.TWS_SaveUserPhoneAsync(guidToken, userPhone, null);
         }
         
-        public void SELDAREX_SaveUserPhoneAsync(string guidToken, DorsaLix.CUserPhone userPhone, object userState) {
-            if ((this.onBeginSELDAREX_SaveUserPhoneDelegate == null)) {
-                this.onBeginSELDAREX_SaveUserPhoneDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_SaveUserPhone);
+        public void TWS_SaveUserPhoneAsync(string guidToken, DorsaLix.CUserPhone userPhone, object userState) {
+            if ((this.onBeginTWS_SaveUserPhoneDelegate == null)) {
+                this.onBeginTWS_SaveUserPhoneDelegate = new BeginOperationDelegate(this.OnBeginTWS_SaveUserPhone);
             }
-            if ((this.onEndSELDAREX_SaveUserPhoneDelegate == null)) {
-                this.onEndSELDAREX_SaveUserPhoneDelegate = new EndOperationDelegate(this.OnEndSELDAREX_SaveUserPhone);
+            if ((this.onEndTWS_SaveUserPhoneDelegate == null)) {
+                this.onEndTWS_SaveUserPhoneDelegate = new EndOperationDelegate(this.OnEndTWS_SaveUserPhone);
             }
-            if ((this.onSELDAREX_SaveUserPhoneCompletedDelegate == null)) {
-                this.onSELDAREX_SaveUserPhoneCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_SaveUserPhoneCompleted);
+            if ((this.onTWS_SaveUserPhoneCompletedDelegate == null)) {
+                this.onTWS_SaveUserPhoneCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_SaveUserPhoneCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_SaveUserPhoneDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_SaveUserPhoneDelegate, new object[] {
                         guidToken,
-                        userPhone}, this.onEndSELDAREX_SaveUserPhoneDelegate, this.onSELDAREX_SaveUserPhoneCompletedDelegate, userState);
+                        userPhone}, this.onEndTWS_SaveUserPhoneDelegate, this.onTWS_SaveUserPhoneCompletedDelegate, userState);
         }
         
-        public DorsaLix.CResult SELDAREX_DeleteUserPhone(string guidToken, string guidUserPhone) {
-            return base.Channel.SELDAREX_DeleteUserPhone(guidToken, guidUserPhone);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_DeleteUserPhone(string guidToken, string guidUserPhone, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_DeleteUserPhone(guidToken, guidUserPhone, callback, asyncState);
+        public DorsaLix.CResult TWS_DeleteUserPhone(string guidToken, string guidUserPhone) {
+            return base.Channel.TWS_DeleteUserPhone(guidToken, guidUserPhone);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CResult EndSELDAREX_DeleteUserPhone(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_DeleteUserPhone(result);
+        public System.IAsyncResult BeginTWS_DeleteUserPhone(string guidToken, string guidUserPhone, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_DeleteUserPhone(guidToken, guidUserPhone, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_DeleteUserPhone(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CResult EndTWS_DeleteUserPhone(System.IAsyncResult result) {
+            return base.Channel.EndTWS_DeleteUserPhone(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_DeleteUserPhone(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
             string guidUserPhone = ((string)(inValues[1]));
-            return this.BeginSELDAREX_DeleteUserPhone(guidToken, guidUserPhone, callback, asyncState);
+            return this.BeginTWS_DeleteUserPhone(guidToken, guidUserPhone, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_DeleteUserPhone(System.IAsyncResult result) {
-            DorsaLix.CResult retVal = this.EndSELDAREX_DeleteUserPhone(result);
+        private object[] OnEndTWS_DeleteUserPhone(System.IAsyncResult result) {
+            DorsaLix.CResult retVal = this.EndTWS_DeleteUserPhone(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_DeleteUserPhoneCompleted(object state) {
-            if ((this.SELDAREX_DeleteUserPhoneCompleted != null)) {
+        private void OnTWS_DeleteUserPhoneCompleted(object state) {
+            if ((this.TWS_DeleteUserPhoneCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_DeleteUserPhoneCompleted(this, new SELDAREX_DeleteUserPhoneCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_DeleteUserPhoneCompleted(this, new TWS_DeleteUserPhoneCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_DeleteUserPhoneAsync(string guidToken, string guidUserPhone) {
-            this.SELDAREX_DeleteUserPhoneAsync(guidToken, guidUserPhone, null);
+        public void TWS_DeleteUserPhoneAsync(string guidToken, string guidUserPhone) {
+            this.TWS_DeleteUserPhoneAsync(guidToken, guidUserPhone, null);
         }
         
-        public void SELDAREX_DeleteUserPhoneAsync(string guidToken, string guidUserPhone, object userState) {
-            if ((this.onBeginSELDAREX_DeleteUserPhoneDelegate == null)) {
-                this.onBeginSELDAREX_DeleteUserPhoneDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_DeleteUserPhone);
+        public void TWS_DeleteUserPhoneAsync(string guidToken, string guidUserPhone, object userState) {
+            if ((this.onBeginTWS_DeleteUserPhoneDelegate == null)) {
+                this.onBeginTWS_DeleteUserPhoneDelegate = new BeginOperationDelegate(this.OnBeginTWS_DeleteUserPhone);
             }
-            if ((this.onEndSELDAREX_DeleteUserPhoneDelegate == null)) {
-                this.onEndSELDAREX_DeleteUserPhoneDelegate = new EndOperationDelegate(this.OnEndSELDAREX_DeleteUserPhone);
+            if ((this.onEndTWS_DeleteUserPhoneDelegate == null)) {
+                this.onEndTWS_DeleteUserPhoneDelegate = new EndOperationDelegate(this.OnEndTWS_DeleteUserPhone);
             }
-            if ((this.onSELDAREX_DeleteUserPhoneCompletedDelegate == null)) {
-                this.onSELDAREX_DeleteUserPhoneCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_DeleteUserPhoneCompleted);
+            if ((this.onTWS_DeleteUserPhoneCompletedDelegate == null)) {
+                this.onTWS_DeleteUserPhoneCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_DeleteUserPhoneCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_DeleteUserPhoneDelegate, new object[] {
+            base.InvokeAsync(this.onBeginTWS_DeleteUserPhoneDelegate, new object[] {
                         guidToken,
-                        guidUserPhone}, this.onEndSELDAREX_DeleteUserPhoneDelegate, this.onSELDAREX_DeleteUserPhoneCompletedDelegate, userState);
+                        guidUserPhone}, this.onEndTWS_DeleteUserPhoneDelegate, this.onTWS_DeleteUserPhoneCompletedDelegate, userState);
         }
         
-        public DorsaLix.CNotification[] SELDAREX_GetMyNotifications(string guidToken) {
-            return base.Channel.SELDAREX_GetMyNotifications(guidToken);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetMyNotifications(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetMyNotifications(guidToken, callback, asyncState);
+        public DorsaLix.CNotification[] TWS_GetMyNotifications(string guidToken) {
+            return base.Channel.TWS_GetMyNotifications(guidToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CNotification[] EndSELDAREX_GetMyNotifications(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetMyNotifications(result);
+        public System.IAsyncResult BeginTWS_GetMyNotifications(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetMyNotifications(guidToken, callback, asyncState);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetMyNotifications(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public DorsaLix.CNotification[] EndTWS_GetMyNotifications(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetMyNotifications(result);
+        }
+        
+        private System.IAsyncResult OnBeginTWS_GetMyNotifications(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetMyNotifications(guidToken, callback, asyncState);
+            return this.BeginTWS_GetMyNotifications(guidToken, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetMyNotifications(System.IAsyncResult result) {
-            DorsaLix.CNotification[] retVal = this.EndSELDAREX_GetMyNotifications(result);
+        private object[] OnEndTWS_GetMyNotifications(System.IAsyncResult result) {
+            DorsaLix.CNotification[] retVal = this.EndTWS_GetMyNotifications(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetMyNotificationsCompleted(object state) {
-            if ((this.SELDAREX_GetMyNotificationsCompleted != null)) {
+        private void OnTWS_GetMyNotificationsCompleted(object state) {
+            if ((this.TWS_GetMyNotificationsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetMyNotificationsCompleted(this, new SELDAREX_GetMyNotificationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetMyNotificationsCompleted(this, new TWS_GetMyNotificationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetMyNotificationsAsync(string guidToken) {
-            this.SELDAREX_GetMyNotificationsAsync(guidToken, null);
+        public void TWS_GetMyNotificationsAsync(string guidToken) {
+            this.TWS_GetMyNotificationsAsync(guidToken, null);
         }
         
-        public void SELDAREX_GetMyNotificationsAsync(string guidToken, object userState) {
-            if ((this.onBeginSELDAREX_GetMyNotificationsDelegate == null)) {
-                this.onBeginSELDAREX_GetMyNotificationsDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetMyNotifications);
+        public void TWS_GetMyNotificationsAsync(string guidToken, object userState) {
+            if ((this.onBeginTWS_GetMyNotificationsDelegate == null)) {
+                this.onBeginTWS_GetMyNotificationsDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetMyNotifications);
             }
-            if ((this.onEndSELDAREX_GetMyNotificationsDelegate == null)) {
-                this.onEndSELDAREX_GetMyNotificationsDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetMyNotifications);
+            if ((this.onEndTWS_GetMyNotificationsDelegate == null)) {
+                this.onEndTWS_GetMyNotificationsDelegate = new EndOperationDelegate(this.OnEndTWS_GetMyNotifications);
             }
-            if ((this.onSELDAREX_GetMyNotificationsCompletedDelegate == null)) {
-                this.onSELDAREX_GetMyNotificationsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetMyNotificationsCompleted);
+            if ((this.onTWS_GetMyNotificationsCompletedDelegate == null)) {
+                this.onTWS_GetMyNotificationsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetMyNotificationsCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetMyNotificationsDelegate, new object[] {
-                        guidToken}, this.onEndSELDAREX_GetMyNotificationsDelegate, this.onSELDAREX_GetMyNotificationsCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GetMyNotificationsDelegate, new object[] {
+                        guidToken}, this.onEndTWS_GetMyNotificationsDelegate, this.onTWS_GetMyNotificationsCompletedDelegate, userState);
         }
         
-        public DorsaLix.CDocument[] SELDAREX_GetNewDocuments(string guidToken) {
-            return base.Channel.SELDAREX_GetNewDocuments(guidToken);
+        public DorsaLix.CDocument[] TWS_GetNewDocuments(string guidToken) {
+            return base.Channel.TWS_GetNewDocuments(guidToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSELDAREX_GetNewDocuments(string guidToken, System.AsyncCallback callback, object asyncState) {
-            return base.Channel.BeginSELDAREX_GetNewDocuments(guidToken, callback, asyncState);
+        public System.IAsyncResult BeginTWS_GetNewDocuments(string guidToken, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginTWS_GetNewDocuments(guidToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public DorsaLix.CDocument[] EndSELDAREX_GetNewDocuments(System.IAsyncResult result) {
-            return base.Channel.EndSELDAREX_GetNewDocuments(result);
+        public DorsaLix.CDocument[] EndTWS_GetNewDocuments(System.IAsyncResult result) {
+            return base.Channel.EndTWS_GetNewDocuments(result);
         }
         
-        private System.IAsyncResult OnBeginSELDAREX_GetNewDocuments(object[] inValues, System.AsyncCallback callback, object asyncState) {
+        private System.IAsyncResult OnBeginTWS_GetNewDocuments(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string guidToken = ((string)(inValues[0]));
-            return this.BeginSELDAREX_GetNewDocuments(guidToken, callback, asyncState);
+            return this.BeginTWS_GetNewDocuments(guidToken, callback, asyncState);
         }
         
-        private object[] OnEndSELDAREX_GetNewDocuments(System.IAsyncResult result) {
-            DorsaLix.CDocument[] retVal = this.EndSELDAREX_GetNewDocuments(result);
+        private object[] OnEndTWS_GetNewDocuments(System.IAsyncResult result) {
+            DorsaLix.CDocument[] retVal = this.EndTWS_GetNewDocuments(result);
             return new object[] {
                     retVal};
         }
         
-        private void OnSELDAREX_GetNewDocumentsCompleted(object state) {
-            if ((this.SELDAREX_GetNewDocumentsCompleted != null)) {
+        private void OnTWS_GetNewDocumentsCompleted(object state) {
+            if ((this.TWS_GetNewDocumentsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SELDAREX_GetNewDocumentsCompleted(this, new SELDAREX_GetNewDocumentsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TWS_GetNewDocumentsCompleted(this, new TWS_GetNewDocumentsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
-        public void SELDAREX_GetNewDocumentsAsync(string guidToken) {
-            this.SELDAREX_GetNewDocumentsAsync(guidToken, null);
+        public void TWS_GetNewDocumentsAsync(string guidToken) {
+            this.TWS_GetNewDocumentsAsync(guidToken, null);
         }
         
-        public void SELDAREX_GetNewDocumentsAsync(string guidToken, object userState) {
-            if ((this.onBeginSELDAREX_GetNewDocumentsDelegate == null)) {
-                this.onBeginSELDAREX_GetNewDocumentsDelegate = new BeginOperationDelegate(this.OnBeginSELDAREX_GetNewDocuments);
+        public void TWS_GetNewDocumentsAsync(string guidToken, object userState) {
+            if ((this.onBeginTWS_GetNewDocumentsDelegate == null)) {
+                this.onBeginTWS_GetNewDocumentsDelegate = new BeginOperationDelegate(this.OnBeginTWS_GetNewDocuments);
             }
-            if ((this.onEndSELDAREX_GetNewDocumentsDelegate == null)) {
-                this.onEndSELDAREX_GetNewDocumentsDelegate = new EndOperationDelegate(this.OnEndSELDAREX_GetNewDocuments);
+            if ((this.onEndTWS_GetNewDocumentsDelegate == null)) {
+                this.onEndTWS_GetNewDocumentsDelegate = new EndOperationDelegate(this.OnEndTWS_GetNewDocuments);
             }
-            if ((this.onSELDAREX_GetNewDocumentsCompletedDelegate == null)) {
-                this.onSELDAREX_GetNewDocumentsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSELDAREX_GetNewDocumentsCompleted);
+            if ((this.onTWS_GetNewDocumentsCompletedDelegate == null)) {
+                this.onTWS_GetNewDocumentsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTWS_GetNewDocumentsCompleted);
             }
-            base.InvokeAsync(this.onBeginSELDAREX_GetNewDocumentsDelegate, new object[] {
-                        guidToken}, this.onEndSELDAREX_GetNewDocumentsDelegate, this.onSELDAREX_GetNewDocumentsCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginTWS_GetNewDocumentsDelegate, new object[] {
+                        guidToken}, this.onEndTWS_GetNewDocumentsDelegate, this.onTWS_GetNewDocumentsCompletedDelegate, userState);
         }
     }
 }

@@ -51,8 +51,15 @@ namespace RaldaNo
         public const string GenericServices = "TWS_GenericServices";
 
         /// <summary>
+        /// The Asterisk (ARI) connector (017's host): "TWS_" + the member's name (stand-in: the
+        /// repository shows no name for it, nor an EToken service).
+        /// </summary>
+        public const string Asterisk = "TWS_Asterisk";
+
+        /// <summary>
         /// PBX connectors named by an EToken service (049's VTI connector sets eVTI on its links),
-        /// with "TWS_" before the name like PJSIP. PBX types of no such connector start nothing.
+        /// with "TWS_" before the name like PJSIP, and the Asterisk connector. PBX types of no such
+        /// connector start nothing.
         /// </summary>
         private static readonly Dictionary<EPbxType, string> _byPbxType = new Dictionary<EPbxType, string>
         {
@@ -66,6 +73,7 @@ namespace RaldaNo
             { EPbxType.uaCSTAEd4, "TWS_" + EToken.CSTA_SVC.Name },
             { EPbxType.MITEL, "TWS_" + EToken.MTL_SVC.Name },
             { EPbxType.TELENOR, Telenor },
+            { EPbxType.ASTERISK, Asterisk },
         };
 
         /// <summary>

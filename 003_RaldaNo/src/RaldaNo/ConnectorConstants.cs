@@ -1541,7 +1541,9 @@ namespace RaldaNo {
         VOICEMAIL,
         RECORDER,
         CALLBACK = MISSED_CALL,
-        Supervision = 5
+        Supervision = 5,
+        // The pop-up kind of the client's generic notifications (ZenvoTec CNotificationGeneric's default).
+        GENERIC = 6
     }
     #endregion
 

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Constants;
-using Database;
+using DorsaLix;
+using RaldaNo;
 using GalaSoft.MvvmLight;
-using Models.Interfaces;
+using ZenvoTec.Interfaces;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageBase : ViewModelBase, IMessage
     {

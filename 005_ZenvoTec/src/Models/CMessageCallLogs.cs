@@ -1,9 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
-using Database;
-using Models.Interfaces;
+using DorsaLix;
+using ZenvoTec.Interfaces;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageCallLogs : CMessageBase
     {
@@ -20,7 +20,7 @@ namespace Models
             {
                 foreach (var group in document.ChildDocuments)
                 {
-                    if (group.ActionType == Constants.EActionType.AUDIOCALL_CONTENT)
+                    if (group.ActionType == RaldaNo.EActionType.AUDIOCALL_CONTENT)
                     {
                         var file = group.Files[0];
                         Files.Add(new CFileAudio(file, protocol, servername, port));

@@ -1,7 +1,7 @@
 using System;
-using Database;
+using DorsaLix;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Hides IsChat with new, so code reading it through CMessageBase still gets false.

@@ -1,7 +1,7 @@
 using System;
-using Database;
+using DorsaLix;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageDateSeparator : CMessageBase
     {

@@ -1,6 +1,6 @@
-using Database;
+using DorsaLix;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Passes a null document, so IsMine throws here.

@@ -1,6 +1,6 @@
-using Database;
+using DorsaLix;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Adds nothing to the base class; the type alone tells messages apart.

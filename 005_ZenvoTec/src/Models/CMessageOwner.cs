@@ -1,7 +1,7 @@
 using System;
-using Database;
+using DorsaLix;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageOwner : CMessageBase
     {
@@ -18,7 +18,7 @@ namespace Models
         {
             get
             {
-                if (Document != null && Document.ActionType == Constants.EActionType.CHAT_TEXTUAL)
+                if (Document != null && Document.ActionType == RaldaNo.EActionType.CHAT_TEXTUAL)
                 {
                     if (Document.Messages == null || (Document.Messages != null && Document.Messages.Count == 0))
                         return true;

@@ -1,8 +1,8 @@
 using System;
 
-namespace Models
+namespace ZenvoTec
 {
-    using Database;
+    using DorsaLix;
 
     /// <summary>
     /// Upload state shown while a file is sent; each setter raises a notice even when the value

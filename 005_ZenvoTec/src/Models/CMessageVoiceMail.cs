@@ -1,11 +1,10 @@
 using System;
 using System.IO;
-using Constants;
-using Database;
-using Logger;
-using Models.Tools;
+using DorsaLix;
+using TWS_Logger;
+using ZenvoTec.Tools;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageVoiceMail : CMessageBase
     {

@@ -1,9 +1,9 @@
 using System;
-using Database;
+using DorsaLix;
 using GalaSoft.MvvmLight;
-using Models.Interfaces;
+using ZenvoTec.Interfaces;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Typed wrapper over a CMiniParameter; setting TypedValue writes its string form back to

@@ -1,9 +1,9 @@
 using System;
-using Models.Interfaces;
-using Models.Tools;
+using ZenvoTec.Interfaces;
+using ZenvoTec.Tools;
 using NLog;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// File log target; starts active at Warn level, and Set changes mark it dirty through the base

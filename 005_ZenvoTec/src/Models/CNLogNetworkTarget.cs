@@ -1,9 +1,9 @@
 using System;
-using Models.Interfaces;
-using Models.Tools;
+using ZenvoTec.Interfaces;
+using ZenvoTec.Tools;
 using NLog;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Network log target; unlike the file target it starts inactive, at Info level.

@@ -1,7 +1,7 @@
-using Constants;
-using Database;
+using DorsaLix;
+using ZenvoTec.Tools;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Notification with extra caller data attached for the view.

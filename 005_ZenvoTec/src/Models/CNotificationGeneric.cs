@@ -1,7 +1,8 @@
 using System;
-using Models.Enums;
+using RaldaNo;
+using ZenvoTec.Enums;
 
-namespace Models
+namespace ZenvoTec
 {
     /// <summary>
     /// Pop-up description; defaults are a generic type, a 30 opening time, cancel button shown, and

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
-using Constants;
-using Database;
-using Logger;
-using Models.Interfaces;
-using Models.Tools;
+using DorsaLix;
+using TWS_Logger;
+using ZenvoTec.Interfaces;
+using ZenvoTec.Tools;
 
-namespace Models
+namespace ZenvoTec
 {
     public class CMessageFile : CMessageBase
     {

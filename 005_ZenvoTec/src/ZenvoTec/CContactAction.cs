@@ -1,3 +1,5 @@
+using ZenvoTec.Enums;
+
 namespace ZenvoTec
 {
     /// <summary>

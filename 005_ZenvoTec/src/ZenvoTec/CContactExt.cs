@@ -1,5 +1,4 @@
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.Model;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Newtonsoft.Json;
@@ -13,12 +12,8 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
-using Telvirex.TWS.Tools;
 using RaldaNo;
 using DorsaLix;
-using TWS_Datas.Models.Constants;
-using TWS_Datas.Models.Extensions;
-using TWS_Datas.Models.Tools;
 using TWS_Localizing.Languages;
 using TWS_Logger;
 using ZenvoTec.Enums;
@@ -27,7 +22,6 @@ using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 using ZenvoTec.Tools;
 using CCall = DorsaLix.CCall;
-using CSetting = DorsaLix.CSetting;
 
 namespace ZenvoTec
 {

@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight;
 
 using RaldaNo;
 using DorsaLix;
-using TWS_Localizing_NS;
+using TWS_Localizing;
 using TWS_Logger;
 using ZenvoTec.Interfaces;
 

@@ -1,6 +1,5 @@
 using ZenvoTec.Interfaces;
 using RaldaNo;
-using TWS_DataStandard;
 using GalaSoft.MvvmLight.Command;
 using Telvirex.TWS.GenericClass;
 namespace ZenvoTec

@@ -8,7 +8,7 @@ namespace ZenvoTec
     /// Port settings read from JSON. Each PortValue property is filled by reflection from the JSON
     /// entry of the same name.
     /// </summary>
-    public class CSeldarexPorts
+    public class CTwsPorts
     {
         public string DefaultServername { get; private set; }
         public bool UseSSL { get; private set; }
@@ -40,7 +40,7 @@ namespace ZenvoTec
         public PortValue PJSIPSVC { get; private set; }
 
 
-        public CSeldarexPorts(string json, string defaultServername)
+        public CTwsPorts(string json, string defaultServername)
         {
             DefaultServername = defaultServername;
 

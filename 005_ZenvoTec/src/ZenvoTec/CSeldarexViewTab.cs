@@ -7,7 +7,7 @@ namespace ZenvoTec
     /// <summary>
     /// Tab model for the view. The type defaults to the contacts list.
     /// </summary>
-    public class CSeldarexViewTab : ViewModelBase, ITabsDisplay, ISeldarexDisplay
+    public class CSeldarexViewTab : ViewModelBase, ITabsDisplay, ITwsDisplay
     {
         string _id;
         string _name;

@@ -5,7 +5,7 @@ namespace ZenvoTec
     /// <summary>
     /// Selectable item for the UI that counts how many entries are selected under it.
     /// </summary>
-    public class CSelectionExt : ViewModelBase, Interfaces.ISeldarexDisplay
+    public class CSelectionExt : ViewModelBase, Interfaces.ITwsDisplay
     {
         public string Guid { get; }
 

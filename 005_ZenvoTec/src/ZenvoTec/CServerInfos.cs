@@ -29,18 +29,18 @@ namespace ZenvoTec
                 // current after Display has been read.
                 HasError = false;
                 if (string.IsNullOrWhiteSpace(SupervisedNumber))
-                    return SELDAREX_Localizing.Languages.Language.MonitorCannotStart;
+                    return TWS_Localizing.Languages.Language.MonitorCannotStart;
                 // A connected event server whose supervision text is empty, but not null, still
                 // counts as connecting.
                 if (EventServerConnected == null || EventServerConnected == true && SupervisionServerInfos == "")
-                    return SELDAREX_Localizing.Languages.Language.Connecting;
+                    return TWS_Localizing.Languages.Language.Connecting;
                 // Any supervision text other than "Connected", including null or blank, is shown
                 // as an error.
                 if (EventServerConnected == false || string.IsNullOrWhiteSpace(SupervisionServerInfos) ||
                     SupervisionServerInfos != null && SupervisionServerInfos != "Connected")
                 {
                     HasError = true;
-                    return SELDAREX_Localizing.Languages.Language.Error;
+                    return TWS_Localizing.Languages.Language.Error;
                 }
 
                 return SupervisedNumber;

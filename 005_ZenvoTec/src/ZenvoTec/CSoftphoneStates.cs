@@ -1,6 +1,6 @@
 using System;
 using TWS_Logger;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using ZenvoTec.Enums;
 
 namespace ZenvoTec

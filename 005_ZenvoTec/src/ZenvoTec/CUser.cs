@@ -510,7 +510,7 @@ namespace ZenvoTec
         /// Verifie si l'utliisateur dipose d'un softphone
         /// </summary>
         /// <value><c>true</c> if this instance is softphone; otherwise, <c>false</c>.</value>
-        public bool IsSoftphone => MonitoredDevice.Type == EDeviceType.SoftPhone;
+        public bool IsSoftphone => MonitoredDevice.Type == (int)EDeviceType.SoftPhone;
         /// <summary>
         /// Gets a value indicating whether this instance is one number.
         /// Verifier si le device actif est un one-number

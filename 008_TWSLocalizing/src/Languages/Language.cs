@@ -8,7 +8,7 @@ namespace TWS_Localizing.Languages
     /// class stands for their generated resource class: its ResourceManager holds no text, so
     /// LangHelper falls back to the default texts its callers give (or to the key).
     /// </summary>
-    public class Language
+    public partial class Language
     {
         private static readonly ResourceManager _resourceManager = new CEmptyResourceManager();
 

@@ -35,7 +35,7 @@ namespace Telvirex.TWS.Server.AST
                 CLogger.Info("Inicialize ARI - " + (m_ASTProvider.host == null ? "" : m_ASTProvider.host));
                 // The ARI app name "forward" must match the Stasis() application that the dialplan
                 // sends calls to.
-                m_Ari = new AriClient(new StasisEndpoint(m_ASTProvider.host, 8088, "forward", "<ARI_PASSWORD>", false), "http", false, false);
+                m_Ari = new AriClient(new StasisEndpoint(m_ASTProvider.host, 8088, "forward", "<ARI_PASSWORD>", false), "forward", false, false);
                 m_Ari.OnStasisStartEvent += new StasisStartEventHandler(m_Ari_OnStasisStartEvent);
                 m_Ari.OnStasisEndEvent += new StasisEndEventHandler(M_Ari_OnStasisEndEvent);
             }

@@ -12,7 +12,7 @@ namespace Telvirex.TWS.Server.AST
     /// <summary>
     /// The IGenericMonitor members that CMonitor lacks in the repository (CGenericMonitors and the
     /// toolkit web service call them on every monitor), written over the monitor's own devices and
-    /// providers. Asterisk calls go through ARI, so the SIP/voice-media and PDU-file members have
+    /// providers. Asterisk calls go through ARI, so the SIP reset and the two-call transfer have
     /// nothing to do here.
     /// </summary>
     public partial class CMonitor
@@ -69,14 +69,27 @@ namespace Telvirex.TWS.Server.AST
             return EError.NO_ERROR;
         }
 
+        /// <summary>
+        /// Keeps the voice address of the device's client (the media itself goes through Asterisk).
+        /// </summary>
         RaldaNo.EError IGenericMonitor.WebStartVoipMonitor(string szApp, string szDevice, string szIpVoice, int iPortVoice, string szCodec, int frameRate)
         {
-            throw new NotImplementedException();
+            Device device = GetDevice(szDevice);
+            if (device == null)
+                return EError.FAIL;
+            device.m_szIpVoice = szIpVoice;
+            device.m_iPortVoice = iPortVoice;
+            return EError.SUCCESS;
         }
 
         RaldaNo.EError IGenericMonitor.WebStopVoipMonitor(string szApp, string szDevice)
         {
-            throw new NotImplementedException();
+            Device device = GetDevice(szDevice);
+            if (device == null)
+                return EError.FAIL;
+            device.m_szIpVoice = null;
+            device.m_iPortVoice = 0;
+            return EError.SUCCESS;
         }
 
         CGenericCCo IGenericMonitor.GetActiveCCo(string szDevice)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using DorsaLix;
@@ -9,9 +10,10 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.TWS_DirectoryManager
 {
     /// <summary>
     /// Directory manager of the web-services host, run on its own thread by OnStart: once a
-    /// minute it starts the sync of every syncable directory whose last sync ended longer ago
-    /// than the install parameter DIRECTORY.SYNC.INTERVALMINUTES (name and default of 1440
-    /// minutes chosen here). Stop ends the loop.
+    /// minute it starts the sync of every syncable directory whose last sync (the one stored with
+    /// the directory, or the last one started here) is older than the install parameter
+    /// DIRECTORY.SYNC.INTERVALMINUTES (name and default of 1440 minutes chosen here). Stop ends
+    /// the loop.
     /// </summary>
     public class CDirectoryManagerSvc
     {
@@ -19,6 +21,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.TWS_DirectoryManager
 
         private volatile bool _started;
         private readonly ManualResetEvent _stopEvent = new ManualResetEvent(false);
+        private readonly Dictionary<string, DateTime> _lastStarts = new Dictionary<string, DateTime>();
 
         public void Start()
         {
@@ -56,8 +59,13 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.TWS_DirectoryManager
             int started = 0;
             foreach (CDirectory directory in CContext.Database.Queryable<CDirectory>().Where(d => d.Syncable).ToList())
             {
-                if (directory.LastSync != null && directory.LastSync.DateEnd.AddMinutes(intervalMinutes) > now)
+                DateTime last = directory.LastSync != null ? directory.LastSync.DateEnd : DateTime.MinValue;
+                DateTime lastStart;
+                if (_lastStarts.TryGetValue(directory.Guid, out lastStart) && lastStart > last)
+                    last = lastStart;
+                if (last > now.AddMinutes(-intervalMinutes))
                     continue;
+                _lastStarts[directory.Guid] = now;
                 CResult result = CContext.Controllers.Contacts.SyncDirectory(directory.Guid);
                 if (result.Ok)
                     started++;

@@ -12,7 +12,7 @@ namespace TWS_DirectoryWebSvc
 {
     /// <summary>
     /// Directory sync, contact import and indexing over the contacts controller. Operations that
-    /// take a token act for the token's user; an unknown token gives eINVALID_TOKEN.
+    /// take a token act for the token's user; a token that names no user gives an error result.
     /// </summary>
     public class TWS_DirectoryWebSvc : IDirectoryService
     {

@@ -10,8 +10,9 @@ namespace TWS_MediaWebSvc
 {
     /// <summary>
     /// Audio web service over the media-files controller: the token gives the user, the
-    /// application short name the application. An unknown token gives eINVALID_TOKEN, an unknown
-    /// application eINVALID_PARAMETER.
+    /// application short name the application. A token that names no user, or an unknown
+    /// application, gives an error result (eINVALID_TOKEN or the tokens controller's message;
+    /// eINVALID_PARAMETER).
     /// </summary>
     public class TWS_AudioWebSvc : IAudioService
     {
@@ -39,7 +40,7 @@ namespace TWS_MediaWebSvc
         {
             return run(() =>
             {
-                CContact user = string.IsNullOrEmpty(tokenGuid) ? null : CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
+                CContact user = CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
                 if (user == null)
                     return new CResult<T> { ErrorMessage = EError.eINVALID_TOKEN.ToString() };
                 return call(user);
@@ -172,7 +173,7 @@ namespace TWS_MediaWebSvc
         {
             try
             {
-                CContact user = string.IsNullOrEmpty(tokenGuid) ? null : CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
+                CContact user = CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
                 if (user == null)
                     return new CResult { ErrorMessage = EError.eINVALID_TOKEN.ToString() };
                 CResult changed = CContext.Controllers.MediaFiles.ChangeMessageState(docGuid, state);

@@ -14,8 +14,9 @@ namespace TWS_RulesWebSvc
     /// <summary>
     /// Rules and profiles over the rules controller. The web operations take a token and an
     /// application short name where the controller takes a user guid and an application guid: the
-    /// user comes from the token, the application from its short name. An unknown token gives
-    /// eINVALID_TOKEN, an unknown application eINVALID_PARAMETER.
+    /// user comes from the token, the application from its short name. A token that names no
+    /// user, or an unknown application, gives an error result (eINVALID_TOKEN or the tokens
+    /// controller's message; eINVALID_PARAMETER).
     /// </summary>
     public class TWS_RulesWebSvc : IRulesService
     {
@@ -28,7 +29,7 @@ namespace TWS_RulesWebSvc
 
         private static string userGuidOf(string guidToken)
         {
-            return string.IsNullOrEmpty(guidToken) ? null : CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
+            return CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
         }
 
         private static string appGuidOf(string applicationShortName)

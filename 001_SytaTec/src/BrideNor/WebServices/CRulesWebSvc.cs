@@ -17,7 +17,7 @@ namespace BrideNor.WebServices
     {
         public CRulesWebSvc(WEBSERVICES_CONNECTION_TYPE connectionType, string servername, int port) : base(connectionType, servername, port)
         {
-            remoteAddress = @"{0}://{1}:{2}/seldarex/SELDAREX_RulesWebSvc/SELDAREX_RulesWebSvc.asmx";
+            remoteAddress = @"{0}://{1}:{2}/tws/TWS_RulesWebSvc/TWS_RulesWebSvc.asmx";
             // Must run after remoteAddress is assigned, because the address template is only known
             // here and the base constructor has already run without it.
             SetRemoteAddress();
@@ -29,13 +29,13 @@ namespace BrideNor.WebServices
         /// Récupère tous les profils de règles de l'utilisateur authentifié.
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
-        public async Task<CResult<ObservableCollection<CProfile>>> SELDAREX_GetProfilesAsync(string guidToken)
+        public async Task<CResult<ObservableCollection<CProfile>>> TWS_GetProfilesAsync(string guidToken)
         {
             // Faults from the remote call are not caught here; they surface as exceptions from the
             // awaited task.
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_GetProfiles(guidToken);
+                return Channel.TWS_GetProfiles(guidToken);
             });
         }
 
@@ -45,11 +45,11 @@ namespace BrideNor.WebServices
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidUserContact">Le GUID de l'utilisateur externe dont-on veut la règle de plus haut niveau.</param>
-        public async Task<CResult<string>> SELDAREX_GetTopUserRuleStateAsync(string guidToken, string guidUserContact)
+        public async Task<CResult<string>> TWS_GetTopUserRuleStateAsync(string guidToken, string guidUserContact)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_GetTopUserRuleState(guidToken, guidUserContact);
+                return Channel.TWS_GetTopUserRuleState(guidToken, guidUserContact);
             });
         }
 
@@ -59,11 +59,11 @@ namespace BrideNor.WebServices
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidProfile">Le GUID du profil à définir actif.</param>
-        public async Task<CResult<CProfile>> SELDAREX_SetActiveProfileAsync(string guidToken, string guidProfile)
+        public async Task<CResult<CProfile>> TWS_SetActiveProfileAsync(string guidToken, string guidProfile)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_SetActiveProfile(guidToken, guidProfile);
+                return Channel.TWS_SetActiveProfile(guidToken, guidProfile);
             });
         }
 
@@ -75,11 +75,11 @@ namespace BrideNor.WebServices
         /// <param name="guidProfile">Le GUID du profil contenant la règle.</param>
         /// <param name="state">Le nouvel état d'activation de la règle</param>
         /// <param name="guidRule">Le GUID de la règle dont-on veut modifier l'état d'activation.</param>
-        public async Task<CResult<CProfile>> SELDAREX_SetActivationStateAsync(string applicationShortName, string guidProfile, string guidToken, string guidRule, ERuleActivationState state)
+        public async Task<CResult<CProfile>> TWS_SetActivationStateAsync(string applicationShortName, string guidProfile, string guidToken, string guidRule, ERuleActivationState state)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_SetActivationState(applicationShortName, guidProfile, guidToken, guidRule, state);
+                return Channel.TWS_SetActivationState(applicationShortName, guidProfile, guidToken, guidRule, state);
             });
         }
 
@@ -89,11 +89,11 @@ namespace BrideNor.WebServices
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidProfile">Le GUID du profil à supprimer.</param>
-        public async Task<CResult> SELDAREX_DeleteProfileAsync(string guidToken, string guidProfile)
+        public async Task<CResult> TWS_DeleteProfileAsync(string guidToken, string guidProfile)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_DeleteProfile(guidToken, guidProfile);
+                return Channel.TWS_DeleteProfile(guidToken, guidProfile);
             });
         }
 
@@ -104,11 +104,11 @@ namespace BrideNor.WebServices
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidProfile">Le GUID du profil auquel la règle appartient.</param>
         /// <param name="guidRule">Le GUID de la règle à supprimer.</param>
-        public async Task<CResult<CProfile>> SELDAREX_DeleteRuleAsync(string applicationShortName, string guidProfile, string guidToken, string guidRule)
+        public async Task<CResult<CProfile>> TWS_DeleteRuleAsync(string applicationShortName, string guidProfile, string guidToken, string guidRule)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_DeleteRule(applicationShortName, guidProfile, guidToken, guidRule);
+                return Channel.TWS_DeleteRule(applicationShortName, guidProfile, guidToken, guidRule);
             });
         }
         
@@ -118,11 +118,11 @@ namespace BrideNor.WebServices
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidUserContact">Le GUID de l'utilisateur externe dont-on veut le nom du partage de la règle de plus haut niveau.</param>
-        public async Task<CResult<string>> SELDAREX_GetTopUserRuleSharedNameAsync(string guidToken, string guidUserContact)
+        public async Task<CResult<string>> TWS_GetTopUserRuleSharedNameAsync(string guidToken, string guidUserContact)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_GetTopUserRuleSharedName(guidToken, guidUserContact);
+                return Channel.TWS_GetTopUserRuleSharedName(guidToken, guidUserContact);
             });
         }
 
@@ -132,11 +132,11 @@ namespace BrideNor.WebServices
         /// </summary>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="profile">Le profil à enregistrer.</param>
-        public async Task<CResult<CProfile>> SELDAREX_SaveProfileAsync(string guidToken, CProfile profile)
+        public async Task<CResult<CProfile>> TWS_SaveProfileAsync(string guidToken, CProfile profile)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_SaveProfile(guidToken, profile);
+                return Channel.TWS_SaveProfile(guidToken, profile);
             });
         }
 
@@ -148,11 +148,11 @@ namespace BrideNor.WebServices
         /// <param name="guidProfile">The GUID of the profile containing the saved rule.</param>
         /// <param name="guidToken">The authentication user token.</param>
         /// <param name="rule">The rule to save.</param>
-        public async Task<CResult<CProfile>> SELDAREX_SaveRuleAsync(string applicationShortName, string guidProfile, string guidToken, CRule rule)
+        public async Task<CResult<CProfile>> TWS_SaveRuleAsync(string applicationShortName, string guidProfile, string guidToken, CRule rule)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_SaveRule(applicationShortName, guidProfile, guidToken, rule);
+                return Channel.TWS_SaveRule(applicationShortName, guidProfile, guidToken, rule);
             });
         }
 
@@ -163,13 +163,13 @@ namespace BrideNor.WebServices
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidType">Le type de GUID à rechercher.</param>
         /// <param name="search">Le filtre de recherche.</param>
-        public async Task<ObservableCollection<CMiniData>> SELDAREX_SearchForRulesFilterAsync(string guidToken, EGuidType guidType, string search)
+        public async Task<ObservableCollection<CMiniData>> TWS_SearchForRulesFilterAsync(string guidToken, EGuidType guidType, string search)
         {
             return await Task.Run(() =>
             {
                 // The conversion runs on the pool thread, so no UI dispatcher context is involved
                 // in building the collection.
-                return Channel.SELDAREX_SearchForRulesFilter(guidToken, guidType, search).ToObservableCollection();
+                return Channel.TWS_SearchForRulesFilter(guidToken, guidType, search).ToObservableCollection();
             });
         }
 
@@ -180,11 +180,11 @@ namespace BrideNor.WebServices
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
         /// <param name="guidProfile">Le GUID du profile à modifier.</param>
         /// <param name="outNumber">Le nouveau numéro sortant.</param>
-        public async Task<CResult<CProfile>> SELDAREX_SetOutNumberInProfileAsync(string guidToken, string guidProfile, string outNumber)
+        public async Task<CResult<CProfile>> TWS_SetOutNumberInProfileAsync(string guidToken, string guidProfile, string outNumber)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_SetOutNumberInProfile(guidToken, guidProfile, outNumber);
+                return Channel.TWS_SetOutNumberInProfile(guidToken, guidProfile, outNumber);
             });
         }
 
@@ -195,11 +195,11 @@ namespace BrideNor.WebServices
         /// <param name="appShortName">Le nom court de l'application qui appelle cette méthode.</param>
         /// <param name="guidProfile">Le GUID du profil à chercher, si non spécifié, on récupère le profil actif.</param>
         /// <param name="guidToken">Le GUID du token d'authentification utilisateur.</param>
-        public async Task<CResult<CProfile>> SELDAREX_GetUserRulesAsync(string appShortName, string guidProfile, string guidToken)
+        public async Task<CResult<CProfile>> TWS_GetUserRulesAsync(string appShortName, string guidProfile, string guidToken)
         {
             return await Task.Run(() =>
             {
-                return Channel.SELDAREX_GetUserRules(appShortName, guidProfile, guidToken);
+                return Channel.TWS_GetUserRules(appShortName, guidProfile, guidToken);
             });
         }
     }

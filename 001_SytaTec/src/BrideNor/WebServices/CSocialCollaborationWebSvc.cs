@@ -16,7 +16,7 @@ namespace BrideNor.WebServices
         {
             // This service uses an .svc endpoint while the rules service uses .asmx; the same
             // template placeholders apply.
-            remoteAddress = @"{0}://{1}:{2}/seldarex/ValnoVia/ValnoVia.svc";
+            remoteAddress = @"{0}://{1}:{2}/tws/ValnoVia/ValnoVia.svc";
             // Called after remoteAddress is set so the channel targets this service's path.
             SetRemoteAddress();
         }
@@ -28,7 +28,7 @@ namespace BrideNor.WebServices
         /// page and length are passed through unchecked; any bounds checking is left to the
         /// service.
         /// </summary>
-        public async Task<CDocument[]> SELDAREX_GetMyDocumentsByTypeWithAclsAsync(string userGuid, string personGuid, int page, int length, EActionType actionType) => await Task.Run(() => {
+        public async Task<CDocument[]> TWS_GetMyDocumentsByTypeWithAclsAsync(string userGuid, string personGuid, int page, int length, EActionType actionType) => await Task.Run(() => {
             return Channel.GetMyDocumentsByTypeWithAcls(userGuid, personGuid, page, length, actionType);
         });
 
@@ -41,7 +41,7 @@ namespace BrideNor.WebServices
         /// <param name="page">The page.</param>
         /// <param name="length">The length.</param>
         /// <param name="search">The search.</param>
-        public async Task<CDocument[]> SELDAREX_GetPersonDocumentsWithAcls(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
+        public async Task<CDocument[]> TWS_GetPersonDocumentsWithAcls(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
             return Channel.GetPersonDocumentsWithAcls(userGuid, personGuid, page, length, search);
         });
 
@@ -54,7 +54,7 @@ namespace BrideNor.WebServices
         /// <param name="page">The page.</param>
         /// <param name="length">The length.</param>
         /// <param name="actionType">Le type d'action à filtrer pour les documents.</param>
-        public async Task<CDocument[]> SELDAREX_GetPersonDocumentsByTypeWithAcls(string userGuid, string personGuid, int page, int length, EActionType actionType) => await Task.Run(() => {
+        public async Task<CDocument[]> TWS_GetPersonDocumentsByTypeWithAcls(string userGuid, string personGuid, int page, int length, EActionType actionType) => await Task.Run(() => {
             return Channel.GetPersonDocumentsByTypeWithAcls(userGuid, personGuid, page, length, actionType);
         });
 
@@ -63,16 +63,16 @@ namespace BrideNor.WebServices
         /// Returns the document directly with no CResult, so a failed lookup can only be seen
         /// through what the service returns or throws.
         /// </summary>
-        public async Task<CDocument> SELDAREX_GetDocument(string userGuid, string documentGuid) => await Task.Run(() => {
-            return Channel.SELDAREX_GetDocument(userGuid, documentGuid);
+        public async Task<CDocument> TWS_GetDocument(string userGuid, string documentGuid) => await Task.Run(() => {
+            return Channel.TWS_GetDocument(userGuid, documentGuid);
         });
 
         /// <summary>
         /// The whole document object is sent; no user token is passed with it, so any access check
         /// has to rest on data carried inside the document.
         /// </summary>
-        public async Task<CResult<CDocument>> SELDAREX_SaveDocument(CDocument document) => await Task.Run(() => {
-            return Channel.SELDAREX_SaveDocument(document);
+        public async Task<CResult<CDocument>> TWS_SaveDocument(CDocument document) => await Task.Run(() => {
+            return Channel.TWS_SaveDocument(document);
         });
 
 
@@ -84,7 +84,7 @@ namespace BrideNor.WebServices
         /// <param name="page">The page.</param>
         /// <param name="length">The length.</param>
         /// <param name="search">The search term.</param>
-        public async Task<CDocument[]> SELDAREX_GetMyPersonDocumentsWithAcls(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
+        public async Task<CDocument[]> TWS_GetMyPersonDocumentsWithAcls(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
             return Channel.GetMyPersonDocumentsWithAcls(userGuid, personGuid, page, length, search);
         });
 
@@ -92,17 +92,17 @@ namespace BrideNor.WebServices
         /// <summary>
         /// Retourne la liste des relations d'appels.
         /// </summary>
-        public async Task<CResult<CRelationCall[]>> SELDAREX_GetAllRelationsCallsAsync() => await Task.Run(() =>
+        public async Task<CResult<CRelationCall[]>> TWS_GetAllRelationsCallsAsync() => await Task.Run(() =>
         {
-            return Channel.SELDAREX_GetAllRelationsCalls();
+            return Channel.TWS_GetAllRelationsCalls();
         });
 
         /// <summary>
         /// The string inside the result is whatever the service returns for the saved relation.
         /// </summary>
-        public async Task<CResult<string>> SELDAREX_SaveRelationCallAsync(CRelationCall relationCall) => await Task.Run(() =>
+        public async Task<CResult<string>> TWS_SaveRelationCallAsync(CRelationCall relationCall) => await Task.Run(() =>
         {
-            return Channel.SELDAREX_SaveRelationCall(relationCall);
+            return Channel.TWS_SaveRelationCall(relationCall);
         });
 
 
@@ -110,16 +110,16 @@ namespace BrideNor.WebServices
         /// Returns a bare string from the service instead of a CResult, so callers must read the
         /// service's own convention for success.
         /// </summary>
-        public async Task<string> SELDAREX_DeleteDocument(string userGuid, string documentGuid) => await Task.Run(() => {
-            return Channel.SELDAREX_DeleteDocument(userGuid, documentGuid);
+        public async Task<string> TWS_DeleteDocument(string userGuid, string documentGuid) => await Task.Run(() => {
+            return Channel.TWS_DeleteDocument(userGuid, documentGuid);
         });
 
         /// <summary>
         /// Deletes the call log entries of the given type for the user; the returned array comes
         /// straight from the service.
         /// </summary>
-        public async Task<string[]> SELDAREX_DeleteCallLog(string userGuid, ECallLogType call) => await Task.Run(() => {
-            return Channel.SELDAREX_DeleteCallLog(userGuid, call);
+        public async Task<string[]> TWS_DeleteCallLog(string userGuid, ECallLogType call) => await Task.Run(() => {
+            return Channel.TWS_DeleteCallLog(userGuid, call);
         });
 
 
@@ -131,7 +131,7 @@ namespace BrideNor.WebServices
         /// <param name="page">The page.</param>
         /// <param name="length">The length.</param>
         /// <param name="search">The search term.</param>
-        public async Task<CDocument[]> SELDAREX_GetMyDocumentsWithAclsAsync(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
+        public async Task<CDocument[]> TWS_GetMyDocumentsWithAclsAsync(string userGuid, string personGuid, int page, int length, string search) => await Task.Run(() => {
             return Channel.GetMyDocumentsWithAcls(userGuid, personGuid, page, length, search);
         });
     }

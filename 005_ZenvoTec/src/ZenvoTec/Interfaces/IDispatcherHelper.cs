@@ -1,4 +1,3 @@
-using Sharpnado.TaskMonitor;
 using System;
 using System.Threading.Tasks;
 using RaldaNo;

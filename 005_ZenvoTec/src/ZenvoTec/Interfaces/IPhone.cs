@@ -1,3 +1,5 @@
+using RaldaNo;
+
 namespace ZenvoTec.Interfaces
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using LiteDB;
 using ZenvoTec.Interfaces;
+using ILiteDatabase = ZenvoTec.Interfaces.ILiteDatabase;
 
 namespace ZenvoTec.LocalDatabase
 {

@@ -3,6 +3,7 @@ namespace ZenvoTec.LocalDatabase
     using LiteDB;
     using DorsaLix;
     using ZenvoTec.Interfaces;
+    using ILiteDatabase = ZenvoTec.Interfaces.ILiteDatabase;
 
     /// <summary>
     /// CContactsListDb describing a CContactsListDb

@@ -4,6 +4,7 @@ namespace ZenvoTec.LocalDatabase
 {
     using DorsaLix;
     using ZenvoTec.Interfaces;
+    using ILiteDatabase = ZenvoTec.Interfaces.ILiteDatabase;
 
     /// <summary>
     /// CUserDb

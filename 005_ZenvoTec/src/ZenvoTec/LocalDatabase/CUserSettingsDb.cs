@@ -1,14 +1,13 @@
-using RaldaNo.WS_Communicator;
 
 namespace ZenvoTec.LocalDatabase
 {
     using System.Collections.Generic;
     using LiteDB;
 
-    using TWS_ConfigManager;
     using RaldaNo;
     using TWS_Logger;
     using ZenvoTec.Interfaces;
+    using ILiteDatabase = ZenvoTec.Interfaces.ILiteDatabase;
     using ZenvoTec.Tools;
 
     /// <summary>

@@ -9,9 +9,9 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
-using TWS_DataStandard;
 using TWS_Logger;
 using ZenvoTec.Interfaces;
+using ILiteDatabase = ZenvoTec.Interfaces.ILiteDatabase;
 using GalaSoft.MvvmLight.Ioc;
 using System.Resources;
 using System.IO;
@@ -65,11 +65,10 @@ namespace ZenvoTec.Tools
                 _filename = Path.Combine(UserFolder, $"{ app}.{ servername}.{username}.db");
                 var connectionString = new ConnectionString(_filename)
                 {
-                    Password = _password,
-                    Flush = true
+                    Password = _password
                 };
-                // Flush = true writes every change to disk right away, trading speed for fewer
-                // lost writes on a crash.
+                // LiteDB 5 writes every change to disk (its log file) on commit, as Flush = true did
+                // in LiteDB 4, trading speed for fewer lost writes on a crash.
                 _database = new LiteDatabase(connectionString);
             }
             catch (Exception exc)
@@ -88,8 +87,7 @@ namespace ZenvoTec.Tools
                 _filename = Path.Combine(UserFolder, filename);
                 var connectionString = new ConnectionString(_filename)
                 {
-                    Password = _password,
-                    Flush = true
+                    Password = _password
                 };
                 _database = new LiteDatabase(connectionString);
             }
@@ -329,7 +327,7 @@ namespace ZenvoTec.Tools
             {
                 // Deletes take no semaphore and do no file check; errors, including a null
                 // database, are only logged.
-                _database.GetCollection<T>().Delete(predicate);
+                _database.GetCollection<T>().DeleteMany(predicate);
             }
             catch (Exception exc)
             {
@@ -367,15 +365,15 @@ namespace ZenvoTec.Tools
             // exceptions reach the caller.
             _database.FileStorage.Upload(fileId, fileName, stream);
         }
-        public LiteFileInfo GetFile(string fileId)
+        public LiteFileInfo<string> GetFile(string fileId)
         {
             return _database.FileStorage.FindById(fileId);
         }
-        public IEnumerable<LiteFileInfo> GetFiles(string fileIdStartWith)
+        public IEnumerable<LiteFileInfo<string>> GetFiles(string fileIdStartWith)
         {
             // LiteDB matches file ids by prefix here, so "img_" finds every id starting with that
             // text.
-            return _database.FileStorage.Find(fileIdStartWith);
+            return _database.FileStorage.Find(u => u.Id.StartsWith(fileIdStartWith));
         }
         public bool ExistsFile(string fileId)
         {

@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using Newtonsoft.Json;
 using RaldaNo;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using TWS_Logger;
 using System.Collections.Generic;
 using System.Globalization;

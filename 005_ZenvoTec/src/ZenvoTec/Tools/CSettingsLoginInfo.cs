@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using System;
 using RaldaNo;
 using ZenvoTec.Interfaces;
-using SELDAREX_Security;
+using TWS_Security;
 
 namespace ZenvoTec.Tools
 {

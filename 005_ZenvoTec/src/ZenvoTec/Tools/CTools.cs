@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading.Tasks;
 
 using RaldaNo;
-using TWS_DataStandard;
 
 namespace ZenvoTec.Tools
 {
@@ -248,6 +247,37 @@ namespace ZenvoTec.Tools
                     + " / Updated=" + pres.Updated
                 );
             }
+        }
+
+        /// <summary>
+        /// A new TDest whose public properties and fields of TSrc are copied from source (a shallow
+        /// copy; members TDest cannot write are left as they are). Not in the repository: written
+        /// from its callers.
+        /// </summary>
+        public static TDest CopyObject<TDest, TSrc>(TSrc source) where TDest : new()
+        {
+            TDest result = new TDest();
+            if (source == null) return result;
+
+            foreach (System.Reflection.PropertyInfo property in typeof(TSrc).GetProperties())
+            {
+                System.Reflection.PropertyInfo target = typeof(TDest).GetProperty(property.Name);
+                if (property.CanRead && property.GetIndexParameters().Length == 0 && target != null && target.CanWrite && target.PropertyType.IsAssignableFrom(property.PropertyType))
+                {
+                    target.SetValue(result, property.GetValue(source));
+                }
+            }
+
+            foreach (System.Reflection.FieldInfo field in typeof(TSrc).GetFields())
+            {
+                System.Reflection.FieldInfo target = typeof(TDest).GetField(field.Name);
+                if (target != null && !target.IsInitOnly && target.FieldType.IsAssignableFrom(field.FieldType))
+                {
+                    target.SetValue(result, field.GetValue(source));
+                }
+            }
+
+            return result;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RaldaNo;
 using DorsaLix;
-using TWS_DataStandard;
 
 namespace ZenvoTec.Tools
 {

@@ -16,7 +16,7 @@ namespace TWS_Manager.Manager.libs
 
         public CFile Load(string id)
         {
-            LiteFileInfo fileInfo = CTwsManager.DbLiteManager.GetFile(id);
+            LiteFileInfo<string> fileInfo = CTwsManager.DbLiteManager.GetFile(id);
             if (fileInfo != null)
             {
                 return getFile(fileInfo);
@@ -31,7 +31,7 @@ namespace TWS_Manager.Manager.libs
         /// The file is copied into memory and rewound, so the returned stream stays usable after
         /// the database stream is closed; the caller owns it.
         /// </summary>
-        private static CFile getFile(LiteFileInfo fileInfo)
+        private static CFile getFile(LiteFileInfo<string> fileInfo)
         {
             using (var st = fileInfo.OpenRead())
             {

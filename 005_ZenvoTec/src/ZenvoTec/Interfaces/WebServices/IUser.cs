@@ -9,7 +9,7 @@ namespace ZenvoTec.Interfaces.WebServices
     /// <summary>
     /// Every call here takes a token string as its first argument, except auto-connect lookup, the
     /// token requests and SetMiniParameter, so a caller needs a token from
-    /// SELDAREX_GetMyToken2Async or SELDAREX_GetMyTokenAdminAsync before using the rest.
+    /// TWS_GetMyToken2Async or TWS_GetMyTokenAdminAsync before using the rest.
     /// </summary>
     public interface IUser
     {
@@ -19,14 +19,14 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidsNotifications"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_AcknowledgeNotificationsAsync(string guidToken, string[] guidsNotifications);
+        Task<CResult> TWS_AcknowledgeNotificationsAsync(string guidToken, string[] guidsNotifications);
 
         /// <summary>
         /// GetAutoConnectInfos
         /// </summary>
         /// <param name="username"></param>
         /// <returns></returns>
-        Task<CAutoConnectInfos> SELDAREX_GetAutoConnectInfosAsync(string username);
+        Task<CAutoConnectInfos> TWS_GetAutoConnectInfosAsync(string username);
 
         /// <summary>
         /// DeleteContact
@@ -34,7 +34,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidContact"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_DeleteContactAsync(string guidToken, string guidContact);
+        Task<CResult> TWS_DeleteContactAsync(string guidToken, string guidContact);
 
         /// <summary>
         /// DeleteContactsLists
@@ -42,7 +42,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="contactsListsGuid"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_DeleteContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid);
+        Task<CResult> TWS_DeleteContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid);
 
         /// <summary>
         /// DeleteUserPresences
@@ -50,7 +50,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidsPresences"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_DeleteUserPresencesAsync(string guidToken, ObservableCollection<string> guidsPresences);
+        Task<CResult> TWS_DeleteUserPresencesAsync(string guidToken, ObservableCollection<string> guidsPresences);
 
         /// <summary>
         /// DeleteUserPhone
@@ -58,21 +58,21 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidPhone"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_DeleteUserPhoneAsync(string guidToken, string guidPhone);
+        Task<CResult> TWS_DeleteUserPhoneAsync(string guidToken, string guidPhone);
 
         /// <summary>
         /// GetAllApplications
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<CApplication[]> SELDAREX_GetAllApplicationsAsync(string guidToken);
+        Task<CApplication[]> TWS_GetAllApplicationsAsync(string guidToken);
 
         /// <summary>
         /// GetCollaborationInfos
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CCollaborationInfos>> SELDAREX_GetCollaborationInfosAsync(string guidToken);
+        Task<ObservableCollection<CCollaborationInfos>> TWS_GetCollaborationInfosAsync(string guidToken);
 
         /// <summary>
         /// GetContactsByDirectory
@@ -80,7 +80,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidDirectory"></param>
         /// <returns></returns>
-        Task<CContact[]> SELDAREX_GetContactsByDirectoryAsync(string guidToken, string guidDirectory);
+        Task<CContact[]> TWS_GetContactsByDirectoryAsync(string guidToken, string guidDirectory);
 
         /// <summary>
         /// GetContactsByPerson
@@ -89,56 +89,56 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidPerson"></param>
         /// <param name="caching"></param>
         /// <returns></returns>
-        Task<CContact[]> SELDAREX_GetContactsByPersonAsync(string guidToken, string guidPerson, bool caching = false);
+        Task<CContact[]> TWS_GetContactsByPersonAsync(string guidToken, string guidPerson, bool caching = false);
 
         /// <summary>
         /// GetMyAlerter
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<string> SELDAREX_GetMyAlerterAsync(string guidToken);
+        Task<string> TWS_GetMyAlerterAsync(string guidToken);
 
         /// <summary>
         /// GetMyCollaborations
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CCollaborationServer>> SELDAREX_GetMyCollaborationsAsync(string guidToken);
+        Task<ObservableCollection<CCollaborationServer>> TWS_GetMyCollaborationsAsync(string guidToken);
 
         /// <summary>
         /// GetMyContactsLists
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContactsList>> SELDAREX_GetMyContactsListsAsync(string guidToken);
+        Task<ObservableCollection<CContactsList>> TWS_GetMyContactsListsAsync(string guidToken);
 
         /// <summary>
         /// GetMyDirectories
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CDirectory>> SELDAREX_GetMyDirectoriesAsync(string guidToken);
+        Task<ObservableCollection<CDirectory>> TWS_GetMyDirectoriesAsync(string guidToken);
 
         /// <summary>
         /// GetMyNotificationViews
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<CNotification[]> SELDAREX_GetMyNotificationsAsync(string guidToken);
+        Task<CNotification[]> TWS_GetMyNotificationsAsync(string guidToken);
 
         /// <summary>
         /// GetMyPeople
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContact>> SELDAREX_GetMyPeopleAsync(string guidToken);
+        Task<ObservableCollection<CContact>> TWS_GetMyPeopleAsync(string guidToken);
 
         /// <summary>
         /// GetMyProfile
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<CUserProfile> SELDAREX_GetMyProfileAsync(string guidToken);
+        Task<CUserProfile> TWS_GetMyProfileAsync(string guidToken);
 
         /// <summary>
         /// GetMyProfileByVersion
@@ -146,7 +146,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="appVersion"></param>
         /// <returns></returns>
-        Task<CUserProfile> SELDAREX_GetMyProfileByVersionAsync(string guidToken, string appVersion);
+        Task<CUserProfile> TWS_GetMyProfileByVersionAsync(string guidToken, string appVersion);
 
         /// <summary>
         /// GetMyToken2
@@ -155,7 +155,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="username"></param>
         /// <param name="password"></param>
         /// <returns></returns>
-        Task<CResult<CToken>> SELDAREX_GetMyToken2Async(string apiKey, string username, string password);
+        Task<CResult<CToken>> TWS_GetMyToken2Async(string apiKey, string username, string password);
 
         /// <summary>
         /// GetMyTokenAdmin
@@ -165,14 +165,14 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="adminPassword"></param>
         /// <param name="username"></param>
         /// <returns></returns>
-        Task<CResult<CToken>> SELDAREX_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username);
+        Task<CResult<CToken>> TWS_GetMyTokenAdminAsync(string apiKey, string adminUsername, string adminPassword, string username);
 
         /// <summary>
         /// GetNotificationViews
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<CNotification[]> SELDAREX_GetNotificationViewsAsync(string guidToken);
+        Task<CNotification[]> TWS_GetNotificationViewsAsync(string guidToken);
 
         /// <summary>
         /// GetPeopleByContactsList
@@ -180,7 +180,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidList"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContact>> SELDAREX_GetPeopleByContactsList(string guidToken, string guidList);
+        Task<ObservableCollection<CContact>> TWS_GetPeopleByContactsList(string guidToken, string guidList);
 
         /// <summary>
         /// GetPeopleByDirectory
@@ -188,7 +188,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidDirectory"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContact>> SELDAREX_GetPeopleByDirectoryAsync(string guidToken, string guidDirectory);
+        Task<ObservableCollection<CContact>> TWS_GetPeopleByDirectoryAsync(string guidToken, string guidDirectory);
 
         /// <summary>
         /// GetPerson
@@ -197,7 +197,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidPerson"></param>
         /// <param name="caching"></param>
         /// <returns></returns>
-        Task<CContact> SELDAREX_GetPersonAsync(string guidToken, string guidPerson, bool caching = false);
+        Task<CContact> TWS_GetPersonAsync(string guidToken, string guidPerson, bool caching = false);
 
         /// <summary>
         /// GetPictures
@@ -205,21 +205,21 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="guidPerson"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContactPicture>> SELDAREX_GetPicturesAsync(string guidToken, string guidPerson);
+        Task<ObservableCollection<CContactPicture>> TWS_GetPicturesAsync(string guidToken, string guidPerson);
 
         /// <summary>
         /// GetPublicContactsLists
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CContactsList>> SELDAREX_GetPublicContactsListsAsync(string guidToken);
+        Task<ObservableCollection<CContactsList>> TWS_GetPublicContactsListsAsync(string guidToken);
 
         /// <summary>
         /// GetUserPhones
         /// </summary>
         /// <param name="guidToken"></param>
         /// <returns></returns>
-        Task<ObservableCollection<CUserPhone>> SELDAREX_GetUserPhonesAsync(string guidToken);
+        Task<ObservableCollection<CUserPhone>> TWS_GetUserPhonesAsync(string guidToken);
 
         /// <summary>
         /// SaveCollaborationInfos
@@ -227,7 +227,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="collaborationInfos"></param>
         /// <returns></returns>
-        Task<CResult<CCollaborationInfos>> SELDAREX_SaveCollaborationInfosAsync(string guidToken, CCollaborationInfos collaborationInfos);
+        Task<CResult<CCollaborationInfos>> TWS_SaveCollaborationInfosAsync(string guidToken, CCollaborationInfos collaborationInfos);
 
         /// <summary>
         /// SaveContact
@@ -235,7 +235,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="contact"></param>
         /// <returns></returns>
-        Task<CResult<CContact>> SELDAREX_SaveContactAsync(string guidToken, CContact contact);
+        Task<CResult<CContact>> TWS_SaveContactAsync(string guidToken, CContact contact);
 
         /// <summary>
         /// SaveContactsList
@@ -243,7 +243,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="contactsLists"></param>
         /// <returns></returns>
-        Task<CContactsList> SELDAREX_SaveContactsListAsync(string guidToken, CContactsList contactsLists);
+        Task<CContactsList> TWS_SaveContactsListAsync(string guidToken, CContactsList contactsLists);
 
         /// <summary>
         /// SaveContactsLists
@@ -251,7 +251,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="contactsLists"></param>
         /// <returns></returns>
-        Task<CContactsList[]> SELDAREX_SaveContactsListsAsync(string guidToken, ObservableCollection<CContactsList> contactsLists);
+        Task<CContactsList[]> TWS_SaveContactsListsAsync(string guidToken, ObservableCollection<CContactsList> contactsLists);
 
         /// <summary>
         /// SaveUserPhone
@@ -259,7 +259,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="userPhone"></param>
         /// <returns></returns>
-        Task<CResult<CUserPhone>> SELDAREX_SaveUserPhoneAsync(string guidToken, CUserPhone userPhone);
+        Task<CResult<CUserPhone>> TWS_SaveUserPhoneAsync(string guidToken, CUserPhone userPhone);
 
         /// <summary>
         /// SaveUserPresence
@@ -267,7 +267,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="userPresence"></param>
         /// <returns></returns>
-        Task<CResult<CUserPresence>> SELDAREX_SaveUserPresenceAsync(string guidToken, CUserPresence userPresence);
+        Task<CResult<CUserPresence>> TWS_SaveUserPresenceAsync(string guidToken, CUserPresence userPresence);
 
         /// <summary>
         /// SearchPeople
@@ -276,7 +276,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="search"></param>
         /// <param name="caching"></param>
         /// <returns></returns>
-        Task<CSearchResult> SELDAREX_SearchPeopleAsync(string guidToken, string search, bool caching = false);
+        Task<CSearchResult> TWS_SearchPeopleAsync(string guidToken, string search, bool caching = false);
 
         /// <summary>
         /// SearchPeopleAdvanced
@@ -285,7 +285,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="search"></param>
         /// <param name="guidsDirectories"></param>
         /// <returns></returns>
-        Task<CSearchResult> SELDAREX_SearchPeopleAdvancedAsync(string guidToken, string search, IEnumerable<string> guidsDirectories);
+        Task<CSearchResult> TWS_SearchPeopleAdvancedAsync(string guidToken, string search, IEnumerable<string> guidsDirectories);
 
         /// <summary>
         /// SendEmailTo
@@ -297,7 +297,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="text"></param>
         /// <param name="isHtml"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SendEmailToAsync(string guidToken, string emailTo, string contactNameTo, string subject, string text, bool isHtml = true);
+        Task<CResult> TWS_SendEmailToAsync(string guidToken, string emailTo, string contactNameTo, string subject, string text, bool isHtml = true);
 
         /// <summary>
         /// SetContactPicture
@@ -307,7 +307,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="pictureData"></param>
         /// <param name="format"></param>
         /// <returns></returns>
-        Task<string> SELDAREX_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format);
+        Task<string> TWS_SetContactPictureAsync(string guidToken, string guidContact, byte[] pictureData, string format);
 
         /// <summary>
         /// SetContactsListsPositions
@@ -315,7 +315,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="orderedListsGuids"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetContactsListsPositions(string guidToken, string[] orderedListsGuids);
+        Task<CResult> TWS_SetContactsListsPositions(string guidToken, string[] orderedListsGuids);
 
         /// <summary>
         /// SetDefaultPhone
@@ -324,7 +324,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidPerson"></param>
         /// <param name="defaultPhoneKey"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetDefaultPhoneAsync(string guidToken, string guidPerson, string defaultPhoneKey);
+        Task<CResult> TWS_SetDefaultPhoneAsync(string guidToken, string guidPerson, string defaultPhoneKey);
 
         /// <summary>
         /// SetMiniParameter
@@ -332,7 +332,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="userGuid"></param>
         /// <param name="miniParameter"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetMiniParameterAsync(string userGuid, CMiniParameter miniParameter);
+        Task<CResult> TWS_SetMiniParameterAsync(string userGuid, CMiniParameter miniParameter);
 
         /// <summary>
         /// SetPersonContactsLists
@@ -341,7 +341,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="contactsListsGuid"></param>
         /// <param name="personGuid"></param>
         /// <returns></returns>
-        Task<CContact> SELDAREX_SetPersonContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid, string personGuid);
+        Task<CContact> TWS_SetPersonContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid, string personGuid);
 
         /// <summary>
         /// SetPersonsContactsLists
@@ -350,7 +350,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="contactsListsGuid"></param>
         /// <param name="personsGuid"></param>
         /// <returns></returns>
-        Task<CContact[]> SELDAREX_SetPersonsContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid, ObservableCollection<string> personsGuid);
+        Task<CContact[]> TWS_SetPersonsContactsListsAsync(string guidToken, ObservableCollection<string> contactsListsGuid, ObservableCollection<string> personsGuid);
 
         /// <summary>
         /// SetUserCulture
@@ -358,7 +358,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="newCulture"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetUserCultureAsync(string guidToken, string newCulture);
+        Task<CResult> TWS_SetUserCultureAsync(string guidToken, string newCulture);
 
         /// <summary>
         /// SetUserDevicePassword
@@ -367,7 +367,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="deviceNumber"></param>
         /// <param name="newPassword"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword);
+        Task<CResult> TWS_SetUserDevicePasswordAsync(string guidToken, string deviceNumber, string newPassword);
 
         /// <summary>
         /// SetUserPassword
@@ -375,7 +375,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="newPassword"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetUserPasswordAsync(string guidToken, string newPassword);
+        Task<CResult> TWS_SetUserPasswordAsync(string guidToken, string newPassword);
 
         /// <summary>
         /// SetUserPicture2
@@ -383,7 +383,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="contactPicture"></param>
         /// <returns></returns>
-        Task<string> SELDAREX_SetUserPicture2Async(string guidToken, CContactPicture contactPicture);
+        Task<string> TWS_SetUserPicture2Async(string guidToken, CContactPicture contactPicture);
 
         /// <summary>
         /// SetUserPresence
@@ -391,7 +391,7 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="presence"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetUserPresenceAsync(string guidToken, CPresenceInfo presence);
+        Task<CResult> TWS_SetUserPresenceAsync(string guidToken, CPresenceInfo presence);
 
         /// <summary>
         /// SetUserVoicemailPassword
@@ -399,6 +399,6 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="guidToken"></param>
         /// <param name="newPassword"></param>
         /// <returns></returns>
-        Task<CResult> SELDAREX_SetUserVoicemailPassworddAsync(string guidToken, string newPassword);
+        Task<CResult> TWS_SetUserVoicemailPassworddAsync(string guidToken, string newPassword);
     }
 }

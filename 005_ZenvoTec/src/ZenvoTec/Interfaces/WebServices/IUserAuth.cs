@@ -17,6 +17,6 @@ namespace ZenvoTec.Interfaces.WebServices
         /// <param name="username"></param>
         /// <param name="password"></param>
         /// <returns></returns>
-        Task<CResult<CToken>> SELDAREX_GetMyToken2Async(string apiKey, string username, string password);
+        Task<CResult<CToken>> TWS_GetMyToken2Async(string apiKey, string username, string password);
     }
 }

@@ -1,0 +1,32 @@
+namespace ZenvoTec.Enums
+{
+    /// <summary>
+    /// Call action of a call button or menu item; parsed from the action name the menu carries.
+    /// Not in the repository: the members are the ones its callers name; each has a value of its
+    /// own, since names are compared and stored as text.
+    /// </summary>
+    public enum EActionCall
+    {
+        None,
+        MakeCall,
+        PickUp,
+        PickUpWithVideo,
+        Release,
+        RELEASE_CALL,
+        Hold,
+        HoldCall,
+        UnHold,
+        Recover,
+        Transfer,
+        TransferOnlyScenario,
+        SingleStepTransfer,
+        Divert,
+        DivertCallFromQueue,
+        IVRDivertPassiveMenu,
+        InterceptCall,
+        Callback,
+        ConferenceCallControl,
+        DropConference,
+        UnholdConferenceCall,
+    }
+}

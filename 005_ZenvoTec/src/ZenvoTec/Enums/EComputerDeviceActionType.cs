@@ -1,0 +1,15 @@
+namespace ZenvoTec.Enums
+{
+    /// <summary>
+    /// What changed on a computer device (ISoftphone device notices).
+    /// Not in the repository: the members are the ones its callers name; each has a value of its
+    /// own, since names are compared and stored as text.
+    /// </summary>
+    public enum EComputerDeviceActionType
+    {
+        update,
+        volume,
+        set,
+        selection,
+    }
+}

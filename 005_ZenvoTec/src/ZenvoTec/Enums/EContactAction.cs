@@ -1,0 +1,34 @@
+namespace ZenvoTec.Enums
+{
+    /// <summary>
+    /// Action asked on a contact (CContactAction message).
+    /// Not in the repository: the members are the ones its callers name; each has a value of its
+    /// own, since names are compared and stored as text.
+    /// </summary>
+    public enum EContactAction
+    {
+        Call,
+        CallVideo,
+        ATTENDANT,
+        QUEUE,
+        DivertCall,
+        StartCall,
+        SingleStepTransfer,
+        MakeCall,
+        OpenChatConversation,
+        CreateChatConversation,
+        OpenContact,
+        Chat,
+        Video,
+        Document,
+        Immediat,
+        DivertTo,
+        TransferTo,
+        Interception,
+        OpenChat,
+        OpenVideo,
+        OpenDocument,
+        TransferCall,
+        InterceptCall,
+    }
+}

@@ -1,0 +1,80 @@
+namespace TWS_Localizing.Languages
+{
+    /// <summary>
+    /// The texts of Language.resx that the code names (the generated resource class's properties).
+    /// The .resx is absent: each property asks the ResourceManager and, as it holds no text, gives
+    /// back the key itself. Add the texts a part needs here, in alphabetical order.
+    /// </summary>
+    public partial class Language
+    {
+        private static string get(string name)
+        {
+            return ResourceManager.GetString(name) ?? name;
+        }
+
+        public static string ActivateRuleNotFound => get("ActivateRuleNotFound");
+        public static string All => get("All");
+        public static string AllDays => get("AllDays");
+        public static string AllWeekEnds => get("AllWeekEnds");
+        public static string And => get("And");
+        public static string At => get("At");
+        public static string Between => get("Between");
+        public static string Calendar_Busy => get("Calendar_Busy");
+        public static string Calendar_Free => get("Calendar_Free");
+        public static string Calendar_OutOfOffice => get("Calendar_OutOfOffice");
+        public static string Calendar_Tentative => get("Calendar_Tentative");
+        public static string Calendar_WorkingElsewhere => get("Calendar_WorkingElsewhere");
+        public static string CallFrom => get("CallFrom");
+        public static string Connecting => get("Connecting");
+        public static string Error => get("Error");
+        public static string Exclude => get("Exclude");
+        public static string Excludes => get("Excludes");
+        public static string Filtering => get("Filtering");
+        public static string ForwardBusyAll => get("ForwardBusyAll");
+        public static string ForwardBusyExt => get("ForwardBusyExt");
+        public static string ForwardBusyInt => get("ForwardBusyInt");
+        public static string ForwardImmAll => get("ForwardImmAll");
+        public static string ForwardImmExt => get("ForwardImmExt");
+        public static string ForwardImmInt => get("ForwardImmInt");
+        public static string ForwardNoAnswerAll => get("ForwardNoAnswerAll");
+        public static string ForwardNoAnswerExt => get("ForwardNoAnswerExt");
+        public static string ForwardNoAnswerInt => get("ForwardNoAnswerInt");
+        public static string ForwardNoFilters => get("ForwardNoFilters");
+        public static string Friday => get("Friday");
+        public static string Include => get("Include");
+        public static string Includes => get("Includes");
+        public static string MailContent_Device => get("MailContent_Device");
+        public static string ManyResult => get("ManyResult");
+        public static string Monday => get("Monday");
+        public static string MonitorCannotStart => get("MonitorCannotStart");
+        public static string MyCurrentDevice => get("MyCurrentDevice");
+        public static string NoResult => get("NoResult");
+        public static string NoSoundCard => get("NoSoundCard");
+        public static string None => get("None");
+        public static string NumOrRegExp => get("NumOrRegExp");
+        public static string Number => get("Number");
+        public static string PBXRuleActivationFailed => get("PBXRuleActivationFailed");
+        public static string Presence_Absent => get("Presence_Absent");
+        public static string Presence_Busy => get("Presence_Busy");
+        public static string Presence_Offline => get("Presence_Offline");
+        public static string Presence_Online => get("Presence_Online");
+        public static string Presence_VoiceMail => get("Presence_VoiceMail");
+        public static string RuleNotFound => get("RuleNotFound");
+        public static string RuleStateWaiting => get("RuleStateWaiting");
+        public static string RulesDisabled => get("RulesDisabled");
+        public static string RulesOn => get("RulesOn");
+        public static string Saturday => get("Saturday");
+        public static string SoftphoneGenericErrorMessage => get("SoftphoneGenericErrorMessage");
+        public static string SoftphoneRequestForbidden => get("SoftphoneRequestForbidden");
+        public static string SoftphoneRequestTimeout => get("SoftphoneRequestTimeout");
+        public static string SoftphoneRequestUnauthorized => get("SoftphoneRequestUnauthorized");
+        public static string SoftphoneServiceUnavailable => get("SoftphoneServiceUnavailable");
+        public static string SpeakingWith => get("SpeakingWith");
+        public static string Sunday => get("Sunday");
+        public static string Thursday => get("Thursday");
+        public static string TryAgainOrContactAdmin => get("TryAgainOrContactAdmin");
+        public static string Tuesday => get("Tuesday");
+        public static string VoiceMail => get("VoiceMail");
+        public static string Wednesday => get("Wednesday");
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using IMessage = System.Runtime.Remoting.Messaging.IMessage;
+using DorsaLix;
+using GalaSoft.MvvmLight.Ioc;
+using GalaSoft.MvvmLight.Messaging;
+using Newtonsoft.Json;
+using PlugIn;
+using RaldaNo;
+using TelriVel;
+using Xunit;
+using ZenvoTec;
+using ZenvoTec.Enums;
+using ZenvoTec.Interfaces;
+using ZenvoTec.Messenger;
+using ZenvoTec.Tools;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The client core (005 ZenvoTec, 006 PlugIn, 002 TelriVel) in what runs without WPF: server
+    /// ports, parameters, local settings, softphone command messages, headset events.
+    /// </summary>
+    public class ClientCoreTests
+    {
+        [Fact]
+        public void PortsAreReadFromTheServerJsonWithTheirHostsAndDefaults()
+        {
+            string json = "{\"UseHTTP\":true,\"WEBSVC\":\"8000\",\"WEBAPI\":\"8001\",\"WEBAPI_IP\":\"api.local\",\"SIGNALR\":\"chat.local:4502\",\"JSON\":\"9011:x:1\"}";
+
+            CTwsPorts ports = new CTwsPorts(json, "tws.local");
+
+            Assert.True(ports.UseSSL);
+            Assert.True(ports.UseHTTP);
+            Assert.Equal("tws.local:8000", ports.WEBSVC.ToString());
+            Assert.Equal("api.local:8001", ports.WEBAPI.ToString());
+            Assert.Equal("chat.local:4502", ports.SIGNALR.ToString());
+            Assert.Equal(":0", ports.JSON.ToString());
+            Assert.Equal(":0", ports.NETTCP.ToString());
+        }
+
+        [Fact]
+        public void ATypedParameterWritesItsTextBackToTheServerParameter()
+        {
+            CMiniParameter stored = new CMiniParameter { Name = "DefaultShareType", Value = "Private" };
+            CMiniParameterExt<EShareType> parameter = new CMiniParameterExt<EShareType>(stored, EShareType.Private);
+
+            parameter.TypedValue = EShareType.Internal;
+            Assert.Equal("Internal", stored.Value);
+
+            CMiniParameterExt<string> text = new CMiniParameterExt<string>(new CMiniParameter { Name = "Contacts" }, "a");
+            text.TypedValue = null;
+            Assert.Null(text.MiniParameter.Value);
+        }
+
+        [Fact]
+        public void SettingsAreSavedToTheLocalDatabaseOnlyWhenChangedAndLoadedBack()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "clientcore-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            if (!SimpleIoc.Default.IsRegistered<IDispatcherHelper>())
+            {
+                IDispatcherHelper helper = Fake<IDispatcherHelper>.Create(call =>
+                    call.MethodName == "GetUserFolder" ? folder : (object)EApplication.TWS_CALLER);
+                SimpleIoc.Default.Register(() => helper);
+            }
+
+            CSettings.Load();
+            Assert.False(CSettings.Instance.IsDirty());
+
+            CSettings.Instance.LastServerUsed = "tws.local";
+            CSettings.Instance.LoginInfos.Add(new CSettingsLoginInfo { Servername = "tws.local", Username = "alice" });
+            Assert.True(CSettings.Instance.IsDirty());
+            CSettings.Instance.Save();
+            Assert.False(CSettings.Instance.IsDirty());
+
+            CSettings.Load();
+            Assert.Equal("tws.local", CSettings.Instance.LastServerUsed);
+            Assert.Equal("alice", CSettings.Instance.LastLoginInfo.Username);
+        }
+
+        [Fact]
+        public void ASoftphoneCommandGoesOutAsJsonAndIsRoutedBackByItsCommandName()
+        {
+            MakeCall sent = new MakeCall { Number = "0611223344", EnabledVideo = true };
+
+            string json = JsonConvert.SerializeObject(sent);
+            Assert.StartsWith("{\"Module\":\"PHONE_MODULE\",\"Command\":\"MAKECALL\",\"AccountId\":\"" + PlugIn.Constants.CURRENT_ACCOUNT_ID + "\",\"Number\":\"0611223344\"", json);
+
+            ModuleCommand routed = JsonConvert.DeserializeObject<ModuleCommand>(json);
+            Assert.Equal("MAKECALL", routed.Command);
+            MakeCall received = JsonConvert.DeserializeObject<MakeCall>(json);
+            Assert.Equal("0611223344", received.Number);
+            Assert.True(received.EnabledVideo);
+        }
+
+        [Fact]
+        public void AHeadsetHookButtonSendsOneEventPerHookChange()
+        {
+            List<EHeadsetEvent> events = new List<EHeadsetEvent>();
+            object recipient = new object();
+            CMessengerManager.HEADSET_EVENT.Receive(recipient, "HeadsetEvent", m => events.Add(m.Content.headsetEvent));
+            try
+            {
+                SELDAREX_JabraManager jabra = new SELDAREX_JabraManager();
+                jabra.SetRccButtonStatus(1, "OffHook", true);
+                jabra.SetRccButtonStatus(1, "OffHook", true);
+                jabra.SetRccButtonStatus(1, "PseudoOffHook", false);
+                jabra.SetRccButtonStatus(1, "OffHook", false);
+            }
+            finally
+            {
+                Messenger.Default.Unregister(recipient);
+            }
+
+            Assert.Equal("OFFHOOK,ONHOOK", string.Join(",", events));
+        }
+
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Threading;
+using PlugIn;
+using RaldaNo;
+using Telvirex.TWS.GenericClass;
+using Telvirex.TWS.Server;
+using Telvirex.TWS.Server.SIP;
+using Telvirex.TWS.Server.SocketsEx;
+using TWS_Context;
+using TWS_Interfaces;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The SIP/PJSIP connector (020) as TWS_PJSIPServices (007) wires it: a generic event provider
+    /// whose SocketsEx client reaches the event server (here a SocketsEx SocketServer on a free
+    /// local port), then PJSIPService started on it, its media API socket on a free PORT_SIP. The
+    /// SIP engine is the pjsua2 stand-in: its far end (Endpoint.simulate*) sends the INVITEs.
+    /// Parameters come from a fake controller that answers every default. PJSIPService is a
+    /// process-wide singleton, so it is started once.
+    /// </summary>
+    public class SipConnectorTests : IDisposable
+    {
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly int EventServerPort = FreePort();
+        static readonly int SipApiPort = FreePort();
+        static readonly CapturingService EventServer = new CapturingService();
+        static readonly object StartLock = new object();
+        static readonly TcpClient MediaClient = new TcpClient();
+        static bool _started;
+
+        readonly object _previousControllers = ControllersField.GetValue(null);
+
+        const string Invite =
+            "INVITE sip:{0}@pbx.local SIP/2.0\r\n" +
+            "From: \"Caller\" <sip:0611223344@pbx.local>;tag=1\r\n" +
+            "To: <sip:{0}@pbx.local>\r\n" +
+            "Call-ID: {1}@pbx.local\r\n" +
+            "{2}" +
+            "\r\n";
+
+        public SipConnectorTests()
+        {
+            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
+            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
+                c.MethodName == "BuildParametersController" ? (object)parameters : null)));
+
+            lock (StartLock)
+            {
+                if (!_started)
+                {
+                    SocketServer server = new SocketServer(EventServer, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
+                    server.AddListener("EventServer", new IPEndPoint(IPAddress.Loopback, EventServerPort));
+                    server.Start();
+
+                    // As CStarter.Start: the provider and its client to the event server, then the service.
+                    CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort;
+                    CGenericEventProvider provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
+                    SocketClient client = new SocketClient(provider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
+                    client.AddConnector("TWS_PJSIPServices", new IPEndPoint(IPAddress.Loopback, EventServerPort), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
+                    client.Start();
+                    // CStarter runs Start on a worker thread of its own (it names the thread).
+                    Thread starter = new Thread(() => PJSIPService.Instance.Start(provider));
+                    starter.Start();
+                    starter.Join();
+                    _started = true;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            ControllersField.SetValue(null, _previousControllers);
+        }
+
+        [Fact]
+        public void IncomingCallOnAMonitoredAccountReachesTheEventServer()
+        {
+            PJSIPService.Instance.OnInitAccountForMonitorService(new InitAccount { AccountId = "2001", UserName = "2001", Proxy = "pbx.local", Password = "pw", userGuid = "user-2001" });
+            PJSIPService.Instance.OnRegister(null, new Register { AccountId = "2001" });
+
+            Ring("2001", "call-2001", "");
+
+            Assert.True(Until(() => EventServer.Text.Contains("user-2001") && EventServer.Text.Contains("0611223344")), EventServer.Text);
+        }
+
+        [Fact]
+        public void MediaClientAccountInitIsAcknowledgedOnItsSocket()
+        {
+            // Left open: when a media client leaves, PJSIPService drops every account
+            // (OnDisconnected), which would take the other tests' accounts away.
+            TcpClient media = MediaClient;
+            media.Connect(IPAddress.Loopback, SipApiPort);
+            NetworkStream stream = media.GetStream();
+            string init = "{\"Module\":\"SIP\",\"Command\":\"INITREQ_EXPMID\",\"AccountId\":\"3001\",\"UserName\":\"3001\",\"Proxy\":\"pbx.local\"}";
+            byte[] packet = Encoding.UTF8.GetBytes(init).Concat(CDelimiter.STATICDELIMITER).ToArray();
+            stream.Write(packet, 0, packet.Length);
+
+            StringBuilder received = new StringBuilder();
+            stream.ReadTimeout = 200;
+            byte[] buffer = new byte[4096];
+            Until(() =>
+            {
+                try { int n = stream.Read(buffer, 0, buffer.Length); received.Append(Encoding.UTF8.GetString(buffer, 0, n)); }
+                catch (System.IO.IOException) { }
+                return received.ToString().Contains("CMD_RESULT_SUCCEEDED");
+            });
+
+            string text = received.ToString();
+            Assert.Contains("\"Command\":\"IDThread\"", text);
+            Assert.Contains("\"Command\":\"ACCOUNT_INIT\",\"AccountId\":\"3001\"", text);
+            Assert.Contains("CMD_RESULT_SUCCEEDED", text);
+        }
+
+        [Fact]
+        public void RingingInboundCallOffersAnswerOnly()
+        {
+            var events = QueueAccount("5001");
+
+            Ring("5001", "call-5001", "");
+
+            Assert.True(Until(() => !events.IsEmpty));
+            CGenericConnection gc = events.First();
+            Assert.Equal(EConnectionDirection.CONNECTIONDIRECTION_INBOUND, gc.m_connectionDirection);
+            Assert.True(gc.m_callAction.Answer);
+            Assert.False(gc.m_callAction.Release);
+            Assert.False(gc.m_callAction.Hold);
+            Assert.Equal("0611223344", gc.m_Users[0].m_publicUserNumber);
+        }
+
+        [Fact]
+        public void ReferredByHeaderWinsOverDiversionAsLastRedirectingParty()
+        {
+            var events = QueueAccount("5002");
+
+            Ring("5002", "call-5002", "Diversion: <sip:1111@pbx.local>;reason=no-answer\r\nReferred-By: <sip:2222@pbx.local>\r\n");
+
+            Assert.True(Until(() => !events.IsEmpty));
+            Assert.Equal("2222", events.First().genericLastRedirectedUser.m_publicUserNumber);
+        }
+
+        [Fact]
+        public void QueueDivertOfARingingCallTransfersItToTheTargetOnTheProxyAndEndsTheLeg()
+        {
+            var events = QueueAccount("5003");
+            int callId = Ring("5003", "call-5003", "");
+            Assert.True(Until(() => !events.IsEmpty));
+            pjsip.Call call = pjsip.Endpoint.instance().findCall(callId);
+
+            PJSIPService.Instance.DivertCallFromQueue(null, new DivertCall { AccountId = "5003", Cid = callId.ToString(), szTo = "4000" });
+
+            Assert.True(Until(() => events.Any(e => e.m_currentState == EConnectionState.EConnectionState_Null)));
+            Assert.Equal("sip:4000@pbx.local", call.TransferTarget);
+            Assert.Equal("4000", events.Last().genericForwardedUser.m_rawUserNumber);
+        }
+
+        [Fact]
+        public void RequestWaitingForItsResponseKeepsTheResponseOnceSignalled()
+        {
+            CMonitor monitor = new CMonitor(EMonitorType.HiPath);
+            monitor.m_domain = new DorsaLix.CDomain { Name = "sip-domain" };
+            monitor.addDeviceRequest(42, null, true);
+
+            EError result = EError.FAIL;
+            Thread waiter = new Thread(() => result = monitor.waitResponseEvent(42));
+            waiter.Start();
+            Until(() => monitor.findDeviceRequest(42).evt != null);
+            monitor.removeDeviceRequest(42, "answer");
+            waiter.Join();
+
+            Assert.Equal(EError.SUCCESS, result);
+            Assert.Equal("answer", monitor.findDeviceRequest(42).response);
+            Assert.Equal(EError.TIMEOUT, monitor.waitResponseEvent(43));
+        }
+
+        /// <summary>A phone-queue account (PJSIPService.OnInitAccountForQueue), registered; returns its connection events.</summary>
+        static ConcurrentQueue<CGenericConnection> QueueAccount(string user)
+        {
+            var events = new ConcurrentQueue<CGenericConnection>();
+            PJSIPService.Instance.OnInitAccountForQueue(new InitAccount { AccountId = user, UserName = user, Proxy = "pbx.local", Password = "pw", userGuid = "queue-" + user },
+                gc => events.Enqueue(gc), cmd => { });
+            PJSIPService.Instance.OnRegister(null, new Register { AccountId = user });
+            return events;
+        }
+
+        /// <summary>The far end calls user once the account is registered; returns the call id.</summary>
+        static int Ring(string user, string callId, string extraHeaders)
+        {
+            int id = -1;
+            Assert.True(Until(() => (id = pjsip.Endpoint.instance().simulateIncomingCall(user, string.Format(Invite, user, callId, extraHeaders))) >= 0));
+            return id;
+        }
+
+        static bool Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < end)
+            {
+                if (condition())
+                    return true;
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>Keeps all that reaches the stand-in event server, as text.</summary>
+        class CapturingService : BaseSocketService
+        {
+            readonly StringBuilder _text = new StringBuilder();
+            public string Text { get { lock (_text) return _text.ToString(); } }
+
+            public override void OnConnected(ConnectionEventArgs e) { e.Connection.BeginReceive(); }
+
+            public override void OnReceived(MessageEventArgs e)
+            {
+                lock (_text) _text.Append(Encoding.UTF8.GetString(e.Buffer));
+                e.Connection.BeginReceive();
+            }
+        }
+
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}

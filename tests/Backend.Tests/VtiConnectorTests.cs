@@ -1,0 +1,414 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Threading;
+using DorsaLix;
+using PopcV3;
+using PopcV3.MODULEPOPC;
+using PopcV3.Remote_Operations_Generic_ROS_PDUs;
+using RaldaNo;
+using Telvirex.TWS.GenericClass;
+using Telvirex.TWS.Server.SocketsEx;
+using Telvirex.TWS.Server.VTI;
+using TWS_Context;
+using TWS_Interfaces;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// Jobs of the VTI connector (049): POPC v3 PDUs over TCP between a PBX link (a fake PBX on a
+    /// local port) and the monitor's devices. CContext is the one ContextTests sets up.
+    /// </summary>
+    public class VtiConnectorTests : IDisposable
+    {
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object _previousControllers;
+
+        static VtiConnectorTests()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+        }
+
+        public VtiConnectorTests()
+        {
+            // The monitor reads the applications and phone queues from the admin controller;
+            // parameters give their default values.
+            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
+            var admin = Fake<IAdminController>.Create(c =>
+                c.MethodName == "GetAllApplications" ? new CApplication[0] :
+                c.MethodName == "GetPhoneQueuesByDomain" ? (object)new CPhoneQueue[0] : null);
+            var update = Fake<IUpdateController>.Create(c => null);
+            var authorizations = Fake<IAuthorizationsController>.Create(c =>
+                ((MethodInfo)c.MethodBase).ReturnType == typeof(bool) ? (object)false : new string[0]);
+            var factory = Fake<IFactory>.Create(c =>
+                c.MethodName == "BuildParametersController" ? parameters :
+                c.MethodName == "BuildAdminController" ? admin :
+                c.MethodName == "BuildAuthorizationsController" ? authorizations :
+                c.MethodName == "BuildUpdateController" ? (object)update : null);
+            _previousControllers = ControllersField.GetValue(null);
+            ControllersField.SetValue(null, new CControllers(factory));
+        }
+
+        public void Dispose()
+        {
+            ControllersField.SetValue(null, _previousControllers);
+        }
+
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>The PBX end of a VTI link: frames are a 5-byte header (03 00, length, E8) and a BER ROS.</summary>
+        class CFakePbx : IDisposable
+        {
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            private TcpClient client;
+            private NetworkStream stream;
+            public int Port;
+
+            public CFakePbx() { listener.Start(); Port = ((IPEndPoint)listener.LocalEndpoint).Port; }
+
+            public void Accept()
+            {
+                var accepting = listener.AcceptTcpClientAsync();
+                Assert.True(accepting.Wait(5000));
+                client = accepting.Result;
+                stream = client.GetStream();
+                stream.ReadTimeout = 5000;
+            }
+
+            public void Send(ROS ros)
+            {
+                var encoder = PopcFactory.CreateEncoder();
+                encoder.Encode(ros);
+                Send(encoder.Data);
+            }
+
+            public void Send(byte[] body)
+            {
+                int len = body.Length + 5;
+                stream.Write(new byte[] { 3, 0, (byte)(len >> 8), (byte)len, 0xE8 }, 0, 5);
+                stream.Write(body, 0, body.Length);
+            }
+
+            /// <summary>Next PDU the connector sends whose operation is the given one.</summary>
+            public ROS Receive(long operation)
+            {
+                while (true)
+                {
+                    byte[] header = ReadExactly(5);
+                    Assert.Equal(new byte[] { 3, 0 }, header.Take(2).ToArray());
+                    Assert.Equal(0xE8, header[4]);
+                    byte[] body = ReadExactly(header[2] * 256 + header[3] - 5);
+                    var ros = new ROS();
+                    PopcFactory.CreateDecoder().Decode(body, ros);
+                    if (ros.Invoke.opcode().local().LongValue == operation)
+                        return ros;
+                }
+            }
+
+            private byte[] ReadExactly(int n)
+            {
+                var buffer = new byte[n];
+                for (int read = 0; read < n;)
+                {
+                    int got = stream.Read(buffer, read, n - read);
+                    Assert.True(got > 0, "link closed");
+                    read += got;
+                }
+                return buffer;
+            }
+
+            public void Dispose()
+            {
+                if (client != null) client.Close();
+                listener.Stop();
+            }
+        }
+
+        static CContact User(string number, string name)
+        {
+            return new CContact { Guid = "user-" + number, IsUser = true, DomainGuid = "dom-" + name, UserInfos = new CUserInfos { Username = "u" + number, Enabled = true } };
+        }
+
+        static DirectoryNumber Number(string n)
+        {
+            // Numbers go as one octet per digit (ToolsBox).
+            var d = new DirectoryNumber();
+            var digits = new byte[n.Length];
+            ToolsBox.StringToByte(n, ref digits);
+            d.internalNumber().SetValue(digits);
+            return d;
+        }
+
+        static string Text(DirectoryNumber d)
+        {
+            return ToolsBox.ByteToString(d.internalNumber().ByteArrayValue);
+        }
+
+        /// <summary>An invoke of the operation; the caller sets its argument.</summary>
+        static ROS Pdu(PopcV3.Remote_Operations_Information_Objects.Code opcode)
+        {
+            var ros = new ROS();
+            ros.Invoke.invokeId().present().SetValue(900);
+            ros.Invoke.opcode().SetValue(opcode);
+            return ros;
+        }
+
+        /// <summary>An offered call (TelCom, status offering) from number "from" on call group refCCO.</summary>
+        static TelComArgument OfferedCall(string directoryNumber, string mainDirectoryNumber, int refCCO, string from)
+        {
+            var telCom = new TelComArgument();
+            telCom.telComType().SetValue((int)ETelComType.t1_telCallEventReceived);
+            telCom.telComStatus().SetValue((int)ETelComStatus.t1_Offering);
+            telCom.refCCO().SetValue(refCCO);
+            telCom.mainDirectoryNumber().SetValue(Number(mainDirectoryNumber));
+            telCom.directoryNumber().SetValue(Number(directoryNumber));
+            Call call = telCom.com1().comCall();
+            call.status().SetValue(1);
+            call.remoteUser().identity().directoryNumber().SetValue(Number(from));
+            call.remoteUser().status().SetValue(0);
+            return telCom;
+        }
+
+        /// <summary>The call group of the next call event of the device at the event server.</summary>
+        static CGenericCCo CallEvent(CEventServerEnd end, string device)
+        {
+            CGenericEvent ev;
+            while (end.Events.TryTake(out ev, 5000))
+                if (ev.objectName == device && ev.genericCallEvent != null && ev.genericCallEvent.Length > 0)
+                    return ev.genericCallEvent[0];
+            throw new Xunit.Sdk.XunitException("no call event for " + device);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            var deadline = DateTime.Now.AddSeconds(5);
+            while (!condition() && DateTime.Now < deadline)
+                Thread.Sleep(20);
+            Assert.True(condition());
+        }
+
+        /// <summary>The event server end: keeps the events the connector sends.</summary>
+        class CEventServerEnd : BaseSocketService
+        {
+            public readonly BlockingCollection<CGenericEvent> Events = new BlockingCollection<CGenericEvent>();
+            public override void OnConnected(ConnectionEventArgs e) { e.Connection.BeginReceive(); }
+            public override void OnReceived(MessageEventArgs e)
+            {
+                // The first message is the connection handshake, not an event.
+                CGenericEvent ev = new CGenericEventSerializer().deserializeByteToGenericEvent(e.Buffer, Encoding.UTF8.BodyName);
+                if (ev != null)
+                    Events.Add(ev);
+                e.Connection.BeginReceive();
+            }
+        }
+
+        /// <summary>
+        /// A monitor of one domain over one link to the fake PBX, started, its event provider
+        /// joined (as the host joins it) to an event server end on this machine.
+        /// </summary>
+        static CMonitor StartMonitor(CFakePbx pbx, string name, CEventServerEnd end)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int eventPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new SocketServer(end, DelimiterType.Static, CDelimiter.STATICDELIMITER, 16384, 65536, 0, 0);
+            server.AddListener("events", new IPEndPoint(IPAddress.Loopback, eventPort));
+            server.Start();
+            var eventProvider = new CGenericEventProvider("vti-" + name, (OnEventDelegate)null, (byte[])null, false, false);
+            var client = new SocketClient(eventProvider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
+            client.AddConnector("vti-" + name, new IPEndPoint(IPAddress.Loopback, eventPort), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
+            client.Start();
+            var joined = DateTime.Now.AddSeconds(5);
+            while (!eventProvider.IsConnected && DateTime.Now < joined)
+                Thread.Sleep(20);
+            Assert.True(eventProvider.IsConnected);
+            var domain = new CDomain { Guid = "dom-" + name, Name = name };
+            var monitor = new CMonitor(EMonitorType.TWS_VTIXML);
+            monitor.Init(eventProvider, domain, new[] { new CPbxLink { Guid = "link-" + name, Ip = "127.0.0.1", Port = pbx.Port, Capacity = 10, SiteGrappe = "1/1" } });
+            var starting = new Thread(() => monitor.Start(false));
+            starting.IsBackground = true;
+            starting.Start();
+            pbx.Accept();
+            Assert.True(starting.Join(10000));
+            return monitor;
+        }
+
+        /// <summary>Starts the monitor and device 1001 on it; returns once the ServiceCx of 1001 reached the PBX.</summary>
+        static CMonitor StartWithDevice(CFakePbx pbx, string name, CEventServerEnd end, out ServiceCxArgument serviceCx)
+        {
+            CMonitor monitor = StartMonitor(pbx, name, end);
+            Assert.Equal(EError.NO_ERROR, monitor.WebStartCTIMonitorUserOneDevice(User("1001", name), new CDevice { Number = "1001", DomainGuid = "dom-" + name, Protocole = EProtocol.PROTOCOL_CTI }));
+            serviceCx = Assert.IsType<ServiceCxArgument>(pbx.Receive(PopcOperations.ServiceCx).Invoke.argument().GetTypeValue());
+            return monitor;
+        }
+
+        [Fact]
+        public void MonitorStartSendsServiceCxAndAnOfferedCallFromThePbxBecomesACallOfTheDevice()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                var end = new CEventServerEnd();
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti1", end, out serviceCx);
+                try
+                {
+                    Assert.Equal("1001", Text(serviceCx.directoryNumber()));
+
+                    ROS pdu = Pdu(telComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(OfferedCall("1001", "1001", 7, "2002"));
+                    pbx.Send(pdu);
+
+                    // The device's offered call goes to the event server as a call event.
+                    CGenericCCo cco = CallEvent(end, "1001");
+                    Assert.Equal("7", cco.m_ccoId);
+                    CGenericConnection connection = Assert.Single(cco.m_Connections, c => c != null);
+                    Assert.Equal("c17", connection.m_connectionId);
+                    Assert.Equal(EConnectionState.eDelivered, connection.m_currentState);
+                    Assert.Contains(connection.m_Users, u => u != null && u.m_publicUserNumber == "2002");
+                    Assert.Equal(7, monitor.GetDevice("1001").getOfferingTelCom().refCCO().IntValue);
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void MakeCallSendsThePreTelComOfTheDeviceWithTheNumberToDial()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti2", new CEventServerEnd(), out serviceCx);
+                try
+                {
+                    // The PBX offers the device a pre-call (PreTelCom) whose number list carries MakeCall.
+                    var preTelCom = new PreTelComArgument();
+                    preTelCom.directoryNumber().SetValue(Number("1001"));
+                    preTelCom.telComType().SetValue(0);
+                    preTelCom.com1().comNum().actionNumList().action_MakeCall().dialNormal().SetValue(1);
+                    ROS pdu = Pdu(pretelComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(preTelCom);
+                    pbx.Send(pdu);
+                    WaitFor(() => monitor.GetDevice("1001").m_pretelCom != null);
+
+                    Assert.Equal(EError.NO_ERROR, monitor.MakeCall("1001", "3003"));
+
+                    ROS sent = pbx.Receive(PopcOperations.PreTelCom);
+                    var request = Assert.IsType<PreTelComArgument>(sent.Invoke.argument().GetTypeValue());
+                    Assert.Equal("1001", Text(request.directoryNumber()));
+                    Assert.Equal("3003", ToolsBox.ByteToString(request.com1().comNum().actionNumList().action_MakeCall().returnValue().ByteArrayValue));
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void ACallEventNamingAnUnknownNumberIsAppliedToTheDeviceOfItsMainNumber()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                var end = new CEventServerEnd();
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti3", end, out serviceCx);
+                try
+                {
+                    ROS pdu = Pdu(telComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(OfferedCall("4444", "1001", 12, "2002"));
+                    pbx.Send(pdu);
+
+                    Assert.Equal("12", CallEvent(end, "1001").m_ccoId);
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAuditFromThePbxClearsTheUnansweredAuditCountOfItsLink()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti4", new CEventServerEnd(), out serviceCx);
+                try
+                {
+                    var link = (Telvirex.TWS.Server.CGenericProvider)monitor.GetDevice("1001").m_provider;
+                    link.m_SendAudit = 4;
+
+                    var audit = new ServiceAuditArgument();
+                    audit.auditValue().SetValue(0);
+                    audit.directoryNumber().SetValue(Number(""));
+                    ROS pdu = Pdu(serviceAuditValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(audit);
+                    pbx.Send(pdu);
+
+                    WaitFor(() => link.m_SendAudit == 0);
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void APduThatDoesNotDecodeIsDroppedAndTheLinkKeepsReading()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                var end = new CEventServerEnd();
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti5", end, out serviceCx);
+                try
+                {
+                    pbx.Send(new byte[] { 0xA1, 0x05, 0xFF, 0xFF, 0xFF });
+
+                    ROS pdu = Pdu(telComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(OfferedCall("1001", "1001", 21, "2002"));
+                    pbx.Send(pdu);
+
+                    Assert.Equal("21", CallEvent(end, "1001").m_ccoId);
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void ALinkThatIsNotConnectedSendsNothing()
+        {
+            var provider = new CProvider("link-vti6", new CPbxLink { Guid = "link-vti6", Ip = "127.0.0.1", Port = 9, Capacity = 10, SiteGrappe = "1/1" }, new CDomain { Guid = "dom-vti6", Name = "vti6" });
+            ROS pdu = Pdu(serviceAuditValue_object.operationCode);
+            pdu.Invoke.argument().SetValue(new ServiceAuditArgument());
+
+            Assert.Equal(0L, provider.SendPDU((object)pdu));
+        }
+    }
+}
