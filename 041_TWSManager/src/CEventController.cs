@@ -160,8 +160,8 @@ namespace TWS_Manager
                             genericApplicationEvent = _genericApplicationEvent
                         };
 
-                        // sérialisation
-                        string str = JsonConvert.SerializeObject(et);
+                        // sérialisation: the V4 port (9002) reads the connection message with the token, the others the JSON application event
+                        string str = _port == 9002 ? string.Format(_connection_message, id, _application) : JsonConvert.SerializeObject(et);
                         // envoi au serveur
                         sendToEventServices(str);
                     }

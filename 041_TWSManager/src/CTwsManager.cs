@@ -8,8 +8,8 @@ using TWS_Localizing;
 using TWS_Logger;
 using TWS_Manager.Manager.libs;
 using ZenvoTec;
-using ZenvoTec.other;
 using ZenvoTec.Tools;
+using CTools = ZenvoTec.Tools.CTools;
 using BrideNor;
 
 namespace TWS_Manager

@@ -142,7 +142,6 @@ namespace Backend.Tests
 		[Fact]
 		public void UnknownTokenReadsNoUserAndNoDevice()
 		{
-			var user = NewUser();
 			var service = UserService();
 
 			Assert.Null(service.TWS_GetMyUser(NewGuid()));

@@ -5,8 +5,6 @@ namespace LorsaLor {
     using System.ServiceModel;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<LorsaLor.IUserService>, LorsaLor.IUserService {
         
         public event System.EventHandler<LorsaLor.TWS_DeleteContactCompletedEventArgs> TWS_DeleteContactCompleted;

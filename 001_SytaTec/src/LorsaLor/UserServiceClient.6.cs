@@ -2,8 +2,6 @@
 
 namespace LorsaLor {
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<IUserService>, IUserService {
         
         public void TWS_GetPicturesAsync(string guidToken, string guidPerson, object userState) {

@@ -3,8 +3,6 @@
 namespace LorsaLor {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<IUserService>, IUserService {
         
         public void TWS_GetPeopleByContactsListAsync(string guidToken, string guidContactsList, object userState) {

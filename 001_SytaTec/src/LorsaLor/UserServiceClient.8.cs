@@ -2,8 +2,6 @@ namespace LorsaLor {
     using System;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class UserServiceClient : System.ServiceModel.ClientBase<IUserService>, IUserService {
         
         private void OnTWS_SearchPeopleShrinkedCompleted(object state) {

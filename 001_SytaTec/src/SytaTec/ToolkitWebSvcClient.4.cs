@@ -1,6 +1,4 @@
 namespace SytaTec {
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class ToolkitWebSvcClient : System.ServiceModel.ClientBase<IToolkitWebSvc>, IToolkitWebSvc {
         public int TWS_SetMessageLight(string tokenGuid, string userGuid, bool bState) {
             return base.Channel.TWS_SetMessageLight(tokenGuid, userGuid, bState);

@@ -3,8 +3,6 @@ namespace SytaTec {
     
     
     /// <remarks/>
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class ToolkitWebSvcClient : System.ServiceModel.ClientBase<SytaTec.IToolkitWebSvc>, SytaTec.IToolkitWebSvc {
         
     private System.IAsyncResult OnBeginTWS_ChangeKeyCallData(object[] inValues, System.AsyncCallback callback, object asyncState)

@@ -1,5 +1,4 @@
 namespace SytaTec {
-    using TWS_DataStandard;
     using System.CodeDom.Compiler;
     using System.Diagnostics;
     

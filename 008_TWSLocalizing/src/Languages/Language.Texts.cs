@@ -26,7 +26,9 @@ namespace TWS_Localizing.Languages
         public static string Calendar_WorkingElsewhere => get("Calendar_WorkingElsewhere");
         public static string CallFrom => get("CallFrom");
         public static string Connecting => get("Connecting");
+        public static string DeletedList => get("DeletedList");
         public static string Error => get("Error");
+        public static string ExceptionValueEmpty => get("ExceptionValueEmpty");
         public static string Exclude => get("Exclude");
         public static string Excludes => get("Excludes");
         public static string Filtering => get("Filtering");
@@ -74,6 +76,7 @@ namespace TWS_Localizing.Languages
         public static string Thursday => get("Thursday");
         public static string TryAgainOrContactAdmin => get("TryAgainOrContactAdmin");
         public static string Tuesday => get("Tuesday");
+        public static string Unknown => get("Unknown");
         public static string VoiceMail => get("VoiceMail");
         public static string Wednesday => get("Wednesday");
     }

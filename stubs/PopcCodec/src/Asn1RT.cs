@@ -267,7 +267,6 @@ namespace Daltatia.Asn1RT.Type
                 if (Slots[i] != null)
                     EncodeComponent(writer, i, Slots[i]);
             writer.PopSequence();
-            
         }
 
         internal override void Decode(AsnReader reader)

@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using DorsaLix;
+using ZenvoTec;
 using ZenvoTec.Tools;
 using Newtonsoft.Json.Linq;
 
@@ -266,7 +267,7 @@ namespace BrideNor.WebServices
 
                 using (var fs = new FileStream(filename, FileMode.Create))
                 {
-                    var progress = new SynchronousProgress<ProgressEventArgs>((args) =>
+                    IProgress<ProgressEventArgs> progress = new SynchronousProgress<ProgressEventArgs>((args) =>
                     {
                         ProgressChanged?.Invoke(this, args);
                     });

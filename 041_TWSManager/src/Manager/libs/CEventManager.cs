@@ -12,6 +12,7 @@ using ZenvoTec.Messenger;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Tools;
+using CTools = ZenvoTec.Tools.CTools;
 
 namespace TWS_Manager.Manager.libs
 {

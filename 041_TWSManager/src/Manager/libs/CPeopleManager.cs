@@ -17,9 +17,9 @@ using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.LocalDatabase;
 using ZenvoTec.Messenger;
+using Enums = ZenvoTec.Enums;
 using TWS_Logger;
 using BrideNor;
-using BrideNor.APIs;
 
 namespace TWS_Manager.Manager.libs
 {

@@ -1,6 +1,5 @@
 using System;
 using DorsaLix;
-using DorsaLix.Types;
 using TWS_Logger;
 
 namespace TWS_Manager.Manager.libs

@@ -285,9 +285,11 @@ namespace TWS_Manager.Manager.libs
             try
             {
                 var group = obj[0].ToObject<string>();
-                var guid = obj[1].ToObject<string>();
-                var displayName = obj[2].ToObject<string>();
-                var isWriting = obj[3].ToObject<bool>();
+                // The hub (047) sends the writer as a contact: (group, contact, isWriting).
+                var contact = obj[1].ToObject<CContact>();
+                var guid = contact?.Guid;
+                var displayName = contact?.GetFullName();
+                var isWriting = obj[2].ToObject<bool>();
 
                 var prattle = new CPrattleWriter()
                 {
@@ -568,9 +570,9 @@ namespace TWS_Manager.Manager.libs
             return await _proxyHub.Invoke<CResult<CContact>>(__CREATE_GROUP__, name, notificationGuids);
         }
 
-        public async Task<CContact> UpdateGroup(string groupGuid, string[] contactGuidsAdded = null, string[] contactGuidsRemoved = null)
+        public async Task<CResult<CContact>> UpdateGroup(string groupGuid, string[] contactGuidsAdded = null, string[] contactGuidsRemoved = null)
         {
-            return await _proxyHub.Invoke<CContact>(__UPDATE_GROUP__, groupGuid, contactGuidsAdded, contactGuidsRemoved);
+            return await _proxyHub.Invoke<CResult<CContact>>(__UPDATE_GROUP__, groupGuid, contactGuidsAdded, contactGuidsRemoved);
         }
 
         public async Task<int> DeleteGroup(string groupGuid)

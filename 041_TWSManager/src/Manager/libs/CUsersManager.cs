@@ -215,7 +215,7 @@ namespace TWS_Manager.Manager.libs
                 if (authMethods == __windows__security__ && _canUseWindowsSecurity && autoConnectionInfos.IsUser)
                 {
                     CLogger.Info("Authentication by NTLM (Windows Security)");
-                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey);
+                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
                     CLogger.Info(string.Format("Authentication by NTLM : {0}", result.Ok));
                     return result;
                 }
@@ -225,7 +225,7 @@ namespace TWS_Manager.Manager.libs
                 if (authMethods.StartsWith(__windows__security__) && _canUseWindowsSecurity && autoConnectionInfos.IsUser)
                 {
                     CLogger.Info("Try authentication by NTLM (Windows Security)");
-                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey);
+                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
                     CLogger.Info(string.Format("Authentication by NTLM : {0}", result.Ok));
                 }
 
@@ -261,7 +261,7 @@ namespace TWS_Manager.Manager.libs
                                 if (_canUseWindowsSecurity)
                                 {
                                     CLogger.Info("Try authentication by NTLM (Windows Security)");
-                                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey);
+                                    result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
                                     CLogger.Info(string.Format("Authentication by NTLM : {0}", result.Ok));
                                 }
                             }
