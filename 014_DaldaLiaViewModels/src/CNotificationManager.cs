@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
-using TWS_Localization.Properties;
 using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;

@@ -9,15 +9,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using RaldaNo;
-using TWS_Logger_NS;
 using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.Network;
 using ZenvoTec.Tools;
-using TWS_Thread;
 using BrideNor;
 
 namespace DaldaLia.ViewModels

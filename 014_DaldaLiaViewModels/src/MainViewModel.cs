@@ -416,7 +416,7 @@ namespace DaldaLia.ViewModels
                             string message = notify.Content?.InfoMessage;
                             if (message == registered)
                             {
-                                showNotification(SOFTPHONE_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle, message, ZenvoTec.Enums.ENotificationType.Info, 15);
+                                showNotification(SOFTPHONE_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle, message, RaldaNo.ENotificationType.Info, 15);
                                 TWS_Logger.CLogger.Warn("SOFTPHONE NOTIFICATION: " + message);
                             }
                         }
@@ -428,7 +428,7 @@ namespace DaldaLia.ViewModels
                             message += ZenvoTec.CSoftphoneStates.GetStateMessageByCode(notify.Content?.InfoMessage, notify.Content?.ErrorMessage);
 
                             // OpeningTime 0 is passed for errors, while successes pass 15.
-                            showNotification(SOFTPHONE_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle + " - " + TWS_Localizing.Languages.Language.Error, message, ZenvoTec.Enums.ENotificationType.Error, 0);
+                            showNotification(SOFTPHONE_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle + " - " + TWS_Localizing.Languages.Language.Error, message, RaldaNo.ENotificationType.Error, 0);
                             TWS_Logger.CLogger.Warn("SOFTPHONE NOTIFICATION: " + message);
                         }
                     }
@@ -456,7 +456,7 @@ namespace DaldaLia.ViewModels
                         if (notify.Content.Ok)
                         {
                             string message = notify.Content?.InfoMessage;
-                            showNotification(AKIOCLIENT_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle, message, ZenvoTec.Enums.ENotificationType.Info, 15);
+                            showNotification(AKIOCLIENT_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle, message, RaldaNo.ENotificationType.Info, 15);
                             TWS_Logger.CLogger.Warn("AKIOCLIENT NOTIFICATION: " + message);
                         }
                         else
@@ -464,7 +464,7 @@ namespace DaldaLia.ViewModels
                             string message = "[" + notify.Content?.InfoMessage + "] ";
                             message += ZenvoTec.CSoftphoneStates.GetStateMessageByCode(notify.Content?.InfoMessage, notify.Content?.ErrorMessage);
 
-                            showNotification(AKIOCLIENT_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle + " - " + TWS_Localizing.Languages.Language.Error, message, ZenvoTec.Enums.ENotificationType.Error, 0);
+                            showNotification(AKIOCLIENT_NOTIFICATION_ID, TWS_Localizing.Languages.Language.SoftphoneNotificationTitle + " - " + TWS_Localizing.Languages.Language.Error, message, RaldaNo.ENotificationType.Error, 0);
                             TWS_Logger.CLogger.Warn("AKIOCLIENT NOTIFICATION: " + message);
                         }
                     }
@@ -477,7 +477,7 @@ namespace DaldaLia.ViewModels
 
         }
 
-        private void showNotification(string id, string title, string message, ZenvoTec.Enums.ENotificationType eNotificationType, int openingTime = 0)
+        private void showNotification(string id, string title, string message, RaldaNo.ENotificationType eNotificationType, int openingTime = 0)
         {
             ZenvoTec.CNotificationGeneric notification = new ZenvoTec.CNotificationGeneric();
             // A missing id falls back to the current tick count, so anonymous popups get distinct

@@ -406,7 +406,7 @@ namespace TWS_AkioUnified
             {
                 try
                 {
-                    CLogger.Info(2, "sessionId={0} ccoType={1} ccoState={2} connState={3} dir={4} caller={5}", new object[]
+                    CLogger.Info(2, "sessionId={0} ccoType={1} ccoState={2} connState={3} dir={4} caller={5}", new string[]
                     {
                         session?.getSessionId() ?? "",
                         session?.eccoType.ToString() ?? "",

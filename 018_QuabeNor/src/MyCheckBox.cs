@@ -7,7 +7,7 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using QuabeNor.Theme;
 using QuabeNor.Theme.Intefaces;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using TWS_Logger;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;

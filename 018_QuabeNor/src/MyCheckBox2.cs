@@ -5,7 +5,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using QuabeNor.Theme;
 using QuabeNor.Theme.Intefaces;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 

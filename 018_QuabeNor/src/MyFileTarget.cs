@@ -98,7 +98,7 @@ namespace QuabeNor
             CSendFileTo email = new CSendFileTo();
             email.AddAttachment(zip2Send);
             email.AddRecipientTo("support.tws@vendor.example");
-            email.SendMailPopup(Language.TWSLogs, Language.IssueDescription);
+            email.SendMailPopup(TWS_Localizing.Languages.Language.TWSLogs, TWS_Localizing.Languages.Language.IssueDescription);
         }
 
         /// <summary>

@@ -14,7 +14,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Sharpnado.Tasks;
 using QuabeNor.Theme;
-using ZenvoTec.Enums;
 using ZenvoTec.Generic;
 
 namespace QuabeNor

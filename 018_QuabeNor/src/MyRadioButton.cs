@@ -8,7 +8,6 @@ using QuabeNor.Theme;
 using QuabeNor.Theme.Intefaces;
 using TWS_Localizing;
 using TWS_Logger;
-using TWS_Logger.Log4NetLogger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;

@@ -10,8 +10,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using QuabeNor.Behavior;
 using QuabeNor.Xaml;
-using SELDAREX_Localizing;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing;
+using TWS_Localizing.Languages;
 using TWS_Logger;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
@@ -283,7 +283,7 @@ namespace QuabeNor
                 if(!string.IsNullOrWhiteSpace(Search?.BisNumber)&&CanMakeCall)
                 {
                     _myButtonBis.Visibility = Visibility.Visible;
-                    _myButtonBis.ToolTip = SELDAREX_Localizing.Languages.Language.CallNumber+ " " + Search.BisNumber;
+                    _myButtonBis.ToolTip = TWS_Localizing.Languages.Language.CallNumber+ " " + Search.BisNumber;
                 }
 
 
@@ -369,7 +369,7 @@ namespace QuabeNor
                 }
                 else
                 {
-                    var text = SELDAREX_Localizing.Languages.Language.Search;
+                    var text = TWS_Localizing.Languages.Language.Search;
                     WaterMarkTextHelper.SetWatermarkText(_myTextBox, text);
                     iconStyle = XamlTools.GetResource<Style>("IconStyle.Loupe");
                     _myButtonSearch.ToolTip= LangHelper.GetString("EnableAdvancedSearch");           

@@ -13,7 +13,7 @@ namespace QuabeNor
     public class MyTabMenu : Grid
     {
         public static readonly DependencyProperty SelectedProperty = 
-            DependencyProperty.RegisterAttached(nameof(Selected), typeof(bool), typeof(MyTabMenu), new PropertyMetadata(onSelectedChanged));
+            DependencyProperty.RegisterAttached("Selected", typeof(bool), typeof(MyTabMenu), new PropertyMetadata(onSelectedChanged));
         public static readonly DependencyProperty SelectItemProperty = 
             DependencyProperty.RegisterAttached(nameof(SelectItem), typeof(string), typeof(MyTabMenu), new PropertyMetadata(onSelectedChanged));
 

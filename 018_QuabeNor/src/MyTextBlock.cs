@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using QuabeNor.Theme;
 using QuabeNor.Theme.Intefaces;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec.Messenger;
 
 namespace QuabeNor

@@ -19,9 +19,9 @@ using QuabeNor.Base;
 using QuabeNor.Theme;
 using QuabeNor.Xaml;
 using QuabeNor.WindowsHook;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec.Display;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
@@ -474,7 +474,7 @@ namespace QuabeNor {
 				// Settings for any window whose name contains "login", ignoring case, are updated
 				// in memory but never persisted.
 				if (!string.IsNullOrWhiteSpace(windowName) && !windowName.ToLower().Contains("login")) {
-					CSeldarexManager.UsersManager.SaveSettings(ViewModelLocator.UserLocalSettings);
+					CTwsManager.UsersManager.SaveSettings(ViewModelLocator.UserLocalSettings);
 				}
 			}
 		}
@@ -1010,16 +1010,16 @@ namespace QuabeNor {
 
 		private void setTooltip() {
 			try {
-				this._systemButtonClose.ToolTip = SELDAREX_Localizing.Languages.Language.Close;
-				this._systemButtonMinimize.ToolTip = SELDAREX_Localizing.Languages.Language.Minimize;
-				this._systemButtonMaximize.ToolTip = SELDAREX_Localizing.Languages.Language.Maximize;
-				this._systemButtonRestore.ToolTip = SELDAREX_Localizing.Languages.Language.Restore;
-				this._systemButtonFullScreen.ToolTip = SELDAREX_Localizing.Languages.Language.Maximize;
-				this._systemButtonNoTopMost.ToolTip = SELDAREX_Localizing.Languages.Language.AlwaysOnTop;
-				this._systemButtonTopMost.ToolTip = SELDAREX_Localizing.Languages.Language.NotAlwaysOnTop;
-				this._systemButtonWindowScreen.ToolTip = SELDAREX_Localizing.Languages.Language.Restore;
-				this._systemButtonInternal.ToolTip = SELDAREX_Localizing.Languages.Language.InSidebar;
-				this._systemButtonExternal.ToolTip = SELDAREX_Localizing.Languages.Language.OutSidebar;
+				this._systemButtonClose.ToolTip = TWS_Localizing.Languages.Language.Close;
+				this._systemButtonMinimize.ToolTip = TWS_Localizing.Languages.Language.Minimize;
+				this._systemButtonMaximize.ToolTip = TWS_Localizing.Languages.Language.Maximize;
+				this._systemButtonRestore.ToolTip = TWS_Localizing.Languages.Language.Restore;
+				this._systemButtonFullScreen.ToolTip = TWS_Localizing.Languages.Language.Maximize;
+				this._systemButtonNoTopMost.ToolTip = TWS_Localizing.Languages.Language.AlwaysOnTop;
+				this._systemButtonTopMost.ToolTip = TWS_Localizing.Languages.Language.NotAlwaysOnTop;
+				this._systemButtonWindowScreen.ToolTip = TWS_Localizing.Languages.Language.Restore;
+				this._systemButtonInternal.ToolTip = TWS_Localizing.Languages.Language.InSidebar;
+				this._systemButtonExternal.ToolTip = TWS_Localizing.Languages.Language.OutSidebar;
 			} catch (Exception ex) {
 				CLogger.Error(ex);
 			}

@@ -55,6 +55,8 @@ namespace Telvirex.TWS.GenericClass
         /// </summary>
         [DataMember]
         public bool MultiTransfer { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public bool WrapUp { get; set; }
         /// <summary>
         /// Clears only the nine flags below; the video, conference-hold, drop, single-step, divert
         /// and multi-transfer flags keep their values.

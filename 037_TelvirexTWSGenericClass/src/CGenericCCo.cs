@@ -461,6 +461,12 @@ namespace Telvirex.TWS.GenericClass
 		public ECCoType m_ccoType;
 
 		/// <summary>
+		/// Action grouped per CCo e.g. if a CCO merges or diverges from a conference (the client copy's m_callAction).
+		/// </summary>
+		[DataMember]
+		public CCallAction m_callAction;
+
+		/// <summary>
 		/// Not a data member, so it is left out of data-contract serialization.
 		/// </summary>
 		public int m_conferenceBridgeId;

@@ -278,6 +278,11 @@ namespace TWS_Manager
                     {
                         int byteReceivedCount = _tcpClient.Receive(_buffer, _messageBufferSize, SocketFlags.None);
 
+                        if (byteReceivedCount == 0 && ++n_error % 10000 == 0)
+                        {
+                            break;
+                        }
+
                         _dataOffset += byteReceivedCount;
 
                         getPacketToReceiveTo9002();

@@ -1543,7 +1543,10 @@ namespace RaldaNo {
         CALLBACK = MISSED_CALL,
         Supervision = 5,
         // The pop-up kind of the client's generic notifications (ZenvoTec CNotificationGeneric's default).
-        GENERIC = 6
+        GENERIC = 6,
+        // The pop-up kinds of the client's information and error notifications (DaldaLia MainViewModel).
+        Info = 7,
+        Error = 8
     }
     #endregion
 

@@ -36,5 +36,7 @@ namespace RaldaNo
         // Not aliases of Directory/Group: an alias can become what ToString() returns for the original (used as text key)
         PhoneBook = 23,
         ContactsGroup = 24,
+        // A contact's "all numbers" row of a rule filter search (DaldaLia CProfiles)
+        NumberOrNotKnown = 25,
     }
 }

@@ -15,18 +15,15 @@ using Microsoft.AspNet.SignalR.Client.Hubs;
 using DaldaLia.ViewModels.Conversation;
 using System.Threading;
 using ZenvoTec.Messenger;
-using ZenvoTec.Tools.Javascript;
 using TWS_Logger;
 using GalaSoft.MvvmLight.Command;
 using DorsaLix;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec.Tools;
-using SELDAREX_Manager;
-using ZenvoTec.Tools.Interoperability;
+using TWS_Manager;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Extensions;
-using SELDAREX_DataStandard;
 namespace DaldaLia.ViewModels.Contacts
 {
     /// <summary>   CContacts manager view model. </summary>
@@ -89,10 +86,10 @@ namespace DaldaLia.ViewModels.Contacts
         /// <value> True if this object can delete from list, false if not. </value>
         public bool CanDeleteFromList {
 			get {
-				if (ListsManager.SelectedSeldarexViewListTabs == null) return true;
+				if (ListsManager.SelectedTwsViewListTabs == null) return true;
 				// When no tab is selected, deleting is allowed. Otherwise deleting is allowed only
 				// for a smart attendant, and never from the caller list.
-				return (ViewModelLocator.Instance.Main.MyUser.IsSmartAttendant && !((ListsManager.SelectedSeldarexViewListTabs as CContactsListExt).ContactsList.Type== ETypeList.caller));
+				return (ViewModelLocator.Instance.Main.MyUser.IsSmartAttendant && !((ListsManager.SelectedTwsViewListTabs as CContactsListExt).ContactsList.Type== ETypeList.caller));
 			}
         }
         /// <summary> Gets or sets the people. </summary>
@@ -101,7 +98,7 @@ namespace DaldaLia.ViewModels.Contacts
         public ObservableCollection<CContactExt> MyPeople { get { if (_myPeople == null) { _myPeople = new ObservableCollection<CContactExt>(); } return _myPeople; }
 			// The setter subscribes the new collection to the people manager's events. A replaced
 			// collection is not unsubscribed here.
-			set { _myPeople = value; CSeldarexManager.PeopleManager.SubscribeForEvents(MyPeople); RaisePropertyChanged("MyPeople"); }
+			set { _myPeople = value; CTwsManager.PeopleManager.SubscribeForEvents(MyPeople); RaisePropertyChanged("MyPeople"); }
 		}
 		/// <summary> Gets or sets list of contacts. </summary>
 		/// <value> The contact list ext. </value>
@@ -222,7 +219,7 @@ namespace DaldaLia.ViewModels.Contacts
 
         private async void saveListAsync(CContactsListExt ccle)
         {
-            CContactsListExt result = await CSeldarexManager.PeopleManager.SaveListAsync(ccle);
+            var result = await CTwsManager.PeopleManager.SaveListAsync(ccle);
         }
 
         /// <summary>   Initialises the parameters. </summary>
@@ -269,7 +266,7 @@ namespace DaldaLia.ViewModels.Contacts
 
         private async Task getMyContactsList()
         {
-            _myContactsList = await CSeldarexManager.PeopleManager.GetAllMyListsAsync(ViewModelLocator.IsConnected);
+            _myContactsList = await CTwsManager.PeopleManager.GetAllMyListsAsync(ViewModelLocator.IsConnected);
             var callerList = _myContactsList.FirstOrDefault(u => u.ContactsList.Type == ETypeList.caller);
             // The caller list is shown in the caller area only in smart attendant mode.
             if (callerList != null) callerList.ContactsList.IsInCaller = ViewModelLocator.IsSmartAttendant;
@@ -319,7 +316,7 @@ namespace DaldaLia.ViewModels.Contacts
                         // A list is saved to the server only when it is shown in the caller area
                         // and its sort differs from the default.
                         if (l.ContactsList.IsInCaller && l.ContactsList.SortContact != ViewModelLocator.Instance.ContactsManager.ContactsManager.GetDefaultSort()) {
-                            CContactsListExt contactList = await CSeldarexManager.PeopleManager.SaveListAsync(l);
+                            var contactList = await CTwsManager.PeopleManager.SaveListAsync(l);
                         }
                     });
 
@@ -339,10 +336,10 @@ namespace DaldaLia.ViewModels.Contacts
         /// <returns> my people. </returns>
         private async Task getMyPeopleAsync()
         {
-            MyPeople = await CSeldarexManager.PeopleManager.GetPeopleAsync(ViewModelLocator.IsConnected);
+            MyPeople = await CTwsManager.PeopleManager.GetPeopleAsync(ViewModelLocator.IsConnected);
             if (ViewModelLocator.Parameters.UsersDirectoryVisible!=null && ViewModelLocator.Parameters.UsersDirectoryVisible.TypedValue)
             {
-                var otherPeople = await CSeldarexManager.PeopleManager.GetAllUsersAsync();
+                var otherPeople = await CTwsManager.PeopleManager.GetAllUsersAsync();
                 // Users already in MyPeople, matched by Guid, are skipped, so a person is never
                 // added twice.
                 MyPeople.AddRange(otherPeople.Where(contactExt => ! MyPeople.Select(people => people.Guid).Contains(contactExt.Guid)));
@@ -362,7 +359,7 @@ namespace DaldaLia.ViewModels.Contacts
 
         private ObservableCollection<CContactsListExt> getPublicContactsList()
         {
-            return CSeldarexManager.PeopleManager.GetAllPublicLists();
+            return CTwsManager.PeopleManager.GetAllPublicLists();
         }
 
         /// <summary>   Displays the loading.   DisplayLoading</summary>
@@ -422,9 +419,9 @@ namespace DaldaLia.ViewModels.Contacts
         internal async void DeleteContactExt(CContactExt contactExt)
         {
             #region on recupere tous les contacts de la meme personne depuis le serveur(position courante) et on les enregistre en local
-            var dd = CSeldarexManager.PeopleManager.GetLocalPerson(contactExt.Contact.PersonGuid);
+            var dd = CTwsManager.PeopleManager.GetLocalPerson(contactExt.Contact.PersonGuid);
             #endregion
-            var list = await CSeldarexManager.PeopleManager.GetContactsByPersonAsync(contactExt.Contact.PersonGuid);
+            var list = await CTwsManager.PeopleManager.GetContactsByPersonAsync(contactExt.Contact.PersonGuid);
             // An empty result means the person belongs to no list on the server any more, so they
             // are removed from every on-screen collection. Otherwise the person is fetched again
             // and refreshed in place.
@@ -440,13 +437,13 @@ namespace DaldaLia.ViewModels.Contacts
                 #endregion
             }
             //non a cause que l'on deconnecte une partie des contacts d'un meme personne
-            else AddOrUpdatePersonInMyPeople(await CSeldarexManager.PeopleManager.GetPersonAsync(contactExt.Contact.PersonGuid));
+            else AddOrUpdatePersonInMyPeople(await CTwsManager.PeopleManager.GetPersonAsync(contactExt.Contact.PersonGuid));
             RaisePropertyChanged("MyPeople");
         }
 
         internal async Task SetPeopleInListAndRefreshMyPeople(IEnumerable<CContactExt> people)
         {
-            var modifiedPeople = await CSeldarexManager.PeopleManager.SetPeopleInListsAsync(MyContactsList, people);
+            var modifiedPeople = await CTwsManager.PeopleManager.SetPeopleInListsAsync(MyContactsList, people);
             foreach (CContactExt item in modifiedPeople)
             {
                 refreshPersonInMyPeople(item);
@@ -493,7 +490,7 @@ namespace DaldaLia.ViewModels.Contacts
                 ccle.CanAddSelectedContact = person.Contact.PersonalInfos.ContactsListsGuids.Contains(ccle.ContactsList.Guid);
             }
             person.Contact.PersonalInfos.ContactsListsGuids.Clear();
-            CContactExt result= await CSeldarexManager.PeopleManager.SetPersonInListAsync(MyContactsList, person);
+            CContactExt result= await CTwsManager.PeopleManager.SetPersonInListAsync(MyContactsList, person);
             refreshPersonInMyPeople(result);
             return result;
         }
@@ -517,7 +514,7 @@ namespace DaldaLia.ViewModels.Contacts
 
                 if (updateContact)
                 {
-                    addPeopleInMyPeople(await CSeldarexManager.PeopleManager.GetPeopleAsync(true));
+                    addPeopleInMyPeople(await CTwsManager.PeopleManager.GetPeopleAsync(true));
                 }
             }
         }
@@ -531,13 +528,13 @@ namespace DaldaLia.ViewModels.Contacts
 
             // Local collections change only when the server confirms the delete, so a failed
             // delete leaves the screen as it was.
-            if ((await CSeldarexManager.PeopleManager.DeleteListAsync(guidList)).Ok)
+            if ((await CTwsManager.PeopleManager.DeleteListAsync(guidList)).Ok)
             {
-                ListsManager.RemoveListFromSeldarexViewLists(guidList);
+                ListsManager.RemoveListFromTwsViewLists(guidList);
                 _myContactsList.Remove(_myContactsList.FirstOrDefault(l => l.ContactsList.Guid == guidList));
-                PublicLists.ClearAndAddRange(CSeldarexManager.PeopleManager.GetAllPublicLists());
+                PublicLists.ClearAndAddRange(CTwsManager.PeopleManager.GetAllPublicLists());
 
-                peopleFromServer = await CSeldarexManager.PeopleManager.GetPeopleAsync(true);
+                peopleFromServer = await CTwsManager.PeopleManager.GetPeopleAsync(true);
 
                 // People no longer returned by the server are the ones to drop. DeleteContactExt
                 // checks each with the server again before removing it.
@@ -555,12 +552,12 @@ namespace DaldaLia.ViewModels.Contacts
             // ContinueWith with an async lambda gives a nested task, and awaiting it waits only
             // until the lambda reaches its first await. The body may also run off the UI thread
             // while it changes bound collections.
-            await CSeldarexManager.PeopleManager.SaveListAsync(contactsList).ContinueWith(async u =>
+            await CTwsManager.PeopleManager.SaveListAsync(contactsList).ContinueWith(async u =>
             {
                 if (action == EContactsListAction.turnOffPublic)
                 {
-                    ListsManager.RemovePublicListFromSeldarexViewLists(contactsList.PublicIdentifier);
-                    PublicLists.ClearAndAddRange(CSeldarexManager.PeopleManager.GetAllPublicLists());
+                    ListsManager.RemovePublicListFromTwsViewLists(contactsList.PublicIdentifier);
+                    PublicLists.ClearAndAddRange(CTwsManager.PeopleManager.GetAllPublicLists());
                     ListsManager.RefreshContactsLists();
                     CMessengerManager.CONTACTSLISTS_LOADED.Send();
                 }
@@ -598,7 +595,7 @@ namespace DaldaLia.ViewModels.Contacts
                 if (existPerson != null)
                 {
                     existPerson.Contact = contact;
-                    existPerson.CurrentPicture = ZenvoTec.Tools.CTools.BuildUri(ViewModelLocator.CurrentUser.SELDAREX_URI,contact.Picture);
+                    existPerson.CurrentPicture = ZenvoTec.Tools.CTools.BuildUri(ViewModelLocator.CurrentUser.TWS_URI,contact.Picture);
                 }
                 else
                 {
@@ -615,11 +612,11 @@ namespace DaldaLia.ViewModels.Contacts
                     index = ViewModelLocator.Instance.Main.MainContact.Display.IndexOf(ViewModelLocator.Instance.Main.MainContact.Display.Where(c => c is CContactExt).FirstOrDefault(c => ((CContactExt)c).Contact.PersonGuid == existPerson.Contact.PersonGuid));
                     if (index > -1)
                     {
-                        ViewModelLocator.Instance.Main.MainContact.Display[index] = (ISeldarexDisplay)existPerson;
+                        ViewModelLocator.Instance.Main.MainContact.Display[index] = (ITwsDisplay)existPerson;
                     }
                     // When the selected list is a contacts list, it is saved and refreshed so its
                     // view shows the updated contact.
-                    if (ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedSeldarexViewList is CContactsListExt temp) await ViewModelLocator.Instance.ContactsManager.UpdateMyContactsList(temp.ContactsList, true, EContactsListAction.refresh);
+                    if (ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList is CContactsListExt temp) await ViewModelLocator.Instance.ContactsManager.UpdateMyContactsList(temp.ContactsList, true, EContactsListAction.refresh);
                 }
             }
         }

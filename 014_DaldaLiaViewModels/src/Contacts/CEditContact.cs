@@ -14,7 +14,6 @@ using TWS_Manager;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using ZenvoTec.Extensions;
-using ZenvoTec.POCO;
 using ZenvoTec.Messenger;
 using ZenvoTec.Enums;
 using System.ComponentModel;
@@ -470,7 +469,7 @@ namespace DaldaLia.ViewModels.Contacts
             {
                 var serverPath = await CWebServicesManager.Instance.User.TWS_SetContactPictureAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, picturePath, _pictureExt.Data, _pictureExt.ImageFormat);
                 ContactExt.Contact.Picture = serverPath;
-                ContactExt.CurrentPicture = CTools.BuildUri(ViewModelLocator.Instance.Main.MyUser.TWS_URI, ContactExt.Contact.Picture);
+                ContactExt.CurrentPicture = ZenvoTec.Tools.CTools.BuildUri(ViewModelLocator.Instance.Main.MyUser.TWS_URI, ContactExt.Contact.Picture);
             }
 
             await saveContact(ContactExt.Contact);

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
-using TWS_Interface;
 using TWS_Localizing.Languages;
 using TWS_Logger;
 using TWS_Manager;

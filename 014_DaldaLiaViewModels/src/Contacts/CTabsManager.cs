@@ -2,7 +2,7 @@ namespace DaldaLia.ViewModels.Contacts
 {
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Messaging;
-    using SELDAREX_Localizing;
+    using TWS_Localizing;
     using TWS_Logger;
     using System;
     using System.Collections.Generic;
@@ -27,7 +27,7 @@ namespace DaldaLia.ViewModels.Contacts
         #region members
 
         private ObservableCollection<CContactsListExt> _myTabs;
-        private ISeldarexDisplay _lastTabSelected;
+        private ITwsDisplay _lastTabSelected;
         private bool _contactsListLoaded;
 
         #endregion
@@ -160,7 +160,7 @@ namespace DaldaLia.ViewModels.Contacts
             displayRelationsCallsTab(obj.Content, ViewModelLocator.Parameters.IsActivateRCOnDragAndDrop.TypedValue);
         }
 
-        private void onSelectedTab(NotificationMessage<ISeldarexDisplay> obj)
+        private void onSelectedTab(NotificationMessage<ITwsDisplay> obj)
         {
             if(obj != null)
             {
@@ -191,9 +191,9 @@ namespace DaldaLia.ViewModels.Contacts
 
             // Assigned only on change, which avoids re-triggering the selection when it is already
             // current.
-            if(ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedSeldarexViewList != list)
+            if(ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList != list)
             {
-                ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedSeldarexViewList = list;
+                ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList = list;
             }
 
             // Writing this replaces the whole stored value with a single "<guid>true" entry, which
@@ -269,7 +269,7 @@ namespace DaldaLia.ViewModels.Contacts
 
                     // Remembers the selection from before the relations-calls tab appeared, so
                     // deleteTab can return to it.
-                    _lastTabSelected = ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedSeldarexViewList;
+                    _lastTabSelected = ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList;
 
                     if(activeTab)
                     {
@@ -282,7 +282,7 @@ namespace DaldaLia.ViewModels.Contacts
                     // Either way the tab is sent as the selected list.
                     if(!tab.IsSelected && activeTab)
                     {
-                        _lastTabSelected = ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedSeldarexViewList;
+                        _lastTabSelected = ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList;
                         CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send(tab);
                     }
                     else
@@ -347,7 +347,7 @@ namespace DaldaLia.ViewModels.Contacts
             refreshMyTabs();
         }
 
-        public ISeldarexDisplay GetSelectedListByPref()
+        public ITwsDisplay GetSelectedListByPref()
         {
             try
             {

@@ -12,7 +12,6 @@ using TWS_Logger;
 using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Messenger;
-using ZenvoTec.Settings;
 using BrideNor;
 
 namespace DaldaLia.ViewModels.Contacts

@@ -316,7 +316,7 @@ namespace DaldaLia.ViewModels.Conversation
                 {
                     var cco = ccos[i];
 
-                    CLogger.Trace(CTools.GetLogOfCCo(cco));
+                    CLogger.Trace(ZenvoTec.Tools.CTools.GetLogOfCCo(cco));
 
                     // The alerter is async void and is not awaited. A slow contact search there
                     // never delays processing of the batch.

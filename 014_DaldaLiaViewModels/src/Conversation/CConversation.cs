@@ -81,7 +81,7 @@ namespace DaldaLia.ViewModels.Conversation
             {
                 ViewModelLocator.Instance.Main.Communications.HandsFree = value;
                 RaisePropertyChanged(nameof(HandsFree));
-                CallManager.CActionCall.HandsFree.Go(ViewModelLocator.Instance.Main.Communications.HandsFree);
+                Main.CallManager.CActionCall.HandsFree.Go(ViewModelLocator.Instance.Main.Communications.HandsFree);
             }
 
         }
@@ -386,11 +386,11 @@ namespace DaldaLia.ViewModels.Conversation
                 // Actions from the CCO take precedence; the connection's own actions are the
                 // fallback when it has none.
                 var callAction = genericCCo.m_callAction ?? genericConnection.m_callAction;
-                CallAction = CTools.CopyObject<CCallActionExt, CCallAction>(callAction);
+                CallAction = ZenvoTec.Tools.CTools.CopyObject<CCallActionExt, CCallAction>(callAction);
 
                 var isSingleCall = genericCCo.m_ccoType == ECCoType.DBL_CONSULT;
                 var MultiTransferOk = ViewModelLocator.Instance.Main.Communications.ConversationsHeld.Count > 1;
-                var isSip = ViewModelLocator.CurrentUser.MonitoredDevice.Type == EDeviceType.SIP;
+                var isSip = ViewModelLocator.CurrentUser.MonitoredDevice.Type == (int)EDeviceType.SIP;
                 var isSipContact = ViewModelLocator.CurrentUser.MonitoredDevice.Protocole==EProtocol.SIPCTI;
                 var isWrapup = genericConnection.m_currentState == EConnectionState.WRAPUP;
                 
@@ -482,7 +482,7 @@ namespace DaldaLia.ViewModels.Conversation
                 var genericConnection = parameter.GenericConnection == null
                     ? Participants[0].GenericConnection
                     : (CGenericConnection) parameter.GenericConnection;
-                CallManager.CActionCall.Run(parameter.ActionCall, genericConnection);
+                Main.CallManager.CActionCall.Run(parameter.ActionCall, genericConnection);
                 CLogger.Trace("ActionCall:" + parameter.ActionCall + " -> " + parameter.Number + " - " +
                               parameter.GenericConnection + " Terminated");
                 RaisePropertyChanged(nameof(onActionCall));
@@ -496,12 +496,12 @@ namespace DaldaLia.ViewModels.Conversation
         private void onActionCall(string action)
         {
             if (Enum.TryParse(action, out EActionCall actionCall))
-                CallManager.CActionCall.Run(actionCall, Participants[0].GenericConnection);
+                Main.CallManager.CActionCall.Run(actionCall, Participants[0].GenericConnection);
         }
         private void onActionCall(ZenvoTec.CMenuItem menuItem)
         {
             if (Enum.TryParse(menuItem.Parameter.ToString(), out EActionCall actionCall))
-                CallManager.CActionCall.Run(actionCall, (CGenericConnection) menuItem.UserData);
+                Main.CallManager.CActionCall.Run(actionCall, (CGenericConnection) menuItem.UserData);
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace DaldaLia.ViewModels.Conversation
             try
             {
                 if (Participants.Count > 0)
-                    CallManager.CActionCall.SendDtmf.Go(Participants[0].GenericConnection,
+                    Main.CallManager.CActionCall.SendDtmf.Go(Participants[0].GenericConnection,
                         actionCall.Code.ToString());
             }
             catch (Exception e)
@@ -563,25 +563,25 @@ namespace DaldaLia.ViewModels.Conversation
 
             {
                 if (Muted)
-                    CallManager.CActionCall.MuteConference.Go();
+                    Main.CallManager.CActionCall.MuteConference.Go();
                 else
-                    CallManager.CActionCall.UnmuteConference.Go();
+                    Main.CallManager.CActionCall.UnmuteConference.Go();
             }
             else
             {
                 if (Participants != null && Participants.Count > 0)
                 {
                     if (Muted)
-                        CallManager.CActionCall.Mute.Go(Participants[0].GenericConnection.m_connectionId);
+                        Main.CallManager.CActionCall.Mute.Go(Participants[0].GenericConnection.m_connectionId);
                     else
-                        CallManager.CActionCall.Unmute.Go(Participants[0].GenericConnection.m_connectionId);
+                        Main.CallManager.CActionCall.Unmute.Go(Participants[0].GenericConnection.m_connectionId);
                 }
             }
         }
 
         private void onReleaseCall(CGenericConnection genericConnection)
         {
-            CallManager.CActionCall.Run(EActionCall.RELEASE_CALL, genericConnection);
+            Main.CallManager.CActionCall.Run(EActionCall.RELEASE_CALL, genericConnection);
         }
 
         /// <summary>
@@ -724,6 +724,9 @@ namespace DaldaLia.ViewModels.Conversation
         }
 
         #region STATES
+
+        // IConversation.State is called by nothing.
+        bool IConversation.State() => throw new NotImplementedException();
 
         public bool IsIncoming => Participants.Count > 0 && Participants[0].GenericConnection?.m_currentState == EConnectionState.INITIATED
                                   && Participants[0].GenericConnection?.m_connectionDirection == EConnectionDirection.INBOUND;

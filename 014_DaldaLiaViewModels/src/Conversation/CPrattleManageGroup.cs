@@ -13,9 +13,8 @@ using DorsaLix;
 using ZenvoTec;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
-using ZenvoTec.TypeFilter;
 using BrideNor;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec.Interfaces;
 
 namespace DaldaLia.ViewModels.Conversation
@@ -272,7 +271,7 @@ namespace DaldaLia.ViewModels.Conversation
             guids.Add(_myUser.Contact.Guid);
             guids.AddRange(SelectedContacts.Select(u => u.Contact.Guid));
 
-            CSeldarexManager.SignalRManager.CreateGroup(GroupName, guids.ToArray()).ContinueWith(async t =>
+            CTwsManager.SignalRManager.CreateGroup(GroupName, guids.ToArray()).ContinueWith(async t =>
             {
                 // A picture can only be uploaded once the server has returned the new group's
                 // guid, so the upload waits for CreateGroup.
@@ -296,8 +295,8 @@ namespace DaldaLia.ViewModels.Conversation
         public async Task UpdatePicture(string groupGuid, CContactPictureExt contactPictureExt)
         {
             // update Picture
-            await CWebServicesManager.Instance.User.SELDAREX_SetContactPictureAsync(_myUser.Token.Guid, groupGuid, contactPictureExt.Data, contactPictureExt.ImageFormat);
-            await CSeldarexManager.SignalRManager.UpdateGroup(groupGuid, null, null);
+            await CWebServicesManager.Instance.User.TWS_SetContactPictureAsync(_myUser.Token.Guid, groupGuid, contactPictureExt.Data, contactPictureExt.ImageFormat);
+            await CTwsManager.SignalRManager.UpdateGroup(groupGuid, null, null);
         }
 
         private void onAddParticipantInGroup(CCollabGroup collabGroup)
@@ -316,7 +315,7 @@ namespace DaldaLia.ViewModels.Conversation
 
             // The server update and the notification run in a continuation. Other views hear
             // GROUP_UPDATED only after the form has been reset.
-            CSeldarexManager.SignalRManager.UpdateGroup(collabGroup.Guid, added, removed).ContinueWith(t =>
+            CTwsManager.SignalRManager.UpdateGroup(collabGroup.Guid, added, removed).ContinueWith(t =>
             {
                 onCancel();
                 // Notifier les conversation list que la liste des participants à changé
@@ -338,7 +337,7 @@ namespace DaldaLia.ViewModels.Conversation
         private void setContactInGroup(CContactsListExt listExt)
         {
             // Rafraichir la liste des contactsList
-            CWebServicesManager.Instance.User.SELDAREX_GetMyContactsListsAsync(_myUser.Token.Guid).ContinueWith(async result =>
+            CWebServicesManager.Instance.User.TWS_GetMyContactsListsAsync(_myUser.Token.Guid).ContinueWith(async result =>
             {
                 // Enlever le contactList grouping
                 var tmp = result.Result.Where(u => u.Guid != listExt.Guid);
@@ -373,7 +372,7 @@ namespace DaldaLia.ViewModels.Conversation
                     contact.Contact.PersonalInfos.ContactsListsGuids.Clear();
 
                     // Update du contact avec ses listes et checking dans le web service.
-                    var alreadyExist = (await CSeldarexManager.PeopleManager.SetPersonInListAsync(contactsListExts, contact));
+                    var alreadyExist = (await CTwsManager.PeopleManager.SetPersonInListAsync(contactsListExts, contact));
 
                     added.Add(alreadyExist.Guid);
 
@@ -385,7 +384,7 @@ namespace DaldaLia.ViewModels.Conversation
                 ownerguids.AddRange(listExt.ContactsList.GroupCollab.GroupCollab.Ownerguids);
                 ownerguids.AddRange(SelectedContacts.Select(u => u.Contact.PersonGuid));
                 listExt.ContactsList.GroupCollab.GroupCollab.Userguids = ownerguids.ToArray();
-                await CSeldarexManager.SignalRManager.CreateGroup(listExt.ContactsList.GroupCollabGuid, added.ToArray());
+                await CTwsManager.SignalRManager.CreateGroup(listExt.ContactsList.GroupCollabGuid, added.ToArray());
                 onCancel();
             });
         }

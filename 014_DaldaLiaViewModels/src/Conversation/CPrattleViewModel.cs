@@ -15,7 +15,6 @@ using DorsaLix;
 using TWS_Localizing.Languages;
 using TWS_Logger;
 using TWS_Manager;
-using TWS_Manager.Managers.Chat;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
@@ -1017,7 +1016,7 @@ namespace DaldaLia.ViewModels.Conversation
                 var contact = obj.Content;
                 if (!(contact is null))
                 {
-                    await CTwsManager.SignalRManager.CreateGroup(contact.ContactsList.GroupCollabGuid);
+                    await CTwsManager.SignalRManager.CreateGroup(contact.ContactsList.GroupCollabGuid, null);
                 }
             }
             catch (Exception ex)

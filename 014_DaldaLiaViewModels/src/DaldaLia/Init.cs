@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 using GalaSoft.MvvmLight.Ioc;
 
-using NDesk.Options;
+using Mono.Options;
 
 using Sharpnado.Tasks;
 
@@ -32,7 +32,6 @@ using ZenvoTec.Tools;
 
 using TWS_Security;
 
-using DaldaLia.Services;
 using DaldaLia.ViewModels;
 using DaldaLia.ViewModels.Main;
 using DaldaLia.ViewModels.Preferences.Log;
@@ -195,7 +194,7 @@ namespace DaldaLia
                         {
                             info($"Connection to Event Services");
 
-                            CResult<CUserProfile> user = await CTwsManager.UsersManager.Connect(resultOfToken.Result);
+                            CResult<CUserProfile> user = await CTwsManager.UsersManager.Connect(resultOfToken.Result, SimpleIoc.Default.GetInstance<IDispatcherHelper>().GetTWSVersion(), false);
                             if (CSettings.Instance.IsDebug)
                             {
                                 // In debug mode the first device of the token becomes the log
@@ -268,8 +267,8 @@ namespace DaldaLia
                                         await startMonitorAsync(init: true);
 
                                         info("Init akioManager");
-                                        CAkioUnifiedManager.GetAkioUnifiedInstance();
-                                        CAkioUnifiedManager.Init();
+                                        CWelvoniaUnifiedManager.GetWelvoniaUnifiedInstance();
+                                        CWelvoniaUnifiedManager.Init();
 
                                         info("Init conversations");
                                         initConversations();
@@ -384,9 +383,9 @@ namespace DaldaLia
                 string url = "";
                 if (CSettings.Instance.IsDebug == false)
                 {
-                    if (CParameters.Instance.ServerUpdateUrl != null && !string.IsNullOrWhiteSpace(CParameters.Instance.ServerUpdateUrl.TypedValue))
+                    if (ZenvoTec.CParameters.Instance.ServerUpdateUrl != null && !string.IsNullOrWhiteSpace(ZenvoTec.CParameters.Instance.ServerUpdateUrl.TypedValue))
                     {
-                        url = CParameters.Instance.ServerUpdateUrl.TypedValue;
+                        url = ZenvoTec.CParameters.Instance.ServerUpdateUrl.TypedValue;
                     }
 
                     await updateClient(servername, username, password, url);

@@ -17,7 +17,6 @@ namespace DaldaLia.ViewModels.Main
     using TWS_Logger;
     using TWS_Localizing.Languages;
     using ZenvoTec;
-    using ZenvoTec.Comparers;
     using ZenvoTec.Extensions;
     using ZenvoTec.Interfaces;
     using ZenvoTec.Messenger;
@@ -165,7 +164,7 @@ namespace DaldaLia.ViewModels.Main
         {
             if (ViewModelLocator.Instance.Main.MyUser.PhoneQueues!=null)
             {
-                foreach (CPhoneQueue phoneQueue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(CParameters.Instance.CallQueuesPosition.TypedValue)))
+                foreach (CPhoneQueue phoneQueue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(ZenvoTec.CParameters.Instance.CallQueuesPosition.TypedValue)))
                 {
                     if ((object)phoneQueue!=null)
                     {
@@ -492,7 +491,7 @@ namespace DaldaLia.ViewModels.Main
 
             this.AllCallQueues.Clear();
 
-            foreach (CPhoneQueue phoneQueue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(CParameters.Instance.CallQueuesPosition.TypedValue)))
+            foreach (CPhoneQueue phoneQueue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(ZenvoTec.CParameters.Instance.CallQueuesPosition.TypedValue)))
             {
                 this.AllCallQueues.Add(CPhoneQueueExtension.ToPhoneQueueExt(phoneQueue));
             }

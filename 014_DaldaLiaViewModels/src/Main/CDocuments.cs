@@ -17,7 +17,6 @@ using TWS_Localizing;
 using TWS_Localizing.Languages;
 using TWS_Logger;
 using TWS_Manager;
-using TWS_Manager.Ressources;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;

@@ -14,13 +14,11 @@ using RaldaNo;
 using DorsaLix;
 using TWS_Manager;
 using ZenvoTec;
-using ZenvoTec.CCallData;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 using DaldaLia.ViewModels.Contacts;
-using DaldaLia.CallBacks;
 using TWS_Logger;
 using BrideNor;
 
@@ -164,8 +162,8 @@ namespace DaldaLia.ViewModels.Main
             {
                 CMessengerManager.CONTACTS_UPDATE.Receive(this, onUpdateContacts);
                 CMessengerManager.SEARCH_RESULTS.Receive(this, ESearchOwner.ContactsMainWindows.ToString(), onSearchResults);
-                CMessengerManager.PREFERENCECHANGED.Receive(this, ParameterKey.IsLastNameFirst.ToString(), onPreferenceChanged);
-                CMessengerManager.PREFERENCECHANGED.Receive(this, ParameterKey.GlobalContactDisplays.ToString(), onPreferenceChanged);
+                CMessengerManager.PREFERENCECHANGED.Receive(this, "IsLastNameFirst", onPreferenceChanged);
+                CMessengerManager.PREFERENCECHANGED.Receive(this, "GlobalContactDisplays", onPreferenceChanged);
                 CMessengerManager.CONTACTSLISTS_ACTION.Receive(this, onContactsListsAction);
                 CMessengerManager.GENERICEVENT_CALL.Receive(this, onReceiveCall);
                 CMessengerManager.SET_TOP_USER_RULE.Receive(this, onSetTopUserRule);

@@ -126,7 +126,7 @@ namespace DaldaLia.ViewModels.Main
                     ETwsPresences twsPresenceForAkio = getTwsPresenceForAkio(akioState);
                     CMenuItem cMenuItem2 = new CMenuItem
                     {
-                        Style = (twsPresenceForAkio == ETwsPresences.Busy) ? "TwsPresenceStyle.Busy" : "TwsPresenceStyle.Online",
+                        Style = (twsPresenceForAkio == ETwsPresences.BUSY) ? "TwsPresenceStyle.Busy" : "TwsPresenceStyle.Online",
                         Text = akioState.stateLabel,
                         Command = new RelayCommand<CMenuItem>(onChangePresenceTWS),
                         Parameter = twsPresenceForAkio,
@@ -154,16 +154,16 @@ namespace DaldaLia.ViewModels.Main
         {
             if (akioState.rights.busy)
             {
-                return ETwsPresences.Busy;
+                return ETwsPresences.BUSY;
             }
             // Reflection reads every property of rights as a bool, so each property must be a bool
             // or the cast throws. A state with no right set at all counts as Busy, as does one
             // with busy set.
             if (!akioState.rights.GetType().GetProperties().Any((System.Reflection.PropertyInfo u) => (bool)u.GetValue(akioState.rights)))
             {
-                return ETwsPresences.Busy;
+                return ETwsPresences.BUSY;
             }
-            return ETwsPresences.Online;
+            return ETwsPresences.ONLINE;
         }
 
         private void onChangeAkioState(NotificationMessage<AkioState> obj)
@@ -172,7 +172,7 @@ namespace DaldaLia.ViewModels.Main
             // Only the busy right is checked here. The fuller rule in getTwsPresenceForAkio, where
             // a state with no rights counts as Busy, is applied only when the whole list is
             // rebuilt.
-            string statusBusy = (akioState.rights.busy ? ETwsPresences.Busy.ToString() : ETwsPresences.Online.ToString());
+            string statusBusy = (akioState.rights.busy ? ETwsPresences.BUSY.ToString() : ETwsPresences.ONLINE.ToString());
             string id = akioState.stateId.ToString();
             // The cast accepts null, so an id that is not in the menu reaches onChangePresenceTWS
             // as null. There it throws on item.Parameter, and the exception is only logged.
@@ -307,10 +307,10 @@ namespace DaldaLia.ViewModels.Main
             // The order here fixes the menu order: Online, Busy, Absent, Offline. PresencesMenu
             // becomes the same instance as _menuItems, so the next initMenu call clears the
             // visible list in place.
-            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.Online));
-            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.Busy));
-            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.Absent));
-            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.Offline));
+            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.ONLINE));
+            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.BUSY));
+            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.ABSENT));
+            _menuItems.AddRange(getPresencesByStatus(ETwsPresences.OFFLINE));
             PresencesMenu = _menuItems;
             removeDivide();
             // With no tws presence yet, one is added as ONLINE so that the read below always has a
@@ -628,11 +628,11 @@ namespace DaldaLia.ViewModels.Main
             {
                 switch (twsPresence)
                 {
-                    case ETwsPresences.Online:
+                    case ETwsPresences.ONLINE:
                         return getitemOnLine(action);
-                    case ETwsPresences.Busy:
+                    case ETwsPresences.BUSY:
                         return getItemBusy(action);
-                    case ETwsPresences.Absent:
+                    case ETwsPresences.ABSENT:
                         return getItemAbsent(action);
                     default:
                         return getItemOffline(action);
@@ -652,22 +652,22 @@ namespace DaldaLia.ViewModels.Main
 
             private static CMenuItem getitemOnLine(Action<CMenuItem> action)
             {
-                return getItem("ONLINE", "TwsPresenceStyle.Online", ETwsPresences.Online, action);
+                return getItem("ONLINE", "TwsPresenceStyle.Online", ETwsPresences.ONLINE, action);
             }
 
             private static CMenuItem getItemBusy(Action<CMenuItem> action)
             {
-                return getItem("BUSY", "TwsPresenceStyle.Busy", ETwsPresences.Busy, action);
+                return getItem("BUSY", "TwsPresenceStyle.Busy", ETwsPresences.BUSY, action);
             }
 
             private static CMenuItem getItemAbsent(Action<CMenuItem> action)
             {
-                return getItem("ABSENT", "TwsPresenceStyle.Absent", ETwsPresences.Absent, action);
+                return getItem("ABSENT", "TwsPresenceStyle.Absent", ETwsPresences.ABSENT, action);
             }
 
             private static CMenuItem getItemOffline(Action<CMenuItem> action)
             {
-                return getItem("OFFLINE", "TwsPresenceStyle.Default", ETwsPresences.Offline, action);
+                return getItem("OFFLINE", "TwsPresenceStyle.Default", ETwsPresences.OFFLINE, action);
             }
         }
 

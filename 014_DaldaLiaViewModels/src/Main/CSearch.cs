@@ -11,15 +11,12 @@ using System.Threading.Tasks;
 using System.Timers;
 using RaldaNo;
 using DorsaLix;
-using DorsaLix.Tables;
 using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.MSG;
-using TWS_Parameter;
 using DaldaLia.ViewModels.Main.CallManager;
 using BrideNor;
 

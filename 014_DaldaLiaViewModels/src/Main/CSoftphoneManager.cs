@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using RaldaNo;
-using TWS_Data_Models.Manager;
 using DorsaLix;
 using TWS_Logger;
 using ZenvoTec;
@@ -59,7 +58,7 @@ namespace DaldaLia.ViewModels.Main
                                 }
                                 // Raised even when no instance is returned, so the server info
                                 // view refreshes either way.
-                                ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(CUserManager.ServerInfos));
+                                ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(ZenvoTec.CUser.ServerInfos));
                             });
                         }
                     }

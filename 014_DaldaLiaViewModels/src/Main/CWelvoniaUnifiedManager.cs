@@ -22,9 +22,9 @@ namespace DaldaLia.ViewModels.Main
 
         #endregion Constructeurs
 
-        public static IWelvoniaUnified GetWelvoniaUnifiedInstance()
+        public static IAkioUnified GetWelvoniaUnifiedInstance()
         {
-            return SimpleIoc.Default.GetInstance<IWelvoniaUnified>();
+            return SimpleIoc.Default.GetInstance<IAkioUnified>();
         }
 
         /// <summary>
@@ -37,11 +37,11 @@ namespace DaldaLia.ViewModels.Main
             if (ViewModelLocator.Instance.Main.MyUser.SelectedProfile.Type == EPresenceType.unWelvonia)
             {
 
-                if (SimpleIoc.Default.IsRegistered<IWelvoniaUnified>())
+                if (SimpleIoc.Default.IsRegistered<IAkioUnified>())
                 {
                     Task.Factory.StartNew(() =>
                     {
-                        IWelvoniaUnified welvoniaUnified = SimpleIoc.Default.GetInstance<IWelvoniaUnified>(); 
+                        IAkioUnified welvoniaUnified = SimpleIoc.Default.GetInstance<IAkioUnified>(); 
                         if (welvoniaUnified != null)
                         {
                             // The first call initialises the module. Later calls only register it
@@ -80,7 +80,7 @@ namespace DaldaLia.ViewModels.Main
 
             CLogger.Info(result.ErrorMessage ?? "UnInit WelvoniaUnified OK");
             // Unlike Init, this does not check that the service is registered first.
-            IWelvoniaUnified welvoniaUnified = SimpleIoc.Default.GetInstance<IWelvoniaUnified>();
+            IAkioUnified welvoniaUnified = SimpleIoc.Default.GetInstance<IAkioUnified>();
             if (welvoniaUnified != null)
             {
                 welvoniaUnified.UnInit();

@@ -7,11 +7,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Extensions;
-using SELDAREX_Security;
+using TWS_Security;
 using BrideNor;
 
 namespace DaldaLia.ViewModels.Preferences
@@ -76,7 +76,7 @@ namespace DaldaLia.ViewModels.Preferences
             // This local is never read below.
             var _collaborationGuids = ViewModelLocator.CurrentUser.UserProfile.CollaborationGuids;
 
-            var directories = (await CWebServicesManager.Instance.User.SELDAREX_GetMyDirectoriesAsync(_tokenGuid)).Where(u => u.Type == EDirectoryType.COLLABORATION && u.ServerType != EDirectoryServerType.MANUAL && _authorizeDirectories.Contains(u.ServerType)).ToObservableCollection();
+            var directories = (await CWebServicesManager.Instance.User.TWS_GetMyDirectoriesAsync(_tokenGuid)).Where(u => u.Type == EDirectoryType.COLLABORATION && u.ServerType != EDirectoryServerType.MANUAL && _authorizeDirectories.Contains(u.ServerType)).ToObservableCollection();
 
             foreach (CDirectory d in directories)
             {
@@ -90,7 +90,7 @@ namespace DaldaLia.ViewModels.Preferences
                 CollaborationItems.Add(item);
             }
 
-            var collaborations = (await CWebServicesManager.Instance.User.SELDAREX_GetMyCollaborationsAsync(_tokenGuid)).Where(u => _autorizedCalendars.Contains(u.ServerType)).ToObservableCollection();
+            var collaborations = (await CWebServicesManager.Instance.User.TWS_GetMyCollaborationsAsync(_tokenGuid)).Where(u => _autorizedCalendars.Contains(u.ServerType)).ToObservableCollection();
 
             foreach (CCollaborationServer collaboration in collaborations)
             {
@@ -111,7 +111,7 @@ namespace DaldaLia.ViewModels.Preferences
             // server type, never by position.
             CollaborationItems.Sort(u => u.Name);
 
-            var informations = await CWebServicesManager.Instance.User.SELDAREX_GetCollaborationInfosAsync(_tokenGuid);
+            var informations = await CWebServicesManager.Instance.User.TWS_GetCollaborationInfosAsync(_tokenGuid);
 
             foreach (CCollaborationInfos collaborationInfo in informations)
             {
@@ -358,7 +358,7 @@ namespace DaldaLia.ViewModels.Preferences
                 {
                     // The counters are reset to zero on screen so that PENDING does not show the
                     // figures of the previous run.
-                    await CWebServicesManager.Instance.Directory.SELDAREX_SyncDirectoryByUserAsync(EditingCollaborationInfos);
+                    await CWebServicesManager.Instance.Directory.TWS_SyncDirectoryByUserAsync(EditingCollaborationInfos);
 
                     EditingCollaborationInfos.LastSync.Status = EDirectoryUpdateStatus.PENDING;
                     EditingCollaborationInfos.LastSync.Created = 0;
@@ -374,7 +374,7 @@ namespace DaldaLia.ViewModels.Preferences
                 {
                     // Polling uses the DirectoryGuid, while the final read below uses the details'
                     // own Guid.
-                    var result = await CWebServicesManager.Instance.Directory.SELDAREX_GetSyncsByDirectoryResultsAsync(ViewModelLocator.CurrentUser.Token.Guid, EditingCollaborationInfos.DirectoryGuid);
+                    var result = await CWebServicesManager.Instance.Directory.TWS_GetSyncsByDirectoryResultsAsync(ViewModelLocator.CurrentUser.Token.Guid, EditingCollaborationInfos.DirectoryGuid);
 
                     // A null result means there is nothing to follow, so polling stops; the last
                     // sync is still read below.
@@ -393,7 +393,7 @@ namespace DaldaLia.ViewModels.Preferences
                         break;
                 }
 
-                var lastSync = await CWebServicesManager.Instance.Directory.SELDAREX_GetLastSyncsByDirectoryResultsAsync(ViewModelLocator.CurrentUser.Token.Guid, EditingCollaborationInfos.Guid);
+                var lastSync = await CWebServicesManager.Instance.Directory.TWS_GetLastSyncsByDirectoryResultsAsync(ViewModelLocator.CurrentUser.Token.Guid, EditingCollaborationInfos.Guid);
                 if (lastSync.Ok)
                     EditingCollaborationInfos.LastSync = lastSync.Result;
             }
@@ -437,7 +437,7 @@ namespace DaldaLia.ViewModels.Preferences
                 collaborationToSend.Password = _cryptage.EncrypterChaine(collaborationToSend.Password);
                 collaborationToSend.DirectoryGuid = this.Guid;
 
-                var result = await CWebServicesManager.Instance.User.SELDAREX_SaveCollaborationInfosAsync(ViewModelLocator.CurrentUser.Token.Guid, collaborationToSend);
+                var result = await CWebServicesManager.Instance.User.TWS_SaveCollaborationInfosAsync(ViewModelLocator.CurrentUser.Token.Guid, collaborationToSend);
 
                 // When the save fails, the older saved details are kept, so the form returns to
                 // what was there before.

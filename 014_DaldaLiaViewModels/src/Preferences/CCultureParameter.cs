@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using TWS_Logger;
 using ZenvoTec.Messenger;
 using ZenvoTec.Tools;
@@ -86,7 +86,7 @@ namespace DaldaLia.ViewModels.Preferences
                     if (_saveInDb)
                     {
                         if (ViewModelLocator.Instance.Main.MyUser != null)
-                            CWebServicesManager.Instance.User.SELDAREX_SetUserCultureAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, _culture.CultureId);
+                            CWebServicesManager.Instance.User.TWS_SetUserCultureAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, _culture.CultureId);
                     }
                 }
                 catch (Exception ex)

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
@@ -724,7 +724,7 @@ namespace DaldaLia.ViewModels.Preferences
                 }
             }
 
-            CSeldarexManager.UsersManager.SaveSettings(ViewModelLocator.UserLocalSettings);
+            CTwsManager.UsersManager.SaveSettings(ViewModelLocator.UserLocalSettings);
         }
 
         /// <summary>

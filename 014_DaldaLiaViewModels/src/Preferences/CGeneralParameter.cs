@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Ioc;
 using System.Collections.ObjectModel;
 using System.Linq;
 using TWS_Localizing.Languages;
-using TWS_Manager.Containers;
 using ZenvoTec;
 using ZenvoTec.Display;
 using ZenvoTec.Extensions;

@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using System.Collections.Generic;
-using TWS_Manager.Containers;
 
 namespace DaldaLia.ViewModels.Preferences
 {

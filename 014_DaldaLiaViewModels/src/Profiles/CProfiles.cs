@@ -2461,16 +2461,16 @@ namespace DaldaLia.ViewModels.Profiles
                     {
                         if (outSet == "Softphone")
                         {
-                            device.Type = EDeviceType.SoftPhone;
+                            device.Type = (int)EDeviceType.SoftPhone;
 
                             CSoftphoneManager.Init();
-                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(CMyUserWelvonia.ServerInfos));
+                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(ZenvoTec.CUser.ServerInfos));
                         }
                         else
                         {
-                            device.Type = EDeviceType.DeskPhone;
+                            device.Type = (int)EDeviceType.DeskPhone;
                             CSoftphoneManager.Unregister();
-                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(CMyUserWelvonia.ServerInfos));
+                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(ZenvoTec.CUser.ServerInfos));
                         }
 
                         ViewModelLocator.Instance.Main.MyUser.MonitoredDevice = device;
@@ -2479,16 +2479,16 @@ namespace DaldaLia.ViewModels.Profiles
                     {
                         if (device.Protocole == EProtocol.WelvoniaIP)
                         {
-                            device.Type = EDeviceType.SoftPhone;
+                            device.Type = (int)EDeviceType.SoftPhone;
 
                             CSoftphoneManager.Init();
-                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(CMyUserWelvonia.ServerInfos));
+                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(ZenvoTec.CUser.ServerInfos));
                         }
                         else
                         {
-                            device.Type = EDeviceType.DeskPhone;
+                            device.Type = (int)EDeviceType.DeskPhone;
                             CSoftphoneManager.Unregister();
-                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(CMyUserWelvonia.ServerInfos));
+                            ViewModelLocator.Instance.Main.MyUser.RaisePropertyChanged(nameof(ZenvoTec.CUser.ServerInfos));
                         }
 
                         ViewModelLocator.Instance.Main.MyUser.MonitoredDevice = device;

@@ -72,7 +72,7 @@ namespace DaldaLia.ViewModels.Ucc
                 _hubProxy.On<string, string>("OnInvite", async (fromPersonGuid, toPersonGuid) =>
                 {
                     CLogger.Info("OnInvite(): " + fromPersonGuid + " - " + toPersonGuid);
-                    var person = await CWebServicesManager.Instance.User.SELDAREX_GetPersonAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, fromPersonGuid, false);
+                    var person = await CWebServicesManager.Instance.User.TWS_GetPersonAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, fromPersonGuid, false);
                     var contactExt = new CContactExt(person, ViewModelLocator.Instance.Main.MyUser, null);
                     CMessengerManager.CONVSERSATION_OPEN_CHAT.Send(contactExt);
                 });

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media;
 using QuabeNor;
-using QuabeNor.Controls;
 using QuabeNor.Theme;
 using TWS_Logger;
 

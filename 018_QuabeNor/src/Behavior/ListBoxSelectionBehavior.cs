@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using QuabeNor.Controls;
 using TWS_Logger;
 using ZenvoTec.Interfaces;
 
@@ -63,11 +62,11 @@ namespace QuabeNor.Behavior
         {
             if (sender is MyListBox myListBox)
             {
-                ObservableCollection<ISeldarexDisplay> selectedItems = new ObservableCollection<ISeldarexDisplay>();
+                ObservableCollection<ITwsDisplay> selectedItems = new ObservableCollection<ITwsDisplay>();
                 foreach (var item in myListBox.SelectedItems)
                 {
-                    // Throws when a selected item does not implement ISeldarexDisplay.
-                    selectedItems.Add((ISeldarexDisplay)item);
+                    // Throws when a selected item does not implement ITwsDisplay.
+                    selectedItems.Add((ITwsDisplay)item);
                 }
 
                 // Setting the property runs onSelectedItemsChanged, which clears the selection if

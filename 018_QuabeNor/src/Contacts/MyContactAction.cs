@@ -98,7 +98,7 @@ namespace QuabeNor.Contacts
                     default:
                         // Any unrecognised string falls through to calling the default number. The
                         // call is immediate only while supervision reports Online.
-                        if (_contact.CurrentSupervisionState?.State == ESupervisionsStates.Online)
+                        if (_contact.CurrentSupervisionState?.State == ESupervisionsStates.ONLINE)
                         {
                             act.ContactAction = EContactAction.Immediat;
                             act.Value = _contact.CurrentDefaultNumber.Value;

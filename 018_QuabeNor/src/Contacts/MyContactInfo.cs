@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using TWS_Logger;
 
 namespace QuabeNor.Contacts
@@ -139,10 +139,10 @@ namespace QuabeNor.Contacts
                 case EContactInfoType.Phone:
                 case EContactInfoType.PhoneOffice:
                 case EContactInfoType.PhonePerso:
-                    label = SELDAREX_Localizing.Languages.Language.CallNumber + " ";
+                    label = TWS_Localizing.Languages.Language.CallNumber + " ";
                     break;
                 case EContactInfoType.Immediat:
-                    label = SELDAREX_Localizing.Languages.Language.Send + " ";
+                    label = TWS_Localizing.Languages.Language.Send + " ";
                     break;
             }
             if (!string.IsNullOrEmpty(contactInfo.Label))
@@ -181,9 +181,9 @@ namespace QuabeNor.Contacts
                     }
 
                 }
-                else if (label == SELDAREX_Localizing.Languages.Language.CallNumber + " ")
+                else if (label == TWS_Localizing.Languages.Language.CallNumber + " ")
                 {
-                    label = label + SELDAREX_Localizing.Languages.Language.Phone.ToLower();
+                    label = label + TWS_Localizing.Languages.Language.Phone.ToLower();
                 }
 
             }

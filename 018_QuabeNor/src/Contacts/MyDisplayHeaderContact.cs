@@ -14,15 +14,14 @@ using System.Windows.Media;
 using QuabeNor.Contacts.Infocard;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.NavigationServices;
 
 namespace QuabeNor.Contacts
 {
@@ -491,13 +490,13 @@ namespace QuabeNor.Contacts
                     _infocard = new CInfocard();
                 }
                 // The external card is initialised only while inline details are closed and the
-                // contact allows a card. It also needs an ISeldarexDisplay DataContext.
+                // contact allows a card. It also needs an ITwsDisplay DataContext.
                 if (useInfocard && !this.OpenDetails && this.Contact != null)
                 {
                     if (Contact.InfocardContent.CanShowInfocard)
                     {
                         DependencyObject uiElement = VisualTreeHelper.GetParent(this);
-                        ISeldarexDisplay display = this.DataContext as ISeldarexDisplay;
+                        ITwsDisplay display = this.DataContext as ITwsDisplay;
                         if (display != null)
                         {
                             _infocard.Init((FrameworkElement)uiElement, Contact, display, smallDisplay(), this.ForceNormalDisplay);
@@ -632,11 +631,11 @@ namespace QuabeNor.Contacts
 				if (Contact.CurrentDefaultNumber != null) {
 					CContactAction contactAction = new CContactAction();
 					contactAction.ContactGuid = Contact.Contact.Guid;
-					// Interception applies only when supervision is running and the contact is not
+					// Interception applies only when the supervised line is ringing and the contact is not
 					// blacklisted. Otherwise a plain call is sent and carries the contact as Data.
 					// The tooltip in onToolTipOpening tests the same condition, so the two must
 					// stay in step.
-					if (Contact.CurrentSupervisionState?.State == ESupervisionsStates.Running && !Contact.IsInBlackList()) {
+					if (Contact.CurrentSupervisionState?.State == ESupervisionsStates.RINGING && !Contact.IsInBlackList()) {
 						contactAction.ContactAction = EContactAction.Interception;
 						contactAction.Value = Contact.CurrentDefaultNumber.Value;
 					} else {
@@ -670,21 +669,21 @@ namespace QuabeNor.Contacts
                 {
                     var toolTip = ToolTipService.GetToolTip(element);
                     StringBuilder builder = new StringBuilder();
-                    if (Contact.CurrentSupervisionState?.State == ESupervisionsStates.Running && !Contact.IsInBlackList())
+                    if (Contact.CurrentSupervisionState?.State == ESupervisionsStates.RINGING && !Contact.IsInBlackList())
                     {
                         // Wording follows the same interception-or-call rule as onCommandAction.
-                        builder.Append($"{SELDAREX_Localizing.Languages.Language.InterceptNumber} ");
+                        builder.Append($"{TWS_Localizing.Languages.Language.InterceptNumber} ");
                     }
                     else
                     {
-                        builder.Append($"{SELDAREX_Localizing.Languages.Language.CallNumber} ");
+                        builder.Append($"{TWS_Localizing.Languages.Language.CallNumber} ");
                     }
                     builder.Append(Contact.CurrentDefaultNumber.Value);
                     if (element.IsDoubleClick)
                     {
                         // The double-click hint goes on its own line.
                         builder.AppendLine();
-                        builder.Append(SELDAREX_Localizing.Languages.Language.DoubleClick);
+                        builder.Append(TWS_Localizing.Languages.Language.DoubleClick);
                     }
                     
                     ToolTipService.SetToolTip(element, builder.ToString());

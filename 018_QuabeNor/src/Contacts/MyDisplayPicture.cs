@@ -349,7 +349,7 @@ namespace QuabeNor.Contacts
         {
             GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUi(() =>
             {
-                if (e.PropertyName == nameof(CContactBase.PresenceSELDAREX))
+                if (e.PropertyName == nameof(CContactBase.PresenceTWS))
                 {
                     setPresenceColor();
                 }
@@ -596,28 +596,28 @@ namespace QuabeNor.Contacts
 
         /// <summary>
         /// Maps StatusBusy to a presence brush. Anything that does not parse as an
-        /// ESeldarexPresences, or a missing presence, uses the default brush.
+        /// ETwsPresences, or a missing presence, uses the default brush.
         /// </summary>
         private void setPresenceColor()
         {
             if (_ellipsePresence != null)
             {
                 CContactBase contactbase = Contact as CContactBase;
-                ESeldarexPresences type_prences;
+                ETwsPresences type_prences;
 
-                if (contactbase != null && contactbase.PresenceSELDAREX != null && Enum.TryParse(contactbase.PresenceSELDAREX.StatusBusy, out type_prences))
+                if (contactbase != null && contactbase.PresenceTWS != null && Enum.TryParse(contactbase.PresenceTWS.StatusBusy, out type_prences))
                 {
                     switch (type_prences)
                     {
-                        case ESeldarexPresences.eAvailable:
+                        case ETwsPresences.ONLINE:
                             _ellipsePresence.Fill = Application.Current.TryFindResource("SeldarexPresence.Online") as SolidColorBrush;
                             break;
 
-                        case ESeldarexPresences.eAway:
+                        case ETwsPresences.ABSENT:
                             _ellipsePresence.Fill = Application.Current.TryFindResource("SeldarexPresence.Absent") as SolidColorBrush;
                             break;
 
-                        case ESeldarexPresences.ePresenceDND:
+                        case ETwsPresences.BUSY:
                             _ellipsePresence.Fill = Application.Current.TryFindResource("SeldarexPresence.Busy") as SolidColorBrush;
                             break;
 

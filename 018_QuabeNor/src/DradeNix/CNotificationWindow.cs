@@ -315,7 +315,7 @@ namespace DradeNix
                     var nobj = propInfo.GetValue(notification.ToasterContent) as CNotificationGeneric;
                     if (nobj != null)
                     {
-                        if (nobj.NotificationType == ENotificationType.Error)
+                        if (nobj.NotificationType == RaldaNo.ENotificationType.Error)
                         {
                             if (Application.Current.Resources.Contains("Global.NotificationErrorColor"))
                             {

@@ -20,7 +20,7 @@ using ZenvoTec;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using TWS_Tools;
+using ZenvoTec.Enums;
 using QuabeNor.Extensions;
 using QuabeNor.WindowsHook;
 using System.Text.RegularExpressions;

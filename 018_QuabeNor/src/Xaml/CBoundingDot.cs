@@ -76,6 +76,14 @@ namespace QuabeNor.Xaml
                 obj.buildDots();
         }
 
+        /// <summary>
+        /// The new value of a property change as T; default when it is null or of another type.
+        /// </summary>
+        private T getValue<T>(object value)
+        {
+            return value is T typed ? typed : default(T);
+        }
+
         private static void onAnimatingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var obj = d as CBoundingDot;

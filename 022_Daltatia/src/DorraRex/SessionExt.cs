@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using RaldaNo;
 using ZenvoTec.Tools;
-using DaldaLia.UserControls;
 using Telvirex.TWS.GenericClass;
 
 namespace DorraRex

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using TWS_Localizing_NS.Language;
+using TWS_Localizing.Languages;
 using PortSIP;
 
 namespace DorraRex

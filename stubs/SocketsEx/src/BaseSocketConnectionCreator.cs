@@ -163,6 +163,9 @@ namespace Telvirex.TWS.Server.SocketsEx
             catch (Exception ex)
             {
                 socket.Close();
+                // A refused connect fails at once here, where Windows retries it for about a
+                // second; the callers reconnect as soon as they hear of it, so wait that second.
+                Thread.Sleep(1000);
                 // A closed connection, so the service's BeginDisconnect raises OnDisconnected and
                 // its BeginReconnect tries again.
                 BaseSocketConnection failed = new ClientSocketConnection(this.Host, this, null, connectionId, this.remoteEndPoint);

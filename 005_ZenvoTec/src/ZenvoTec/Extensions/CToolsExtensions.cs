@@ -12,12 +12,12 @@ namespace ZenvoTec.Extensions
     /// Text and collection helpers of the client. Not in the repository: written from their callers
     /// (search without accents, number and JSON checks, lists turned into bound collections).
     /// </summary>
-    public static class CToolsExtensions
+    public static partial class CToolsExtensions
     {
         /// <summary>
         /// The text with its accents removed ("Éléonore" gives "Eleonore"), so searches match either.
         /// </summary>
-        public static string ConvertWithoutAccent(string text)
+        public static string ConvertWithoutAccent(this string text)
         {
             if (string.IsNullOrEmpty(text)) return text;
 

@@ -11,7 +11,6 @@ using RaldaNo;
 using TWS_Logger;
 using TWS_Manager;
 using ZenvoTec;
-using ZenvoTec.Designs;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
 using DaldaLia.ViewModels.Main.CallManager.Actions;
@@ -154,7 +153,7 @@ namespace DaldaLia.ViewModels.Main.CallManager
                     {
                         // If getCallAction returned null, awaiting the null task would throw, but
                         // getCallAction throws rather than returning null.
-                        await getCallAction(parameter.ActionCall)?.GoAsync(parameter.GenericConnection);
+                        await getCallAction(parameter.ActionCall)?.GoAsync((CGenericConnection)parameter.GenericConnection);
                     }
                     else if (!String.IsNullOrEmpty(parameter.Number) && parameter.GenericConnection == null)
                     {
@@ -166,7 +165,7 @@ namespace DaldaLia.ViewModels.Main.CallManager
                     }
                     else
                     {
-                        await getCallAction(parameter.ActionCall)?.GoAsync(parameter.GenericConnection, parameter.Number);
+                        await getCallAction(parameter.ActionCall)?.GoAsync((CGenericConnection)parameter.GenericConnection, parameter.Number);
                     }
                 }
             }
@@ -273,7 +272,7 @@ namespace DaldaLia.ViewModels.Main.CallManager
                         {
                             // The passed action's runtime type is checked, so calling without an
                             // action never selects CTI.
-                            if (IsSupervised && CParameters.Instance.CanUseSupervisedSoftphone.TypedValue && actionCall != null && callActionsForSupervised.Contains(actionCall.GetType()))
+                            if (IsSupervised && ZenvoTec.CParameters.Instance.CanUseSupervisedSoftphone.TypedValue && actionCall != null && callActionsForSupervised.Contains(actionCall.GetType()))
                             {
                                 callType = ECallActionType.CTI;
                             }

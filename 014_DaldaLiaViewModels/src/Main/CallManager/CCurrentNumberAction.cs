@@ -34,7 +34,7 @@ namespace DaldaLia.ViewModels.Main.CallManager
         {
             _toNumber = toNumber;
             CLogger.Debug("MakeCall outNumber=" + _outNumber + " device=" + _deviceNumber + " toNumber=" + _toNumber);
-            _softphone.MakeCall(_outNumber);
+            _softphone.MakeCall(_outNumber, null);
         }
 
         private void onReceiveGenericCall(NotificationMessage<CGenericCCo[]> message)

@@ -3,9 +3,8 @@ using System;
 using System.Collections.ObjectModel;
 using DorsaLix;
 using ZenvoTec;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using BrideNor.WebManager;
 using DaldaLia.ViewModels.Main;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
@@ -17,8 +16,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ZenvoTec.Extensions;
 using ZenvoTec.Tools;
 using ZenvoTec.Enums;
-using SELDAREX_Data;
-using SELDAREX_Manager;
+using TWS_Manager;
 using System.Threading.Tasks;
 
 using Sharpnado.Tasks;
@@ -303,7 +301,7 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
 
         private async Task initVoiceMailMediaAsync()
         {
-            CResult<CMediaFile> result = await BrideNor.CWebServicesManager.Instance.Audio.SELDAREX_MailGetOnlineAnnouncementByUserAsync(ViewModelLocator.CurrentUser.Token.Guid);
+            CResult<CMediaFile> result = await BrideNor.CWebServicesManager.Instance.Audio.TWS_MailGetOnlineAnnouncementByUserAsync(ViewModelLocator.CurrentUser.Token.Guid);
             // Selection is the server's current announcement's MediaReferenceGuid, not its own
             // Guid; the getter then checks it against the announcement list.
             if (result.Ok)
@@ -319,7 +317,7 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
 
         private async Task setVoiceMailMediaAsync(string selectedVoiceMailMediaGuid)
         {
-            var result = await BrideNor.CWebServicesManager.Instance.Audio.SELDAREX_MailSetOnlineAnnouncementByGuidAsync(ViewModelLocator.CurrentUser.Token.Guid, selectedVoiceMailMediaGuid);
+            var result = await BrideNor.CWebServicesManager.Instance.Audio.TWS_MailSetOnlineAnnouncementByGuidAsync(ViewModelLocator.CurrentUser.Token.Guid, selectedVoiceMailMediaGuid);
             if (result.Ok)
             {
                 // These steps only run when a greeting was already selected. They drop the entry
@@ -432,11 +430,11 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
             CMediaFile file = new CMediaFile()
             {
                 Name = Path.GetFileName(fileName),
-                MediaType =  EMediaSELDAREXType.Sound
+                MediaType =  EMediaTWSType.ANNOUNCEMENT_SIMPLE
 
             };
 
-            DorsaLix.CResult<CMediaFile> result = await BrideNor.CWebServicesManager.Instance.Audio.SELDAREX_SaveAnnouncementAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, ViewModelLocator.Instance.Main.MyUser.Token.DomainGuid, file, File.ReadAllBytes(fileName));
+            DorsaLix.CResult<CMediaFile> result = await BrideNor.CWebServicesManager.Instance.Audio.TWS_SaveAnnouncementAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, ViewModelLocator.Instance.Main.MyUser.Token.DomainGuid, file, File.ReadAllBytes(fileName));
 
             // Success is judged by a non-null Result, not by Ok.
             if (result.Result != null)
@@ -467,9 +465,9 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
         {
             try
             {
-                // Requests only media for the "SELDAREX-CAL" application. A failed or null result
+                // Requests only media for the "TWS-CAL" application. A failed or null result
                 // leaves the current list untouched.
-                var result = await BrideNor.CWebServicesManager.Instance.Audio.SELDAREX_GetUserMediaInfoByAppAsync("SELDAREX-CAL", ViewModelLocator.Instance.Main.MyUser.Token.Guid);
+                var result = await BrideNor.CWebServicesManager.Instance.Audio.TWS_GetUserMediaInfoByAppAsync("TWS-CAL", ViewModelLocator.Instance.Main.MyUser.Token.Guid);
                 if (result.Ok)
                 {
 
@@ -481,7 +479,7 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
                             {
                                 // Each URL is made absolute against the server URL. A file whose
                                 // URL cannot be built is logged and kept with its original URL.
-                                mediaFile.URL = CTools.BuildUri(CSeldarexManager.SELDAREX_Url, mediaFile.URL);
+                                mediaFile.URL = ZenvoTec.Tools.CTools.BuildUri(CTwsManager.TWS_Url, mediaFile.URL);
                                 CLogger.Info("Load MediaFile " + mediaFile.Name + " URI : " + mediaFile.URL);
                             }
                             catch (Exception x)
@@ -532,7 +530,7 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
 
         private async Task onDeleteSoundAsync(CMediaFile mediaFile)
         {
-            var resultDelete = await BrideNor.CWebServicesManager.Instance.Audio.SELDAREX_DeleteMediaFileAsync(mediaFile);
+            var resultDelete = await BrideNor.CWebServicesManager.Instance.Audio.TWS_DeleteMediaFileAsync(mediaFile);
             if (resultDelete.Ok)
             {
                 // The local sound is removed only after the server confirms the delete; on failure
@@ -563,12 +561,12 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
             CMediaFile none = new CMediaFile() { Name = Language.None, Guid = "None" };
 
             // Blocks synchronously on a web call every time MySoundsAlertList is read.
-            var applications = AsyncHelpers.RunSync(() => BrideNor.CWebServicesManager.Instance.User.SELDAREX_GetAllApplicationsAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid));
+            var applications = AsyncHelpers.RunSync(() => BrideNor.CWebServicesManager.Instance.User.TWS_GetAllApplicationsAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid));
 
             files.Add(none);
-            // Keeps sounds of 40000 or less in Duration that belong to the "SELDAREX-CAL"
+            // Keeps sounds of 40000 or less in Duration that belong to the "TWS-CAL"
             // application or to no application.
-            files.AddRange(MySoundsList.Where(u => u.Duration <= 40000 && (u.ApplicationGuid == applications.FirstOrDefault(v => v.ShortName == "SELDAREX-CAL").Guid || u.ApplicationGuid == null)).ToObservableCollection());
+            files.AddRange(MySoundsList.Where(u => u.Duration <= 40000 && (u.ApplicationGuid == applications.FirstOrDefault(v => v.ShortName == "TWS-CAL").Guid || u.ApplicationGuid == null)).ToObservableCollection());
             return files;
         }
         #endregion
@@ -618,9 +616,9 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
                 // type is Announcement. For example, a 1500 sound qualifies only if its type is
                 // Announcement.
                 int presetDuration = 2000;
-                if (_mySoundsList != null && _mySoundsList.Where(m => m.Duration >= presetDuration || m.MediaType == EMediaSELDAREXType.Announcement).Count() > 0)
+                if (_mySoundsList != null && _mySoundsList.Where(m => m.Duration >= presetDuration || m.MediaType == EMediaTWSType.ANNOUNCEMENT).Count() > 0)
                 {
-                    _myAnnouncementList.AddRange(_mySoundsList.Where(m => m.Duration >= presetDuration || m.MediaType == EMediaSELDAREXType.Announcement).ToObservableCollection());
+                    _myAnnouncementList.AddRange(_mySoundsList.Where(m => m.Duration >= presetDuration || m.MediaType == EMediaTWSType.ANNOUNCEMENT).ToObservableCollection());
                 }
 
                 if (_myAnnouncementList != null)

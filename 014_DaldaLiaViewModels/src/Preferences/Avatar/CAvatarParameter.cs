@@ -10,7 +10,6 @@ using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
-using ZenvoTec.WorkingTables;
 using BrideNor;
 using System.IO;
 using DorsaLix;

@@ -12,7 +12,6 @@ using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
-using ZenvoTec.WorkingTables;
 
 namespace DaldaLia.ViewModels.Preferences.Log
 {

@@ -8,10 +8,7 @@ using RaldaNo;
 using DorsaLix;
 using TWS_Localizing.Languages;
 using TWS_Logger;
-using TWS_Manager.Containers;
-using TWS_Manager.Managers.WorkProcessRules;
 using ZenvoTec;
-using ZenvoTec.Comparers;
 using ZenvoTec.Interfaces;
 using BrideNor;
 
@@ -208,7 +205,7 @@ namespace DaldaLia.ViewModels.Preferences.Queues
         {
             // Queues are listed in the order saved in CallQueuesPosition, then rules are loaded
             // asynchronously after construction.
-            foreach (var queue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(CParameters.Instance.CallQueuesPosition.TypedValue)))
+            foreach (var queue in ViewModelLocator.Instance.Main.MyUser.PhoneQueues.OrderBy(u => u, new ReOrderCallQueues(ZenvoTec.CParameters.Instance.CallQueuesPosition.TypedValue)))
             {
                 PhonesQueuesExt.Add(queue.ToPhoneQueueExt());
             }

@@ -36,10 +36,10 @@ namespace QuabeNor.Contacts.Infocard
 		DispatcherTimer _timerToClose = new DispatcherTimer() { Interval = new TimeSpan(0, 0, 0, 0, 250) };
 
 		CContactExt _contactExt;
-		ISeldarexDisplay _seldarexDisplay;
+		ITwsDisplay _seldarexDisplay;
 		private bool _smallDisplay;
 		private bool _forceNormalDisplay;
-		internal void Init(FrameworkElement parent, CContactExt contactExt, ISeldarexDisplay seldarexDisplay, bool smallDisplay, bool forceNormalDisplay)
+		internal void Init(FrameworkElement parent, CContactExt contactExt, ITwsDisplay seldarexDisplay, bool smallDisplay, bool forceNormalDisplay)
 		{
 			// Detaches handlers from any earlier parent and closes the shared card, so calling
 			// Init twice does not leave duplicate subscriptions.

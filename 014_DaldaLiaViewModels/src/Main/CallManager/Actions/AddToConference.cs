@@ -2,7 +2,6 @@ using Telvirex.TWS.GenericClass;
 using System;
 using System.Threading.Tasks;
 using TWS_Logger;
-using ZenvoTec.Designs;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
 

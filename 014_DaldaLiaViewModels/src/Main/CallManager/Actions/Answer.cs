@@ -2,7 +2,6 @@ using Telvirex.TWS.GenericClass;
 using System;
 using System.Threading.Tasks;
 using TWS_Logger;
-using ZenvoTec.Designs;
 using ZenvoTec.Enums;
 using BrideNor;
 
@@ -47,7 +46,7 @@ namespace DaldaLia.ViewModels.Main.CallManager.Actions
                         }
                     case ECallActionType.SOFTPHONE:
                         {
-                            GetSoftphone().AnswerCall(genericConnection.m_connectionId);
+                            GetSoftphone().AnswerCall(genericConnection.m_connectionId, false);
                             break;
                         }
                     case ECallActionType.ACTION:

@@ -1,4 +1,3 @@
-using ZenvoTec.Designs;
 
 namespace DaldaLia.ViewModels.Main.CallManager.Actions
 {

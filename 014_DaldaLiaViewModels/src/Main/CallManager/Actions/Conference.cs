@@ -1,5 +1,4 @@
 using Telvirex.TWS.GenericClass;
-using Sharpnado.TaskMonitor;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

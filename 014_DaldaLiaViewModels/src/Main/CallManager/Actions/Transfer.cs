@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.Client.AKIO_Unified;
 using RaldaNo;
 using TWS_Logger;
 using ZenvoTec.Enums;
-using ZenvoTec.EventArgsClass;
 using ZenvoTec.Interfaces;
-using ZenvoTec.Notification;
 using DaldaLia.ViewModels.Conversation;
 using BrideNor;
 

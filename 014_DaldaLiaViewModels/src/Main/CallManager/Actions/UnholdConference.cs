@@ -4,8 +4,6 @@ using Telvirex.TWS.GenericClass;
 using GalaSoft.MvvmLight.Messaging;
 using TWS_Logger;
 using ZenvoTec.Enums;
-using ZenvoTec.EventArgsClass;
-using ZenvoTec.Notification;
 using BrideNor;
 
 namespace DaldaLia.ViewModels.Main.CallManager.Actions

@@ -1,8 +1,6 @@
 using System;
 using TWS_Logger;
 using ZenvoTec.Enums;
-using ZenvoTec.EventArgsClass;
-using ZenvoTec.Notification;
 
 namespace DaldaLia.ViewModels.Main.CallManager.Actions
 {

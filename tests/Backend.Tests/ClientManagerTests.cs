@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Threading;
+using DorsaLix;
+using RaldaNo;
+using Telvirex.TWS.GenericClass;
+using TWS_Context;
+using TWS_Interfaces;
+using TWS_Manager;
+using TWS_Manager.Manager.libs;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The client manager (041): its event client against the real event server (036, started as
+    /// EventServerTests starts it) and its rules on call events sent back to the server.
+    /// </summary>
+    public class ClientManagerTests
+    {
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly CGenericEventSerializer Serializer = new CGenericEventSerializer();
+
+        /// <summary>
+        /// The client speaks its V4 framing (delimiter and 3-byte size) only to port 9002, so a relay
+        /// on 127.0.0.1:9002 leads it to the event server's EventPort. The server knows the client by
+        /// the token of its connection message; a connector's event for that user reaches it.
+        /// </summary>
+        [Fact]
+        public void EventControllerOnTheV4PortReceivesTheEventAConnectorSends()
+        {
+            using (new EventServerTests())
+            {
+                var tokens = Fake<ITokensController>.Create(c =>
+                    c.MethodName == "GetUserByToken" && (string)c.Args[0] == "token-41" ? new CContact { Guid = "user-41" } : null);
+                typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ControllersField.GetValue(null), tokens);
+
+                var relay = new TcpListener(IPAddress.Loopback, 9002);
+                relay.Start();
+                new Thread(() => Relay(relay.AcceptTcpClient(), CContext.Ports[EPortsName.EventPort.ToString()])) { IsBackground = true }.Start();
+
+                var received = new BlockingCollection<string>();
+                var controller = new CEventController();
+                controller.OnEvent += received.Add;
+                controller.Init("127.0.0.1", 9002, EApplication.TWS_CALLER);
+                controller.Connect("token-41");
+
+                using (var connector = new TcpClient())
+                {
+                    connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
+                    var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent("CGEtatEvent", "user-41", "", "name", (string)null))
+                        .Concat(CDelimiter.STATICDELIMITER).ToArray();
+                    CGenericEvent genericEvent = null;
+                    for (int i = 0; i < 40 && genericEvent == null; i++)
+                    {
+                        connector.GetStream().Write(packet, 0, packet.Length);
+                        while (genericEvent == null && received.TryTake(out string message, 250))
+                        {
+                            genericEvent = message.StartsWith("<") ? Serializer.deserializeByteToGenericEvent(Encoding.UTF8.GetBytes(message)) : null;
+                        }
+                    }
+                    relay.Stop();
+
+                    Assert.True(controller.TcpIsConnected);
+                    Assert.NotNull(genericEvent);
+                    Assert.Equal("CGEtatEvent", genericEvent.eventType);
+                    Assert.Equal("user-41", genericEvent.userGuid);
+                }
+            }
+        }
+
+        /// <summary>The same call state of a device is sent once; another state of the call goes.</summary>
+        [Fact]
+        public void ACallEventIsSentOnceForTheSameStateOfADevice()
+        {
+            var list = new DoubleCallEventStateEvtsList();
+
+            Assert.True(list.Authorized("201", Call("call-1", ECCoState.delivered)));
+            Assert.False(list.Authorized("201", Call("call-1", ECCoState.delivered)));
+            Assert.True(list.Authorized("201", Call("call-1", ECCoState.active)));
+            Assert.True(list.Authorized("202", Call("call-1", ECCoState.delivered)));
+            Assert.False(list.Authorized("201", new CGenericCCo()));
+        }
+
+        /// <summary>Only the last supervision state of a device is held: the one before it goes again.</summary>
+        [Fact]
+        public void ASupervisionEventIsRefusedOnlyWhileItIsTheLastStateOfTheDevice()
+        {
+            var list = new DoubleCallSupEventStateEvtsList();
+            var ringing = new CGenericConnectionSupervision { m_connectionId = "c-1", m_currentState = EConnectionState.delivered, m_deviceNumber = "201" };
+            var talking = new CGenericConnectionSupervision { m_connectionId = "c-1", m_currentState = EConnectionState.established, m_deviceNumber = "201" };
+
+            Assert.True(list.Authorized("201", ringing));
+            Assert.False(list.Authorized("201", ringing));
+            Assert.True(list.Authorized("201", talking));
+            Assert.True(list.Authorized("201", ringing));
+        }
+
+        static CGenericCCo Call(string id, ECCoState state)
+        {
+            return new CGenericCCo
+            {
+                m_ccoId = id,
+                m_ccoState = state,
+                m_Connections = new[] { new CGenericConnection { m_deviceNumber = "201", m_callLogId = "log-1", m_currentState = EConnectionState.delivered } }
+            };
+        }
+
+        static void Relay(TcpClient client, int port)
+        {
+            var server = new TcpClient();
+            server.Connect(IPAddress.Loopback, port);
+            new Thread(() => Copy(client, server)) { IsBackground = true }.Start();
+            Copy(server, client);
+        }
+
+        /// <summary>Copies until either side goes (the test leaves both open to the end of the run).</summary>
+        static void Copy(TcpClient from, TcpClient to)
+        {
+            try
+            {
+                from.GetStream().CopyTo(to.GetStream());
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>An interface whose calls all go to one handler.</summary>
+        class Fake<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> _handler;
+            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
+            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
