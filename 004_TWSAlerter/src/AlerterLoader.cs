@@ -16,6 +16,7 @@ using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 using DradeNix;
 using DaldaLia;
+using DaldaLia.ViewModels.Conversation;
 
 namespace TWS_Alerter
 {

@@ -150,7 +150,7 @@ namespace TWS_Notification
 
         public override bool CanManualClose => false;
 
-        public override ENotificationType NotificationType => ENotificationType.CALLBACK;
+        public override DradeNix.ENotificationType NotificationType => DradeNix.ENotificationType.CALLBACK;
 
         #endregion NotificationToaster interface implementation
 

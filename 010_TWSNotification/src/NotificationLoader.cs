@@ -120,7 +120,7 @@ namespace TWS_Notification
         {
             // The id must be built exactly as in openNotificationSupervisionAsync, or Close finds
             // nothing to close.
-            CNotificationWindow.Close(notSupervision.m_connectionId + notSupervision.m_deviceNumber, ENotificationType.Supervision);
+            CNotificationWindow.Close(notSupervision.m_connectionId + notSupervision.m_deviceNumber, DradeNix.ENotificationType.Supervision);
         }
 
         private async Task openNotificationSupervisionAsync(CGenericConnectionSupervision notSupervision)

@@ -8,6 +8,7 @@ using TWS_Localizing.Languages;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using DradeNix;
+using DradeNix.Notifications;
 
 namespace TWS_Notification
 {

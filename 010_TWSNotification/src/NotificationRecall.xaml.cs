@@ -66,7 +66,7 @@ namespace TWS_Notification
             {
                 foreach (CGenericConnection connection in genericCCo.m_Connections)
                 {
-                    CNotificationWindow.Close(((CContact)connection.m_Users[0]).PersonGuid, ENotificationType.CALLBACK);
+                    CNotificationWindow.Close(((CContact)connection.m_Users[0]).PersonGuid, DradeNix.ENotificationType.CALLBACK);
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace TWS_Notification
 
         public override bool CanManualClose => false;
 
-        public override ENotificationType NotificationType => ENotificationType.CALLBACK;
+        public override DradeNix.ENotificationType NotificationType => DradeNix.ENotificationType.CALLBACK;
 
         #endregion NotificationToaster interface implementation
 

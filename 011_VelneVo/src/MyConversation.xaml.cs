@@ -12,10 +12,10 @@ using QuabeNor;
 using QuabeNor.Base;
 using QuabeNor.Xaml;
 using IxlaTec.Camera;
-using SELDAREX_Localizing;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
@@ -166,7 +166,7 @@ namespace VelneVo
 
             if (!_videoConf.IsExternal && VideoVisible)
             {
-                var result = MyPopup.Open(SELDAREX_Localizing.Languages.Language.AskQuitConference, this, MyPopup.EPopupAction.Validate, MyPopup.EPlacementPopup.PlacementTarget, SELDAREX_Localizing.Languages.Language.Closing, double.NaN, double.NaN, double.NaN, true, null, null, false);
+                var result = MyPopup.Open(TWS_Localizing.Languages.Language.AskQuitConference, this, MyPopup.EPopupAction.Validate, MyPopup.EPlacementPopup.PlacementTarget, TWS_Localizing.Languages.Language.Closing, double.NaN, double.NaN, double.NaN, true, null, null, false);
                 if (result != null && result == true)
                 {
                     closeWin(e);
@@ -382,7 +382,7 @@ namespace VelneVo
         private void closeVideoClick(object sender, RoutedEventArgs e)
         {
             // The confirmation popup is anchored to the close-video button.
-            var result = MyPopup.Open(SELDAREX_Localizing.Languages.Language.AskQuitConference, sender as FrameworkElement, MyPopup.EPopupAction.Validate, MyPopup.EPlacementPopup.PlacementTarget, SELDAREX_Localizing.Languages.Language.Closing, double.NaN, double.NaN, double.NaN, true, null, null, false);
+            var result = MyPopup.Open(TWS_Localizing.Languages.Language.AskQuitConference, sender as FrameworkElement, MyPopup.EPopupAction.Validate, MyPopup.EPlacementPopup.PlacementTarget, TWS_Localizing.Languages.Language.Closing, double.NaN, double.NaN, double.NaN, true, null, null, false);
             if (result != null && result == true)
             {
                 disableVideo();

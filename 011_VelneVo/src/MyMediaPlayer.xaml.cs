@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using QuabeNor;
 using IxlaTec;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Tools;
@@ -119,7 +119,7 @@ namespace VelneVo
 
         private void MyMediaPlayer_Loaded(object sender, RoutedEventArgs e)
         {
-            var file = CTools.BuildUri(CSeldarexManager.SELDAREX_Url, Fichier);
+            var file = CTools.BuildUri(CTwsManager.TWS_Url, Fichier);
             totalTime = _audioManager.SetAudioFile(file);
         }
 

@@ -145,7 +145,7 @@ namespace VelneVo
 
         private void MyAkioTextBox_Loaded(object sender, RoutedEventArgs e)
         {
-            ((MyAkioTextBox)sender).Focus();
+            ((MyWelvoniaTextBox)sender).Focus();
         }
 
         private void MyDisplayPicture_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -12,9 +12,9 @@ using System.Windows;
 using IxlaTec.Camera;
 using QuabeNor;
 using IxlaTec;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
@@ -26,7 +26,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
-using ZenvoTec.ExtendedObservableCollection;
 using GalaSoft.MvvmLight.CommandWpf;
 
 namespace VelneVo
@@ -269,7 +268,7 @@ namespace VelneVo
             // Content is expected as "userGuid,groupGuid"; guid[1] is read later, so a value
             // without a comma throws an index error inside this async void handler.
             string[] guid = obj.Content.Split(',');
-            ObservableCollection<CContactExt> contacts = await CSeldarexManager.PeopleManager.GetContactsByPersonAsync(guid[0]);
+            ObservableCollection<CContactExt> contacts = await CTwsManager.PeopleManager.GetContactsByPersonAsync(guid[0]);
             CContactExt cContact = contacts.FirstOrDefault();
             // A request coming from the current user's own contact is ignored, so nobody is asked
             // to consent to assisting themselves.
@@ -298,7 +297,7 @@ namespace VelneVo
                                 {
                                     try
                                     {
-                                        x = await remoteAccessClient.Start($"https://{CSeldarexManager.Ports.REMOTE}");
+                                        x = await remoteAccessClient.Start($"https://{CTwsManager.Ports.REMOTE}");
                                     }
                                     catch (Exception e)
                                     {
@@ -323,7 +322,7 @@ namespace VelneVo
                                 {
                                     // The requester is sent "userGuid|sessionUrl|groupGuid"
                                     // addressed to the group guid. The call is not awaited.
-                                    CSeldarexManager.SignalRManager.SendNotificationAsync(guid[1], new CNotification { Parameter = guid[0] + "|" + x + "|" + guid[1] });
+                                    CTwsManager.SignalRManager.SendNotificationAsync(guid[1], new CNotification { Parameter = guid[0] + "|" + x + "|" + guid[1] });
                                     // The popup is kept in a field so that CloseConnexion can
                                     // close it later by its Id.
                                     PopupEstablished = new CNotificationGeneric
@@ -361,7 +360,7 @@ namespace VelneVo
                             {
                                 // On refusal or a dismissed popup, the requester gets
                                 // "userGuid|NO" addressed to the group guid.
-                                CSeldarexManager.SignalRManager.SendMessageAsync(guid[1], $"{guid[0]}|NO");
+                                CTwsManager.SignalRManager.SendMessageAsync(guid[1], $"{guid[0]}|NO");
                             }
                         });
                     });

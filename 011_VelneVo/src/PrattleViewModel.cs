@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
@@ -107,7 +107,7 @@ namespace VelneVo
                     // finally block sets it back to NONE.
                     LoadingStates = cPrattleCollabGroup.CurrentMessages.Count == 0 ? ELoadingAction.ALL : direction == ESortDateDirection.BEFORE_DATE ? ELoadingAction.CONCAT : ELoadingAction.INSERT;
                     var filter = cPrattleCollabGroup.FilterBuilder();
-                    var documents = await CSeldarexManager.SignalRManager.GetDocumentsByDateAsync(cPrattleCollabGroup.CollabGroup.Guid, orderByDate, direction, count, filter);
+                    var documents = await CTwsManager.SignalRManager.GetDocumentsByDateAsync(cPrattleCollabGroup.CollabGroup.Guid, orderByDate, direction, count, filter);
                     // An empty BEFORE_DATE result still goes on, so the conversion can close the
                     // oldest day with a separator.
                     if (documents == null || (documents.Count == 0 && direction == ESortDateDirection.AFTER_DATE))
@@ -173,8 +173,8 @@ namespace VelneVo
             {
                 foreach (var document in documents)
                 {
-                    document.OwnerPicture = CTools.BuildUri(CSeldarexManager.SELDAREX_Url, document.OwnerPicture);
-                    document.ToPicture = CTools.BuildUri(CSeldarexManager.SELDAREX_Url, document.ToPicture);
+                    document.OwnerPicture = CTools.BuildUri(CTwsManager.TWS_Url, document.OwnerPicture);
+                    document.ToPicture = CTools.BuildUri(CTwsManager.TWS_Url, document.ToPicture);
                     // A separator is emitted only when the day changes between consecutive
                     // documents.
                     if (document.CreateOn.Date != currentDate && !first)

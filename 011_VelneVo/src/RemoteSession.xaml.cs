@@ -9,10 +9,9 @@ using System.Windows;
 using System.Windows.Threading;
 using QuabeNor;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using VelneVo.PrattleManager;
 using DaldaLia;
-using BrideNor_NS.Events;
 
 namespace VelneVo
 {
@@ -123,7 +122,7 @@ namespace VelneVo
             DaldaLia.ViewModelLocator.Instance.Main.Prattle.AssistStarted = false;
             webView.NavigateToString("about:blank");
 
-            CSeldarexManager.SignalRManager.SendNotificationAsync(_room, new()
+            CTwsManager.SignalRManager.SendNotificationAsync(_room, new()
             {
                 Parameter = "REMOTE|CLOSE"
             });

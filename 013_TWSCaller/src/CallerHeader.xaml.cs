@@ -15,13 +15,8 @@ using DaldaLia.ViewModels.Main;
 using QuabeNor;
 using System.Text;
 using ZenvoTec.Enums;
-using DaldaLia.ViewModels.Main.Phone;
-using QuabeNor.Commands;
-using QuabeNor.ControlsUtility;
-using ZenvoTec.Events;
 using QuabeNor.Xaml;
 using System.Windows.Interop;
-using TWS_Caller.Preferences;
 using TWS_Logger;
 
 namespace TWS_Caller

@@ -1,12 +1,9 @@
 using System;
-using DorsaLix.Enums;
 using TWS_Localizing;
 using ZenvoTec.Messenger;
 using ZenvoTec;
 using DaldaLia.ViewModels;
-using static DorsaLix.Enums.CTWSDbEnum;
 using static DaldaLia.ViewModelLocator;
-using DorsaLix.Repository;
 using GalaSoft.MvvmLight.Messaging;
 using DorsaLix;
 using ZenvoTec.Enums;

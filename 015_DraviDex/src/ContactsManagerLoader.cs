@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Interfaces;
@@ -47,7 +47,7 @@ namespace DraviDex
                 DisplayValidationButtons = false,
                 DisplayCancelButton = false,
                 PlaySound = false,
-                NotificationType = ENotificationType.Loading,
+                NotificationType = RaldaNo.ENotificationType.Loading,
             };
 
             // The loading popup appears only when data is not ready yet, and it cannot be closed

@@ -31,7 +31,7 @@ namespace DraviDex
             }
             else
             {
-                base.Title = SELDAREX_Localizing.LangHelper.GetString("ContactsListsManager").ToUpper();
+                base.Title = TWS_Localizing.LangHelper.GetString("ContactsListsManager").ToUpper();
             }
 
             this.Loaded += onLoaded;

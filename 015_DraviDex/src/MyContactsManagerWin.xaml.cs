@@ -11,10 +11,9 @@ using QuabeNor;
 using QuabeNor.Behavior;
 using QuabeNor.Contacts;
 using QuabeNor.Xaml;
-using QuabeNor.Xaml.MyMenu;
 using RaldaNo;
 using TWS_Logger;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
@@ -29,7 +28,7 @@ namespace DraviDex
 	public partial class MyContactsManagerWin : WindowBase
 	{
 		private object dragSource = null;
-		private ZenvoTec.Interfaces.ISeldarexDisplay oldSeldarexDisplay = null;
+		private ZenvoTec.Interfaces.ITwsDisplay oldSeldarexDisplay = null;
 
 
 		private WindowBase editList;
@@ -46,7 +45,7 @@ namespace DraviDex
 			}
 			else
 			{
-				this.Title = (SELDAREX_Localizing.LangHelper.GetString("ContactsListsManager").ToUpper());
+				this.Title = (TWS_Localizing.LangHelper.GetString("ContactsListsManager").ToUpper());
 			}
 
 
@@ -104,9 +103,9 @@ namespace DraviDex
 				(dragSource as MyContactsList).DataContext == (sender as ListBoxItem).DataContext)))
 			{
 
-				if (oldSeldarexDisplay != ((sender as ListBoxItem).Content as ISeldarexDisplay))
+				if (oldSeldarexDisplay != ((sender as ListBoxItem).Content as ITwsDisplay))
 				{
-					CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send((sender as ListBoxItem).Content as ISeldarexDisplay);
+					CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send((sender as ListBoxItem).Content as ITwsDisplay);
 				}
 			}
 			// Cleared on every release so the next press starts without a drag source.
@@ -149,18 +148,18 @@ namespace DraviDex
 					myContactsListsBox.SelectedItem = list;
 					if (sourceIndex < targetIndex)
                     {
-						(myContactsListsBox.ItemsSource as ObservableCollection<ISeldarexDisplay>).Insert(targetIndex + 1, list);
-						(myContactsListsBox.ItemsSource as ObservableCollection<ISeldarexDisplay>).RemoveAt(sourceIndex);
+						(myContactsListsBox.ItemsSource as ObservableCollection<ITwsDisplay>).Insert(targetIndex + 1, list);
+						(myContactsListsBox.ItemsSource as ObservableCollection<ITwsDisplay>).RemoveAt(sourceIndex);
                     }
                     else
                     {
 						// Moving up: inserting at the target shifts the old entry one place right.
 						// With [A,B,C,D,E], D from 3 onto B at 1 gives [A,D,B,C,E].
 						var removeIndex = sourceIndex + 1;
-                        if ((myContactsListsBox.ItemsSource as ObservableCollection<ISeldarexDisplay>).Count + 1 > removeIndex)
+                        if ((myContactsListsBox.ItemsSource as ObservableCollection<ITwsDisplay>).Count + 1 > removeIndex)
                         {
-							(myContactsListsBox.ItemsSource as ObservableCollection<ISeldarexDisplay>).Insert(targetIndex, list);
-							(myContactsListsBox.ItemsSource as ObservableCollection<ISeldarexDisplay>).RemoveAt(removeIndex);
+							(myContactsListsBox.ItemsSource as ObservableCollection<ITwsDisplay>).Insert(targetIndex, list);
+							(myContactsListsBox.ItemsSource as ObservableCollection<ITwsDisplay>).RemoveAt(removeIndex);
 						}
                     }
 					// Removing the old entry takes out the selected item, so the moved list is
@@ -176,7 +175,7 @@ namespace DraviDex
 				else
 				{
 					CContactExt contact = e.Data.GetData(typeof(CContactExt)) as CContactExt;
-					ViewModelLocator.Instance.ContactsManager.ListsManager.addConcatExtToContactListExt(contact, target);
+					ViewModelLocator.Instance.ContactsManager.ListsManager.AddConcatExtToContactListExt(contact, target);
 				}
 			}
 		}
@@ -329,7 +328,7 @@ namespace DraviDex
             }
 
 			CListsManager _vm = ViewModelLocator.Instance.ContactsManager.ListsManager;
-			_vm.addConcatExtToContactListExt(contactExt, _vm.SelectedSeldarexViewList as CContactsListExt);
+			_vm.AddConcatExtToContactListExt(contactExt, _vm.SelectedTwsViewList as CContactsListExt);
 			// Reruns the search so the added contact shows in the results.
 			searchBar.Search.RunSearch(true);
 		}

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using DaldaLia.ViewModels;
 using DorsaLix;
 using TWS_Logger;
 using ZenvoTec;

@@ -22,22 +22,16 @@ using TWS_Caller_V5.Helpers;
 using QuabeNor.Extensions;
 using QuabeNor.Reg;
 using QuabeNor.Tools;
-using QuabeNor.ViewService;
 using DorsaLix;
-using TWS_DataStandard;
 using IxlaTec;
 using IxlaTec.Camera;
 using TWS_Localizing;
-using TWS_Localizing_NS;
 using TWS_Logger;
 using TWS_Manager;
-using TWS_Manager.ServerManagement;
 using TWS_MakeCall;
 using ZenvoTec;
-using ZenvoTec.Events;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.Remotes;
 using ZenvoTec.Tools;
 using ElviNor;
 using DorraRex;
@@ -334,7 +328,7 @@ namespace TWS_Caller_V5
             GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<ICamera, CCamera>();
             GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<IRemoteAccessClient, CRemoteAccessClient>();
             GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<IVideoConference, VideoConference>();
-            GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<IWelvoniaUnified, TWS_WelvoniaUnified.WelvoniaUnifiedManager>();
+            GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<IAkioUnified, TWS_AkioUnified.AkioUnifiedManager>();
 
             // Applies to the whole process: any HTTPS certificate with a policy error is rejected.
             ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback((sender, certificatee, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; });

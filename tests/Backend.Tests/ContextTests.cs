@@ -24,6 +24,7 @@ namespace Backend.Tests
     {
         static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
         static readonly Dictionary<EUpdateWhat, List<Action<string>>> Subscribers = new Dictionary<EUpdateWhat, List<Action<string>>>();
+        static readonly IFactory Factory;
 
         static ContextTests()
         {
@@ -38,8 +39,9 @@ namespace Backend.Tests
                 }
                 return null;
             });
-            CContext.Factory = Fake<IFactory>.Create(c =>
+            Factory = Fake<IFactory>.Create(c =>
                 c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildUpdateController" ? (object)update : null);
+            CContext.Factory = Factory;
             Server.Start();
             CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
         }
@@ -49,7 +51,14 @@ namespace Backend.Tests
         {
             var directory = new CDirectory { Guid = "dir-1", Name = "first" };
             CContext.Database.Save(directory);
-            var cache = new CDirectoryCache();
+            // The cache subscribes through the controllers of this class's fake factory, whatever
+            // another test class left in CContext.
+            var controllersField = typeof(CContext).GetField("_controllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object previous = controllersField.GetValue(null);
+            controllersField.SetValue(null, new CControllers(Factory));
+            CDirectoryCache cache;
+            try { cache = new CDirectoryCache(); }
+            finally { controllersField.SetValue(null, previous); }
 
             Assert.Equal("first", cache.Get("dir-1").Name);
             Assert.Null(cache.Get("dir-missing"));
@@ -88,7 +97,7 @@ namespace Backend.Tests
         }
 
         /// <summary>An interface whose calls all go to one handler.</summary>
-        class Fake<T> : RealProxy
+        internal class Fake<T> : RealProxy
         {
             readonly Func<IMethodCallMessage, object> _handler;
             Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }

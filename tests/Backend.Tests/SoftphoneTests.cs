@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.Text;
 using DorraRex;
 using DorsaLix;
+using GalaSoft.MvvmLight.Ioc;
 using RaldaNo;
 using Telvirex.TWS.GenericClass;
 using Xunit;
 using ZenvoTec;
+using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 
 namespace Backend.Tests
@@ -25,7 +27,24 @@ namespace Backend.Tests
                 Number = "201",
                 SipConfiguration = new CSipConfiguration { Username = "201", Password = "secret", Proxy = "127.0.0.1", ProxyPort = 5060, ExpireInterval = 120 }
             });
-            var user = new CUser(new CToken { UserGuid = "user-1" }, new CUserProfile { User = contact }, "server", "http://127.0.0.1");
+            // CUser asks a registered IDispatcherHelper for the machine's IP: another test's fake
+            // may be registered, so it is set aside while the user is built.
+            IDispatcherHelper helper = null;
+            if (SimpleIoc.Default.IsRegistered<IDispatcherHelper>())
+            {
+                helper = SimpleIoc.Default.GetInstance<IDispatcherHelper>();
+                SimpleIoc.Default.Unregister<IDispatcherHelper>();
+            }
+            CUser user;
+            try
+            {
+                user = new CUser(new CToken { UserGuid = "user-1" }, new CUserProfile { User = contact }, "server", "http://127.0.0.1");
+            }
+            finally
+            {
+                if (helper != null)
+                    SimpleIoc.Default.Register(() => helper);
+            }
             CMessengerManager.GENERICEVENT_CALL.Receive(recipient, m => calls.Add(m.Content[0]));
             CMessengerManager.SOFTPHONE_STATES.Receive(recipient, m => states.Add(m.Content));
             var softphone = new SoftphoneManager();

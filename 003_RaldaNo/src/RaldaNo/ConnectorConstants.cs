@@ -1546,7 +1546,9 @@ namespace RaldaNo {
         GENERIC = 6,
         // The pop-up kinds of the client's information and error notifications (DaldaLia MainViewModel).
         Info = 7,
-        Error = 8
+        Error = 8,
+        // The pop-up kind of the client's loading notifications (015 ContactsManagerLoader).
+        Loading = 9
     }
     #endregion
 

@@ -6,7 +6,6 @@ using DorsaLix;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.Models.Preferences;
 
 namespace TWS_Preferences.Components
 {
@@ -63,7 +62,7 @@ namespace TWS_Preferences.Components
         {
             if (CheckParameter != null)
             {
-                var mediaId = (string)CheckParameter.GetType().GetProperty(nameof(CMiniParameterString.TypedValue)).GetValue(CheckParameter);
+                var mediaId = (string)CheckParameter.GetType().GetProperty(nameof(CMiniParameterExt<string>.TypedValue)).GetValue(CheckParameter);
                 if (string.IsNullOrEmpty(mediaId))
                 {
                     mediaId = "None";
@@ -115,7 +114,7 @@ namespace TWS_Preferences.Components
             // does not write back to the parameter; only a real change by the user stores MediaId.
             if (CheckParameter != null && e.RemovedItems.Count > 0)
             {
-                CheckParameter.GetType().GetProperty(nameof(CMiniParameterString.TypedValue)).SetValue(CheckParameter, MediaId);
+                CheckParameter.GetType().GetProperty(nameof(CMiniParameterExt<string>.TypedValue)).SetValue(CheckParameter, MediaId);
             }
 
             // Index 0 is the first entry (taken as the no-sound choice), so the play button shows

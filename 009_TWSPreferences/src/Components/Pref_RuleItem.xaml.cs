@@ -4,8 +4,6 @@ using System.Windows.Input;
 using QuabeNor;
 using TWS_Localizing.Languages;
 using ZenvoTec;
-using ZenvoTec.CAssistances;
-using ZenvoTec.CPhoneBooks;
 using ZenvoTec.Messenger;
 
 namespace TWS_Preferences.Components

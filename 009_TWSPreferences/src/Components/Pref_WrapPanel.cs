@@ -236,7 +236,7 @@ namespace TWS_Preferences.Components
             
 
 
-            if (element.NeedApplication != _AppEnum.None)
+            if (element.NeedApplication != EApplications.None)
             {
                 // The application flag is matched by name to a property on the user's
                 // authorizations. If no such property exists, or it is not a bool, the item stays

@@ -11,7 +11,6 @@ using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 using ZenvoTec.Structs;
 using TWS_Preferences.Components;
-using TWS_Preferences.WizardResource.Pages;
 using DaldaLia;
 using CMessengerManager = ZenvoTec.Messenger.CMessengerManager;
 

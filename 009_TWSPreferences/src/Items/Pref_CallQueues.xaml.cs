@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using QuabeNor;
-using TWS_Localizing_NS;
 using TWS_Logger;
 using ZenvoTec;
 using TWS_Preferences.Components;

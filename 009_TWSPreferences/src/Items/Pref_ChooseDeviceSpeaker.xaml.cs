@@ -1,5 +1,4 @@
 using QuabeNor;
-using TWS_Localizing_NS;
 using TWS_Logger;
 using TWS_Preferences.Components;
 using DaldaLia;

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Sharpnado.Tasks;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using ZenvoTec;
 using ZenvoTec.Messenger;
 using DorsaLix;
@@ -55,7 +55,7 @@ namespace VelneVo.PrattleManager
             CNotificationGeneric n = e.Userdata as CNotificationGeneric;
             if (n != null)
             {
-                if (e.Type == CFileApiManager.ProgressType.Download)
+                if (e.Type == CFileApiManager.ProgressType.Downloading)
                 {
                     // Update download progress
                     n.PlaySound = false;
@@ -64,7 +64,7 @@ namespace VelneVo.PrattleManager
                     CMessengerManager.OPEN_POPUP.Send(n);
 
                 }
-                else if (e.Type == CFileApiManager.ProgressType.Complete)
+                else if (e.Type == CFileApiManager.ProgressType.Download_Completed)
                 {
 
                     // Unsubscribed once the download completes, before the pop-up changes to offer

@@ -16,17 +16,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using RaldaNo;
 using DorsaLix;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
-using SELDAREX_Manager;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Files;
 using ZenvoTec.Interfaces;
 using ZenvoTec.LocalDatabase;
 using ZenvoTec.Messenger;
-using VelneVo.Model;
-using VelneVo.ViewModel;
 using DaldaLia;
 using BrideNor;
 using BrideNor.WebServices;
@@ -282,7 +280,7 @@ namespace VelneVo.PrattleManager
                 {
                     _command_IsWriting = new RelayCommand<bool>(async (isWriting) =>
                     {
-                        await CSeldarexManager.SignalRManager.IsWritingAsync(CollabGroup.Guid, isWriting);
+                        await CTwsManager.SignalRManager.IsWritingAsync(CollabGroup.Guid, isWriting);
                     }, false);
                 }
                 return _command_IsWriting;
@@ -418,7 +416,7 @@ namespace VelneVo.PrattleManager
             if (group != null)
             {
                 group.GroupCollab.LastAction = notification.Content.CreatedAt;
-                ViewModelLocator.Instance.Main.Prattle.UpdateGroups(CollabGroup.Guid);
+                ViewModelLocator.Instance.Main.Prattle.UpdateGroups(CollabGroup.Guid, false);
             }
         }
         ~CPrattleCollabGroup()
@@ -524,7 +522,7 @@ namespace VelneVo.PrattleManager
                     CurrentMessages.Insert(0, fakeMessage);
 
                     var copy_phone = CopyMenuItemSelected.UserData?.ToString() == "SMS" ? CopyMenuItemSelected.Text : null;
-                    await CSeldarexManager.SignalRManager.SendMessage2Async(CollabGroup.Guid, message, CollabGroup.CurrentReplyMessage?.Document, copy_phone, null, doc?.Guid);
+                    await CTwsManager.SignalRManager.SendMessage2Async(CollabGroup.Guid, message, CollabGroup.CurrentReplyMessage?.Document, copy_phone, null, doc?.Guid);
                     CollabGroup.CurrentReplyMessage = null;
                 }
             }
@@ -537,7 +535,7 @@ namespace VelneVo.PrattleManager
         private async void onEditMessage(string message)
         {
             var data = message.Split(new char[] { ':' }, 2);
-            await CSeldarexManager.SignalRManager.UpdateMessageAsync(CollabGroup.Guid, data[0], data[1].Trim());
+            await CTwsManager.SignalRManager.UpdateMessageAsync(CollabGroup.Guid, data[0], data[1].Trim());
         }
         public async void OnDropFiles(string message, IEnumerable<IDropFile> datas)
         {
@@ -600,7 +598,7 @@ namespace VelneVo.PrattleManager
                 var goodFiles = files.Where(u => !string.IsNullOrWhiteSpace(u.Guid));
                 if (goodFiles.Count() > 0)
                 {
-                    await CSeldarexManager.SignalRManager.SendFileAsync(CollabGroup.Guid, message, goodFiles);
+                    await CTwsManager.SignalRManager.SendFileAsync(CollabGroup.Guid, message, goodFiles);
                 }
 
                 foreach (var file in datas)
@@ -619,7 +617,7 @@ namespace VelneVo.PrattleManager
             try
             {
                 await _semaphoreSlim.WaitAsync();
-                await CSeldarexManager.SignalRManager.SendMessageAsync(CollabGroup.Guid, "($NeedHelp$)");
+                await CTwsManager.SignalRManager.SendMessageAsync(CollabGroup.Guid, "($NeedHelp$)");
             }
             catch (Exception e)
             {
@@ -649,8 +647,8 @@ namespace VelneVo.PrattleManager
             }
 
             document.ChildDocuments.Add(childdoc); document.RaiseChildDocumentsChange();
-            await CWebServicesManager.Instance.SocialCollaboration.SELDAREX_SaveDocument(document);
-            await CSeldarexManager.SignalRManager.RefreshMessage(message.Document);
+            await CWebServicesManager.Instance.SocialCollaboration.TWS_SaveDocument(document);
+            await CTwsManager.SignalRManager.RefreshMessage(message.Document);
         }
 
         private static readonly object _locker = new object();
@@ -705,14 +703,14 @@ namespace VelneVo.PrattleManager
                 _currentGroupfilterDb.VoiceMailFilter = VoiceMailFilter;
                 _currentGroupfilterDb.CallFilter = CallFilter;
 
-                TaskMonitor.Create(CSeldarexManager.DbLiteManager.SaveAsync(_currentGroupfilterDb));
+                TaskMonitor.Create(CTwsManager.DbLiteManager.SaveAsync(_currentGroupfilterDb));
             }
         }
         private void getFilter()
         {
             if (CollabGroup != null)
             {
-                _currentGroupfilterDb = CSeldarexManager.DbLiteManager.GetOne<CChatFilterDb>(filter => filter.GroupGuid == CollabGroup.Guid);
+                _currentGroupfilterDb = CTwsManager.DbLiteManager.GetOne<CChatFilterDb>(filter => filter.GroupGuid == CollabGroup.Guid);
                 if (_currentGroupfilterDb == null)
                 {
                     _currentGroupfilterDb = new CChatFilterDb
@@ -736,7 +734,7 @@ namespace VelneVo.PrattleManager
             var userdata = e.Userdata;
             if (userdata is CMessageUpload information)
             {
-                if (e.Type == CFileApiManager.ProgressType.BeginFastUpload || e.Type == CFileApiManager.ProgressType.BeginClassicUpload)
+                if (e.Type == CFileApiManager.ProgressType.Uploading)
                 {
                     if (!CurrentMessages.Contains(information) && information.Group.Guid == CollabGroup.Guid)
                     {
@@ -750,17 +748,17 @@ namespace VelneVo.PrattleManager
 
                 switch (e.Type)
                 {
-                    case CFileApiManager.ProgressType.Progress:
+                    case CFileApiManager.ProgressType.Uploading:
                         {
                             information.Progress = e.ProgressPercentage;
                             return;
                         }
-                    case CFileApiManager.ProgressType.EndUpload:
+                    case CFileApiManager.ProgressType.Upload_Finishing:
                         {
                             information.Finishing = true;
                             return;
                         }
-                    case CFileApiManager.ProgressType.EndDownload:
+                    case CFileApiManager.ProgressType.Upload_Completed:
                         {
                             break;
                         }
@@ -884,8 +882,8 @@ namespace VelneVo.PrattleManager
         {
             if (!string.IsNullOrWhiteSpace(_valueToSearch))
             {
-                var resultOfChats = await CSeldarexManager.SignalRManager.SearchDocumentsAsync(CollabGroup.Guid, _valueToSearch, EActionType.PT_SAY_GROUP_PARTICIPANT);
-                var resultOfCalls = await CSeldarexManager.SignalRManager.SearchDocumentsAsync(CollabGroup.Guid, _valueToSearch, EActionType.PT_SAY_GROUP_FILE);
+                var resultOfChats = await CTwsManager.SignalRManager.SearchDocumentsAsync(CollabGroup.Guid, _valueToSearch, EActionType.PT_SAY_GROUP_PARTICIPANT);
+                var resultOfCalls = await CTwsManager.SignalRManager.SearchDocumentsAsync(CollabGroup.Guid, _valueToSearch, EActionType.PT_SAY_GROUP_FILE);
 
                 var alldocs = new List<CDocument>();
 
@@ -982,7 +980,7 @@ namespace VelneVo.PrattleManager
                                 CurrentMessages.Remove(m);
                             }
 
-                            var pattern = @"(.+)\|https:\/\/(.+):" + CSeldarexManager.Ports.REMOTE.Port.ToString() + @"\/RemoteControl\?sessionID=(.+)";
+                            var pattern = @"(.+)\|https:\/\/(.+):" + CTwsManager.Ports.REMOTE.Port.ToString() + @"\/RemoteControl\?sessionID=(.+)";
 
                             if (document.Text != null && Regex.IsMatch(document.Text, pattern) && document.Text.Split(new char[] { '|' })[0] == ViewModelLocator.CurrentUser.Contact.Guid)
                             {
@@ -1098,7 +1096,7 @@ namespace VelneVo.PrattleManager
                 if (not != null)
                 {
                     var guid = not.RootDoc;
-                    var doc = await CWebServicesManager.Instance.SocialCollaboration.SELDAREX_GetDocument(DaldaLia.ViewModelLocator.Instance.Main.MyUser.User.Guid, guid);
+                    var doc = await CWebServicesManager.Instance.SocialCollaboration.TWS_GetDocument(DaldaLia.ViewModelLocator.Instance.Main.MyUser.User.Guid, guid);
                     if (doc != null)
                     {
                         searchDocument(doc);

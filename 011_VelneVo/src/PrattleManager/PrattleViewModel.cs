@@ -16,6 +16,7 @@ namespace VelneVo.PrattleManager
 	using ZenvoTec.Interfaces;
 	using ZenvoTec.Tools;
 	using DaldaLia;
+	using DaldaLia.ViewModels;
 	using BrideNor;
 
 	public class PrattleViewModel : ViewModelBase
@@ -105,7 +106,7 @@ namespace VelneVo.PrattleManager
 					ELoadingAction.Loading : ELoadingAction.Refreshing;
 
 					string filter = cPrattleCollabGroup.FilterBuilder();
-					List<CDocument> documents = await SELDAREX_Manager.CSeldarexManager.SignalRManager.GetDocumentsByDateAsync(cPrattleCollabGroup.CollabGroup.Guid, from, direction, count, filter);
+					List<CDocument> documents = await TWS_Manager.CTwsManager.SignalRManager.GetDocumentsByDateAsync(cPrattleCollabGroup.CollabGroup.Guid, from, direction, count, filter);
 
 					// An empty Ascending page means nothing newer exists and returns null; an
 					// empty Descending page still goes on to conversion, which then yields
@@ -175,8 +176,8 @@ namespace VelneVo.PrattleManager
 
 				foreach (var document in documents)
 				{
-					document.OwnerPicture = CTools.BuildUri(SELDAREX_Manager.CSeldarexManager.SELDAREX_Url, document.OwnerPicture);
-					document.ToPicture = CTools.BuildUri(SELDAREX_Manager.CSeldarexManager.SELDAREX_Url, document.ToPicture);
+					document.OwnerPicture = ZenvoTec.Tools.CTools.BuildUri(TWS_Manager.CTwsManager.TWS_Url, document.OwnerPicture);
+					document.ToPicture = ZenvoTec.Tools.CTools.BuildUri(TWS_Manager.CTwsManager.TWS_Url, document.ToPicture);
 					///DateSeparator
 
 					if (document.CreateOn.Date != lastDocCreateDate && !first)
@@ -212,7 +213,7 @@ namespace VelneVo.PrattleManager
 			}
 			else if (document.ActionType == EActionType.VoiceMail)
 			{
-				d = new CMessageVoiceMail(User, document, SELDAREX_Manager.CSeldarexManager.SELDAREX_Url);
+				d = new CMessageVoiceMail(User, document, TWS_Manager.CTwsManager.TWS_Url);
 			}
 			else if (document.Text == "($NeedHelp$)")
 			{

@@ -9,6 +9,15 @@ namespace ZenvoTec.Enums
         NONE,
         Standard,
         Lists,
-        EDITPERSON
+        EDITPERSON,
+        // Another name of NONE, and the panels of the contacts manager's settings pane (015 Settings).
+        None = NONE,
+        EditContactSmall,
+        EditContactLarge,
+        EditContactList,
+        ContactDetailSmall,
+        ContactDetailLarge,
+        Selection,
+        ListDetailSmall
     }
 }

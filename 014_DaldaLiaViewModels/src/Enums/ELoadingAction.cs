@@ -11,6 +11,14 @@ namespace ZenvoTec.Enums
         Refresh,
         AddMoreDocuments,
         Refreshing,
-        Empty
+        Empty,
+        // The chat's loading states (011): none; no message; loading a page of older messages
+        // (from the top) or of newer ones (from the bottom).
+        none = None,
+        noAction = Empty,
+        NoData = Empty,
+        fromUp,
+        fromDown,
+        Loading = fromUp
     }
 }

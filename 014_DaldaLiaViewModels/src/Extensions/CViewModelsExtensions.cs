@@ -29,6 +29,19 @@ namespace DaldaLia.ViewModels
         }
 
         /// <summary>
+        /// Adds the items at the top, keeping their order: the first item becomes the first of the
+        /// collection (011's chat, for the older messages of a page).
+        /// </summary>
+        public static void AddRangeTop<T>(this ObservableCollection<T> collection, IEnumerable<T> items)
+        {
+            int index = 0;
+            foreach (T item in items.ToList())
+            {
+                collection.Insert(index++, item);
+            }
+        }
+
+        /// <summary>
         /// Adds the items at the end. The caller's second argument says it already runs where the
         /// collection may change (the list being rebuilt): the items are added in place.
         /// </summary>

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using QuabeNor;
 using RaldaNo;
 using DraviDex.components;
-using TWS_Enums;
 using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Enums;
@@ -15,7 +14,6 @@ using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using DaldaLia;
 using DaldaLia.ViewModels.Main;
-using DaldaLia.ViewModels.Other;
 using MyGrid = QuabeNor.MyGrid;
 
 namespace DraviDex.ContactCards

@@ -5,16 +5,13 @@ using System.Windows.Controls;
 
 using System.IO;
 using GalaSoft.MvvmLight.Messaging;
-using DaldaLia.ViewModels.UserMessages;
 using ZenvoTec.Interfaces;
 using Microsoft.Win32;
 using TWS_Logger;
 using DaldaLia;
-using SELDAREX_Localizing;
-using ZenvoTec.Tasking;
+using TWS_Localizing;
 using ZenvoTec;
 using System.Windows.Resources;
-using DaldaLia.Helpers;
 using DaldaLia.ViewModels.Contacts;
 using System.Xaml;
 using System.Windows.Markup;

@@ -6,23 +6,19 @@ using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using GalaSoft.MvvmLight.Ioc;
-using DaldaLia.ViewModels.UserMessages;
 using ZenvoTec.Interfaces;
 using Microsoft.Win32;
 using TWS_Logger;
 
 using DaldaLia;
-using SELDAREX_Localizing;
-using ZenvoTec.Tasking;
+using TWS_Localizing;
 using ZenvoTec;
 
-using DaldaLia.Helpers;
 using DaldaLia.ViewModels.Contacts;
 
 using System.Xaml;
 using System.Windows.Markup;
 using System.Timers;
-using DaldaLia.Services.ActiveCallSrv;
 
 namespace DraviDex.components
 {

@@ -21,7 +21,7 @@ namespace DraviDex.components
     public partial class Lists : UserControl
     {
         private object dragSource;
-        private ZenvoTec.Interfaces.ISeldarexDisplay oldSeldarexDisplay;
+        private ZenvoTec.Interfaces.ITwsDisplay oldSeldarexDisplay;
 
         public Lists()
         {
@@ -46,9 +46,9 @@ namespace DraviDex.components
                 )
             )
             {
-                if(oldSeldarexDisplay != (((ListBoxItem)sender).Content as ISeldarexDisplay))
+                if(oldSeldarexDisplay != (((ListBoxItem)sender).Content as ITwsDisplay))
                 {
-                    CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send(((ListBoxItem)sender).Content as ISeldarexDisplay);
+                    CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send(((ListBoxItem)sender).Content as ITwsDisplay);
                 }
                
             }
@@ -95,8 +95,8 @@ namespace DraviDex.components
                 // A,B,C,A,D, then B,C,A,D.
                 if (dragSourceIndex < dragTargetIndex)
                 {
-                    ((ObservableCollection<ISeldarexDisplay>)myContactsListsBox.ItemsSource).Insert(dragTargetIndex + 1, contactsListDrop);
-                    ((ObservableCollection<ISeldarexDisplay>)myContactsListsBox.ItemsSource).RemoveAt(dragSourceIndex);
+                    ((ObservableCollection<ITwsDisplay>)myContactsListsBox.ItemsSource).Insert(dragTargetIndex + 1, contactsListDrop);
+                    ((ObservableCollection<ITwsDisplay>)myContactsListsBox.ItemsSource).RemoveAt(dragSourceIndex);
                 }
                 else
                 {
@@ -104,10 +104,10 @@ namespace DraviDex.components
                     // by one, hence removing at source + 1. Dropping D (3) on B (1) gives
                     // A,D,B,C,D, then A,D,B,C. Equal indices leave the order unchanged.
                     int idx = dragSourceIndex + 1;
-                    if (((ObservableCollection<ISeldarexDisplay>)myContactsListsBox.ItemsSource).Count + 1 > idx)
+                    if (((ObservableCollection<ITwsDisplay>)myContactsListsBox.ItemsSource).Count + 1 > idx)
                     {
-                        ((ObservableCollection<ISeldarexDisplay>)myContactsListsBox.ItemsSource).Insert(dragTargetIndex, contactsListDrop);
-                        ((ObservableCollection<ISeldarexDisplay>)myContactsListsBox.ItemsSource).RemoveAt(idx);
+                        ((ObservableCollection<ITwsDisplay>)myContactsListsBox.ItemsSource).Insert(dragTargetIndex, contactsListDrop);
+                        ((ObservableCollection<ITwsDisplay>)myContactsListsBox.ItemsSource).RemoveAt(idx);
                     }
 
                 }
@@ -121,7 +121,7 @@ namespace DraviDex.components
             else
             {
                 CContactExt contactDrop = e.Data.GetData(typeof(CContactExt)) as CContactExt;
-                (userControl.DataContext as CListsManager).addConcatExtToContactListExt(contactDrop, contactsList);
+                (userControl.DataContext as CListsManager).AddConcatExtToContactListExt(contactDrop, contactsList);
 
             }           
 

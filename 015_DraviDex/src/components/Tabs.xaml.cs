@@ -212,7 +212,7 @@ namespace DraviDex.components
       if (contactExt == null)
         return;
       var alistExt = (sender as Grid).DataContext as CContactsListExt;
-      (this.FindResource("Locator") as ViewModelLocator).ContactsManager.ListsManager.addConcatExtToContactListExt(contactExt, alistExt);
+      (this.FindResource("Locator") as ViewModelLocator).ContactsManager.ListsManager.AddConcatExtToContactListExt(contactExt, alistExt);
     }
   }
 }

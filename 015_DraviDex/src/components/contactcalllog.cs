@@ -22,7 +22,7 @@ namespace DraviDex.components
       {
         // The entry is deleted only after the user confirms. The button's DataContext is the call
         // log entry passed to its own Command.
-        if(MyPopup.Open(LangHelper.GetString("AskDeleteCallLog"),this,MyPopup.EPopupAction.OkCancel,MyPopup.EPlacementPopup.Right,true).Value)
+        if(MyPopup.Open(LangHelper.GetString("AskDeleteCallLog"),this,MyPopup.EPopupAction.OkCancel,MyPopup.EPlacementPopup.Right,isModal: true).Value)
         {
           var cl = (CDocumentExt)((MyIconButton)sender).DataContext;
           ((MyIconButton)sender).Command.Execute(cl);

@@ -1,26 +1,18 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using TWS_Client_Services;
-using TWS_ClientServices;
-using TWS_ClientServices.ClientServices;
 using QuabeNor;
 using QuabeNor.Behavior;
 using QuabeNor.Xaml;
 using RaldaNo;
-using TWS_Enums;
 using TWS_Localizing;
-using TWS_Localizing.Component;
 using TWS_Localizing.Languages;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using TWS_Preferences.ClientPreferences;
-using DaldaLia.UserSettings;
 using DaldaLia.ViewModels.Contacts;
-using ZenvoTec.FavoritesAndDirectories;
 using DaldaLia;
 
 namespace DraviDex.components
@@ -50,7 +42,7 @@ namespace DraviDex.components
     {
     }
 
-    public ContactDetail(double width, bool isLarge)
+    public ContactDetail(double width, bool isLarge = false)
     {
       // In large mode two items share a row, e.g. width 250 gives (250 - 26) / 2 = 112 each. NaN
       // leaves the item width to layout.

@@ -3,15 +3,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using QuabeNor;
 using DraviDex.ContactCards;
-using DraviDex.Printing;
-using TWS_Enums;
 using ZenvoTec;
 using ZenvoTec.Enums;
 using ZenvoTec.Extensions;
 using ZenvoTec.Messenger;
-using TWS_Strings;
 using DaldaLia;
-using DaldaLia.UserSettings;
 using DaldaLia.ViewModels.Contacts;
 using MyGrid = QuabeNor.MyGrid;
 
@@ -28,7 +24,7 @@ namespace DraviDex.components
     {
       InitializeComponent();
       //Assinner le receveur du message "Search"
-      CMessengerManager.SEARCHING.Receive(this,ESearchOwner.ContactManager.ToString(),onSearchingAsync);
+      CMessengerManager.SEARCHING.Receive(this,ESearchOwner.ContactsManager.ToString(),onSearchingAsync);
     }
 
     #endregion

@@ -31,5 +31,32 @@ namespace QuabeNor.Extensions
             element.Arrange(new Rect(element.DesiredSize));
             element.UpdateLayout();
         }
+
+        /// <summary>
+        /// Detaches child from parent (a panel's children, a content control's content, a decorator's
+        /// child), so child can be given another logical parent.
+        /// </summary>
+        public static void RemoveChild(this FrameworkElement parent, UIElement child)
+        {
+            if (parent is System.Windows.Controls.Panel panel)
+            {
+                panel.Children.Remove(child);
+            }
+            else if (parent is System.Windows.Controls.ContentControl contentControl)
+            {
+                if (contentControl.Content == child)
+                    contentControl.Content = null;
+            }
+            else if (parent is System.Windows.Controls.Decorator decorator)
+            {
+                if (decorator.Child == child)
+                    decorator.Child = null;
+            }
+            else if (parent is System.Windows.Controls.ContentPresenter contentPresenter)
+            {
+                if (contentPresenter.Content == child)
+                    contentPresenter.Content = null;
+            }
+        }
     }
 }

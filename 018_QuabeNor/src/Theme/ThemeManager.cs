@@ -7,7 +7,7 @@ namespace QuabeNor.Theme
     /// The client's theme: blending of the elements and the colour given to each contact (from its
     /// GUID, so one contact keeps one colour).
     /// </summary>
-    public class ThemeManager
+    public partial class ThemeManager
     {
         private static readonly object _locker = new object();
         private static ThemeManager _instance;

@@ -19,6 +19,8 @@ namespace WpfPageTransitions
         Flip,
         FlipAndFade,
         Spin,
-        SpinAndFade
+        SpinAndFade,
+        // Added for 023's BookTransition (value chosen here, the last one): the new page replaces the old one, coming from the right.
+        RightReplace
     }
 }

@@ -47,13 +47,34 @@ namespace QuabeNor.Xaml {
 			SaveCancel = 6,
 			SendCancel = 7,
 			RestartCancel = 8,
-			Wizard = 9
+			Wizard = 9,
+			// Another name of YesNo: the caller (013) asks Close | No, which gives YesNo.
+			No = YesNo,
+			// The OK button alone (015).
+			Ok = 10,
+			// Other names of None, no button (015): content opened by a click, closed by the user.
+			NoButton = None,
+			Click = None,
+			// Another name of OkCancel: a confirmation (011).
+			Validate = OkCancel,
+			// Another name of Close (009 asks SHOW_CLOSE: show the content with a close button).
+			SHOW_CLOSE = Close
 		}
 
 		public enum EPlacementPopup {
 			CenterScreen = 0,
 			BottomParent = 1,
-			CenterParent = 2
+			CenterParent = 2,
+			// Left of the parent, tops aligned (for a parent at the right of a window, e.g. its close button).
+			TopLeftOfRightElt = 3,
+			// Another name of BottomParent (015).
+			Bottom = BottomParent,
+			// Right of the parent, tops aligned (015).
+			Right = 4,
+			// Another name of BottomParent: anchored under the parent (011).
+			PlacementTarget = BottomParent,
+			// Another name of BottomParent (009).
+			BOTTOM = BottomParent
 		}
 		#endregion
 
@@ -202,6 +223,16 @@ namespace QuabeNor.Xaml {
 
 					this.Left = left + parentWidth - popupWidth;
 					break;
+				case EPlacementPopup.TopLeftOfRightElt:
+					Rect rectElt = w_parent.GetAbsolutePlacement(true);
+					this.Top = rectElt.Y;
+					this.Left = rectElt.X - this.ActualWidth;
+					break;
+				case EPlacementPopup.Right:
+					Rect rectRight = w_parent.GetAbsolutePlacement(true);
+					this.Top = rectRight.Y;
+					this.Left = rectRight.X + rectRight.Width;
+					break;
 				default:
 					break;
 			}
@@ -314,6 +345,9 @@ namespace QuabeNor.Xaml {
 				case EPopupAction.OkCancel:
 					buttonOk.Visibility = Visibility.Visible;
 					buttonCancel.Visibility = Visibility.Visible;
+					break;
+				case EPopupAction.Ok:
+					buttonOk.Visibility = Visibility.Visible;
 					break;
 				case EPopupAction.YesNo:
 					buttonYes.Visibility = Visibility.Visible;

@@ -16,7 +16,7 @@ namespace QuabeNor.Xaml
         }
 
         /// <summary>Every visual descendant of that type, depth first.</summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject parent) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject parent) where T : DependencyObject
         {
             if (parent == null)
                 yield break;
@@ -29,6 +29,14 @@ namespace QuabeNor.Xaml
                 foreach (T descendant in FindVisualChildren<T>(child))
                     yield return descendant;
             }
+        }
+
+        /// <summary>The first visual descendant of that type, depth first, or null.</summary>
+        public static T FindVisualChild<T>(DependencyObject parent) where T : DependencyObject
+        {
+            foreach (T child in FindVisualChildren<T>(parent))
+                return child;
+            return null;
         }
 
         /// <summary>The first visual descendant of that type with that name (any name when null), or null.</summary>

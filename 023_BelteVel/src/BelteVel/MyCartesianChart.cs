@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using LiveCharts;
 using LiveCharts.Definitions.Series;
-using LiveCharts.Events;
 using LiveCharts.Wpf;
 using QuabeNor.Behavior;
 using TWS_Logger;
@@ -19,7 +18,6 @@ using TWS_Localizing;
 using System.Collections.ObjectModel;
 using ZenvoTec.Messenger;
 using System.Globalization;
-using TWS_Utils;
 
 namespace BelteVel
 {
@@ -433,11 +431,11 @@ namespace BelteVel
 
             if (statsData.CallType == SCallType.INCOMING)
             {
-                axis.Title += " " + Language.STATS_Incoming;
+                axis.Title += " " + TWS_Localizing.Languages.Language.STATS_Incoming;
             }
             else if (statsData.CallType == SCallType.OUTGOING)
             {
-                axis.Title += " " + Language.STATS_Outgoing;
+                axis.Title += " " + TWS_Localizing.Languages.Language.STATS_Outgoing;
             }
 
             // Values are seconds when the type is TIME. For example, 3725 is shown as 01:02:05.
@@ -527,7 +525,7 @@ namespace BelteVel
             {
                 axis.Labels = new List<string>();
 
-                axis.Title = Language.STATS_Days;
+                axis.Title = TWS_Localizing.Languages.Language.STATS_Days;
 
                 // Day labels count forward from DateFrom. For example, starting on 30 April gives
                 // 30, 1, 2, and so on.
@@ -541,7 +539,7 @@ namespace BelteVel
             {
                 axis.Labels = new List<string>();
 
-                axis.Title = Language.STATS_DayOfWeek;
+                axis.Title = TWS_Localizing.Languages.Language.STATS_DayOfWeek;
 
                 // Labels follow DayOfWeek order, which starts on Sunday, using the first three
                 // letters of each day name.
@@ -559,7 +557,7 @@ namespace BelteVel
             {
                 axis.Labels = new List<string>();
 
-                axis.Title = Language.STATS_Hour;
+                axis.Title = TWS_Localizing.Languages.Language.STATS_Hour;
 
                 for (int i = 0; i <= 23; i++)
                 {
@@ -574,7 +572,7 @@ namespace BelteVel
             {
                 axis.Labels = new List<string>();
 
-                axis.Title = Language.STATS_Months;
+                axis.Title = TWS_Localizing.Languages.Language.STATS_Months;
 
                 // Twelve labels start from DateFrom's month, so a query starting in March begins
                 // at March.
@@ -615,7 +613,7 @@ namespace BelteVel
             {
                 axis.Labels = new List<string>();
 
-                axis.Title = Language.STATS_Years;
+                axis.Title = TWS_Localizing.Languages.Language.STATS_Years;
 
                 var year = statsData.DateFrom.Year;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Ribbon;
-using QuabeNor.Common;
 using QuabeNor.Xaml;
 using TWS_Logger;
 using BelteVel.StatsManager;

@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using QuabeNor;
-using SELDAREX_Localizing;
+using TWS_Localizing;
 using ZenvoTec.Extensions;
-using static BelteVel.StatsManager;
+using BelteVel.StatsManager;
 
 namespace BelteVel
 {

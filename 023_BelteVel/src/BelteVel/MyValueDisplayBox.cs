@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using QuabeNor;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using ZenvoTec.Messenger;
 using ObbeLia;
 
@@ -231,22 +231,22 @@ namespace BelteVel
             switch (ValueType)
             {
                 case ResumeBoxType.N:
-                    result = SELDAREX_Localizing.Languages.Language.STATS_NumberOfCalls;
+                    result = TWS_Localizing.Languages.Language.STATS_NumberOfCalls;
                     break;
                 case ResumeBoxType.Success:
-                    result = SELDAREX_Localizing.Languages.Language.STATS_SuccessfulCalls;
+                    result = TWS_Localizing.Languages.Language.STATS_SuccessfulCalls;
                     break;
                 case ResumeBoxType.UnSuccess:
-                    result = SELDAREX_Localizing.Languages.Language.STATS_LostCalls;
+                    result = TWS_Localizing.Languages.Language.STATS_LostCalls;
                     break;
                 case ResumeBoxType.TotalSpeakingTime:
-                    result = SELDAREX_Localizing.Languages.Language.STATS_SpeakingTime;
+                    result = TWS_Localizing.Languages.Language.STATS_SpeakingTime;
                     break;
                 case ResumeBoxType.AvgCallTime:
-                    result = SELDAREX_Localizing.Languages.Language.STATS_AverageDuration;
+                    result = TWS_Localizing.Languages.Language.STATS_AverageDuration;
                     break;
                 default:
-                    result = SELDAREX_Localizing.Languages.Language.Unknown;
+                    result = TWS_Localizing.Languages.Language.Unknown;
                     break;
             }
 

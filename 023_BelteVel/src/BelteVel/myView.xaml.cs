@@ -6,11 +6,7 @@ using QuabeNor.Xaml;
 using TWS_Localizing;
 using TWS_Localizing.Languages;
 using TWS_Logger;
-using ZenvoTec.Common;
-using ZenvoTec.Helpers;
 using ZenvoTec.Messenger;
-using ZenvoTec.Models;
-using ZenvoTec.Params;
 using BelteVel.StatsManager;
 
 namespace BelteVel

@@ -1,7 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using ZenvoTec_NS;
+using ZenvoTec;
 using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using GalaSoft.MvvmLight;

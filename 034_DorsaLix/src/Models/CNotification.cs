@@ -31,6 +31,12 @@ namespace DorsaLix
         [DataMember]
         public string OwnerGuid { get; set; }
 
+        [DataMember]
+        public string OwnerFirstName { get; set; }
+
+        [DataMember]
+        public string OwnerLastName { get; set; }
+
         /// <summary>
         /// The conversation (group) or person the notification is about.
         /// </summary>

@@ -8,6 +8,10 @@ namespace ZenvoTec.Enums
         /// </summary>
         NONE,
         RINGING,
-        ONLINE
+        ONLINE,
+        /// <summary>
+        /// Another name of ONLINE (a connection in conversation).
+        /// </summary>
+        CONNECTED = ONLINE
     }
 }

@@ -8,8 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using QuabeNor;
 using QuabeNor.Contacts;
-using QuabeNor.Message;
-using QuabeNor.ProgressControls;
 using ZenvoTec;
 using VelneVo.PrattleManager;
 using DaldaLia;

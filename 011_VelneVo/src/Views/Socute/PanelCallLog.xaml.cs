@@ -1,4 +1,3 @@
-using DaldaLia.Manage;
 using System.Windows;
 using System.Windows.Controls;
 

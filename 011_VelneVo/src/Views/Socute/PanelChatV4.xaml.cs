@@ -2,7 +2,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using QuabeNor.Message;
 using VelneVo.PrattleManager;
 using DaldaLia.ViewModels.Conversation;
 

@@ -8,7 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 using TWS_Logger;
 using ZenvoTec;
 using ZenvoTec.Interfaces;
@@ -39,7 +39,7 @@ namespace BelteVel.StatsManager
         private SStatsType _statsType = TOTALCALL;
         private SGroupBy _groupBy;
         private ObservableCollection<CStatsDatasByOwner> _statsDatasByOwner;
-        private ObservableCollection<ISeldarexDisplay> _ownersStats;
+        private ObservableCollection<ITwsDisplay> _ownersStats;
         private bool _reset;
         private bool _loading;
         /// <summary>
@@ -140,7 +140,7 @@ namespace BelteVel.StatsManager
             }
         }
         [JsonIgnore]
-        public ObservableCollection<ISeldarexDisplay> OwnersStats
+        public ObservableCollection<ITwsDisplay> OwnersStats
         {
             get
             {
@@ -275,7 +275,7 @@ namespace BelteVel.StatsManager
         {
             // Fire-and-forget: the load runs in the background and errors are logged inside
             // updateDatasAsync.
-            Sharpnado.Tasks.TaskMonitor.Create(() => updateDatasAsync(useIdealGroup, forceUpdate), null, null, null, true, null, false);
+            Sharpnado.Tasks.TaskMonitor.Create(() => updateDatasAsync(useIdealGroup, forceUpdate));
         }
         public SGroupBy GetIdealGroup()
         {
@@ -363,11 +363,11 @@ namespace BelteVel.StatsManager
                         {
                             // Only lists the current user owns are queried; an unknown list still
                             // appears, as an empty series named Unknown.
-                            if ((await SELDAREX_Manager.CSeldarexManager.PeopleManager.GetAllMyListsAsync(true)).Any(u => u.Guid == contactsListExt.Guid))
+                            if ((await TWS_Manager.CTwsManager.PeopleManager.GetAllMyListsAsync(true)).Any(u => u.Guid == contactsListExt.Guid))
                             {
                                 // Only members that are users are counted, ordered by display
                                 // name.
-                                guids = (await SELDAREX_Manager.CSeldarexManager.PeopleManager.GetPeopleByMyListAsync(contactsListExt.Guid, true)).Where(u => u.Contact.IsUser).OrderBy(u => u.DisplayName).Select(u => u.Contact.Guid).ToArray();
+                                guids = (await TWS_Manager.CTwsManager.PeopleManager.GetPeopleByMyListAsync(contactsListExt.Guid, true)).Where(u => u.Contact.IsUser).OrderBy(u => u.DisplayName).Select(u => u.Contact.Guid).ToArray();
                                 statsDatas = await CStatsManager.Instance.GetStats(guids, DateFrom, DateTo, CallType, UserType, GroupBy);
                                 name = contactsListExt.ContactsList.Name;
 

@@ -8,7 +8,7 @@ namespace BelteVel.StatsManager
     /// Directory entry that can be selected as a statistics owner; its Guid is sent as the
     /// directory filter in the stats query.
     /// </summary>
-    public class CStatsDirectory : GalaSoft.MvvmLight.ViewModelBase, ISeldarexDisplay
+    public class CStatsDirectory : GalaSoft.MvvmLight.ViewModelBase, ITwsDisplay
     {
         private string _guid;
         private string _name;

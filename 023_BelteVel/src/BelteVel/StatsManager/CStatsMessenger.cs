@@ -18,7 +18,7 @@ namespace BelteVel.StatsManager
         /// <summary>
         /// Carries the owners whose graph should be reloaded.
         /// </summary>
-        public static CMessenger<IEnumerable<ISeldarexDisplay>> STATS_UPDATE_GRAPH = new CMessenger<IEnumerable<ISeldarexDisplay>> { Name = nameof(STATS_UPDATE_GRAPH) };
+        public static CMessenger<IEnumerable<ITwsDisplay>> STATS_UPDATE_GRAPH = new CMessenger<IEnumerable<ITwsDisplay>> { Name = nameof(STATS_UPDATE_GRAPH) };
         public static CMessenger STATS_UPDATE_CONTACTS_LISTS = new CMessenger { Name = nameof(STATS_UPDATE_CONTACTS_LISTS) };
         public static CMessenger STATS_UPDATE_DISPLAY_CALLQUEUES = new CMessenger { Name = nameof(STATS_UPDATE_DISPLAY_CALLQUEUES) };
     }

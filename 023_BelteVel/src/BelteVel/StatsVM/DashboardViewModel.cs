@@ -9,15 +9,15 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using RaldaNo;
-using SELDAREX_Localizing.Languages;
-using SELDAREX_Logger_NS;
-using SELDAREX_Manager;
+using TWS_Localizing.Languages;
+using TWS_Logger;
+using TWS_Manager;
 using ZenvoTec;
 using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
-using ZenvoTec.Utils;
 using BelteVel.StatsManager;
+using DaldaLia.ViewModels;
 using DaldaLia;
 using static BelteVel.StatsManager.CStatsDatasExt;
 
@@ -120,7 +120,7 @@ namespace BelteVel.StatsVM
 		{
 			ObservableCollection<IMenuItem> menuItems = new();
 			// Only the user's own lists of type PERSONAL are offered, ordered by name.
-			var personal = (await CSeldarexManager.PeopleManager.GetAllMyListsAsync(onlyMyProperty: true)).Where(u => u.ContactsList.Type == ETypeList.PERSONAL).OrderBy(u => u.ContactsList.Name);
+			var personal = (await CTwsManager.PeopleManager.GetAllMyListsAsync(true)).Where(u => u.ContactsList.Type == ETypeList.PERSONAL).OrderBy(u => u.ContactsList.Name);
 
 			// The first entry always selects the current user's own statistics. List entries
 			// follow.
@@ -148,12 +148,11 @@ namespace BelteVel.StatsVM
 			// Finds the tile whose identity equals the menu item's Parameter.
 			CStatsDatasExt ext = StatsDatasExts.FirstOrDefault(u => u == obj.Parameter);
 
-			ext.OwnersStats = new ObservableCollection<ISeldarexDisplay>() { (ISeldarexDisplay)obj.UserData };
-			ext.UpdateDatas(resetDatas: false, raisePropertyChanged: true);
-			// Stores a new collection built from the current tiles and then saves it. The save
-			// task is not awaited.
+			ext.OwnersStats = new ObservableCollection<ITwsDisplay>() { (ITwsDisplay)obj.UserData };
+			ext.UpdateDatas(useIdealGroup: false, forceUpdate: true);
+			// Stores a new collection built from the current tiles and then saves it.
 			StatsPreferencesViewModel.Instance.StatsParameters.StatsForDashboard = new(StatsDatasExts);
-			_ = StatsPreferencesViewModel.Instance.StatsParameters.Save();
+			StatsPreferencesViewModel.Instance.StatsParameters.Save();
 		}
 
 		private void onActiveMenuTimesAsync(CMenuItem obj)
@@ -171,12 +170,12 @@ namespace BelteVel.StatsVM
 				ETimeIndicators timeIndicator = (ETimeIndicators)obj.UserData;
 
 				ext.SetDates(timeIndicator);
-				ext.UpdateDatas(resetDatas: false, raisePropertyChanged: true);
+				ext.UpdateDatas(useIdealGroup: false, forceUpdate: true);
 			}
 			// Both lists are saved even when no tile matched the parameter.
 			StatsPreferencesViewModel.Instance.StatsParameters.StatsForDashboard = new(StatsDatasExts);
 			StatsPreferencesViewModel.Instance.StatsParameters.QueuesForDashboard = new(PhoneQueuesStats);
-			_ = StatsPreferencesViewModel.Instance.StatsParameters.Save();
+			StatsPreferencesViewModel.Instance.StatsParameters.Save();
 		}
 
 		private void onUpdateContactsLists(string obj)
@@ -296,11 +295,11 @@ namespace BelteVel.StatsVM
 		{
 			foreach (CStatsDatasExt item in StatsDatasExts)
 			{
-				item.UpdateDatas(resetDatas: false, raisePropertyChanged: true);
+				item.UpdateDatas(useIdealGroup: false, forceUpdate: true);
 			}
 			foreach (CStatsDatasExt item in PhoneQueuesStats)
 			{
-				item.UpdateDatas(resetDatas: false, raisePropertyChanged: true);
+				item.UpdateDatas(useIdealGroup: false, forceUpdate: true);
 			}
 		}
 

@@ -11,7 +11,6 @@ using DorsaLix;
 using TWS_Logger;
 
 using ZenvoTec;
-using ZenvoTec.Enumerators;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Messenger;
 using BelteVel.StatsManager;
@@ -311,12 +310,12 @@ namespace BelteVel.StatsVM
         /// A null content leaves the current owners unchanged; otherwise the owners are replaced
         /// and Reset is set before reloading.
         /// </summary>
-        private void onUpdateGraph(NotificationMessage<IEnumerable<ISeldarexDisplay>> notification)
+        private void onUpdateGraph(NotificationMessage<IEnumerable<ITwsDisplay>> notification)
         {
-            IEnumerable<ISeldarexDisplay> displays = notification.Content;
+            IEnumerable<ITwsDisplay> displays = notification.Content;
             if (displays != null)
             {
-                StatsDatasExt.OwnersStats = new ObservableCollection<ISeldarexDisplay>(displays);
+                StatsDatasExt.OwnersStats = new ObservableCollection<ITwsDisplay>(displays);
                 StatsDatasExt.Reset = true;
                 refresh(true);
             }

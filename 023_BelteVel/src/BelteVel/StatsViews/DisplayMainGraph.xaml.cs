@@ -3,12 +3,10 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using LiveCharts;
-using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using LiveCharts.Wpf.Charts.Base;
 using Newtonsoft.Json;
 using BelteVel.StatsManager;
-using SELDAREX_Localizing.Languages;
+using TWS_Localizing.Languages;
 
 namespace BelteVel.StatsViews
 {
@@ -102,17 +100,17 @@ namespace BelteVel.StatsViews
                     {
                         SbFileName.Append(String.Format("{0:yyyy}-{1:yyyy}", chart.StatsDatas.DateFrom, chart.StatsDatas.DateTo));
                     }
-                    SbFileName.Append(" -BY " + SELDAREX_Localizing.Languages.Language.STATS_Years.ToUpper());
+                    SbFileName.Append(" -BY " + TWS_Localizing.Languages.Language.STATS_Years.ToUpper());
                 }
                 else if (chart.StatsDatas.GroupBy == SGroupBy.MONTH)
                 {
                     SbFileName.Append(String.Format("{0:yyyyMM}-{1:yyyyMM}", chart.StatsDatas.DateFrom, chart.StatsDatas.DateTo));
-                    SbFileName.Append(" -BY " + SELDAREX_Localizing.Languages.Language.STATS_Months.ToUpper());
+                    SbFileName.Append(" -BY " + TWS_Localizing.Languages.Language.STATS_Months.ToUpper());
                 }
                 else if (chart.StatsDatas.GroupBy == SGroupBy.DAYOFWEEK)
                 {
                     SbFileName.Append(String.Format("{0:yyyyMMdd}-{1:yyyyMMdd}", chart.StatsDatas.DateFrom, chart.StatsDatas.DateTo));
-                    SbFileName.Append(" -BY " + SELDAREX_Localizing.Languages.Language.STATS_DayOfWeek.ToUpper());
+                    SbFileName.Append(" -BY " + TWS_Localizing.Languages.Language.STATS_DayOfWeek.ToUpper());
                 }
                 else if (chart.StatsDatas.GroupBy == SGroupBy.CALLHOUR)
                 {
@@ -125,7 +123,7 @@ namespace BelteVel.StatsViews
                     {
                         SbFileName.Append(String.Format("{0:yyyyMMdd}-{1:yyyyMMdd}", chart.StatsDatas.DateFrom, chart.StatsDatas.DateTo));
                     }
-                    SbFileName.Append(" -BY " + SELDAREX_Localizing.Languages.Language.STATS_Hour.ToUpper());
+                    SbFileName.Append(" -BY " + TWS_Localizing.Languages.Language.STATS_Hour.ToUpper());
                 }
                 else if (chart.StatsDatas.GroupBy == SGroupBy.CALLDAY)
                 {
@@ -137,7 +135,7 @@ namespace BelteVel.StatsViews
                     {
                         SbFileName.Append(String.Format("{0:yyyyMMdd}-{1:yyyyMMdd}", chart.StatsDatas.DateFrom, chart.StatsDatas.DateTo));
                     }
-                    SbFileName.Append(" -BY " + SELDAREX_Localizing.Languages.Language.STATS_Days.ToUpper());
+                    SbFileName.Append(" -BY " + TWS_Localizing.Languages.Language.STATS_Days.ToUpper());
                 }
                 // Any grouping not handled above leaves the name without a period or grouping
                 // part.

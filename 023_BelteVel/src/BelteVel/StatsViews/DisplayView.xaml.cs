@@ -74,9 +74,9 @@ namespace BelteVel.StatsViews
         {
             closePreferences();
         }
-        private void MySeldarexTabMenu_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void MyTwsTabMenu_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            QuabeNor.MySeldarexTabMenu tabmenu = sender as QuabeNor.MySeldarexTabMenu;
+            QuabeNor.MyTwsTabMenu tabmenu = sender as QuabeNor.MyTwsTabMenu;
             if(tabmenu != null)
             {
                 // A cleared selection is put back on the current page instead of navigating to

@@ -339,7 +339,16 @@ namespace Microsoft.AspNet.SignalR.Hosting
                     {
                         continue;
                     }
-                    Type found = types.FirstOrDefault(t => typeof(Hub).IsAssignableFrom(t) && !t.IsAbstract && string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase));
+                    // A type whose base class can't be loaded (a WPF control under Mono) throws here: its assembly is skipped.
+                    Type found;
+                    try
+                    {
+                        found = types.FirstOrDefault(t => typeof(Hub).IsAssignableFrom(t) && !t.IsAbstract && string.Equals(t.Name, n, StringComparison.OrdinalIgnoreCase));
+                    }
+                    catch (TypeLoadException)
+                    {
+                        continue;
+                    }
                     if (found != null)
                         return found;
                 }

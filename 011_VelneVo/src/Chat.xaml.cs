@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using VelneVo.PrattleManager;
+
+namespace VelneVo
+{
+    /// <summary>
+    /// The chat view of a conversation (MyConversation's ChatControl, MyView's MyChatControl). Missing from
+    /// the repository, written from its callers: the group it shows is its data context.
+    /// </summary>
+    public partial class Chat : UserControl
+    {
+        public Chat()
+        {
+            InitializeComponent();
+        }
+
+        public CPrattleCollabGroup PrattleGroup => DataContext as CPrattleCollabGroup;
+    }
+}
