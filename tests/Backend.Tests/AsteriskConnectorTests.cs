@@ -104,17 +104,6 @@ namespace Backend.Tests
             ControllersField.SetValue(null, _previousControllers);
         }
 
-        class Fake<T> : RealProxy
-        {
-            readonly Func<IMethodCallMessage, object> _handler;
-            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
-            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
-            }
-        }
 
         /// <summary>
         /// The Asterisk end: keeps every REST request ("METHOD /ari/path?query"), answers it, and

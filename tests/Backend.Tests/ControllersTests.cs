@@ -389,18 +389,5 @@ namespace Backend.Tests
 			Assert.Equal("+33612345678", dialingPlan.NormalizeNumberFromPbxToCaller(plan.DomainGuid, "0612345678"));
 		}
 		#endregion
-
-		/// <summary>An interface whose calls all go to one handler.</summary>
-		class Fake<T> : RealProxy
-		{
-			readonly Func<IMethodCallMessage, object> _handler;
-			Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
-			public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
-			public override IMessage Invoke(IMessage msg)
-			{
-				var call = (IMethodCallMessage)msg;
-				return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
-			}
-		}
 	}
 }

@@ -33,8 +33,8 @@ namespace Backend.Tests
         // Parameters give their default values, whatever controllers another test class left.
         public CtiFrameworkTests()
         {
-            var parameters = ContextTests.Fake<TWS_Interfaces.IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            ControllersField.SetValue(null, new CControllers(ContextTests.Fake<TWS_Interfaces.IFactory>.Create(c =>
+            var parameters = Fake<TWS_Interfaces.IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
+            ControllersField.SetValue(null, new CControllers(Fake<TWS_Interfaces.IFactory>.Create(c =>
                 c.MethodName == "BuildParametersController" ? parameters : null)));
         }
 

@@ -61,17 +61,6 @@ namespace Backend.Tests
             ControllersField.SetValue(null, _previousControllers);
         }
 
-        class Fake<T> : RealProxy
-        {
-            readonly Func<IMethodCallMessage, object> _handler;
-            Fake(Func<IMethodCallMessage, object> handler) : base(typeof(T)) { _handler = handler; }
-            public static T Create(Func<IMethodCallMessage, object> handler) => (T)new Fake<T>(handler).GetTransparentProxy();
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_handler(call), null, 0, call.LogicalCallContext, call);
-            }
-        }
 
         /// <summary>The PBX end of a VTI link: frames are a 5-byte header (03 00, length, E8) and a BER ROS.</summary>
         class CFakePbx : IDisposable
