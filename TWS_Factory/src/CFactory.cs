@@ -59,15 +59,10 @@ namespace TWS_Factory
 		public IApiKeysController BuildApiKeysController() { return new TWS_SecurityController.CApiKeysController(); }
 
 		// No caller reads an AstAdmin or Collaboration controller, and no class implements them.
-		public IAstAdminController BuildAstAdminController() { throw NotBuilt("AstAdmin"); }
+		public IAstAdminController BuildAstAdminController() { throw new NotSupportedException("No class implements the AstAdmin controller."); }
 
-		public ICollaborationController BuildCollaborationController() { throw NotBuilt("Collaboration"); }
+		public ICollaborationController BuildCollaborationController() { throw new NotSupportedException("No class implements the Collaboration controller."); }
 
 		public IIndexerController BuildIndexerController() { return new TWS_IndexerController.CIndexerController(); }
-
-		static private NotSupportedException NotBuilt(string name)
-		{
-			return new NotSupportedException("The " + name + " controller is not in this build.");
-		}
 	}
 }

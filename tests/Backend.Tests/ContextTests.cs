@@ -17,7 +17,7 @@ namespace Backend.Tests
     /// <summary>
     /// The CContext rules server jobs rest on: caches load through the database and drop an entry
     /// on its update notice, password crypting round-trips, CSmartMultiTasks runs every item.
-    /// CContext gets a fake IFactory (no IFactory implementation is built yet) and its real
+    /// CContext gets a fake IFactory (parameters give their defaults) and its real
     /// CDatabaseMongo, over the MongoDB stand-in started here on a free local port.
     /// </summary>
     public class ContextTests
