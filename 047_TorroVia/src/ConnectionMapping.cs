@@ -59,6 +59,18 @@ namespace TorroVia
             }
         }
 
+        /// <summary>
+        /// The connections of every key whose property propertyName has the value.
+        /// </summary>
+        public IEnumerable<string> GetConnectionsBy(string propertyName, object value)
+        {
+            var property = typeof(T).GetProperty(propertyName);
+            lock (_connections)
+            {
+                return _connections.Where(c => Equals(property.GetValue(c.Key), value)).SelectMany(c => c.Value).ToList();
+            }
+        }
+
         public IEnumerable<string> GetConnections(T key)
         {
             lock (_connections)

@@ -12,6 +12,7 @@ using TWS_Factory;
 using TWS_Logger;
 using TorroVia.Interfaces;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 
 namespace TorroVia
 {
@@ -434,6 +435,125 @@ namespace TorroVia
                 };
 
                 sendMessage(groupGuid, document, parentDocumentGuid);
+            }
+        }
+
+        /// <summary>
+        /// Ajoute un message dans la discussion, décrit en JSON (Message, ParentDocumentGuid, SMS, RootGuid) ; copie par SMS si SMS est renseigné
+        /// </summary>
+        /// <param name="groupGuid"></param>
+        /// <param name="message"></param>
+        public void SendMessage2(string groupGuid, string message)
+        {
+            CContact connected = getCurrentUser();
+            JObject data = JObject.Parse(message);
+            CDocument document = new CDocument()
+            {
+                CreateOn = DateTime.Now,
+                ActionType = EActionType.ChatV4,
+                Text = (string)data["Message"],
+                RootGuid = (string)data["RootGuid"],
+                OwnerGuid = connected.Guid,
+                OwnerFirstName = connected.Firstname,
+                OwnerLastName = connected.Lastname,
+                OwnerPicture = connected.Picture,
+                ToGuid = groupGuid,
+            };
+
+            sendMessage(groupGuid, document, (string)data["ParentDocumentGuid"]);
+            if (!string.IsNullOrWhiteSpace((string)data["SMS"]))
+            {
+                CContext.Controllers.Actions.SendSms(Context.Headers["tokenguid"], groupGuid, document.Guid, (string)data["SMS"], null, document.Text, EActionPublicStatus.PRIVATE);
+            }
+        }
+
+        /// <summary>
+        /// Ajoute dans la discussion un message portant des fichiers déjà envoyés
+        /// </summary>
+        public void SendFile(string groupGuid, string message, List<CFile> files)
+        {
+            CContact connected = getCurrentUser();
+            CDocument document = new CDocument()
+            {
+                CreateOn = DateTime.Now,
+                ActionType = EActionType.FileSending,
+                Text = message ?? "",
+                Files = files,
+                OwnerGuid = connected.Guid,
+                OwnerFirstName = connected.Firstname,
+                OwnerLastName = connected.Lastname,
+                OwnerPicture = connected.Picture,
+                ToGuid = groupGuid,
+            };
+
+            sendMessage(groupGuid, document);
+        }
+
+        /// <summary>
+        /// Ajoute un message à un document de la discussion et le rafraîchit chez les membres
+        /// </summary>
+        public void AddMessage(string groupGuid, string documentGuid, string message)
+        {
+            CContact connected = getCurrentUser();
+            CDocument document = CContext.Database.Queryable<CDocument>().FirstOrDefault(u => u.Guid == documentGuid);
+            if (document != null)
+            {
+                if (document.Messages == null)
+                    document.Messages = new List<CMessage>();
+
+                document.Messages.Add(new CMessage() { Guid = Guid.NewGuid().ToString(), UserGuid = connected.Guid, Firstname = connected.Firstname, Lastname = connected.Lastname, Picture = connected.Picture, DateTime = DateTime.Now, Message = message });
+                document.UpdateOn = DateTime.Now;
+                indexed(CContext.Database.Save(document));
+                Clients.Group(groupGuid).RefreshMessage(document);
+            }
+        }
+
+        /// <summary>
+        /// Corrige le texte d'un message de l'utilisateur connecté et le rafraîchit chez les membres
+        /// </summary>
+        public void UpdateMessage(string groupGuid, string documentGuid, string message)
+        {
+            CContact connected = getCurrentUser();
+            CDocument document = CContext.Database.Queryable<CDocument>().FirstOrDefault(u => u.Guid == documentGuid && u.OwnerGuid == connected.Guid);
+            if (document != null)
+            {
+                document.Text = message;
+                document.UpdateOn = DateTime.Now;
+                indexed(CContext.Database.Save(document));
+                Clients.Group(groupGuid).RefreshMessage(document);
+            }
+        }
+
+        /// <summary>
+        /// Envoie une notification aux membres du groupe (sans l'enregistrer)
+        /// </summary>
+        public void SendNotification(string groupGuid, CNotification notification, string parentDocumentGuid, bool sendToEveryone, string[] acls)
+        {
+            CContact connected = getCurrentUser();
+            notification.OwnerGuid = connected.Guid;
+            notification.ToGuid = groupGuid;
+            notification.RootDoc = parentDocumentGuid;
+            notification.CreatedAt = DateTime.Now;
+            if (acls != null)
+                notification.Acls = acls.ToList();
+
+            if (sendToEveryone)
+                Clients.Group(groupGuid).ProcessNotification(notification);
+            else
+                Clients.OthersInGroup(groupGuid).ProcessNotification(notification);
+        }
+
+        /// <summary>
+        /// Acquitte des notifications pour l'utilisateur connecté et les retire de ses autres connexions
+        /// </summary>
+        public void AcknowledgeNotifications(string[] notificationsGuids)
+        {
+            CContact connected = getCurrentUser();
+            CContext.Controllers.Notifications.AcknowledgeNotifications(connected.Guid, notificationsGuids).ThrowIfError();
+            List<string> others = _connections.GetConnectionsBy("Guid", connected.Guid).Where(c => c != Context.ConnectionId).ToList();
+            foreach (string guid in notificationsGuids)
+            {
+                Clients.Clients(others).RemoveNotification(guid);
             }
         }
 

@@ -7,7 +7,7 @@ using TWS_Logger;
 namespace TorroVia
 {
     /// <summary>
-    /// Core of the TorroVia service: self-hosts the SignalR hubs (MessagesHub, AkioHub) on
+    /// Core of the TorroVia service: self-hosts the SignalR hubs (MessagesHub, AkioHub, UCCHub) on
     /// /signalr, on the SignalR port of CContext.Ports (9006 by default), where the clients
     /// (014 UCCClient and AkioHubClient, 041 CSignalRManager) connect.
     /// </summary>

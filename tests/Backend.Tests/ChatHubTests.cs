@@ -24,7 +24,7 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The chat hub (047): its UCCServices self-hosts MessagesHub and AkioHub (over the SignalR
+    /// The chat hub (047): its UCCServices self-hosts MessagesHub, AkioHub and UCCHub (over the SignalR
     /// stand-in of stubs/SignalRServer), and the tests talk to it with the served SignalR 2 client,
     /// as the clients of 041 and 014 do. CContext is the one ContextTests sets up (database on the
     /// MongoDB stand-in); each test gets CContext.Controllers with the real tokens, collaboration
@@ -136,6 +136,21 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void MessageSentAsJsonReachesTheOtherMemberUnderTheSendersRootGuid()
+        {
+            CContact alice = NewUser("alice"), bob = NewUser("bob");
+            CContact group = NewGroup(alice, bob);
+            CClient aliceClient = Connect(alice), bobClient = Connect(bob);
+
+            aliceClient.Hub.Invoke("SendMessage2", group.Guid, "{\"Message\":\"hello bob\",\"RootGuid\":\"local-1\"}").Wait();
+
+            CDocument received = bobClient.Next("ProcessMessage")[0].ToObject<CDocument>();
+            Assert.Equal("hello bob", received.Text);
+            Assert.Equal("local-1", received.RootGuid);
+            Assert.Equal(EActionType.ChatV4, CContext.Database.Queryable<CDocument>().Single(d => d.Acls.Contains(group.Guid)).ActionType);
+        }
+
+        [Fact]
         public void RemoteControlLinkIsRelayedButNeitherStoredNorNotified()
         {
             CContact alice = NewUser("alice"), bob = NewUser("bob");
@@ -220,6 +235,21 @@ namespace Backend.Tests
             Assert.Equal("0/1", states(second));
             second.Hub.Invoke("onAgentMessage", "{\"messageType\":\"LogoutResult\",\"sessionUuid\":\"" + s2 + "\"}").Wait();
             Assert.Equal("0/0", states(second));
+        }
+
+        [Fact]
+        public void InvitationReachesTheConnectionOfTheInvitedPerson()
+        {
+            var from = new CClient("UCCHub", null, "OnInvite");
+            var to = new CClient("UCCHub", null, "OnInvite");
+            _clients.Add(from);
+            _clients.Add(to);
+            from.Hub.Invoke("SetUserGuid", "p-from").Wait();
+            to.Hub.Invoke("SetUserGuid", "p-to").Wait();
+
+            from.Hub.Invoke("InviteParticipant", "p-from", "p-to").Wait();
+
+            Assert.Equal(new[] { "p-from", "p-to" }, to.Next("OnInvite").Select(a => (string)a));
         }
 
         /// <summary>A SignalR client of one hub, keeping the calls it gets by method name.</summary>

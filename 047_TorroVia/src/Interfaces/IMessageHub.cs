@@ -13,6 +13,10 @@ namespace TorroVia.Interfaces
 
         Task Notification(CNotification notification);
 
+        Task ProcessNotification(CNotification notification);
+
+        Task RemoveNotification(string notificationGuid);
+
         Task IsWriting(string groupGuid, CContact contact, bool isWriting);
 
         Task UpdateGroup(CContact group);
