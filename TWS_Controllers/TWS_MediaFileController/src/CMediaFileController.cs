@@ -26,6 +26,11 @@ namespace TWS_MediaFileController
 		public const string DEFAULT_USER_TELVIREX_ANNOUNCEMENT = "DefaultUserTelvirexAnnouncement";
 
 		/// <summary>
+		/// Name of the user's incoming-call media record.
+		/// </summary>
+		public const string INCOMING_CALL_MEDIA = "IncomingCallMedia";
+
+		/// <summary>
 		/// Folder of the media written by the server, under CContext.DataPath.
 		/// </summary>
 		private const string MEDIA_FOLDER = "Media";
@@ -373,6 +378,84 @@ namespace TWS_MediaFileController
 
 		#endregion
 
+		#region User announcements
+
+		public CResult<CMediaFile> CreateIncomingCallMediaFile(string domainGuid, string userGuid, string mediaGuid)
+		{
+			return setReference(userGuid, mediaGuid, EMediaTWSType.ANNOUNCEMENT, INCOMING_CALL_MEDIA);
+		}
+
+		public CResult<CMediaFile> GetIncomingCallMediaFile(string userGuid)
+		{
+			return getReference(userGuid, EMediaTWSType.ANNOUNCEMENT, INCOMING_CALL_MEDIA);
+		}
+
+		public CResult<CMediaFile> GetMediaForSimpleAnnouncement(string userGuid)
+		{
+			return getReference(userGuid, EMediaTWSType.ANNOUNCEMENT_SIMPLE, null);
+		}
+
+		public CResult<CMediaFile> SetMediaSimpleAnnouncementOption(string userGuid, string mediaGuid)
+		{
+			return setReference(userGuid, mediaGuid, EMediaTWSType.ANNOUNCEMENT_SIMPLE, null);
+		}
+
+		public CResult<CMediaFile> GetMediaForPresetAnnouncement(string userGuid)
+		{
+			return getReference(userGuid, EMediaTWSType.ANNOUNCEMENT_PRESET, null);
+		}
+
+		public CResult<CMediaFile> SetMediaForPresetAnnouncement(string userGuid, string mediaReferenceGuid)
+		{
+			return setReference(userGuid, mediaReferenceGuid, EMediaTWSType.ANNOUNCEMENT_PRESET, null);
+		}
+
+		/// <summary>
+		/// The user's record of that type (and name, when given); Result is null when he has none.
+		/// </summary>
+		private CResult<CMediaFile> getReference(string userGuid, EMediaTWSType mediaType, string name)
+		{
+			CResult<CMediaFile> result = new CResult<CMediaFile>();
+			try
+			{
+				result.Result = CContext.Database.Queryable<CMediaFile>().Where(m => m.OwnerGuid == userGuid && m.MediaType == mediaType).ToList()
+					.FirstOrDefault(m => name == null || m.Name == name);
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+				result.ErrorMessage = ex.Message;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The user's record of that type (made when he has none) references the media, the
+		/// user's own or one with no owner, and plays its file.
+		/// </summary>
+		private CResult<CMediaFile> setReference(string userGuid, string mediaGuid, EMediaTWSType mediaType, string name)
+		{
+			CResult<CMediaFile> result = GetMediaInfo(mediaGuid);
+			if (!result.Ok)
+				return result;
+			CMediaFile media = result.Result;
+			if (!string.IsNullOrEmpty(media.OwnerGuid) && media.OwnerGuid != userGuid)
+				return new CResult<CMediaFile> { ErrorMessage = nameof(EError.unauthorizedAction) };
+			result = getReference(userGuid, mediaType, name);
+			if (!result.Ok)
+				return result;
+			CMediaFile reference = result.Result ?? new CMediaFile { OwnerGuid = userGuid, MediaType = mediaType };
+			reference.Name = name ?? media.Name;
+			reference.MediaReferenceGuid = media.Guid;
+			reference.ApplicationGuid = media.ApplicationGuid;
+			reference.Path = media.Path;
+			reference.URL = media.URL;
+			reference.Duration = media.Duration;
+			return save(reference);
+		}
+
+		#endregion
+
 		#region Voicemail messages
 
 		public CResult<CDocument> GetMailMessage(string msgGuid)
@@ -390,6 +473,92 @@ namespace TWS_MediaFileController
 				result.ErrorMessage = ex.Message;
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// A voice-mail message left for the user: a TWSVOICEMAIL document of his, towards the
+		/// remote contact, whose media (no record of its own) holds the file and the state.
+		/// </summary>
+		public CResult<CDocument> AddMessage(string domainGuid, string userGuid, string filePath, string remoteContact, string contactGuid, string url, DateTime timeStart, DateTime timeEnd, long duration, EMailMessageState state)
+		{
+			CDocument document = new CDocument()
+			{
+				ActionType = EActionType.TWSVOICEMAIL,
+				CreateOn = timeStart,
+				UpdateOn = timeEnd,
+				OwnerGuid = userGuid,
+				ToGuid = contactGuid,
+				ToPhone = remoteContact,
+				Acls = new List<string> { userGuid },
+				MediaFile = new CMediaFile()
+				{
+					Name = Path.GetFileName(filePath),
+					Path = filePath,
+					Directory = Path.GetDirectoryName(filePath),
+					URL = url,
+					Duration = (int)duration,
+					MediaType = EMediaTWSType.MEDIA,
+					OwnerGuid = userGuid,
+					State = state.ToString(),
+					DateStart = timeStart,
+					DateEnd = timeEnd
+				}
+			};
+			return CContext.Database.Save(document);
+		}
+
+		public int CountAllUserMessagesByState(string userGuid, EMailMessageState state)
+		{
+			CResult<CDocument[]> messages = GetAllUserMessagesByState(userGuid, state);
+			return messages.Ok ? messages.Result.Length : 0;
+		}
+
+		public CResult<CDocument[]> GetAllUserMessagesByState(string userGuid, EMailMessageState state)
+		{
+			CResult<CDocument[]> result = new CResult<CDocument[]>();
+			try
+			{
+				result.Result = CContext.Database.Queryable<CDocument>().Where(d => d.OwnerGuid == userGuid && d.ActionType == EActionType.TWSVOICEMAIL).ToList()
+					.Where(d => d.MediaFile != null && d.MediaFile.State == state.ToString()).ToArray();
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+				result.ErrorMessage = ex.Message;
+			}
+			return result;
+		}
+
+		public CResult ChangeMessageState(string docGuid, EMailMessageState state)
+		{
+			CResult<CDocument> result = GetMailMessage(docGuid);
+			if (!result.Ok)
+				return result;
+			if (result.Result.MediaFile == null)
+				return new CResult { ErrorMessage = nameof(EError.ObjectNotExist) };
+			result.Result.MediaFile.State = state.ToString();
+			result.Result.UpdateOn = DateTime.Now;
+			return CContext.Database.Save(result.Result);
+		}
+
+		/// <summary>
+		/// Tells the user's clients how many new (recent) messages he has, by a notification kept
+		/// under one id per user, as the PBX voice-mail count is.
+		/// </summary>
+		public int SendCountNewVMMessageEvent(string userGuid)
+		{
+			int count = CountAllUserMessagesByState(userGuid, EMailMessageState.recent);
+			CContext.Controllers.Notifications.SendNotification(new CNotification()
+			{
+				NotifGuid = "notif-twsvm-" + userGuid,
+				ActionType = EActionType.TWSVOICEMAIL,
+				OwnerGuid = userGuid,
+				Acls = new List<string> { userGuid },
+				CreatedAt = DateTime.Now,
+				Parameter = string.Empty,
+				Summary = count.ToString()
+			}, true);
+			return count;
 		}
 
 		#endregion
@@ -445,6 +614,48 @@ namespace TWS_MediaFileController
 				CLogger.Error(ex);
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// The media's file converted by ConvertFile; the media then stands for the new file (its
+		/// record saved when it has one). A file already of the type stays as it is unless forced;
+		/// an existing converted file is taken unless replaceExistingFile; deleteOldFile removes
+		/// the source.
+		/// </summary>
+		public CResult<CMediaFile> ConvertMediaFile(CMediaFile mediaFile, EMediaFileType mediaFileType, bool replaceExistingFile = false, bool deleteOldFile = false, bool forceToConvertSameType = false)
+		{
+			CResult<CMediaFile> result = new CResult<CMediaFile>();
+			try
+			{
+				string source = mediaFile.Path;
+				string target = Path.ChangeExtension(source, "." + mediaFileType.ToString().ToLower());
+				result.Result = mediaFile;
+				if (!forceToConvertSameType && string.Equals(source, target, StringComparison.OrdinalIgnoreCase))
+					return result;
+				int duration = wavDuration(target);
+				if (replaceExistingFile || !File.Exists(target))
+					target = ConvertFile(source, mediaFileType, out duration);
+				if (target == null)
+				{
+					result.Result = null;
+					result.ErrorMessage = nameof(EError.actionFailed);
+					return result;
+				}
+				if (deleteOldFile && !string.Equals(source, target, StringComparison.OrdinalIgnoreCase))
+					TWS_DeleteFile(source);
+				mediaFile.Path = target;
+				mediaFile.Duration = duration;
+				mediaFile.URL = toUrl(target) ?? mediaFile.URL;
+				if (!string.IsNullOrEmpty(mediaFile.Guid) && CContext.Database.Queryable<CMediaFile>().FirstOrDefault(m => m.Guid == mediaFile.Guid) != null)
+					result = save(mediaFile);
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+				result.Result = null;
+				result.ErrorMessage = ex.Message;
+			}
+			return result;
 		}
 
 		private static void writeWavHeader(BinaryWriter writer, int dataLength)
@@ -580,21 +791,5 @@ namespace TWS_MediaFileController
 
 		#endregion
 
-		#region Not used by the server
-
-		public CResult<CMediaFile> CreateIncomingCallMediaFile(string domainGuid, string userGuid, string mediaGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> GetIncomingCallMediaFile(string userGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> GetMediaForSimpleAnnouncement(string userGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> SetMediaSimpleAnnouncementOption(string userGuid, string mediaGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> GetMediaForPresetAnnouncement(string userGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> SetMediaForPresetAnnouncement(string userGuid, string mediaReferenceGuid) { throw new NotImplementedException(); }
-		public CResult<CDocument> AddMessage(string domainGuid, string userGuid, string filePath, string remoteContact, string contactGuid, string url, DateTime timeStart, DateTime timeEnd, long duration, EMailMessageState state) { throw new NotImplementedException(); }
-		public int CountAllUserMessagesByState(string userGuid, EMailMessageState state) { throw new NotImplementedException(); }
-		public CResult<CDocument[]> GetAllUserMessagesByState(string userGuid, EMailMessageState state) { throw new NotImplementedException(); }
-		public CResult ChangeMessageState(string docGuid, EMailMessageState state) { throw new NotImplementedException(); }
-		public int SendCountNewVMMessageEvent(string userGuid) { throw new NotImplementedException(); }
-		public CResult<CMediaFile> ConvertMediaFile(CMediaFile mediaFile, EMediaFileType mediaFileType, bool replaceExistingFile = false, bool deleteOldFile = false, bool forceToConvertSameType = false) { throw new NotImplementedException(); }
-
-		#endregion
 	}
 }

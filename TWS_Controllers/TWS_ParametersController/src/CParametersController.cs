@@ -96,9 +96,28 @@ namespace TWS_ParametersController
 			return result;
 		}
 
+		/// <summary>
+		/// Deletes the parameters' definitions and the values set for them.
+		/// </summary>
 		public CResult Delete(string[] guidsParameters)
 		{
-			throw new NotImplementedException();
+			CResult result = new CResult();
+			try
+			{
+				string[] guidsTargetedParameters = CContext.Database.Queryable<CTargetedParameter>().Where(tp => guidsParameters.Contains(tp.ParameterGuid)).Select(tp => tp.Guid).ToArray();
+				if (guidsTargetedParameters.Length > 0)
+				{
+					CContext.Database.Delete<CTargetedParameter>(guidsTargetedParameters, 10000).ThrowIfError();
+				}
+				result = CContext.Database.Delete<CParameter>(guidsParameters, 10000);
+			}
+			catch (Exception ex)
+			{
+				result.ErrorMessage = ex.Message;
+				CLogger.Error(ex);
+			}
+			clearCache();
+			return result;
 		}
 
 		public CResult DeleteTargetedParameters(string[] guidsTargetedParameters)
@@ -130,9 +149,29 @@ namespace TWS_ParametersController
 			return parameters.Select((p, i) => toMiniParameter(p, values[i])).ToArray();
 		}
 
+		/// <summary>
+		/// Before version 5 the clients know the parameters by their V4 names: only the
+		/// parameters that have one are returned, under it.
+		/// </summary>
 		public CMiniParameter[] GetParametersByUser(string guidToken, ESystemVersion Version)
 		{
-			throw new NotImplementedException();
+			if (Version >= ESystemVersion.TWSv5)
+			{
+				return GetParametersByUser(guidToken);
+			}
+			string guidUser = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
+			if (string.IsNullOrEmpty(guidUser))
+			{
+				return null;
+			}
+			CParameter[] parameters = CContext.Database.Queryable<CParameter>().ToArray().Where(p => !string.IsNullOrEmpty(p.V4Name)).ToArray();
+			string[] values = readValues(parameters, guidUser);
+			return parameters.Select((p, i) =>
+			{
+				CMiniParameter miniParameter = toMiniParameter(p, values[i]);
+				miniParameter.Name = p.V4Name;
+				return miniParameter;
+			}).ToArray();
 		}
 
 		public int SetParametersForUser(string guidToken, CMiniParameter[] miniParameters)
@@ -189,12 +228,16 @@ namespace TWS_ParametersController
 
 		public T GetSettingValue<T>(string category, string name, T defaultValue)
 		{
-			throw new NotImplementedException();
+			return convert(GetSettingValue(category, name, null), defaultValue);
 		}
 
+		/// <summary>
+		/// The install value of the parameter of that category and name.
+		/// </summary>
 		public string GetSettingValue(string category, string name, string defaultValue)
 		{
-			throw new NotImplementedException();
+			CParameter parameter = CContext.Database.Queryable<CParameter>().Where(p => p.Name == name).ToList().FirstOrDefault(p => p.Category == category);
+			return (parameter != null ? parameter.DefaultValue : null) ?? defaultValue;
 		}
 
 		public string GetParameterValueByDomain(string guidDomain, string guidApplication, string name, string defaultValue)
@@ -274,12 +317,12 @@ namespace TWS_ParametersController
 
 		public void SetValueForGroup(string parameterName, string guidGroup, string value, string applicationShortName = null)
 		{
-			throw new NotImplementedException();
+			setTargetedValue(parameterName, guidGroup, EGuidType.GROUP, value, applicationShortName).ThrowIfError();
 		}
 
 		public void SetValueForGroup<T>(string parameterName, string guidGroup, T value, string applicationShortName = null)
 		{
-			throw new NotImplementedException();
+			SetValueForGroup(parameterName, guidGroup, toText(value), applicationShortName);
 		}
 
 		public void SetValueForParametersGroup(string guidGroup, CMiniParameter miniParameter)

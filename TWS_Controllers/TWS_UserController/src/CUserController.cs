@@ -317,9 +317,36 @@ namespace TWS_UserController
 
 		#region Revue
 
+		/// <summary>
+		/// The users, the other contacts (CONTACT), the groups or else the phone queues of the
+		/// user's domain whose name holds the search text.
+		/// </summary>
 		public List<CMiniData> SearchForRulesFilter(string guidToken, EGuidType guidType, string search)
 		{
-			throw new NotImplementedException();
+			CContact user = Get(guidToken);
+			if (user == null)
+			{
+				return null;
+			}
+			IEnumerable<CMiniData> found;
+			switch (guidType)
+			{
+				case EGuidType.USER:
+				case EGuidType.CONTACT:
+					bool isUser = guidType == EGuidType.USER;
+					found = CContext.Database.Queryable<CContact>().Where(c => c.DomainGuid == user.DomainGuid && c.IsUser == isUser).ToList()
+						.Where(c => !c.IsGroup).Select(c => new CMiniData { Guid = c.Guid, Label = (c.Firstname + " " + c.Lastname).Trim(), Type = guidType });
+					break;
+				case EGuidType.GROUP:
+					found = CContext.Database.Queryable<CGroup>().Where(g => g.DomainGuid == user.DomainGuid).ToList()
+						.Select(g => new CMiniData { Guid = g.Guid, Label = g.Name, Type = guidType });
+					break;
+				default:
+					found = CContext.Database.Queryable<CPhoneQueue>().Where(q => q.DomainGuid == user.DomainGuid).ToList()
+						.Select(q => new CMiniData { Guid = q.Guid, Label = q.Name, Type = EGuidType.PHONEQUEUE });
+					break;
+			}
+			return found.Where(d => d.Label != null && d.Label.IndexOf(search ?? "", StringComparison.OrdinalIgnoreCase) >= 0).ToList();
 		}
 
 		public string GetAlerterContent(string guidToken)
@@ -330,9 +357,12 @@ namespace TWS_UserController
 			return CContext.Controllers.Parameters.GetValue("AlerterTemplate", "", guidUser, null);
 		}
 
+		/// <summary>
+		/// The token the server's own calls to the toolkit are made with.
+		/// </summary>
 		public string GetAdminTLKUserToken()
 		{
-			throw new NotImplementedException();
+			return CContext.Controllers.Tokens.MAGIC_TOKEN;
 		}
 
 		#endregion

@@ -75,9 +75,12 @@ namespace TWS_MediaWebSvc
             return forUserAndApp(tokenGuid, appShortName, (user, appGuid) => CContext.Controllers.MediaFiles.AddMedia(domainGuid, appGuid, user.Guid, name, filePath, duration, url, DateTime.MinValue, DateTime.MaxValue));
         }
 
+        /// <summary>
+        /// A new WAV media of the user, in his domain.
+        /// </summary>
         public CResult<CMediaFile> TWS_SaveMedia(string guidToken, string soundName, byte[] soundData)
         {
-            throw new NotImplementedException();
+            return forUser(guidToken, user => CContext.Controllers.MediaFiles.SaveMedia(user.DomainGuid, user.Guid, soundName, soundData, EMediaFileType.WAV));
         }
 
         public CResult<CMediaFile> TWS_SaveAnnouncement(string guidToken, string domainGuid, CMediaFile mediaFile, byte[] mediaData)
@@ -97,7 +100,14 @@ namespace TWS_MediaWebSvc
 
         public CResult<CMediaFile> TWS_SaveMediaInfoName(string mediaGuid, string name)
         {
-            throw new NotImplementedException();
+            return run(() =>
+            {
+                CResult<CMediaFile> media = CContext.Controllers.MediaFiles.GetMediaInfo(mediaGuid);
+                if (!media.Ok)
+                    return media;
+                media.Result.Name = name;
+                return CContext.Database.Save(media.Result);
+            });
         }
 
         public CResult TWS_DeleteMediaFile(CMediaFile mediaFile)
@@ -202,9 +212,25 @@ namespace TWS_MediaWebSvc
             });
         }
 
+        /// <summary>
+        /// Converts the sound of a voice-mail message and saves the message with the new file.
+        /// </summary>
         public CResult<CDocument> TWS_ConvertMessageFile(string docId, string mediaFileType)
         {
-            throw new NotImplementedException();
+            return run(() =>
+            {
+                EMediaFileType type;
+                if (!Enum.TryParse(mediaFileType, true, out type))
+                    return new CResult<CDocument> { ErrorMessage = EError.eINVALID_PARAMETER.ToString() };
+                CResult<CMediaFile> media = CContext.Controllers.MediaFiles.GetMediaInfoFromDoc(docId);
+                if (media.Ok)
+                    media = CContext.Controllers.MediaFiles.ConvertMediaFile(media.Result, type);
+                if (!media.Ok)
+                    return new CResult<CDocument> { ErrorMessage = media.ErrorMessage };
+                CResult<CDocument> message = CContext.Controllers.MediaFiles.GetMailMessage(docId);
+                message.Result.MediaFile = media.Result;
+                return CContext.Database.Save(message.Result);
+            });
         }
     }
 }

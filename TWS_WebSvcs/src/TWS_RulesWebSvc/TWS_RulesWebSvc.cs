@@ -193,9 +193,13 @@ namespace TWS_RulesWebSvc
             return forUserAndApp<CResult<CProfile>>(guidToken, applicationShortName, (userGuid, appGuid) => CContext.Controllers.Rules.DeleteRule(appGuid, guidProfile, userGuid, guidRule));
         }
 
+        /// <summary>
+        /// Brings the forwards of the user's active rules in line with the forwards his PBX
+        /// reports.
+        /// </summary>
         public CResult TWS_VerifyUserPBXForwards(string guidToken)
         {
-            throw new NotImplementedException();
+            return forUser<CResult>(guidToken, userGuid => CContext.Controllers.Rules.VerifyUserRulesAndPBXForwardSetAndCreate(userGuid, (CContact)null, null, null));
         }
 
         #endregion

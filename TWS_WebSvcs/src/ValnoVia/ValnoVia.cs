@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using DorsaLix;
@@ -136,7 +137,13 @@ namespace ValnoVia
 
         #region Documents
 
-        public CDocument[] TWS_GetMyDocuments(string userGuid, string ownerGuid, int page, int lenght, string search) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The documents the user's ACLs open, those of the owner when one is given.
+        /// </summary>
+        public CDocument[] TWS_GetMyDocuments(string userGuid, string ownerGuid, int page, int lenght, string search)
+        {
+            return documentsOf(userGuid, (user, acls) => CContext.Database.GetDocumentsWithAcls(acls, page, lenght, search).Where(d => string.IsNullOrEmpty(ownerGuid) || d.OwnerGuid == ownerGuid).ToList());
+        }
 
         public CDocument[] GetMyDocumentsWithAcls(string userGuid, string personGuid, int page, int lenght, string search)
         {
@@ -166,11 +173,100 @@ namespace ValnoVia
             return documentsOf(userGuid, (user, acls) => CContext.Database.GetPersonDocumentsByTypeWithAcls(user.Guid, personGuid, personGuid, acls, page, lenght, search));
         }
 
-        public CDocument TWS_ImportDocument(CDocument document) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Stores the document as it comes, its dates kept (a new one gets a guid); null when it
+        /// cannot be stored.
+        /// </summary>
+        public CDocument TWS_ImportDocument(CDocument document)
+        {
+            try
+            {
+                if (document == null)
+                    return null;
+                if (string.IsNullOrEmpty(document.Guid))
+                    document.Guid = Guid.NewGuid().ToString();
+                return CContext.Database.Save(document).Ok ? document : null;
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+                return null;
+            }
+        }
 
-        public CDocument TWS_CreateDocument(string tokenGuid, string rootGuid, string subject, string text) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A note of the token's user, open to his ACLs.
+        /// </summary>
+        public CDocument TWS_CreateDocument(string tokenGuid, string rootGuid, string subject, string text)
+        {
+            try
+            {
+                CContact user = CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
+                return user == null ? null : createDocument(user, null, rootGuid, EActionType.NOTE, subject, text, aclsOf(user));
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+                return null;
+            }
+        }
 
-        public CDocument TWS_CreateNewDocument(string userGuid, string personGuid, string rootGuid, EActionType type, string subject, string text, string[] Acls) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A document of the user towards the person, open to the given ACLs (the user's own
+        /// when none are given).
+        /// </summary>
+        public CDocument TWS_CreateNewDocument(string userGuid, string personGuid, string rootGuid, EActionType type, string subject, string text, string[] Acls)
+        {
+            try
+            {
+                CContact user = userOf(userGuid);
+                return user == null ? null : createDocument(user, personGuid, rootGuid, type, subject, text, Acls ?? aclsOf(user));
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Stores a new document; with a root, it is also added to the root's child documents.
+        /// </summary>
+        private static CDocument createDocument(CContact user, string personGuid, string rootGuid, EActionType type, string subject, string text, string[] acls)
+        {
+            CContact person = userOf(personGuid);
+            DateTime now = DateTime.Now;
+            CDocument document = new CDocument
+            {
+                Guid = Guid.NewGuid().ToString(),
+                RootGuid = rootGuid,
+                ActionType = type,
+                CreateOn = now,
+                UpdateOn = now,
+                OwnerGuid = user.Guid,
+                OwnerFirstName = user.Firstname,
+                OwnerLastName = user.Lastname,
+                OwnerPicture = user.Picture,
+                ToGuid = personGuid,
+                ToFirstName = person?.Firstname,
+                ToLastName = person?.Lastname,
+                ToPicture = person?.Picture,
+                Subject = subject,
+                Text = text,
+                Acls = acls.ToList()
+            };
+            CContext.Database.Save(document).ThrowIfError();
+            CDocument root = string.IsNullOrEmpty(rootGuid) ? null : CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == rootGuid);
+            if (root != null)
+            {
+                if (root.ChildDocuments == null)
+                    root.ChildDocuments = new ObservableCollection<CDocument>();
+                root.ChildDocuments.Add(document);
+                root.UpdateOn = now;
+                CContext.Database.Save(root).ThrowIfError();
+            }
+            return document;
+        }
 
         /// <summary>
         /// Deletes the user's call documents of that kind (incoming, outgoing, missed or all);
@@ -229,7 +325,33 @@ namespace ValnoVia
             }
         }
 
-        public string TWS_DeleteChildDocument(string userGuid, string documentGuid, string childDocumentGuid) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Takes a child document out of a document the user may see and deletes it, when the
+        /// user owns the child or the document: returns the child's guid, else null.
+        /// </summary>
+        public string TWS_DeleteChildDocument(string userGuid, string documentGuid, string childDocumentGuid)
+        {
+            try
+            {
+                CContact user = userOf(userGuid);
+                CDocument document = CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == documentGuid);
+                if (user == null || document == null || document.ChildDocuments == null || !canSee(user, document))
+                    return null;
+                CDocument child = document.ChildDocuments.FirstOrDefault(d => d.Guid == childDocumentGuid);
+                if (child == null || (child.OwnerGuid != userGuid && document.OwnerGuid != userGuid))
+                    return null;
+                document.ChildDocuments.Remove(child);
+                document.UpdateOn = DateTime.Now;
+                CContext.Database.Save(document).ThrowIfError();
+                CContext.Database.Delete<CDocument>(childDocumentGuid);
+                return childDocumentGuid;
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+                return null;
+            }
+        }
 
         /// <summary>
         /// The document, when the user may see it; else null.
