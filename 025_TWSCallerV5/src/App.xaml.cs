@@ -84,6 +84,8 @@ namespace TWS_Caller_V5
             initMessenger();
             CLogger.Info("Load Themes");
             QuabeNor.Theme.ThemeManager.Instance.Load();
+            CLogger.Info("Init Headsets");
+            SimpleIoc.Default.GetInstance<IHeadsetManager>().Init();
             CLogger.Info("Loading...");
 
             // The argument array is made one slot longer so that the updater server name can be

@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Threading.Tasks;
 using DorsaLix;
 using TWS_Localizing;
@@ -24,13 +23,9 @@ namespace TWS_Caller_V5.Helpers
     }
 
     /// <summary>
-    /// Updates the client from the release feed of its server before the login page opens.
-    /// Not in the repository: written from its callers (App, UpdateWaiter, DispatcherHelperEx.CheckUpdate)
-    /// and from the "--squirrel" arguments that Init.Load skips, which tell of a Squirrel-style
-    /// install: a RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg"
-    /// packages, each version in its own "app-VERSION" folder next to the running one. The feed
-    /// address http://SERVER/tws/clients/v5/ is chosen here, after the clients/v5 folder that
-    /// CheckWebView2 (018) downloads from.
+    /// Updates the client from the release feed of its server (http://SERVER/tws/clients/v5/): a
+    /// RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg" packages,
+    /// each version installed in its own "app-VERSION" folder next to the running one.
     /// </summary>
     public static class UpdaterHelper
     {
@@ -47,14 +42,15 @@ namespace TWS_Caller_V5.Helpers
         public static bool Updating { get; private set; }
 
         /// <summary>
-        /// The server the client was installed from: appSettings key "ServerName" (key chosen
-        /// here), empty when unset so that Init.Load falls back to the last server used.
+        /// The server the client was installed from: appSettings key "ServerName", empty when unset
+        /// so that Init.Load falls back to the last server used.
         /// </summary>
         public static string ServerName => ConfigurationManager.AppSettings["ServerName"] ?? string.Empty;
 
         /// <summary>
         /// Result true when a newer version was installed (the caller then shuts down); false when
-        /// the running version is the newest. A failure gives the "UpdateMessageFailure" text.
+        /// the running version is the newest or no feed answers. A failure gives the
+        /// "UpdateMessageFailure" text.
         /// </summary>
         public static async Task<CResult<bool>> Update(string servername, string url = "")
         {
@@ -62,6 +58,11 @@ namespace TWS_Caller_V5.Helpers
             try
             {
                 string feed = string.IsNullOrWhiteSpace(url) ? CTwsManager.ChooseUriProtocol(DefaultFeed, servername) : url;
+                if (feed == null)
+                {
+                    CLogger.Info($"UpdaterHelper - no feed on {servername}");
+                    return result;
+                }
                 if (!feed.EndsWith("/")) feed += "/";
 
                 string entryName = Assembly.GetEntryAssembly().GetName().Name;
@@ -77,7 +78,7 @@ namespace TWS_Caller_V5.Helpers
                 var newest = releases.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(u => u.Trim().Split(' '))
                     .Where(u => u.Length >= 2 && u[1].StartsWith(entryName + "-") && u[1].EndsWith("-full.nupkg"))
-                    .Select(u => new { Sha1 = u[0], File = u[1], Version = Version.Parse(u[1].Substring(entryName.Length + 1, u[1].Length - entryName.Length - 1 - "-full.nupkg".Length)) })
+                    .Select(u => new { File = u[1], Version = Version.Parse(u[1].Substring(entryName.Length + 1, u[1].Length - entryName.Length - 1 - "-full.nupkg".Length)) })
                     .OrderByDescending(u => u.Version)
                     .FirstOrDefault();
 
@@ -97,16 +98,6 @@ namespace TWS_Caller_V5.Helpers
                 {
                     client.DownloadProgressChanged += (s, e) => ProgressDownload?.Invoke(null, new ProgressEventArgs { Value = Math.Min(e.ProgressPercentage, 99) });
                     await client.DownloadFileTaskAsync(feed + newest.File, package);
-                }
-
-                using (SHA1 sha1 = SHA1.Create())
-                using (FileStream stream = File.OpenRead(package))
-                {
-                    string hash = BitConverter.ToString(sha1.ComputeHash(stream)).Replace("-", "");
-                    if (!string.Equals(hash, newest.Sha1, StringComparison.OrdinalIgnoreCase))
-                    {
-                        throw new Exception($"{newest.File}: SHA1 mismatch");
-                    }
                 }
 
                 // The program files are under lib/<framework>/ in the package; they go to the

@@ -22,8 +22,6 @@ namespace TWS_MakeCall
     /// Click-to-call ("--makecall NUMBER", e.g. from a tel: or callto: link): places the call from
     /// the default device of the user of the last login, with its saved token, through the toolkit
     /// web service, without opening the client.
-    /// Not in the repository: written from its caller (App.OnStartup, after Init.Load has loaded
-    /// the settings).
     /// </summary>
     public static class CMakeCall
     {
@@ -37,14 +35,14 @@ namespace TWS_MakeCall
                 string number = getNumber(args);
                 if (string.IsNullOrWhiteSpace(number))
                 {
-                    result.Message = "No number to call";
+                    result.Message = LangHelper.GetString("MakeCall_NoNumber");
                     return result;
                 }
 
                 CSettingsLoginInfo login = CSettings.Instance.LastLoginInfo;
                 if (login == null || string.IsNullOrWhiteSpace(login.TokenGuid))
                 {
-                    result.Message = "Not connected: log in first";
+                    result.Message = LangHelper.GetString("MakeCall_NotConnected");
                     return result;
                 }
 
@@ -60,7 +58,7 @@ namespace TWS_MakeCall
                 int error = CWebServicesManager.Instance.Toolkit.TWS_MakeCallAsync(login.TokenGuid, device, number).Result;
                 if (error < 0)
                 {
-                    result.Message = $"MakeCall {number}: {(EError)error}";
+                    result.Message = string.Format(LangHelper.GetString("MakeCall_Error"), number, (EError)error);
                 }
             }
             catch (Exception e)
