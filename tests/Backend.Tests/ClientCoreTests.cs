@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using PlugIn;
 using RaldaNo;
 using TelriVel;
+using TWS_Context;
 using Xunit;
 using ZenvoTec;
 using ZenvoTec.Enums;
@@ -40,6 +41,18 @@ namespace Backend.Tests
             Assert.Equal("chat.local:4502", ports.SIGNALR.ToString());
             Assert.Equal(":0", ports.JSON.ToString());
             Assert.Equal(":0", ports.NETTCP.ToString());
+        }
+
+        /// <summary>The ports file the server's web folder ships (tws/tws_config) gives the server's ports.</summary>
+        [Fact]
+        public void TheShippedPortsFileGivesTheServerPorts()
+        {
+            CTwsPorts ports = new CTwsPorts(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../tws/tws_config/defaultports.json")), "tws.local");
+
+            Assert.False(ports.UseSSL);
+            Assert.Equal("tws.local:" + (int)EPortsName.TWS_Admin_UnSecured, ports.WEBSVC.ToString());
+            Assert.Equal((int)EPortsName.JSONListenerPort, ports.JSON.Port);
+            Assert.Equal((int)EPortsName.SignalR, ports.SIGNALR.Port);
         }
 
         [Fact]

@@ -132,5 +132,15 @@ namespace Backend.Tests
             {
             }
         }
+
+        /// <summary>No release feed answers on the server: the updater finds no update, without error.</summary>
+        [Fact]
+        public void WithoutAFeedTheUpdaterFindsNoUpdate()
+        {
+            CResult<bool> result = TWS_Caller_V5.Helpers.UpdaterHelper.Update("127.0.0.1").Result;
+
+            Assert.True(result.Ok);
+            Assert.False(result.Result);
+        }
     }
 }

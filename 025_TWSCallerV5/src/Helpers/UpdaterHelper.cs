@@ -91,7 +91,7 @@ namespace TWS_Caller_V5.Helpers
                 CLogger.Info($"UpdaterHelper - update {current} -> {newest.Version} from {feed}");
                 Updating = true;
                 ProgressBegin?.Invoke(null, new ProgressEventArgs());
-                UpdateWaiter.Open();
+                waiter(true);
 
                 string package = Path.Combine(Path.GetTempPath(), newest.File);
                 using (WebClient client = new WebClient())
@@ -122,7 +122,7 @@ namespace TWS_Caller_V5.Helpers
                 File.Delete(package);
 
                 Process.Start(Path.Combine(target, Path.GetFileName(Assembly.GetEntryAssembly().Location)));
-                UpdateWaiter.Quit();
+                waiter(false);
                 result.Result = true;
                 ProgressCompleted?.Invoke(null, new ProgressEventArgs { Value = 99 });
             }
@@ -130,10 +130,19 @@ namespace TWS_Caller_V5.Helpers
             {
                 CLogger.Error(e);
                 Updating = false;
-                UpdateWaiter.Quit();
+                waiter(false);
                 result.ErrorMessage = LangHelper.GetString("UpdateMessageFailure") + " " + e.Message;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Opens or closes the waiting window. Update reaches the window (WPF) only through here, so
+        /// its check runs where WPF is not loaded.
+        /// </summary>
+        private static void waiter(bool open)
+        {
+            if (open) UpdateWaiter.Open(); else UpdateWaiter.Quit();
         }
     }
 }
