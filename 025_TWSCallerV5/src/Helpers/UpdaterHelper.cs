@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using DorsaLix;
 using TWS_Localizing;
@@ -78,7 +79,7 @@ namespace TWS_Caller_V5.Helpers
                 var newest = releases.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(u => u.Trim().Split(' '))
                     .Where(u => u.Length >= 2 && u[1].StartsWith(entryName + "-") && u[1].EndsWith("-full.nupkg"))
-                    .Select(u => new { File = u[1], Version = Version.Parse(u[1].Substring(entryName.Length + 1, u[1].Length - entryName.Length - 1 - "-full.nupkg".Length)) })
+                    .Select(u => new { Sha1 = u[0], File = u[1], Version = Version.Parse(u[1].Substring(entryName.Length + 1, u[1].Length - entryName.Length - 1 - "-full.nupkg".Length)) })
                     .OrderByDescending(u => u.Version)
                     .FirstOrDefault();
 
@@ -98,6 +99,16 @@ namespace TWS_Caller_V5.Helpers
                 {
                     client.DownloadProgressChanged += (s, e) => ProgressDownload?.Invoke(null, new ProgressEventArgs { Value = Math.Min(e.ProgressPercentage, 99) });
                     await client.DownloadFileTaskAsync(feed + newest.File, package);
+                }
+
+                using (SHA1 sha1 = SHA1.Create())
+                using (FileStream stream = File.OpenRead(package))
+                {
+                    string hash = BitConverter.ToString(sha1.ComputeHash(stream)).Replace("-", "");
+                    if (!string.Equals(hash, newest.Sha1, StringComparison.OrdinalIgnoreCase))
+                    {
+                        throw new Exception($"{newest.File}: SHA1 mismatch");
+                    }
                 }
 
                 // The program files are under lib/<framework>/ in the package; they go to the
