@@ -24,13 +24,9 @@ namespace TWS_Caller_V5.Helpers
     }
 
     /// <summary>
-    /// Updates the client from the release feed of its server before the login page opens.
-    /// Not in the repository: written from its callers (App, UpdateWaiter, DispatcherHelperEx.CheckUpdate)
-    /// and from the "--squirrel" arguments that Init.Load skips, which tell of a Squirrel-style
-    /// install: a RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg"
-    /// packages, each version in its own "app-VERSION" folder next to the running one. The feed
-    /// address http://SERVER/tws/clients/v5/ is chosen here, after the clients/v5 folder that
-    /// CheckWebView2 (018) downloads from.
+    /// Updates the client from the release feed of its server (http://SERVER/tws/clients/v5/): a
+    /// RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg" packages,
+    /// each version installed in its own "app-VERSION" folder next to the running one.
     /// </summary>
     public static class UpdaterHelper
     {
@@ -47,14 +43,15 @@ namespace TWS_Caller_V5.Helpers
         public static bool Updating { get; private set; }
 
         /// <summary>
-        /// The server the client was installed from: appSettings key "ServerName" (key chosen
-        /// here), empty when unset so that Init.Load falls back to the last server used.
+        /// The server the client was installed from: appSettings key "ServerName", empty when unset
+        /// so that Init.Load falls back to the last server used.
         /// </summary>
         public static string ServerName => ConfigurationManager.AppSettings["ServerName"] ?? string.Empty;
 
         /// <summary>
         /// Result true when a newer version was installed (the caller then shuts down); false when
-        /// the running version is the newest. A failure gives the "UpdateMessageFailure" text.
+        /// the running version is the newest or no feed answers. A failure gives the
+        /// "UpdateMessageFailure" text.
         /// </summary>
         public static async Task<CResult<bool>> Update(string servername, string url = "")
         {
@@ -62,6 +59,11 @@ namespace TWS_Caller_V5.Helpers
             try
             {
                 string feed = string.IsNullOrWhiteSpace(url) ? CTwsManager.ChooseUriProtocol(DefaultFeed, servername) : url;
+                if (feed == null)
+                {
+                    CLogger.Info($"UpdaterHelper - no feed on {servername}");
+                    return result;
+                }
                 if (!feed.EndsWith("/")) feed += "/";
 
                 string entryName = Assembly.GetEntryAssembly().GetName().Name;
@@ -90,7 +92,7 @@ namespace TWS_Caller_V5.Helpers
                 CLogger.Info($"UpdaterHelper - update {current} -> {newest.Version} from {feed}");
                 Updating = true;
                 ProgressBegin?.Invoke(null, new ProgressEventArgs());
-                UpdateWaiter.Open();
+                waiter(true);
 
                 string package = Path.Combine(Path.GetTempPath(), newest.File);
                 using (WebClient client = new WebClient())
@@ -131,7 +133,7 @@ namespace TWS_Caller_V5.Helpers
                 File.Delete(package);
 
                 Process.Start(Path.Combine(target, Path.GetFileName(Assembly.GetEntryAssembly().Location)));
-                UpdateWaiter.Quit();
+                waiter(false);
                 result.Result = true;
                 ProgressCompleted?.Invoke(null, new ProgressEventArgs { Value = 99 });
             }
@@ -139,10 +141,19 @@ namespace TWS_Caller_V5.Helpers
             {
                 CLogger.Error(e);
                 Updating = false;
-                UpdateWaiter.Quit();
+                waiter(false);
                 result.ErrorMessage = LangHelper.GetString("UpdateMessageFailure") + " " + e.Message;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Opens or closes the waiting window. Update reaches the window (WPF) only through here, so
+        /// its check runs where WPF is not loaded.
+        /// </summary>
+        private static void waiter(bool open)
+        {
+            if (open) UpdateWaiter.Open(); else UpdateWaiter.Quit();
         }
     }
 }
