@@ -854,7 +854,7 @@ namespace RaldaNo {
         // Other spellings of the server types above, as the directory readers and the installers name them
         exchange = EXCHANGE2010, Exchange2010 = EXCHANGE2010, Exchange = EXCHANGE,
         Sql = SQL, SqlServer = SQL, coltellodas = ODBC,
-        SELDAREX = TWS, LOCAL = TWS, Local = TWS, eLocal = TWS, eContacts = TWS, Deprecated = TWS, SmartWcs = TWS, AGENTS = TWS,
+        SELDAREX = TWS, eContacts = TWS, SmartWcs = TWS, AGENTS = TWS,
         Lotus = LOTUS, ActiveDirectory = AD,
         A5000 = A5000_INT, A5000At = A5000_INT, A5000Ext = A5000_EXT, A5000Ct = A5000_EXT,
         DasTelefonBuch = DASTELEFONBUCH, LOCALSQL = DASTELEFONBUCH, Salesforce = SALESFORCE, GoogleApps = GOOGLEAPPS,
@@ -866,7 +866,8 @@ namespace RaldaNo {
         asterisk_sqlite = 34,
         outlook_live = 35,
         xivo_phonebook = 36,
-        MANUAL = 37
+        MANUAL = 37,
+        LOCAL = 38, Local = LOCAL, eLocal = LOCAL, Deprecated = LOCAL
     }
     #endregion
 

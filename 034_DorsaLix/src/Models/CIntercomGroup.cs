@@ -27,6 +27,6 @@ namespace DorsaLix
         public string Name { get; set; }
 
         [DataMember]
-        public List<CDevice> Devices { get; set; }
+        public List<CDevice> Devices { get; set; } = new List<CDevice>();
     }
 }

@@ -6,6 +6,7 @@ namespace DorsaLix
     /// </summary>
     public enum EDirectory
     {
+        None = 0,
         FromClient = 1,
         PbxA5000 = 2
     }

@@ -6,6 +6,7 @@ namespace DorsaLix
     /// </summary>
     public enum EIntegrationType
     {
+        None = 0,
         Outlook = 1,
         ToA5000Int = 2,
         ToA5000Ext = 3

@@ -5,6 +5,7 @@ namespace DorsaLix
     /// </summary>
     public enum EPhoneNumberType
     {
+        None = 0,
         Internal = 1,
         External = 2
     }

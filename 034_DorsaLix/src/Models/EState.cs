@@ -5,6 +5,7 @@ namespace DorsaLix
     /// </summary>
     public enum EState
     {
+        eStored = 0,
         eRemoved = 1
     }
 }

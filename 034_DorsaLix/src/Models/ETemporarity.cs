@@ -6,6 +6,7 @@ namespace DorsaLix
     /// </summary>
     public enum ETemporarity
     {
+        None = 0,
         FULL = 1,
         TEMPORARYABSENCE = 2
     }
