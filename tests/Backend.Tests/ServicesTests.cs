@@ -295,7 +295,7 @@ namespace Backend.Tests
         /// A gateway that answers one HTTP request (over TLS when asked, with a self-signed localhost
         /// certificate) with the given body, and keeps the request it got.
         /// </summary>
-        sealed class CGateway : IDisposable
+        internal sealed class CGateway : IDisposable
         {
             readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
             readonly Task<string> _served;

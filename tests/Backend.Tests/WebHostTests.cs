@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
+using System.Threading;
 using DorsaLix;
 using DorsaLix.Cloud;
 using RaldaNo;
@@ -46,7 +47,39 @@ namespace Backend.Tests
 
 		public void Dispose()
 		{
+			_hosts.ForEach(h => h.Close());
 			ControllersField.SetValue(null, _previousControllers);
+		}
+
+		readonly List<ServiceHost> _hosts = new List<ServiceHost>();
+
+		/// <summary>The service on a basicHttp ServiceHost at its path of the web-services host, and a client of it.</summary>
+		T Host<T>(Type service, string path)
+		{
+			string address = "http://localhost:" + FreePort() + path;
+			var host = new ServiceHost(service, new Uri(address));
+			host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
+			host.Open();
+			_hosts.Add(host);
+			return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
+		}
+
+		IAdminService Admin() => Host<IAdminService>(typeof(TWS_AdminWebSvc.TWS_AdminWebSvc), "/tws/TWS_AdminWebSvc/TWS_AdminWebSvc.svc");
+
+		/// <summary>A domain as the admin creates it, with the installer's default setup.</summary>
+		static CDomain NewDomain(IAdminService admin)
+		{
+			CCompany company = admin.TWS_SaveCompany(new CCompany { Name = "Company " + NewGuid() });
+			return admin.TWS_CreateDomain(new CDomain { Name = "Domain", CompanyGuid = company.Guid }, 3, "33", "0", "00");
+		}
+
+		/// <summary>A user of a new domain whose SMS go through an SMSEagle gateway at the given address.</summary>
+		static CSmsProvider NewSmsProvider(string host, out CContact user)
+		{
+			user = NewUser();
+			var provider = new CSmsProvider { Guid = NewGuid(), DomainGuid = user.DomainGuid, SystemType = "SMSEagle", Host = host, Username = "eagle", Password = "secret", API = NewGuid() };
+			Assert.True(CContext.Database.Save(provider).Ok);
+			return provider;
 		}
 
 		static string NewGuid() => Guid.NewGuid().ToString();
@@ -215,6 +248,94 @@ namespace Backend.Tests
 			synced.Clear();
 			manager.SyncDueDirectories(now.AddMinutes(1));
 			Assert.Empty(synced.Where(mine.Contains));
+		}
+
+		[Fact]
+		public void NewDomainListsItsInstalledDirectories()
+		{
+			var admin = Admin();
+			CDomain domain = NewDomain(admin);
+
+			CDirectory[] directories = admin.TWS_GetDirectoriesByDomain(domain.Guid);
+
+			Assert.Equal(3, directories.Length);
+			Assert.Equal(2, directories.Count(d => d.ServerType == EDirectoryServerType.LOCAL));
+			Assert.All(directories, d => Assert.Equal(EDirectory.None, d.TDirectory));
+		}
+
+		[Fact]
+		public void DomainListsTheDevicesOfItsGroups()
+		{
+			var admin = Admin();
+			CDomain domain = NewDomain(admin);
+			Assert.NotNull(admin.TWS_SavePhoneQueue(new CPhoneQueue { Name = "Sales", DomainGuid = domain.Guid, Device = new CDevice { Guid = NewGuid(), Number = "700" }, Devices = new List<CDevice>() }));
+
+			CDevice device = admin.TWS_GetDevicesByDomain(domain.Guid).Single();
+
+			Assert.Equal("700", device.Number);
+			Assert.Equal(EGuidType.PhoneQueue, device.Parent);
+		}
+
+		[Fact]
+		public void SyncOfTheInternalDirectoryKeepsItsUsers()
+		{
+			var admin = Admin();
+			CDomain domain = NewDomain(admin);
+			for (int i = 0; i < 2; i++)
+				Assert.NotNull(admin.TWS_SaveUser(new CContact { DomainGuid = domain.Guid, Type = EContactType.USER, Lastname = "User" + i, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } }));
+			Func<int> users = () => CContext.Database.Queryable<CContact>().Count(c => c.DomainGuid == domain.Guid && c.IsUser);
+			Assert.Equal(2, users());
+			CDirectory directory = admin.TWS_GetDirectoriesByDomain(domain.Guid).Single(d => d.Type == EDirectoryType.INTERNAL);
+			var service = Host<IDirectoryService>(typeof(TWS_DirectoryWebSvc.TWS_DirectoryWebSvc), "/tws/TWS_DirectoryWebSvc/TWS_DirectoryWebSvc.svc");
+
+			Assert.True(service.TWS_SyncDirectory(directory.Guid).Ok);
+			// The sync runs on its own thread and stores its result in the directory when it ends.
+			Assert.True(SpinWait.SpinUntil(() => CContext.Database.Queryable<CDirectory>().First(d => d.Guid == directory.Guid).LastSync?.DateEnd > DateTime.MinValue, 20000));
+			Assert.Equal(2, users());
+		}
+
+		[Fact]
+		public void SmsSentThroughTheGatewayIsStoredAsTheUsersSmsDocument()
+		{
+			using (var gateway = new ServicesTests.CGateway(true, "OK;ID=[7]\n"))
+			{
+				NewSmsProvider(gateway.Host, out CContact user);
+				var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
+				Assert.True(CContext.Database.Save(token).Ok);
+				var client = Host<ValnoVia.ISocialCollaborationWebSvc>(typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc");
+
+				CResult<CDocument> sent = client.TWS_SendSms(token.Guid, null, null, "+33600000001", "Subject", "Hello", EActionPublicStatus.PRIVATE);
+
+				Assert.True(sent.Ok, sent.ErrorMessage);
+				Assert.Equal("eagle", gateway.Query["login"]);
+				Assert.Equal("+33600000001", gateway.Query["to"]);
+				Assert.Equal("Hello", gateway.Query["message"]);
+				CDocument document = CContext.Database.Queryable<CDocument>().First(d => d.Guid == sent.Result.Guid);
+				Assert.Equal(EActionType.SMS, document.ActionType);
+				Assert.Equal(user.Guid, document.OwnerGuid);
+				Assert.Equal(new[] { user.Guid }, document.Acls);
+			}
+		}
+
+		[Fact]
+		public void UnreadSmsOfTheDomainsGatewayAreReadAsReceivedSmsOfTheDomain()
+		{
+			string csv = "originator;receivingdatetime;destination;sender_number;sendingdatetime;modem;delrequested;reportstatus;SMS;id;udh;sender_name;processed_timestamp;sms_group_id\n"
+				+ "x;2020-01-31 14:05:09;d;+33611111111;s;1;0;0;Call me;17;;n;p;g\n";
+			using (var gateway = new ServicesTests.CGateway(true, csv))
+			{
+				CSmsProvider provider = NewSmsProvider(gateway.Host, out CContact user);
+
+				// What the host does for each domain when it starts.
+				Assert.True(CContext.Controllers.Actions.GetUnreadSMS(user.DomainGuid, true).Ok);
+
+				Assert.StartsWith("GET /http_api/get_sms?", gateway.Request);
+				CDocument received = new ValnoVia.ValnoVia().TWS_GetDocument(user.Guid, provider.Guid + "-17");
+				Assert.Equal(EActionType.SMS, received.ActionType);
+				Assert.Equal("+33611111111", received.ToPhone);
+				Assert.Equal("Call me", received.Text);
+				Assert.Equal(ESMSDirectionType.IN, received.Sms.direction);
+			}
 		}
 	}
 }

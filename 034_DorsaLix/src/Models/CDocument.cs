@@ -85,6 +85,12 @@ namespace DorsaLix
         public List<CFile> Files { get; set; }
 
         /// <summary>
+        /// The SMS part of an SMS document: its direction.
+        /// </summary>
+        [DataMember]
+        public CSms Sms { get; set; }
+
+        /// <summary>
         /// Guids of the users allowed to read the document.
         /// </summary>
         [DataMember]

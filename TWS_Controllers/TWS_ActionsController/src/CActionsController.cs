@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
 using RaldaNo;
@@ -6,6 +7,7 @@ using TWS_Context;
 using DorsaLix;
 using TWS_Interfaces;
 using TWS_Logger;
+using BelneVel.SMS;
 
 namespace TWS_ActionsController
 {
@@ -82,24 +84,152 @@ namespace TWS_ActionsController
 			return SendEmail(userGuid, from, null, email.Value, name, subject, text);
 		}
 
+		/// <summary>
+		/// The SMS gateway of a provider (026): SMSEagle when its SystemType says so, else ecoSMS.
+		/// </summary>
+		private static CSMSController gatewayOf(CSmsProvider provider)
+		{
+			return string.Equals(provider.SystemType, "SMSEagle", StringComparison.OrdinalIgnoreCase) ? new CSMSEagle() : (CSMSController)new CEcoSMS();
+		}
+
+		/// <summary>
+		/// The gateway's address ("host[:port]"), login and password for an SMS to the numbers.
+		/// </summary>
+		private static SMSData dataOf(CSmsProvider provider, params string[] numbers)
+		{
+			return new SMSData { host = provider.Port > 0 ? provider.Host + ":" + provider.Port : provider.Host, username = provider.Username, password = provider.Password, mobileNumbers = numbers };
+		}
+
+		/// <summary>
+		/// Sends the message through the first SMS provider of the domain (any domain when null).
+		/// </summary>
+		private static CResult send(string domainGuid, string phoneNbr, string message)
+		{
+			CSmsProvider provider = CContext.Database.Queryable<CSmsProvider>().FirstOrDefault(p => domainGuid == null || p.DomainGuid == domainGuid);
+			if (provider == null)
+			{
+				return new CResult { ErrorMessage = "No SMS provider" };
+			}
+			SMSData sms = dataOf(provider, phoneNbr);
+			sms.textContent = message;
+			return gatewayOf(provider).SendSMS(sms);
+		}
+
+		/// <summary>
+		/// A received SMS, stored as an incoming SMS document of the provider's domain from the sender's
+		/// number (its discussion unknown). Its id comes from the provider and the gateway's SMS id, so an
+		/// SMS read twice is stored once.
+		/// </summary>
+		private static void saveReceived(CSmsProvider provider, string sender, DateTime receiveTime, string msgid, string text)
+		{
+			CDocument document = new CDocument
+			{
+				Guid = provider.Guid + "-" + msgid,
+				ActionType = EActionType.SMS,
+				CreateOn = receiveTime,
+				UpdateOn = receiveTime,
+				ToGuid = ESMSConstant.UNKNOWN_OWNER_GUID,
+				ToPhone = sender,
+				Text = text,
+				Sms = new CSms { direction = ESMSDirectionType.IN },
+				Acls = new List<string> { provider.DomainGuid }
+			};
+			CContext.Database.Save(document).ThrowIfError();
+		}
+
+		/// <summary>
+		/// Sends an SMS for the token's user through his domain's provider and stores it as his SMS
+		/// document to the contact (a follow-up of documentGuid when given), private to him or shared
+		/// with his domain.
+		/// </summary>
 		public CResult<CDocument> SendSms(string tokenGuid, string guidContact, string documentGuid, string phoneNbr, string subject, string message, EActionPublicStatus publicStatus)
 		{
-			throw new NotImplementedException();
+			CResult<CDocument> result = new CResult<CDocument>();
+			try
+			{
+				CContact user = CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
+				if (user == null)
+				{
+					result.ErrorMessage = "Unknown token";
+					return result;
+				}
+				send(user.DomainGuid, phoneNbr, message).ThrowIfError();
+				CDocument document = new CDocument
+				{
+					RootGuid = documentGuid,
+					ActionType = EActionType.SMS,
+					CreateOn = DateTime.Now,
+					UpdateOn = DateTime.Now,
+					OwnerGuid = user.Guid,
+					OwnerFirstName = user.Firstname,
+					OwnerLastName = user.Lastname,
+					ToGuid = guidContact,
+					ToPhone = phoneNbr,
+					Subject = subject,
+					Text = message,
+					Sms = new CSms { direction = ESMSDirectionType.OUT },
+					Acls = new List<string> { publicStatus == EActionPublicStatus.PRIVATE ? user.Guid : user.DomainGuid }
+				};
+				result = CContext.Database.Save(document);
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+				result.ErrorMessage = ex.Message;
+			}
+			return result;
 		}
 
+		/// <summary>
+		/// An SMS pushed by the gateway whose provider holds the API key.
+		/// </summary>
 		public void ReceiveSms(string apikey, string sender, DateTime receiveTime, string msgid, string text)
 		{
-			throw new NotImplementedException();
+			CSmsProvider provider = CContext.Database.Queryable<CSmsProvider>().FirstOrDefault(p => p.API == apikey);
+			if (provider == null)
+			{
+				throw new ArgumentException("Unknown API key");
+			}
+			saveReceived(provider, sender, receiveTime, msgid, text);
 		}
 
+		/// <summary>
+		/// Reads the SMS waiting on the domain's gateways that keep them (SMSEagle) and stores them as
+		/// received SMS documents. No answer is sent back.
+		/// </summary>
 		public CResult GetUnreadSMS(string domainGuid, bool noAutoAnswer = false)
 		{
-			throw new NotImplementedException();
+			CResult result = new CResult();
+			try
+			{
+				foreach (CSmsProvider provider in CContext.Database.Queryable<CSmsProvider>().Where(p => p.DomainGuid == domainGuid).ToArray())
+				{
+					CSMSController gateway = gatewayOf(provider);
+					if (gateway is CSMSEagle)
+					{
+						CResult<SMSData[]> unread = gateway.GetUnreadSMS(dataOf(provider));
+						unread.ThrowIfError();
+						foreach (SMSData sms in unread.Result ?? new SMSData[0])
+						{
+							saveReceived(provider, sms.mobileNumbers[0], sms.sendAt, sms.smsid, sms.textContent);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+				result.ErrorMessage = ex.Message;
+			}
+			return result;
 		}
 
+		/// <summary>
+		/// Sends a test SMS through the first provider stored; EError.ok when the gateway took it.
+		/// </summary>
 		public int SendSmsTest(string phoneNbr, string subject, string message)
 		{
-			throw new NotImplementedException();
+			return (int)(send(null, phoneNbr, message).Ok ? EError.ok : EError.actionFailed);
 		}
 	}
 }
