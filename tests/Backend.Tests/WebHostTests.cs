@@ -20,10 +20,11 @@ namespace Backend.Tests
 {
 	/// <summary>
 	/// The web services of the web-services host written in TWS_WebSvcs (social collaboration
-	/// ValnoVia, rules, test), over the real TWS_Factory.CFactory controllers, the real
-	/// CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia from a WCF
-	/// ServiceHost (basicHttp) on a free local port: under Mono the CWcfServicesController of the
-	/// program cannot open its hosts (see the README). Each test puts its own CControllers in place
+	/// ValnoVia, directory, rules, test) and the admin service, over the real TWS_Factory.CFactory
+	/// controllers, the real CDatabaseMongo and the MongoDB stand-in. The host tests serve them from
+	/// WCF ServiceHosts (basicHttp) on free local ports: under Mono the CWcfServicesController of the
+	/// program cannot open its hosts (see the README). SMS gateways are ServicesTests' one-request
+	/// local gateway. Each test puts its own CControllers in place
 	/// and gives the previous one back at the end. The directory manager of the host runs over
 	/// fakes of the parameters and contacts controllers.
 	/// </summary>

@@ -13,7 +13,8 @@ namespace TWS_ActionsController
 {
 	/// <summary>
 	/// Mails sent for users over SMTP. The SMTP server is the SmtpServer parameter (of the user,
-	/// else of the install), written "host" or "host:port" (port 25 by default).
+	/// else of the install), written "host" or "host:port" (port 25 by default). SMS go through the
+	/// SMS provider of the user's domain (026's ecoSMS or SMSEagle gateway) and are kept as SMS documents.
 	/// </summary>
 	public class CActionsController : IActionsController
 	{
