@@ -2,7 +2,6 @@ using DorsaLix;
 using RaldaNo;
 using TWS_Context;
 using TWS_Logger;
-using RaldaNo;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,7 +1,5 @@
 using TWS_Context;
 using DorsaLix;
-using DorsaLix;
-using DorsaLix;
 using RaldaNo;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;

@@ -160,7 +160,7 @@ namespace TWS_Manager
                             genericApplicationEvent = _genericApplicationEvent
                         };
 
-                        // sérialisation: the V4 port (9002) reads the connection message with the token, the others the JSON application event
+                        // sérialisation
                         string str = _port == 9002 ? string.Format(_connection_message, id, _application) : JsonConvert.SerializeObject(et);
                         // envoi au serveur
                         sendToEventServices(str);

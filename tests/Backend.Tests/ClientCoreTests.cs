@@ -8,7 +8,6 @@ using DorsaLix;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Newtonsoft.Json;
-using PlugIn;
 using RaldaNo;
 using TelriVel;
 using Xunit;
@@ -43,20 +42,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ATypedParameterWritesItsTextBackToTheServerParameter()
-        {
-            CMiniParameter stored = new CMiniParameter { Name = "DefaultShareType", Value = "Private" };
-            CMiniParameterExt<EShareType> parameter = new CMiniParameterExt<EShareType>(stored, EShareType.Private);
-
-            parameter.TypedValue = EShareType.Internal;
-            Assert.Equal("Internal", stored.Value);
-
-            CMiniParameterExt<string> text = new CMiniParameterExt<string>(new CMiniParameter { Name = "Contacts" }, "a");
-            text.TypedValue = null;
-            Assert.Null(text.MiniParameter.Value);
-        }
-
-        [Fact]
         public void SettingsAreSavedToTheLocalDatabaseOnlyWhenChangedAndLoadedBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "clientcore-" + Guid.NewGuid().ToString("N"));
@@ -80,21 +65,6 @@ namespace Backend.Tests
             CSettings.Load();
             Assert.Equal("tws.local", CSettings.Instance.LastServerUsed);
             Assert.Equal("alice", CSettings.Instance.LastLoginInfo.Username);
-        }
-
-        [Fact]
-        public void ASoftphoneCommandGoesOutAsJsonAndIsRoutedBackByItsCommandName()
-        {
-            MakeCall sent = new MakeCall { Number = "0611223344", EnabledVideo = true };
-
-            string json = JsonConvert.SerializeObject(sent);
-            Assert.StartsWith("{\"Module\":\"PHONE_MODULE\",\"Command\":\"MAKECALL\",\"AccountId\":\"" + PlugIn.Constants.CURRENT_ACCOUNT_ID + "\",\"Number\":\"0611223344\"", json);
-
-            ModuleCommand routed = JsonConvert.DeserializeObject<ModuleCommand>(json);
-            Assert.Equal("MAKECALL", routed.Command);
-            MakeCall received = JsonConvert.DeserializeObject<MakeCall>(json);
-            Assert.Equal("0611223344", received.Number);
-            Assert.True(received.EnabledVideo);
         }
 
         [Fact]

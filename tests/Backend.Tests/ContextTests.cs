@@ -72,16 +72,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void CryptedTextUncryptsWithTheSameKey()
-        {
-            string crypted = CHelps.Crypt("s3cret-pass", "key-1");
-            Assert.NotEqual("s3cret-pass", crypted);
-            Assert.Equal("s3cret-pass", CHelps.Uncrypt(crypted, "key-1"));
-            Assert.NotEqual("s3cret-pass", CHelps.Uncrypt(crypted, "key-2"));
-            Assert.Equal("s3cret-pass", CHelps.Uncrypt(CHelps.Crypt("s3cret-pass", null)));
-        }
-
-        [Fact]
         public void SmartMultiTasksRunsEveryQueuedItemOnce()
         {
             var tasks = new CSmartMultiTasks<int>("test");

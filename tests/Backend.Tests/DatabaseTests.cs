@@ -81,20 +81,9 @@ namespace Backend.Tests
 
             Assert.Equal(1, _db.Delete<CDocument>(a.Guid).AffectedDocuments);
             Assert.Equal(2, _db.Delete<CDocument>("OwnerGuid", (object)"o2").AffectedDocuments);
+            Assert.Equal(0, _db.Delete<CDocument>(System.Guid.NewGuid().ToString()).AffectedDocuments);
 
             Assert.Equal(new[] { kept.Guid }, _db.Queryable<CDocument>().Select(d => d.Guid).ToArray());
-        }
-
-        [Fact]
-        public void DeletingAnUnknownGuidIsNoErrorAndDeletesNothing()
-        {
-            Saved("o1");
-
-            var result = _db.Delete<CDocument>(System.Guid.NewGuid().ToString());
-
-            Assert.True(result.Ok);
-            Assert.Equal(0, result.AffectedDocuments);
-            Assert.Equal(1, _db.Queryable<CDocument>().Count());
         }
 
         [Fact]

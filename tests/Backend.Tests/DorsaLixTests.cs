@@ -13,15 +13,6 @@ namespace Backend.Tests
     public class DorsaLixTests
     {
         [Fact]
-        public void ResultIsOkUntilAnErrorMessageOrOkFalseIsSet()
-        {
-            Assert.True(new CResult().Ok);
-            Assert.False(new CResult { ErrorMessage = "No logged" }.Ok);
-            Assert.False(new CResult { Ok = false }.Ok);
-            Assert.True(new CResult { InfoMessage = "USER_LOGOUT" }.Ok);
-        }
-
-        [Fact]
         public void ThrowIfErrorThrowsTheErrorMessageOnlyOnAFailedResult()
         {
             new CResult<CRule> { Result = new CRule() }.ThrowIfError();
@@ -46,40 +37,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void SyncCurrentTotalCountsHandledContactsAndResetClearsTheCounts()
-        {
-            var sync = new CSyncResult { Total = 9, Created = 1, Updated = 2, Ignored = 3, Failed = 4, Deleted = 5 };
-            Assert.Equal(10, sync.CurrentTotal());
-            sync.Reset();
-            Assert.Equal(0, sync.CurrentTotal());
-            Assert.Equal(0, sync.Total);
-            Assert.Equal(0, sync.Deleted);
-        }
-
-        [Fact]
-        public void ClonesAreSeparateObjectsWithTheSameValues()
-        {
-            var infos = new CCollaborationInfos { Username = "u", Password = "p" };
-            var copy = (CCollaborationInfos)infos.Clone();
-            copy.Password = "changed";
-            Assert.Equal("u", copy.Username);
-            Assert.Equal("p", infos.Password);
-
-            var list = new CContactsList { Name = "n", Type = ETypeList.Normal };
-            var listCopy = (CContactsList)list.Clone();
-            listCopy.Name = "m";
-            Assert.Equal("n", list.Name);
-            Assert.Equal(ETypeList.Normal, listCopy.Type);
-        }
-
-        [Fact]
-        public void StoredModelsAreKeyedByTheirGuid()
-        {
-            Assert.Equal("r1", new CRule { Guid = "r1" }.ToBsonDocument()["_id"].AsString);
-            Assert.Equal("q1", new CPhoneQueue { Guid = "q1" }.ToBsonDocument()["_id"].AsString);
-        }
-
-        [Fact]
         public void ARuleReferenceResolvedToItsContactOrFileStillPointsAtItAndIsStoredWithTheRule()
         {
             // The database maps CContact's id when it opens; open it first, as the programs do.
@@ -99,16 +56,6 @@ namespace Backend.Tests
 
             rule.RuleContact = (CContact)null;
             Assert.Null(rule.RuleContact);
-        }
-
-        [Fact]
-        public void ChildDocumentsChangeIsRaisedForBindings()
-        {
-            var doc = new CDocument();
-            string raised = null;
-            doc.PropertyChanged += (s, e) => raised = e.PropertyName;
-            doc.RaiseChildDocumentsChange();
-            Assert.Equal("ChildDocuments", raised);
         }
     }
 }

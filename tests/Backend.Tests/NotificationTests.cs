@@ -18,13 +18,9 @@ namespace Backend.Tests
             Assert.Equal(new[] { 5, 10, 15, 30, 60, 120, 0 }, choices.Select(c => c.Time).ToArray());
             Assert.DoesNotContain(choices, c => c.isAvailable);
             Assert.Equal(TWS_Localizing.Languages.Language.Cancel, choices.Last().ChoiceName);
-        }
 
-        [Fact]
-        public void CallBackByPresenceAddsAvailableSoonFirst()
-        {
-            var choices = CCallBackChoice.GetChoices(true);
-
+            // By presence, "available soon" comes first.
+            choices = CCallBackChoice.GetChoices(true);
             Assert.Equal(8, choices.Count);
             Assert.True(choices[0].isAvailable);
             Assert.Equal(0, choices[0].Time);

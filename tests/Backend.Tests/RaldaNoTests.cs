@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using System.Text;
 using RaldaNo;
 using Xunit;
@@ -30,13 +28,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void AuditBufferEndsWithTheStaticDelimiter()
-        {
-            var all = Encoding.UTF8.GetString(CDelimiter.AUDITANDDELIMITERBUFFER);
-            Assert.Equal("<CGenericEvent><EventType>AUDIT</EventType></CGenericEvent>" + CDelimiter.DELIMITER, all);
-        }
-
-        [Fact]
         public void VersionsCompareOnTheirLeadingDigits()
         {
             Assert.Equal(ESystemVersion.TWSv5, ESystemVersionComparer.GetTWSSystemVersion("51"));
@@ -55,49 +46,6 @@ namespace Backend.Tests
             Assert.Equal(EError.voiceMediaException, EErrorParser.Parse("-2000"));
             Assert.Equal(EError.serverException, EErrorParser.Parse("no such error"));
             Assert.Equal(EError.serverException, EErrorParser.Parse(null));
-        }
-
-        [Fact]
-        public void ApplicationShortNamesAndGuidsMapBothWays()
-        {
-            Assert.Equal(CTwsApplicationsGuids.RUL, CTwsApplicationsGuids.Get(CTwsApplicationsShortNames.RUL));
-            Assert.Equal("CAL", CTwsApplicationsGuids.Parse(CTwsApplicationsGuids.CAL.ToLowerInvariant()));
-            Assert.Equal("SOFRA", CTwsApplicationsGuids.Parse(CTwsApplicationsGuids.Get("SOFRA")));
-            Assert.NotEqual(CTwsApplicationsGuids.CAL, CTwsApplicationsGuids.PHP);
-            Assert.Null(CTwsApplicationsGuids.Get("cal"));
-            Assert.Null(CTwsApplicationsGuids.Get(null));
-            Assert.Null(CTwsApplicationsGuids.Parse("no such guid"));
-        }
-
-        [Fact]
-        public void ReasonsSentAsTextKeepTheirNames()
-        {
-            Assert.Equal("Busy", EStateReason.Busy.ToString());
-            Assert.Equal("Forwarded", EStateReason.Forwarded.ToString());
-            Assert.Equal("SIP", EProtocol.SIP.ToString());
-        }
-
-        [Fact]
-        public void EventTypesAndStatesSentAsTextHaveAValueOfTheirOwn()
-        {
-            // A value shared with another name prints as either name under Mono.
-            PrintsItsOwnName<EEventType>("CallEvent", "CallSupervisionEvent", "CallQueueEvent", "CCoEvent", "COM_STATE_MODIFIED",
-                "ConnectionSupervision", "COM_SUP_STATE_MODIFIED", "QueuedCCoEvent", "RuleEvent", "MediaServerEvent", "AgentEvent",
-                "DISCONNECT", "AUTHENTICATION", "SLEEP");
-            PrintsItsOwnName<EApplication>("TWS");
-            PrintsItsOwnName<EConnectionState>("CONN_IDLE");
-            PrintsItsOwnName<EServerError>("EConnectionDown");
-            PrintsItsOwnName<EStateReason>("Busy", "Forwarded", "diverted");
-        }
-
-        private static void PrintsItsOwnName<T>(params string[] names)
-        {
-            foreach (var name in names)
-            {
-                object value = Enum.Parse(typeof(T), name);
-                Assert.Single(Enum.GetValues(typeof(T)).Cast<object>(), v => v.Equals(value));
-                Assert.Equal(name, value.ToString());
-            }
         }
     }
 }

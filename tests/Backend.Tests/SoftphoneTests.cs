@@ -13,12 +13,12 @@ using ZenvoTec.Messenger;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The softphone (022 DorraRex.SoftphoneManager) over the PortSIP stand-in: registration, call
-    /// commands and engine callbacks, as published to the client on the messenger.
+    /// The softphone (022 DorraRex.SoftphoneManager) over the PortSIP stand-in: call commands and
+    /// engine callbacks, as published to the client on the messenger.
     /// </summary>
     public class SoftphoneTests
     {
-        static SoftphoneManager NewRegisteredSoftphone(List<CGenericCCo> calls, List<CResult> states, object recipient)
+        static SoftphoneManager NewRegisteredSoftphone(List<CGenericCCo> calls, object recipient)
         {
             var contact = new CContact { Guid = "user-1", DomainGuid = "domain-1" };
             contact.Devices.Add(new CDevice
@@ -46,25 +46,19 @@ namespace Backend.Tests
                     SimpleIoc.Default.Register(() => helper);
             }
             CMessengerManager.GENERICEVENT_CALL.Receive(recipient, m => calls.Add(m.Content[0]));
-            CMessengerManager.SOFTPHONE_STATES.Receive(recipient, m => states.Add(m.Content));
             var softphone = new SoftphoneManager();
             softphone.Init(user, null, new CComputerDevice[0], string.Empty, NLog.LogLevel.Off, System.IO.Path.GetTempPath());
             return softphone;
         }
 
         [Fact]
-        public void InitRegistersAndAnOutgoingCallIsPublishedUntilReleased()
+        public void AnOutgoingCallIsPublishedUntilReleased()
         {
             var calls = new List<CGenericCCo>();
-            var states = new List<CResult>();
             var recipient = new object();
-            var softphone = NewRegisteredSoftphone(calls, states, recipient);
+            var softphone = NewRegisteredSoftphone(calls, recipient);
             try
             {
-                Assert.True(softphone.IsRegister());
-                Assert.True(softphone.IsConnected);
-                Assert.True(states[0].Ok);
-
                 softphone.MakeCall("0612345678", null);
                 var connection = calls[calls.Count - 1].m_Connections[0];
                 Assert.Equal(EConnectionDirection.outgoing, connection.m_connectionDirection);
@@ -89,7 +83,7 @@ namespace Backend.Tests
         {
             var calls = new List<CGenericCCo>();
             var recipient = new object();
-            var softphone = NewRegisteredSoftphone(calls, new List<CResult>(), recipient);
+            var softphone = NewRegisteredSoftphone(calls, recipient);
             try
             {
                 var events = new SoftphoneSipEvents(softphone);

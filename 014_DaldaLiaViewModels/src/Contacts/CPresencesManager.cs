@@ -147,7 +147,7 @@ namespace DaldaLia.ViewModels.Contacts
             {
                 // Rules apply in order and the first match wins: a connected call with telephony
                 // presence on makes the contact unavailable before presence or calendar are read.
-                if (ViewModelLocator.Parameters.IsTelephonyPresence.TypedValue && contactExt.CurrentSupervisionState != null && contactExt.CurrentSupervisionState.State == ESupervisionsStates.ONLINE)
+                if (ViewModelLocator.Parameters.IsTelephonyPresence.TypedValue && contactExt.CurrentSupervisionState != null && contactExt.CurrentSupervisionState.State == ESupervisionsStates.CONNECTED)
                 {
                     return false;
                 }

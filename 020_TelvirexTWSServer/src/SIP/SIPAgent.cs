@@ -11,7 +11,6 @@ using DorsaLix;
 using TWS_Context;
 using System.Windows;
 using Telvirex.TWS.GenericClass;
-using Telvirex.TWS.GenericClass;
 using System.Runtime.CompilerServices;
 using System.Runtime.Caching;
 using Telvirex.TWS.GenericServices;

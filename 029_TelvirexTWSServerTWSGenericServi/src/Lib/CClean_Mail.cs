@@ -75,14 +75,19 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                                 string ext = "";
 
                                 // Works out the suffix for the stored type so it can be swapped
-                                // for each extension and every sibling file removed. If no type
-                                // matches, ext stays empty.
+                                // for each extension and every sibling file removed.
                                 if (RaldaNo.CTools.IsExtInFileName(item.MediaFile.Path, CConstants.FILE_EXT_HTML))
                                     ext = CConstants.DASH + EMediaFileType.HTML.ToString().ToLower();
                                 if (RaldaNo.CTools.IsExtInFileName(item.MediaFile.Path, CConstants.FILE_EXT_TEXT))
                                     ext = CConstants.DASH + EMediaFileType.TEXT.ToString().ToLower();
                                 if (RaldaNo.CTools.IsExtInFileName(item.MediaFile.Path, CConstants.FILE_EXT_CSV))
                                     ext = CConstants.DASH + EMediaFileType.CSV.ToString().ToLower();
+                                // A file of any other type (a voice message) is deleted itself.
+                                if (ext == "")
+                                {
+                                    File.Delete(item.MediaFile.Path);
+                                    continue;
+                                }
 
                                 // The path is lowercased before the replace, which matters on
                                 // case-sensitive paths.

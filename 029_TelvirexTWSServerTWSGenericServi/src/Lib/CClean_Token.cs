@@ -36,11 +36,11 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                             // A failed delete is logged and the loop goes on with the next token.
                             if (result.Ok)
                             {
-                                CLogger.Info("supprimé le token non utilisé {guid}", token.Guid);
+                                CLogger.Info("supprimé le token non utilisé {0}", token.Guid);
                             }
                             else
                             {
-                                CLogger.Warn("le token non utilisé {guid} n'a pas pu être supprimé {error}",
+                                CLogger.Warn("le token non utilisé {0} n'a pas pu être supprimé {1}",
                                     token.Guid, result.ErrorMessage);
                             }
                         }

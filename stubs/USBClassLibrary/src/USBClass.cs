@@ -1,9 +1,10 @@
+// Stand-in for the outside USBClassLibrary (not served): USB attach/remove from the device-change messages.
 using System;
 
 namespace USBClassLibrary
 {
     /// <summary>
-    /// Stand-in: raises USBDeviceAttached / USBDeviceRemoved from the WM_DEVICECHANGE messages a window forwards
+    /// Raises USBDeviceAttached / USBDeviceRemoved from the WM_DEVICECHANGE messages a window forwards
     /// through ProcessWindowsMessage, once RegisterForDeviceChange(true, ...) has been called.
     /// </summary>
     public class USBClass
