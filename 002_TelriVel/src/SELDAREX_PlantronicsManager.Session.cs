@@ -5,9 +5,9 @@ using TWS_Logger;
 namespace TelriVel
 {
     /// <summary>
-    /// The session half of SELDAREX_PlantronicsManager, absent from the repository: registers with
-    /// the Plantronics runtime and attaches to its active headset (written from the other half,
-    /// which uses these fields and calls Init, AttachDevice and DetachDevice).
+    /// The session half of SELDAREX_PlantronicsManager: registers with the Plantronics runtime and
+    /// attaches to its active headset (the other half uses these fields and calls Init,
+    /// AttachDevice and DetachDevice).
     /// </summary>
     public partial class SELDAREX_PlantronicsManager
     {

@@ -7,9 +7,8 @@ using DradeNix;
 namespace TWS_Notification
 {
     /// <summary>
-    /// Toast for a contact's network presence change (opened by NotificationLoader). Its XAML is
-    /// absent from the repository: the content is built here, the contact's name over the new
-    /// status.
+    /// Toast for a contact's network presence change (opened by NotificationLoader): the contact's
+    /// name over the new status, built in code.
     /// </summary>
     public class NotificationPresence : NotificationControl
     {

@@ -4,8 +4,8 @@ using VelneVo.PrattleManager;
 namespace VelneVo
 {
     /// <summary>
-    /// The chat view of a conversation (MyConversation's ChatControl, MyView's MyChatControl). Missing from
-    /// the repository, written from its callers: the group it shows is its data context.
+    /// The chat view of a conversation (MyConversation's ChatControl, MyView's MyChatControl): the
+    /// group it shows is its data context.
     /// </summary>
     public partial class Chat : UserControl
     {

@@ -10,8 +10,7 @@ namespace CefSharp.MinimalExample.Wpf
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// Address of the admin pages on a server; {0} is the server name. Chosen here: the
-        /// repository does not name it.
+        /// Address of the admin pages on a server; {0} is the server name.
         /// </summary>
         public const string AdminUrl = "http://{0}/tws/admin/";
 

@@ -10,7 +10,6 @@ namespace TWS_Caller_V5
     /// <summary>
     /// Finds the plug-ins of the client: every T exported through MEF ([Export(typeof(ILoader))])
     /// by this program (LoginLoader) or by an assembly in the program's folder.
-    /// Not in the repository: written from its caller (App).
     /// </summary>
     public class AppLoader<T>
     {

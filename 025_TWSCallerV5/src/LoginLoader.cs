@@ -7,7 +7,6 @@ namespace TWS_Caller_V5
     /// <summary>
     /// The login page, exported as an ILoader: App finds it by its type name "LoginLoader", runs it
     /// first and closes it once the applications are loaded.
-    /// Not in the repository: written from its caller (App).
     /// </summary>
     [Export(typeof(ILoader))]
     public class LoginLoader : ILoader

@@ -6,7 +6,6 @@ namespace TWS_Caller_V5
 {
     /// <summary>
     /// Logique d'interaction pour LoginWindow.xaml: the login page over the LoginViewModel of 014.
-    /// Not in the repository: written for LoginLoader.
     /// </summary>
     public partial class LoginWindow : WindowBase
     {

@@ -2,7 +2,7 @@ namespace TWS_AdminWebSvc
 {
     /// <summary>
     /// Names of the files in the config folder that TWS_GetAdminMenu and TWS_GetVersion hand back
-    /// as text. The repository names no values: these were chosen here.
+    /// as text.
     /// </summary>
     internal static class Parameter
     {

@@ -9,15 +9,14 @@ using TWS_Context;
 namespace Telvirex.TWS.GenericClass
 {
     /// <summary>
-    /// Members of CGenericConnection that its call-log code calls and that stood nowhere in the
-    /// repository.
+    /// Members of CGenericConnection that its call-log code calls.
     /// </summary>
     public partial class CGenericConnection : INotifyPropertyChanged
     {
         /// <summary>
         /// Run by save() without waiting: m_UserNotification while the call document is open,
-        /// m_UpdateDocument once it is closed. The program that owns the connection sets them;
-        /// nothing in the repository does, so by default they do nothing.
+        /// m_UpdateDocument once it is closed. The program that owns the connection sets them; by
+        /// default they do nothing.
         /// </summary>
         [XmlIgnore] [NonSerialized] public Action m_UserNotification = () => { };
         [XmlIgnore] [NonSerialized] public Action m_UpdateDocument = () => { };

@@ -1,9 +1,8 @@
 namespace Telvirex.TWS.GenericClass
 {
     /// <summary>
-    /// The string table the call-log code reads its trace texts and phone defaults from stands
-    /// nowhere in the repository. Only its called member is here, and it decodes nothing: every
-    /// text is empty.
+    /// The string table the call-log code reads its trace texts and phone defaults from. It decodes
+    /// nothing: every text is empty.
     /// </summary>
     internal static class StringTable
     {

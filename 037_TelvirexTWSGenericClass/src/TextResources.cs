@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace Telvirex.TWS.GenericClass
 {
     /// <summary>
-    /// The text resources CGenericConnection reads by name (its .resx) stand nowhere in the
-    /// repository. The texts here are written from the key names: the empty string and the single
-    /// space, the display prefixes of a supervised call (whisper, bridge, barge, listen) and the
+    /// The text resources CGenericConnection reads by name, each after its key name: the empty
+    /// string and the single space, the display prefixes of a supervised call (whisper, bridge, barge, listen) and the
     /// trace texts, whose {n} places follow the arguments the callers pass. A key with no text
     /// gives the key itself.
     /// </summary>

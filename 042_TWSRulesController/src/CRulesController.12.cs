@@ -10,8 +10,7 @@ using TWS_Logger;
 namespace TWS_RulesController
 {
     /// <summary>
-    /// Members of the rules controller that its other files call and that stand nowhere in the
-    /// repository, written from those calls.
+    /// Members of the rules controller that its other files call.
     /// </summary>
     public partial class CRulesController : IRulesController
     {

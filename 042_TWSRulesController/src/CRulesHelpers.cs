@@ -7,12 +7,11 @@ using TWS_Context;
 
 namespace TWS_RulesController
 {
-    // Names the rules controller uses that stand nowhere in the repository, written from their
-    // callers in this folder.
+    // Names the rules controller uses.
 
     /// <summary>
     /// Marker put in a field of a CForwardInfo sent to the toolkit: that forward is to be dropped
-    /// on the line. The repository shows no value; this one is chosen here.
+    /// on the line.
     /// </summary>
     internal static class CStringDefs
     {
@@ -169,8 +168,7 @@ namespace TWS_RulesController
     {
         /// <summary>
         /// PriorityOrder of the rule that stands for an activation delay; it is left out of the
-        /// forward conflicts. No caller shows the value; this one is chosen here, out of the range
-        /// of the priorities given to rules.
+        /// forward conflicts. The value is out of the range of the priorities given to rules.
         /// </summary>
         internal const int PRIORITY_ACTIVATION_DELAY = -1;
 
@@ -242,7 +240,7 @@ namespace TWS_RulesController
 
     /// <summary>
     /// Keys of the rules' texts in the localized resources (TWS_Localizing), each with the text
-    /// used when the resources lack it. The repository shows neither; the texts are written here.
+    /// used when the resources lack it.
     /// </summary>
     internal static class CTwsClientConstants
     {

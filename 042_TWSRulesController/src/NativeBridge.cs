@@ -1,9 +1,8 @@
 namespace NativeCrypto
 {
     /// <summary>
-    /// The decoder of the rules controller's hidden texts (mutex names, trace texts) stands nowhere
-    /// in the repository. Only its called member is here, and it decodes nothing: every text is
-    /// empty.
+    /// The decoder of the rules controller's hidden texts (mutex names, trace texts). It decodes
+    /// nothing: every text is empty.
     /// </summary>
     internal static class NativeBridge
     {

@@ -5,8 +5,7 @@ using Telvirex.TWS.GenericClass;
 namespace Telvirex.Script
 {
     /// <summary>
-    /// Client side of the media web service of the web-services host (050's TWS_MediaWebSvc, which
-    /// stands nowhere in the repository): the media channel sessions the script plays
+    /// Client side of the media web service of the web-services host (050's TWS_MediaWebSvc): the media channel sessions the script plays
     /// announcements on and passes calls on from. Only the operations the script calls, with the
     /// types its calls show; results are the EError codes (0 or more is success).
     /// </summary>

@@ -2,8 +2,7 @@ namespace M5RwKdFlHXAdiM9Mxi
 {
     /// <summary>
     /// The string table the script reads its parameter keys, separators, default values and
-    /// trace texts from stands nowhere in the repository. Only its called member is here, and it
-    /// decodes nothing: every text is empty.
+    /// trace texts from. It decodes nothing: every text is empty.
     /// </summary>
     internal static class TOovBP6olanpwxMTA5
     {

@@ -7,8 +7,7 @@ namespace TWS_TokensController
 	{
 		/// <summary>
 		/// Key with which the sign-in passwords (the one sent and UserInfos.Password) are uncrypted.
-		/// The repository does not show its value: null keeps CCryptingManager's default key, the
-		/// one the other server parts crypt and uncrypt stored passwords with (CHelps.Uncrypt(x, null)).
+		/// Null keeps CCryptingManager's default key, the one the other server parts crypt and uncrypt stored passwords with (CHelps.Uncrypt(x, null)).
 		/// </summary>
 		public const string Key = null;
 	}

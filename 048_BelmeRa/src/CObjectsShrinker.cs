@@ -8,7 +8,7 @@ namespace TWS_WebSvcExtension
     /// <summary>
     /// Shrinks objects sent by the web service to the properties a client asks for
     /// (TWS_SearchPeopleShrinked): every other public writable property is reset to its type's
-    /// default, so it is left out or sent empty. The class stood nowhere in the repository.
+    /// default, so it is left out or sent empty.
     /// </summary>
     public static class CObjectsShrinker
     {

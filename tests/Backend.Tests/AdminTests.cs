@@ -21,8 +21,8 @@ namespace Backend.Tests
     /// <summary>
     /// The admin controller (027 RenleZo CAdminController) over the real CDatabaseMongo and the
     /// MongoDB stand-in, reaching the other controllers through CContext.Controllers: the real
-    /// Update, Parameters and Authorizations controllers, and small fakes for Security, Contacts
-    /// (deletes in the database) and DialingPlan, whose parts are not built yet. CContext builds
+    /// Update, Parameters, Authorizations and Security (no licence installed) controllers, and small
+    /// fakes for Contacts (deletes in the database) and DialingPlan. CContext builds
     /// its controllers once, so each test puts its own CControllers in place and gives the
     /// previous one back at the end. Every test works on fresh guids and names.
     /// </summary>
@@ -36,7 +36,6 @@ namespace Backend.Tests
         readonly CUpdateController _update = new CUpdateController();
         readonly List<object[]> _dialingPlansCreated = new List<object[]>();
         readonly List<string> _dialingPlansDeleted = new List<string>();
-        bool _securityAllows = true;
 
         static AdminTests()
         {
@@ -52,7 +51,7 @@ namespace Backend.Tests
             // once this test's CControllers is in place.
             IParametersController parameters = null;
             IAuthorizationsController authorizations = null;
-            var security = Fake<ISecurityController>.Create(c => c.MethodName == "CanAddUsersToGroup" ? (object)_securityAllows : null);
+            var security = new TWS_SecurityController.CSecurityController();
             var contacts = Fake<IContactsController>.Create(c =>
                 c.MethodName == "Delete" ? CContext.Database.Delete<CContact>((string[])c.Args[0]) : null);
             var dialingPlan = Fake<IDialingPlanController>.Create(c =>
@@ -242,7 +241,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void UsersJoinAGroupOnceAndOnlyWhenSecurityAllowsIt()
+        public void UsersJoinAGroupOnceAndOnlyWhenItsApplicationsHaveLicencesForThem()
         {
             string domain = NewGuid(), a = NewGuid(), b = NewGuid();
             var group = _admin.SaveGroup(new CGroup { DomainGuid = domain, Name = "team" });
@@ -252,7 +251,8 @@ namespace Backend.Tests
             Assert.True(_admin.AddUserToGroups(a, new[] { group.Result.Guid }).Ok);
             Assert.Equal(new[] { a }, _admin.GetUsersGuidsByGroup(group.Result.Guid));
 
-            _securityAllows = false;
+            // The group now grants a licensed application, of which no licence is installed.
+            CContext.Database.Save(new CAuthorization { GuidWho = group.Result.Guid, GuidWhoType = EGuidType.GROUP, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION });
             Assert.Equal(EError.Wrong_Command.ToString(), _admin.AddUsersToGroup(new[] { b }, group.Result.Guid).ErrorMessage);
             Assert.Equal(new[] { a }, _admin.GetUsersGuidsByGroup(group.Result.Guid));
             Assert.Equal(new[] { group.Result.Guid }, _admin.GetGroupsGuidsByUser(a));

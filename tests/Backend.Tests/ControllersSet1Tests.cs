@@ -25,8 +25,9 @@ namespace Backend.Tests
 	/// <summary>
 	/// The Parameters, Authorizations, Update, User, Notifications and Actions controllers
 	/// (TWS_Controllers) over the real CDatabaseMongo and the MongoDB stand-in. Each test works on
-	/// its own fresh guids. For each test CContext.Controllers gets these real controllers (plus
-	/// small fakes for the tokens, security and contacts-lists controllers) from a fake IFactory,
+	/// its own fresh guids. For each test CContext.Controllers gets these real controllers, the real
+	/// security controller (no licence installed) and small fakes for the tokens and contacts-lists
+	/// controllers from a fake IFactory,
 	/// and the previous ones back afterwards, so other test classes keep theirs.
 	/// </summary>
 	public class ControllersSet1Tests : IDisposable
@@ -43,23 +44,18 @@ namespace Backend.Tests
 		readonly object _previousControllers = ControllersField.GetValue(null);
 		/// <summary>Users by token, for the fake tokens controller.</summary>
 		readonly Dictionary<string, string> _tokens = new Dictionary<string, string>();
-		/// <summary>Applications whose licences are all taken, for the fake security controller.</summary>
-		readonly List<string> _fullApplications = new List<string>();
 
 		public ControllersSet1Tests()
 		{
 			var tokens = Fake<ITokensController>.Create(c =>
 				c.MethodName == "GetUserGuidByToken" && _tokens.ContainsKey((string)c.Args[0]) ? _tokens[(string)c.Args[0]] : null);
-			var security = Fake<ISecurityController>.Create(c =>
-				c.MethodName == "CanAddSomeonesToApplication" ? !_fullApplications.Contains((string)c.Args[1]) :
-				c.MethodName == "DropUnauthorizedApplications" ? ((string[])c.Args[1]).Except(_fullApplications).ToArray() : (object)null);
 			var contactsLists = Fake<IContactsListsController>.Create(c => null);
 			var built = new Dictionary<string, object>
 			{
 				{ "BuildParametersController", new CParametersController() },
 				{ "BuildUpdateController", new CUpdateController() },
 				{ "BuildTokensController", tokens },
-				{ "BuildSecurityController", security },
+				{ "BuildSecurityController", new TWS_SecurityController.CSecurityController() },
 				{ "BuildContactsListsController", contactsLists },
 				{ "BuildActionsController", new CActionsController() },
 			};
@@ -179,7 +175,6 @@ namespace Backend.Tests
 		{
 			var authorizations = CContext.Controllers.Authorizations;
 			string user = NewGuid(), other = NewGuid();
-			_fullApplications.Add(CTwsApplicationsGuids.REC);
 			var grant = new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.REC, GuidWhatType = EGuidType.APPLICATION };
 
 			var refused = authorizations.AddAuthorizations(new[] { grant });
@@ -189,16 +184,12 @@ namespace Backend.Tests
 			Assert.True(authorizations.AddAuthorizations(new[]
 			{
 				grant,
-				new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION },
+				new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAS, GuidWhatType = EGuidType.APPLICATION },
 			}, true).Ok);
-			Assert.True(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.CAL, user));
-			Assert.True(authorizations.IsUserAuthorizedToClientApplications(user, false));
+			// An application that needs no licence is held; a licensed one is not, even when stored.
+			Assert.True(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.CAS, user));
 			Assert.False(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.REC, user));
-			Assert.False(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.CAL, other));
-
-			_fullApplications.Clear();
-			authorizations.ClearAuthorizationsCache();
-			Assert.True(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.REC, user));
+			Assert.False(authorizations.IsUserAuthorizedToApplication(CTwsApplicationsGuids.CAS, other));
 		}
 
 		[Fact]
@@ -274,7 +265,7 @@ namespace Backend.Tests
 			string user = NewGuid(), token = NewGuid(), name = "P_" + NewGuid();
 			_tokens[token] = user;
 			CContext.Database.Save(new CContact { Guid = user, IsUser = true, UserInfos = new CUserInfos { Username = "u", Password = "crypted" } });
-			CContext.Controllers.Authorizations.AddAuthorizations(new[] { new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION } });
+			CContext.Controllers.Authorizations.AddAuthorizations(new[] { new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAS, GuidWhatType = EGuidType.APPLICATION } });
 			CContext.Database.Save(new CParameter { Name = name, DefaultValue = "install", Level = 3 });
 			CContext.Controllers.Parameters.SetValueForUser(name, user, "mine");
 			var users = new CUserController();
@@ -283,7 +274,7 @@ namespace Backend.Tests
 			var profile = users.GetProfile(token);
 			Assert.Equal(user, profile.User.Guid);
 			Assert.Equal("", profile.User.UserInfos.Password);
-			Assert.Equal(new[] { CTwsApplicationsGuids.CAL }, profile.AuthorizedApplications);
+			Assert.Equal(new[] { CTwsApplicationsGuids.CAS }, profile.AuthorizedApplications);
 			Assert.Single(profile.Profiles);
 			var parameter = profile.Parameters.Single(p => p.Name == name);
 			Assert.Equal("mine", parameter.Value);

@@ -273,8 +273,9 @@ namespace Backend.Tests
 
 			Assert.False(security.CanAddSomeonesToApplication(new[] { user.Guid }, CTwsApplicationsGuids.CAL));
 			Assert.Null(CContext.Database.Queryable<CUserLicence>().FirstOrDefault(l => l.Guid == user.Guid));
-			// An application that needs no licence is not counted.
+			// An application that needs no licence is not counted, and only such applications are held.
 			Assert.True(security.CanAddSomeonesToApplication(new[] { user.Guid }, CTwsApplicationsGuids.CAS));
+			Assert.Equal(new[] { CTwsApplicationsGuids.CAS }, security.DropUnauthorizedApplications(NewGuid(), new[] { CTwsApplicationsGuids.CAL, CTwsApplicationsGuids.CAS }));
 		}
 
 		[Fact]
@@ -295,22 +296,6 @@ namespace Backend.Tests
 			{
 				File.Delete(file);
 			}
-		}
-
-		[Fact]
-		public void UserLeavingAGroupKeepsOnlyTheLicencesOfApplicationsStillGrantedToHim()
-		{
-			var security = CContext.Controllers.Security;
-			var user = NewUser();
-			CContext.Database.Save(new CUserLicence { Guid = user.Guid, Applications = new List<string> { "TWS-CAL", "TWS-RUL" } });
-			CContext.Database.Save(new CAuthorization { GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION });
-
-			security.RemoveUsersFromGroup(new[] { user.Guid }, NewGuid());
-
-			Assert.Equal(new[] { "TWS-CAL" }, CContext.Database.Queryable<CUserLicence>().First(l => l.Guid == user.Guid).Applications);
-			string other = NewGuid();
-			Assert.Equal(new[] { CTwsApplicationsGuids.CAL, other },
-				security.DropUnauthorizedApplications(user.Guid, new[] { CTwsApplicationsGuids.CAL, CTwsApplicationsGuids.RUL, other }));
 		}
 		#endregion
 

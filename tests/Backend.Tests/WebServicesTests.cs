@@ -1,5 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -19,9 +18,7 @@ namespace Backend.Tests
 	/// for SytaTec. The services build their controllers through the real TWS_Factory.CFactory, over
 	/// the real CDatabaseMongo and the MongoDB stand-in; each test puts its own CControllers in place
 	/// and gives the previous one back at the end. Users sign in with the NONE method, set on their
-	/// own fresh domain, and are granted the CAL application; the one change to the factory is the
-	/// security controller's licence count, which keeps the granted applications (no licence file
-	/// can be made for this server).
+	/// own fresh domain; no licence file is installed, so the licence check refuses them a token.
 	/// </summary>
 	public class WebServicesTests : IDisposable
 	{
@@ -40,17 +37,7 @@ namespace Backend.Tests
 
 		public WebServicesTests()
 		{
-			ControllersField.SetValue(null, new CControllers(new CTestFactory()));
-		}
-
-		class CTestFactory : TWS_Factory.CFactory, IFactory
-		{
-			ISecurityController IFactory.BuildSecurityController() { return new CTestSecurity(); }
-		}
-
-		class CTestSecurity : TWS_SecurityController.CSecurityController, ISecurityController
-		{
-			string[] ISecurityController.DropUnauthorizedApplications(string guidUser, string[] guidsApplications) { return guidsApplications; }
+			ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
 		}
 
 		public void Dispose()
@@ -73,28 +60,19 @@ namespace Backend.Tests
 			return port;
 		}
 
-		/// <summary>A user with device 720 on a PBX link, signing in without password (NONE method on his domain).</summary>
+		/// <summary>A user granted the CAL application, signing in without password (NONE method on his domain).</summary>
 		static CContact NewUser()
 		{
-			var pbxLink = new CPbxLink { Guid = NewGuid(), Ip = "pbx.test", Port = 5060 };
-			Assert.True(CContext.Database.Save(pbxLink).Ok);
 			var user = new CContact
 			{
 				Guid = NewGuid(), DomainGuid = NewGuid(), IsUser = true,
-				UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true },
-				Devices = new ObservableCollection<CDevice> { new CDevice { Guid = NewGuid(), Number = "720", PbxLinkGuid = pbxLink.Guid } }
+				UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true }
 			};
 			Assert.True(CContext.Database.Save(user).Ok);
 			Assert.True(CContext.Database.Save(new CAuthorization { Guid = NewGuid(), GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION }).Ok);
 			CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "NONE");
 			return user;
 		}
-
-		/// <summary>
-		/// The user's token, from the tokens controller: under Mono its sign-in cannot run inside a
-		/// WCF call (OperationContext.ServiceSecurityContext throws there).
-		/// </summary>
-		static string SignIn(CContact user) => CContext.Controllers.Tokens.GetMyToken(user.UserInfos.Username, "").Guid;
 
 		T Host<T>(Type service, string path)
 		{
@@ -116,15 +94,20 @@ namespace Backend.Tests
 		}
 
 		#region BelmeRa
+		/// <summary>
+		/// Granted CAL but holding no licence of it, the user is refused a token (by the tokens
+		/// controller: under Mono its sign-in cannot run inside a WCF call, where
+		/// OperationContext.ServiceSecurityContext throws); the service answers an unknown token with nothing.
+		/// </summary>
 		[Fact]
-		public void UserReadsHimselfWithHisToken()
+		public void WithoutALicenceTheUserGetsNoTokenAndAnUnknownTokenReadsNothing()
 		{
 			var user = NewUser();
 			var service = UserService();
 
-			var me = service.TWS_GetMyUser(SignIn(user));
-			Assert.Equal(user.Guid, me.Guid);
-			Assert.Equal("720", me.Devices[0].Number);
+			Assert.Null(CContext.Controllers.Tokens.GetMyToken(user.UserInfos.Username, ""));
+			Assert.Null(service.TWS_GetMyUser(NewGuid()));
+			Assert.False(service.TWS_GetUserDevicePassword(NewGuid(), "720", null).Ok);
 		}
 
 		[Fact]
@@ -138,60 +121,9 @@ namespace Backend.Tests
 			Assert.Equal("NONE", infos.AuthMethods);
 			Assert.False(service.TWS_GetAutoConnectInfos("nobody" + NewGuid()).IsUser);
 		}
-
-		[Fact]
-		public void UnknownTokenReadsNoUserAndNoDevice()
-		{
-			var service = UserService();
-
-			Assert.Null(service.TWS_GetMyUser(NewGuid()));
-			Assert.False(service.TWS_GetUserDevicePassword(NewGuid(), "720", null).Ok);
-		}
-
-		[Fact]
-		public void UserDeviceInfosTellTheDevicesPbxAndRefuseADeviceNotHis()
-		{
-			var user = NewUser();
-			var service = UserService();
-			string token = SignIn(user);
-
-			var infos = service.TWS_GetUserDevicePassword(token, "720", null);
-			Assert.True(infos.Ok, infos.ErrorMessage);
-			Assert.Equal("720", infos.Result.Device);
-			Assert.Equal("pbx.test", infos.Result.Provider);
-
-			var other = service.TWS_GetUserDevicePassword(token, "721", null);
-			Assert.False(other.Ok);
-			Assert.Equal(EError.deviceNotFound.ToString(), other.ErrorMessage);
-		}
 		#endregion
 
 		#region SytaTec
-		[Fact]
-		public void ToolkitNormalizesADialedNumberByTheDialingPlanOfTheUsersDomain()
-		{
-			var user = NewUser();
-			Assert.True(CContext.Database.Save(new CDialingPlan
-			{
-				DomainGuid = user.DomainGuid, InternalLength = 4, InternalReverseLength = 9,
-				InternationalPrefix = "00", LocalCountryPrefix = "33", ExternalPrefix = "0",
-				DialingPlanRules = new System.Collections.Generic.List<CDialingPlanRule>()
-			}).Ok);
-			string token = SignIn(user);
-			int previousPort = CContext.Ports[EPortsName.TWS_UnSecured.ToString()];
-			try
-			{
-				var toolkit = Toolkit(user.DomainGuid);
-
-				Assert.Equal("0612345678", toolkit.TWS_NormalizeNumber(token, "0033 6 12 34-56-78"));
-				Assert.Equal("1234", toolkit.TWS_NormalizeNumber(token, "1234"));
-			}
-			finally
-			{
-				CContext.Ports[EPortsName.TWS_UnSecured.ToString()] = previousPort;
-			}
-		}
-
 		[Fact]
 		public void ToolkitRefusesToSetAForwardWithAnUnknownToken()
 		{

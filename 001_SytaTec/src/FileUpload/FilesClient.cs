@@ -1,8 +1,7 @@
-// Client of the file web API (ports FILESVC/FILESVCS), in the shape NSwag writes: the repository's
-// CFileApiManager (BrideNor) calls it and nothing defines it. Only the members CFileApiManager uses.
-// Routes: a file is read with GET api/files/file/{id} (the address 005's CFileExt.Url builds); it
-// is sent with POST api/files/file as the multipart field "file" (chosen here, the repository
-// does not show it) and the server answers with the new file's id.
+// Client of the file web API (ports FILESVC/FILESVCS), in the shape NSwag writes, for
+// CFileApiManager (BrideNor). Routes: a file is read with GET api/files/file/{id} (the address
+// 005's CFileExt.Url builds); it is sent with POST api/files/file as the multipart field "file"
+// and the server answers with the new file's id.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,6 @@
-// The end of the generated UserServiceClient, missing from the repository: UserServiceClient.9.cs
-// stops after OnEndTWS_StoreFile. Written in the generated shape from IUserService for the
-// operations whose fields and events the other pieces declare (TWS_StoreFile's completion,
+// The end of the generated UserServiceClient (UserServiceClient.9.cs stops after
+// OnEndTWS_StoreFile), in the generated shape, for the operations whose fields and events the
+// other pieces declare (TWS_StoreFile's completion,
 // TWS_GetFile, TWS_GetPbxLinkByGuid, TWS_SetDeviceAdminInfo, TWS_SetDeviceIp).
 namespace LorsaLor {
     

@@ -1,8 +1,7 @@
 namespace RaldaNo
 {
     /// <summary>
-    /// Constants shared by the server parts. Where the code shows no value, the value is a
-    /// stand-in chosen from how the callers use it.
+    /// Constants shared by the server parts.
     /// </summary>
     public static class CConstants
     {

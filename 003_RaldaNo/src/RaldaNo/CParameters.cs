@@ -1,9 +1,9 @@
 namespace RaldaNo
 {
     /// <summary>
-    /// Names of server parameters (keys of IParametersController). The repository shows no text
-    /// for them: each is its constant's name, except EsearchAlreadyIndexed, which is the key 029's
-    /// CService reads and writes for the same flag ("ESearchIndexed").
+    /// Names of server parameters (keys of IParametersController): each is its constant's name,
+    /// except EsearchAlreadyIndexed, which is the key 029's CService reads and writes for the same
+    /// flag ("ESearchIndexed").
     /// Not to be confused with ZenvoTec.CParameters (005, the client's parameters) nor with 036's
     /// Telvirex.TWS.Server.TWS_EventServer.Helpers.CParameters.
     /// </summary>

@@ -6,8 +6,7 @@ namespace RaldaNo
     public static class CRaldaNo
     {
         /// <summary>
-        /// Names of server parameters (keys of IParametersController). The repository shows no
-        /// text for them: each is its constant's name.
+        /// Names of server parameters (keys of IParametersController): each is its constant's name.
         /// </summary>
         public static class CTwsParametasName
         {

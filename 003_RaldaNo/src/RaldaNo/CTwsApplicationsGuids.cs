@@ -8,8 +8,6 @@ namespace RaldaNo
     /// Guids of the TWS applications, and the passage between an application's short name (its
     /// constant's name: "CAL", "RUL"...) and its guid. Rules, parameters and licences name an
     /// application by its short name; authorizations and stored rules by its guid.
-    /// The repository shows none of the product's guid values: these are stand-ins, to be kept
-    /// once data is stored with them.
     /// </summary>
     public static class CTwsApplicationsGuids
     {

@@ -7,7 +7,7 @@ namespace RaldaNo
     {
         public const string CAS = "CAS";
         public const string RUL = "RUL";
-        // Option of the Office 365 presence (use the headset while on); the text is chosen here.
+        // Option of the Office 365 presence (use the headset while on).
         public const string O365USEHEADSETWHENON = "O365USEHEADSETWHENON";
     }
 }

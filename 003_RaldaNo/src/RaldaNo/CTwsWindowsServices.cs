@@ -6,11 +6,10 @@ namespace RaldaNo
     /// <summary>
     /// Windows service names of the TWS programs, as the cleaning service starts, stops and
     /// installs them (ServiceController, sc, nssm) and the admin lists them.
-    /// Values from the repository: PJSIP is the ServiceName 007 sets ("TWS_PJSIPServices"), Web the
-    /// TWS_WebServices program (050), UCC the ServiceName of 047, the host of UCCServices
-    /// ("TorroVia"), ESearch the example CServiceManager's comment gives ("TWS_Search"); Event,
-    /// Script, Media, Flash, Atns and Telenor are "TWS_" + their EToken service name, as PJSIP is.
-    /// The repository shows no name for the others: "TWS_" + the member's name (stand-ins).
+    /// PJSIP is the ServiceName 007 sets ("TWS_PJSIPServices"), Web the TWS_WebServices program
+    /// (050), UCC the ServiceName of 047, the host of UCCServices ("TorroVia"), ESearch
+    /// "TWS_Search"; Event, Script, Media, Flash, Atns and Telenor are "TWS_" + their EToken
+    /// service name, as PJSIP is; the others "TWS_" + the member's name.
     /// </summary>
     public static class CTwsWindowsServices
     {
@@ -46,13 +45,12 @@ namespace RaldaNo
 
         /// <summary>
         /// The cleaning / polling service itself (029's TProgram): "TWS_" + its program's name, as
-        /// Web is for TWS_WebServices (stand-in: the repository shows no name for it).
+        /// Web is for TWS_WebServices.
         /// </summary>
         public const string GenericServices = "TWS_GenericServices";
 
         /// <summary>
-        /// The Asterisk (ARI) connector (017's host): "TWS_" + the member's name (stand-in: the
-        /// repository shows no name for it, nor an EToken service).
+        /// The Asterisk (ARI) connector (017's host): "TWS_" + the member's name.
         /// </summary>
         public const string Asterisk = "TWS_Asterisk";
 

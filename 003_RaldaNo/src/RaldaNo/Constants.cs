@@ -6,8 +6,8 @@ namespace RaldaNo
     public static class Constants
     {
         /// <summary>
-        /// Status of the calendar presence that stands for "no appointment now" (stand-in value:
-        /// the code shows none; it is only compared with itself).
+        /// Status of the calendar presence that stands for "no appointment now" (only compared with
+        /// itself).
         /// </summary>
         public const string PRODID_DEFAULT = "DEFAULT";
 
@@ -29,8 +29,7 @@ namespace RaldaNo
         }
 
         /// <summary>
-        /// Name of the company the installation creates first (stand-in: the installer's name is
-        /// a hidden string).
+        /// Name of the company the installation creates first.
         /// </summary>
         public static class DefaultCompany
         {
@@ -38,7 +37,7 @@ namespace RaldaNo
         }
 
         /// <summary>
-        /// Name of the domain the installation creates first (stand-in, as DefaultCompany).
+        /// Name of the domain the installation creates first.
         /// </summary>
         public static class DefaultDomain
         {

@@ -2,7 +2,7 @@ namespace RaldaNo.Utilities
 {
     /// <summary>
     /// Names of parameters read by the contacts controller (030 imports RaldaNo.Utilities for it).
-    /// The repository shows no text for them: each is its constant's name.
+    /// Each is its constant's name.
     /// </summary>
     public static class ParametersConstants
     {

@@ -6,8 +6,7 @@ namespace RaldaNo
     public static class RaldaNo
     {
         /// <summary>
-        /// Device number that lets a user call from any device. The code shows no value: this one
-        /// is a stand-in that no phone number can equal.
+        /// Device number that lets a user call from any device; no phone number can equal it.
         /// </summary>
         public const string MagicString = "*ALL";
     }

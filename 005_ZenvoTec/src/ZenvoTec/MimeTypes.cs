@@ -1,8 +1,7 @@
 namespace ZenvoTec
 {
     /// <summary>
-    /// The MIME type of a file from its name. Not in the repository: written from its callers, over
-    /// the framework's System.Web.MimeMapping table ("application/octet-stream" when unknown).
+    /// The MIME type of a file from its name, over the framework's System.Web.MimeMapping table ("application/octet-stream" when unknown).
     /// </summary>
     public static class MimeTypes
     {

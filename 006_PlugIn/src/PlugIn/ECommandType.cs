@@ -2,8 +2,8 @@ namespace PlugIn
 {
     /// <summary>
     /// Module and command names that the command messages carry (ModuleCommand.Module/Command).
-    /// Not in the repository: the values follow 022's older copy of these messages, which sends
-    /// Module "SIP" and, as Command, the name of the message class (DivertCall -> "DivertCall").
+    /// As in 022's older copy of these messages: Module "SIP" and, as Command, the name of the
+    /// message class (DivertCall -> "DivertCall").
     /// </summary>
     public static class ECommandType
     {

@@ -4,7 +4,7 @@ namespace PlugIn
 {
     /// <summary>
     /// Starts recording a call into FileName; the counterpart of RecordStop (same Cid member, same
-    /// module). Not in the repository: written from the SIP agent that receives it.
+    /// module).
     /// </summary>
     [DataContract(Name = "ModuleCommand")]
     public class RecordStart : ModuleCommand

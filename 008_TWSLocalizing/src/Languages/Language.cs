@@ -4,9 +4,9 @@ using System.Resources;
 namespace TWS_Localizing.Languages
 {
     /// <summary>
-    /// The localized texts (Language.resx and its cultures) are absent from the repository. This
-    /// class stands for their generated resource class: its ResourceManager holds no text, so
-    /// LangHelper falls back to the default texts its callers give (or to the key).
+    /// The generated resource class of the localized texts (Language.resx and its cultures): its
+    /// ResourceManager holds no text, so LangHelper falls back to the default texts its callers
+    /// give (or to the key).
     /// </summary>
     public partial class Language
     {

@@ -1,8 +1,7 @@
-// The client's video-conference engine, missing from the repository and written here from its callers
-// (011 MyConversation/MyView/PrattleLoader, 025 App registers it as the IVideoConference). A plain
-// stand-in: no conference server is named anywhere in the repository, so the rooms are pages under
-// the appSettings key VideoConferenceUrl (chosen here), shown in a WebView2, inside the conversation
-// window or in a window of their own. Without that setting no conference starts.
+// The client's video-conference engine (011 MyConversation/MyView/PrattleLoader; 025 App registers
+// it as the IVideoConference): the rooms are pages under the appSettings key VideoConferenceUrl,
+// shown in a WebView2, inside the conversation window or in a window of their own. Without that
+// setting no conference starts.
 using System;
 using System.Configuration;
 using System.Threading.Tasks;

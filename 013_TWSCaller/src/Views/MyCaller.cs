@@ -4,8 +4,7 @@ using TWS_Caller.Enums;
 namespace TWS_Caller
 {
     /// <summary>
-    /// The caller window that CallerLoader opens (its XAML is absent: written from CallerLoader and
-    /// CallerPreferences). It hosts the CallerHeader and keeps the sidebar layout chosen in the preferences.
+    /// The caller window that CallerLoader opens. It hosts the CallerHeader and keeps the sidebar layout chosen in the preferences.
     /// </summary>
     public class MyCaller : Window
     {

@@ -4,8 +4,7 @@ using TWS_Caller.Enums;
 namespace TWS_Caller
 {
     /// <summary>
-    /// The small window that stands for the caller while the sidebar is hidden (its XAML is absent:
-    /// written from CallerLoader and CallerPreferences). Clicking it brings the caller window back.
+    /// The small window that stands for the caller while the sidebar is hidden. Clicking it brings the caller window back.
     /// </summary>
     public class MyCallerHide : Window
     {

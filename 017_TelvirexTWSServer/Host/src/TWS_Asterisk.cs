@@ -14,8 +14,7 @@ namespace Telvirex.TWS.Server.AST
     using TWS_Logger;
 
     /// <summary>
-    /// The Asterisk connector's Windows service (written here: the repository has no start for
-    /// 017), the way TWS_PJSIPServices starts the SIP connector: the factory, an event provider
+    /// The Asterisk connector's Windows service, started the way TWS_PJSIPServices starts the SIP connector: the factory, an event provider
     /// joined to the event server on this machine, then one CMonitor per domain that has Asterisk
     /// links (each link's PbxDomain names its Asterisk, reached over ARI on port 8088), with the
     /// domain's phone queues monitored so that calls of the ARI queue application reach them.

@@ -10,8 +10,8 @@ using TWS_Logger;
 namespace Telvirex.TWS.Server.AST
 {
     /// <summary>
-    /// The IGenericMonitor members that CMonitor lacks in the repository (CGenericMonitors and the
-    /// toolkit web service call them on every monitor), written over the monitor's own devices and
+    /// IGenericMonitor members of CMonitor (CGenericMonitors and the toolkit web service call them
+    /// on every monitor), over the monitor's own devices and
     /// providers. Asterisk calls go through ARI, so the SIP reset and the two-call transfer have
     /// nothing to do here.
     /// </summary>

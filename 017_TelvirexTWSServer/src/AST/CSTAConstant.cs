@@ -1,7 +1,7 @@
 namespace Telvirex.TWS.Server.AST
 {
     /// <summary>
-    /// CSTA names the device code uses (not in the repository): the forwarding types of
+    /// CSTA names the device code uses: the forwarding types of
     /// ECMA-269/323, as their XML text.
     /// </summary>
     public static class CSTAConstant

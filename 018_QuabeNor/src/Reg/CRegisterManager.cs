@@ -6,9 +6,8 @@ namespace QuabeNor.Reg
 {
     /// <summary>
     /// Launching the client at session start through the user's Run key of the registry.
-    /// Not in the repository: written from its callers (App of 025 registers it as IRegisterManager;
-    /// Init and PreferencesViewModel of 014 set and remove the auto start). The value name "TWS" is
-    /// chosen here.
+    /// App of 025 registers it as IRegisterManager; Init and PreferencesViewModel of 014 set and
+    /// remove the auto start. The value name is "TWS".
     /// </summary>
     public class CRegisterManager : IRegisterManager
     {

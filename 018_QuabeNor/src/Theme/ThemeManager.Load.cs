@@ -10,11 +10,11 @@ namespace QuabeNor.Theme
 {
     /// <summary>
     /// Loading of the themes (ThemeManager.Load, called by the client at start before Init.Load).
-    /// Not in the repository: written from its callers. Init.Load (014) needs at least one theme in
+    /// Init.Load (014) needs at least one theme in
     /// CThemes and sends THEME_CHANGED with the theme to use ("tws_style.telvirex" by default);
     /// the preferences send it when the user picks another. The themes are the sub-folders of the
-    /// "Themes" folder beside the program (folder chosen here), each named after its theme and
-    /// holding its resource dictionaries (.xaml), which are not in the repository.
+    /// "Themes" folder beside the program, each named after its theme and holding its resource
+    /// dictionaries (.xaml).
     /// </summary>
     public partial class ThemeManager
     {

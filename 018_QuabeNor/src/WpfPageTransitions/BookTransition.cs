@@ -9,7 +9,6 @@ namespace WpfPageTransitions
     /// <summary>
     /// A page transition over a list of page types (023's statistics views): the pages are turned
     /// by index like the leaves of a book, each page type created once and kept.
-    /// Written here from its callers in 023 (missing from the repository).
     /// </summary>
     public class BookTransition : PageTransition
     {

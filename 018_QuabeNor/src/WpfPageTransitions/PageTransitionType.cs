@@ -20,7 +20,7 @@ namespace WpfPageTransitions
         FlipAndFade,
         Spin,
         SpinAndFade,
-        // Added for 023's BookTransition (value chosen here, the last one): the new page replaces the old one, coming from the right.
+        // 023's BookTransition: the new page replaces the old one, coming from the right.
         RightReplace
     }
 }

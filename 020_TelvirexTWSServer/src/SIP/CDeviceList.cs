@@ -6,8 +6,8 @@ using DorsaLix;
 namespace Telvirex.TWS.Server.SIP
 {
     /// <summary>
-    /// The SIP monitor's device list: makes SIP Devices and keeps them by number. Not in the
-    /// repository for this connector; the same list as the Asterisk connector's (017 CDeviceList).
+    /// The SIP monitor's device list: makes SIP Devices and keeps them by number, as the Asterisk
+    /// connector's (017 CDeviceList).
     /// </summary>
     [Serializable]
     public class CDeviceList : CGenericDeviceList, IGenericDeviceList

@@ -11,9 +11,9 @@ using TWS_Logger;
 namespace Telvirex.TWS.Server.SIP
 {
 	/// <summary>
-	/// The IGenericMonitor members that CMonitor lacks in the repository (CGenericMonitors calls
-	/// them on every monitor): provider and device states, active call lookups, PDU traces and the
-	/// SIP-specific resets, written over the monitor's own devices and providers.
+	/// IGenericMonitor members of CMonitor (CGenericMonitors calls them on every monitor): provider
+	/// and device states, active call lookups, PDU traces and the SIP-specific resets, over the
+	/// monitor's own devices and providers.
 	/// </summary>
 	public partial class CMonitor
 	{

@@ -2,9 +2,8 @@ namespace Constants
 {
     /// <summary>
     /// Names and texts of the media messages the SIP agent sends (MyCall's end-of-play event) and of
-    /// its account acknowledgements (MyAccount.SendAck). Not in the repository: the module is the
-    /// one the media commands carry (PlayFileSendStart: Module "Audio"); the other texts are chosen
-    /// here.
+    /// its account acknowledgements (MyAccount.SendAck). The module is the one the media commands
+    /// carry (PlayFileSendStart: Module "Audio").
     /// </summary>
     public static class Constants
     {

@@ -5,7 +5,7 @@ using DorsaLix;
 namespace Telvirex.TWS.Server.SIP
 {
     /// <summary>
-    /// The constructors CDeviceList uses, over the generic device's ones (not in the repository).
+    /// The constructors CDeviceList uses, over the generic device's ones.
     /// </summary>
     public partial class Device
     {

@@ -1,8 +1,7 @@
 namespace Telvirex.TWS.Server.SIP
 {
     /// <summary>
-    /// Log texts of CMonitor (format strings; the arguments are those CMonitor passes). Not in the
-    /// repository: written from the calls.
+    /// Log texts of CMonitor (format strings; the arguments are those CMonitor passes).
     /// </summary>
     public static class LOG_INFO
     {

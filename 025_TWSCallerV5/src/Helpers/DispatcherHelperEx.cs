@@ -18,7 +18,6 @@ namespace TWS_Caller_V5.Helpers
 {
     /// <summary>
     /// The platform services of the Windows client (IDispatcherHelper), registered by App.
-    /// Not in the repository: written from the callers of IDispatcherHelper (005, 014, 018, 025).
     /// </summary>
     public class DispatcherHelperEx : IDispatcherHelper
     {

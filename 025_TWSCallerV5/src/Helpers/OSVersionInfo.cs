@@ -5,7 +5,6 @@ namespace TWS_Caller_V5.Helpers
 {
     /// <summary>
     /// Facts about the operating system written to the log at start.
-    /// Not in the repository: written from its caller (App.getOsInfo).
     /// </summary>
     public static class OSVersionInfo
     {

@@ -25,12 +25,11 @@ namespace TWS_Caller_V5.Helpers
 
     /// <summary>
     /// Updates the client from the release feed of its server before the login page opens.
-    /// Not in the repository: written from its callers (App, UpdateWaiter, DispatcherHelperEx.CheckUpdate)
-    /// and from the "--squirrel" arguments that Init.Load skips, which tell of a Squirrel-style
-    /// install: a RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg"
+    /// Called by App, UpdateWaiter and DispatcherHelperEx.CheckUpdate. A Squirrel-style install
+    /// (the "--squirrel" arguments that Init.Load skips): a RELEASES file ("SHA1 file size" per line) beside the "NAME-VERSION-full.nupkg"
     /// packages, each version in its own "app-VERSION" folder next to the running one. The feed
-    /// address http://SERVER/tws/clients/v5/ is chosen here, after the clients/v5 folder that
-    /// CheckWebView2 (018) downloads from.
+    /// is http://SERVER/tws/clients/v5/, beside the clients/v5 folder that CheckWebView2 (018)
+    /// downloads from.
     /// </summary>
     public static class UpdaterHelper
     {

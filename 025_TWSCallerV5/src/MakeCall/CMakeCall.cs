@@ -21,9 +21,8 @@ namespace TWS_MakeCall
     /// <summary>
     /// Click-to-call ("--makecall NUMBER", e.g. from a tel: or callto: link): places the call from
     /// the default device of the user of the last login, with its saved token, through the toolkit
-    /// web service, without opening the client.
-    /// Not in the repository: written from its caller (App.OnStartup, after Init.Load has loaded
-    /// the settings).
+    /// web service, without opening the client. App.OnStartup calls it after Init.Load has loaded
+    /// the settings.
     /// </summary>
     public static class CMakeCall
     {

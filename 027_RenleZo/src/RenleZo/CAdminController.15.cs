@@ -11,10 +11,8 @@ using TWS_Logger;
 namespace RenleZo
 {
     /// <summary>
-    /// The IAdminController members that stood in no other piece of the class: admin login,
-    /// device use, groups and the groups bound to a queue or intercom group, directories and user
-    /// imports, applications and bots groups. Written from their callers (the admin web service,
-    /// the installer, the other pieces of this class) in the style of those pieces.
+    /// IAdminController members: admin login, device use, groups and the groups bound to a queue or
+    /// intercom group, directories and user imports, applications and bots groups.
     /// </summary>
     public partial class CAdminController : IAdminController
     {

@@ -3,7 +3,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
     /// <summary>
     /// Names of the parameters (keys of IParametersController) the cleaning jobs read: run times
     /// ("HH:mm", ';' between several), days to keep, restart delays and the autocheck switch.
-    /// The repository shows no text for them: each is its constant's name, as in RaldaNo.CParameters.
+    /// Each is its constant's name, as in RaldaNo.CParameters.
     /// </summary>
     public static class CConstantsParameters
     {

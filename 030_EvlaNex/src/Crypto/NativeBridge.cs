@@ -1,9 +1,8 @@
 namespace Crypto.Resources
 {
     /// <summary>
-    /// The decoder of the hidden texts (the key substitutions of ContactKeyComparer) stands nowhere
-    /// in the repository. Only its called member is here, and it decodes nothing: each text is a
-    /// placeholder that no key holds (a NUL and the index), so the substitutions change no key.
+    /// The decoder of the hidden texts (the key substitutions of ContactKeyComparer). It decodes
+    /// nothing: each text is a placeholder that no key holds (a NUL and the index), so the substitutions change no key.
     /// </summary>
     internal static class NativeBridge
     {

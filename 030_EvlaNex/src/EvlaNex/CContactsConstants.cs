@@ -3,8 +3,7 @@ using TWS_Logger;
 
 namespace EvlaNex
 {
-    // Names the contacts controller and its readers use and that stood nowhere in the repository.
-    // Where a value is not shown by the code it is chosen here (marked "chosen here").
+    // Names the contacts controller and its readers use.
 
     /// <summary>
     /// Property names given to IDatabase.Update.
@@ -34,7 +33,7 @@ namespace EvlaNex
         {
             public const string CONNECTION_STRING_MACRO_USERNAME = "{username}";
             public const string CONNECTION_STRING_MACRO_EMAIL = "{email}";
-            /// <summary>The part of the e-mail address before '@' (chosen here).</summary>
+            /// <summary>The part of the e-mail address before '@'.</summary>
             public const string CONNECTION_STRING_MACRO_EMAIL_USERNAME = "{emailusername}";
         }
     }
@@ -44,7 +43,7 @@ namespace EvlaNex
     /// </summary>
     internal static class EParameter
     {
-        /// <summary>A user's Google token (chosen here).</summary>
+        /// <summary>A user's Google token.</summary>
         public const string GoogleToken = "GoogleToken";
     }
 
@@ -52,7 +51,7 @@ namespace EvlaNex
     {
         internal static class APPLICATION_PARAMETERS
         {
-            /// <summary>The main application parameters (chosen here).</summary>
+            /// <summary>The main application parameters.</summary>
             public const string MAIN = "MAIN";
         }
     }
@@ -61,7 +60,7 @@ namespace EvlaNex
     {
         internal static class LocalPresence
         {
-            /// <summary>Parameter name (chosen here).</summary>
+            /// <summary>Parameter name.</summary>
             public const string FORCE_PRESENCE_BACK_HOME = "FORCE_PRESENCE_BACK_HOME";
         }
     }

@@ -14,8 +14,8 @@ namespace EvlaNex
         protected CCollaborationServer _collaborationServer;
 
         /// <summary>
-        /// Key the collaboration passwords are uncrypted with. The repository holds no key of its
-        /// own for them: null takes CHelps' default key, as the contact readers do.
+        /// Key the collaboration passwords are uncrypted with: null takes CHelps' default key, as the
+        /// contact readers do.
         /// </summary>
         protected string collaborationKey = null;
 

@@ -10,8 +10,7 @@ namespace EvlaNex
     public class CToolsLotus
     {
         /// <summary>
-        /// The Domino directory database (names.nsf), where the presence reader finds the users
-        /// (chosen here).
+        /// The Domino directory database (names.nsf), where the presence reader finds the users.
         /// </summary>
         public const string DOCUMENT_TELEPHONBUCH_NAME = "names.nsf";
 

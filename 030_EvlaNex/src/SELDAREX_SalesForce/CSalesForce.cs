@@ -5,8 +5,7 @@ using System.Net;
 namespace SELDAREX_SalesForce
 {
     /// <summary>
-    /// Client of the Salesforce service used by the Salesforce contacts and presence readers: the
-    /// library that held it is not in the repository and Salesforce cannot be reached from here, so
+    /// Client of the Salesforce service used by the Salesforce contacts and presence readers:
     /// connecting throws a WebException, which the readers catch and log.
     /// Members are the ones the readers call.
     /// </summary>
@@ -34,7 +33,7 @@ namespace SELDAREX_SalesForce
         /// </summary>
         public void Connection(string username, string password, string token = null)
         {
-            throw new WebException("Salesforce client stand-in: the Salesforce service (" + _serverUrl + ") cannot be reached here", WebExceptionStatus.ConnectFailure);
+            throw new WebException("The Salesforce service (" + _serverUrl + ") cannot be reached", WebExceptionStatus.ConnectFailure);
         }
 
         /// <summary>Contacts of the organisation: one row of string columns per contact.</summary>

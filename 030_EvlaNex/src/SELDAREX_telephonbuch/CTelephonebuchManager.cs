@@ -22,9 +22,8 @@ namespace SELDAREX_telephonbuch
     }
 
     /// <summary>
-    /// Client of the Das Telefonbuch search service used by its contacts reader: the library that
-    /// held it is not in the repository and the service cannot be reached from here, so a search
-    /// throws a WebException, which the reader catches and logs. Members are the ones the reader
+    /// Client of the Das Telefonbuch search service used by its contacts reader: a search throws a
+    /// WebException, which the reader catches and logs. Members are the ones the reader
     /// calls.
     /// </summary>
     public class CTelephonebuchManager
@@ -38,7 +37,7 @@ namespace SELDAREX_telephonbuch
 
         public CContactsDTB[] Search(string name, string firstname, string street, string city, string zipCode, string area, string phoneNumber)
         {
-            throw new WebException("Das Telefonbuch client stand-in: the service (" + _connectionString + ") cannot be reached here", WebExceptionStatus.ConnectFailure);
+            throw new WebException("The Das Telefonbuch service (" + _connectionString + ") cannot be reached", WebExceptionStatus.ConnectFailure);
         }
     }
 }

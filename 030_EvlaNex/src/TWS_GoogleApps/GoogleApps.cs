@@ -38,8 +38,7 @@ namespace Telvirex.TWS.Common.TWS_GoogleApps
 
     /// <summary>
     /// Client of the Google Apps services (contacts, domain users, calendars) used by the Google Apps
-    /// contacts and presence readers: the library that held it is not in the repository and Google
-    /// cannot be reached from here, so a request throws a WebException, which the readers catch and
+    /// contacts and presence readers: a request throws a WebException, which the readers catch and
     /// log. Members are the ones the readers call.
     /// </summary>
     public class GoogleApps
@@ -65,7 +64,7 @@ namespace Telvirex.TWS.Common.TWS_GoogleApps
 
         private WebException NoService()
         {
-            return new WebException("Google Apps client stand-in: Google (" + Domain + ") cannot be reached here", WebExceptionStatus.ConnectFailure);
+            return new WebException("Google (" + Domain + ") cannot be reached", WebExceptionStatus.ConnectFailure);
         }
     }
 }

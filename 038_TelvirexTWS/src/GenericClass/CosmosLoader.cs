@@ -5,8 +5,7 @@ namespace Telvirex.TWS.GenericClass
 {
     /// <summary>
     /// Called by the CGenericEventProvider constructors for each class derived from it ("for
-    /// Cosmos"). The repository shows nothing more of it: it keeps the names of the classes
-    /// loaded and logs the first load of each.
+    /// Cosmos"): it keeps the names of the classes loaded and logs the first load of each.
     /// </summary>
     public static class CosmosLoader
     {

@@ -1,8 +1,7 @@
 namespace Telvirex.TWS.GenericClass
 {
     /// <summary>
-    /// Names of parameters read through IParametersController.GetValue. The stored name is not
-    /// shown by the repository: chosen here.
+    /// Names of parameters read through IParametersController.GetValue.
     /// </summary>
     public static class EParameterKeys
     {

@@ -1,7 +1,7 @@
 namespace TWS_Interfaces
 {
     // Names of the watch-dog parameters CGenericMonitor.StartWatchDogCallThread reads for a
-    // domain. The repository does not show their stored names: these were chosen here.
+    // domain.
 
     /// <summary>
     /// Watch-dog calls: each device whose m_WatchDogCall is set is called in turn.

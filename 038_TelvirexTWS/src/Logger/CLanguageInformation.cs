@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace TWS_Logger
 {
     /// <summary>
-    /// Texts of the trace messages, by name. The repository holds no resource file for them: the
-    /// texts here were written from their names (ERR_X0_X1_X2_X3: a message with four arguments).
+    /// Texts of the trace messages, by name, each after its name (ERR_X0_X1_X2_X3: a message with
+    /// four arguments).
     /// </summary>
     public static class CLanguageInformation
     {

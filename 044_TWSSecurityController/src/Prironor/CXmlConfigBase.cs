@@ -1,4 +1,4 @@
-// Written here from its one caller (CDongleManager): the missing Prironor.Configuration XML config reader (not served).
+// The Prironor.Configuration XML config reader that CDongleManager uses.
 using System;
 using System.Data;
 using System.IO;

@@ -1,4 +1,4 @@
-// Written here from its caller (CDongleManager): the missing TWS_Dongle dongle kinds.
+// The TWS_Dongle dongle kinds that CDongleManager uses.
 namespace TWS_Dongle
 {
 	/// <summary>

@@ -1,9 +1,8 @@
 namespace SytaTec
 {
     /// <summary>
-    /// The string table the toolkit web service reads its fixed texts and number patterns from
-    /// stands nowhere in the repository. Only its called member is here, and it decodes nothing:
-    /// every text is empty.
+    /// The string table the toolkit web service reads its fixed texts and number patterns from. It
+    /// decodes nothing: every text is empty.
     /// </summary>
     internal static class StringTable
     {

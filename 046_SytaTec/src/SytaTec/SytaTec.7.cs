@@ -5,7 +5,7 @@ using TWS_Context;
 namespace SytaTec
 {
     /// <summary>
-    /// Members the other parts of SytaTec use and that stood nowhere in the repository.
+    /// Members the other parts of SytaTec use.
     /// </summary>
     public partial class SytaTec : IToolkitWebSvc
     {
@@ -17,7 +17,7 @@ namespace SytaTec
 
         /// <summary>
         /// Parameter naming the group whose members may be searched by supervision
-        /// (TWS_ResolveForSupervistion). The name is chosen here, after the constant's name.
+        /// (TWS_ResolveForSupervistion), named after the constant.
         /// </summary>
         private const string VALUE_GROUPNAME_SERVSUPSEARCH = "GROUPNAME_SERVSUPSEARCH";
 

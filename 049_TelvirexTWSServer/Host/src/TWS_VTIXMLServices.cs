@@ -14,8 +14,7 @@ namespace Telvirex.TWS.Server.VTI
     using TWS_Logger;
 
     /// <summary>
-    /// The VTI connector's Windows service (written here: the repository has no start for 049),
-    /// the way TWS_PJSIPServices starts the SIP connector: the factory, an event provider joined
+    /// The VTI connector's Windows service, started the way TWS_PJSIPServices starts the SIP connector: the factory, an event provider joined
     /// to the event server on this machine, then one CMonitor per domain that has VTI (POPC) links.
     /// Service name: RaldaNo.CTwsWindowsServices.GetByPbxType(EPbxType.eVTI).
     /// </summary>

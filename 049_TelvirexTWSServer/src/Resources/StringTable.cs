@@ -1,9 +1,8 @@
 namespace oq6VNPKDoOIfToNr6d
 {
     /// <summary>
-    /// The decoder of the hidden texts (trace formats and the site-list separators of CProvider)
-    /// stands nowhere in the repository. Only its called member is here, and it decodes nothing:
-    /// every text is empty.
+    /// The decoder of the hidden texts (trace formats and the site-list separators of CProvider). It
+    /// decodes nothing: every text is empty.
     /// </summary>
     internal static class d2XUK31iyeSIxYMXgk
     {

@@ -5,8 +5,8 @@ using RaldaNo;
 namespace Telvirex.TWS.Server.VTI
 {
     /// <summary>
-    /// The IGenericMonitor members that CMonitor lacks in the repository (CGenericMonitors and the
-    /// toolkit web service call them on every monitor), written over the monitor's own devices, as
+    /// IGenericMonitor members of CMonitor (CGenericMonitors and the toolkit web service call them
+    /// on every monitor), over the monitor's own devices, as
     /// in the SIP and Asterisk connectors.
     /// </summary>
     public partial class CMonitor

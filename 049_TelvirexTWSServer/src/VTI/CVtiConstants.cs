@@ -1,8 +1,7 @@
 namespace Telvirex.TWS.Server.VTI
 {
-    // Constants, parameter keys and enumerations the VTI connector names that stand nowhere in the
-    // repository. Numbers follow the literals the code sends in their place (the tN_ names carry
-    // their value); the parameter keys, file names and defaults are chosen here.
+    // Constants, parameter keys and enumerations the VTI connector names. Numbers follow the
+    // literals the code sends in their place (the tN_ names carry their value).
 
     /// <summary>telComType values of a TelCom invoke (tN_ = N).</summary>
     public enum ETelComType

@@ -7,12 +7,12 @@ using PopcV3.Remote_Operations_Generic_ROS_PDUs;
 namespace Telvirex.TWS.Server.VTI
 {
     /// <summary>
-    /// The constructors CDeviceList uses, over the generic device's ones, and the members Device
-    /// calls that stand nowhere in the repository.
+    /// The constructors CDeviceList uses, over the generic device's ones, and other members Device
+    /// calls.
     /// </summary>
     public partial class Device
     {
-        /// <summary>Device names of the CCS and CTS configuration sets (chosen here).</summary>
+        /// <summary>Device names of the CCS and CTS configuration sets.</summary>
         private const string PRO_CCS2_Configuration = "PRO_CCS2";
         private const string CTS_Configuration = "CTS";
 

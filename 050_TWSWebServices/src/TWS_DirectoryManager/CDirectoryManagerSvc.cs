@@ -12,7 +12,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.TWS_DirectoryManager
     /// Directory manager of the web-services host, run on its own thread by OnStart: once a
     /// minute it starts the sync of every syncable directory whose last sync (the one stored with
     /// the directory, or the last one started here) is older than the install parameter
-    /// DIRECTORY.SYNC.INTERVALMINUTES (name and default of 1440 minutes chosen here). Stop ends
+    /// DIRECTORY.SYNC.INTERVALMINUTES (1440 minutes by default). Stop ends
     /// the loop.
     /// </summary>
     public class CDirectoryManagerSvc

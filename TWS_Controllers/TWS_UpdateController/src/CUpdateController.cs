@@ -28,8 +28,9 @@ namespace TWS_UpdateController
 
 		private readonly Dictionary<EUpdateWhat, List<Action<string>>> _subscribers;
 		/// <summary>
-		/// Log entries already handled (written here, or called), by guid with their time, so
-		/// that the overlapping pollings call each entry once and never the ones written here.
+		/// Log entries already handled (written by this controller, or called), by guid with their
+		/// time, so that the overlapping pollings call each entry once and never the ones this
+		/// controller wrote.
 		/// </summary>
 		private readonly Dictionary<string, DateTime> _handledUpdates;
 		private Timer _pollingTimer;

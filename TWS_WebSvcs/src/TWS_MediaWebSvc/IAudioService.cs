@@ -6,9 +6,8 @@ using RaldaNo;
 namespace TWS_MediaWebSvc
 {
     /// <summary>
-    /// Contract of the audio web service (media files: announcements, voice-mail messages),
-    /// written from its client contract in 001 (DradaTor.IAudioService), with the TWS_ operation
-    /// names. Tokens name the user; application short names the application.
+    /// Contract of the audio web service (media files: announcements, voice-mail messages), as its
+    /// client contract in 001 (DradaTor.IAudioService), with the TWS_ operation names. Tokens name the user; application short names the application.
     /// </summary>
     [ServiceContract]
     public interface IAudioService

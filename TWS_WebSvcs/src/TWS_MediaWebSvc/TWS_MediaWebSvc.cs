@@ -8,7 +8,7 @@ namespace TWS_MediaWebSvc
     /// <summary>
     /// Media web service: media channel sessions of a media server (free channel, call on it,
     /// play, wait for call and voice events, consultation and transfer). The media channel engine
-    /// behind it stands nowhere in the repository and no controller gives it, so its operations
+    /// behind it is not in this build and no controller gives it, so its operations
     /// are not implemented here; the service is hosted so that its address answers.
     /// </summary>
     public class TWS_MediaWebSvc : IMediaWebSvc

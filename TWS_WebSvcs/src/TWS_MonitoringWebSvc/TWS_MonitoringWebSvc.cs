@@ -7,8 +7,8 @@ using TWS_Interfaces;
 namespace TWS_MonitoringWebSvc
 {
     /// <summary>
-    /// Monitoring web service. Test lets a client see that the service answers; no caller in
-    /// the repository reads the presence statistics (their result types carry no member yet), so
+    /// Monitoring web service. Test lets a client see that the service answers; no caller reads
+    /// the presence statistics (their result types carry no member yet), so
     /// those are not implemented here.
     /// </summary>
     public class TWS_MonitoringWebSvc : IMonitoringService

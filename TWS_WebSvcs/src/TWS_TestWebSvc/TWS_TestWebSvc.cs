@@ -10,7 +10,7 @@ namespace TWS_TestWebSvc
 {
     /// <summary>
     /// Test web service: drops a database when the password matches the install parameter
-    /// TWS_TestWebSvc_Password (name chosen here). With no such parameter set, nothing is dropped.
+    /// TWS_TestWebSvc_Password. With no such parameter set, nothing is dropped.
     /// </summary>
     public class TWS_TestWebSvc : ITestService
     {

@@ -6,7 +6,7 @@ namespace ValnoVia
 {
     /// <summary>
     /// Contract of the social collaboration web service (documents of the users and contacts,
-    /// SMS, call relations), written from its client contract in 001
+    /// SMS, call relations), as its client contract in 001
     /// (ValnoVia.ISocialCollaborationWebSvc), with the TWS_ operation names; the document
     /// queries with ACLs keep their names without prefix, as the client calls them.
     /// </summary>

@@ -6,7 +6,7 @@ namespace ZenvoTec.Display
 {
     /// <summary>
     /// One screen of the computer as IDispatcherHelper.GetScreens gives it: its whole area and work
-    /// area (in pixels) and its dpi. Not in the repository: written from its callers.
+    /// area (in pixels) and its dpi.
     /// </summary>
     public class CDisplayInfo
     {

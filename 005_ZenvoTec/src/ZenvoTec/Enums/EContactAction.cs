@@ -2,8 +2,7 @@ namespace ZenvoTec.Enums
 {
     /// <summary>
     /// Action asked on a contact (CContactAction message).
-    /// Not in the repository: the members are the ones its callers name; each has a value of its
-    /// own, since names are compared and stored as text.
+    /// Each member has a value of its own, since names are compared and stored as text.
     /// </summary>
     public enum EContactAction
     {

@@ -2,8 +2,7 @@ namespace ZenvoTec.Enums
 {
     /// <summary>
     /// What happened to a contacts list (CContactsListAction message).
-    /// Not in the repository: the members are the ones its callers name; each has a value of its
-    /// own, since names are compared and stored as text.
+    /// Each member has a value of its own, since names are compared and stored as text.
     /// </summary>
     public enum EContactsListAction
     {

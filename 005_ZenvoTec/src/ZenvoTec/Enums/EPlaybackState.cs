@@ -2,8 +2,7 @@ namespace ZenvoTec.Enums
 {
     /// <summary>
     /// State of the audio player; IAudioManager implementations parse it from the player's state name (Stopped, Playing, Paused).
-    /// Not in the repository: the members are the ones its callers name; each has a value of its
-    /// own, since names are compared and stored as text.
+    /// Each member has a value of its own, since names are compared and stored as text.
     /// </summary>
     public enum EPlaybackState
     {

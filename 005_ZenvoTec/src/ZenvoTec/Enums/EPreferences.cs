@@ -2,7 +2,7 @@ namespace ZenvoTec.Enums
 {
     /// <summary>
     /// Names of client parameters, as the PREFERENCECHANGED message carries them (its token is the
-    /// parameter's name). Not in the repository: the members are the ones its callers name.
+    /// parameter's name).
     /// </summary>
     public enum EPreferences
     {

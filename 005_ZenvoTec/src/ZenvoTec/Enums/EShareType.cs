@@ -2,8 +2,7 @@ namespace ZenvoTec.Enums
 {
     /// <summary>
     /// How a document is shared; its name is what the document's ShareType holds and what the DefaultShareType parameter stores.
-    /// Not in the repository: the members are the ones its callers name; each has a value of its
-    /// own, since names are compared and stored as text.
+    /// Each member has a value of its own, since names are compared and stored as text.
     /// </summary>
     public enum EShareType
     {

@@ -5,8 +5,7 @@ using System.Linq;
 namespace ZenvoTec.Extensions
 {
     /// <summary>
-    /// Sequence and type helpers the client manager (041) and the view models call. Not in the
-    /// repository: written from their callers.
+    /// Sequence and type helpers the client manager (041) and the view models call.
     /// </summary>
     public static class CEnumerableExtensions
     {

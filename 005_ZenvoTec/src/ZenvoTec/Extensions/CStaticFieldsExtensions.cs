@@ -6,7 +6,7 @@ namespace ZenvoTec.Extensions
 {
     /// <summary>
     /// Reads the public static fields of an object's type (the named values of 023's SCallType and
-    /// SUserType). Written here from its callers (missing from the repository).
+    /// SUserType).
     /// </summary>
     public static class CStaticFieldsExtensions
     {

@@ -8,7 +8,7 @@ namespace ZenvoTec.Extensions
 {
     /// <summary>
     /// Helpers the client controls (QuabeNor, DraviDex) call: text split and digit checks, and the
-    /// call action run when a call is dropped on a number. Not in the repository: written from their callers.
+    /// call action run when a call is dropped on a number.
     /// </summary>
     public static partial class CToolsExtensions
     {

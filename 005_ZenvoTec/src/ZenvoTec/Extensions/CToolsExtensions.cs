@@ -9,8 +9,8 @@ using ZenvoTec.Tools;
 namespace ZenvoTec.Extensions
 {
     /// <summary>
-    /// Text and collection helpers of the client. Not in the repository: written from their callers
-    /// (search without accents, number and JSON checks, lists turned into bound collections).
+    /// Text and collection helpers of the client (search without accents, number and JSON checks,
+    /// lists turned into bound collections).
     /// </summary>
     public static partial class CToolsExtensions
     {

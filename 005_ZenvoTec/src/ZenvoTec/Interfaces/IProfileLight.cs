@@ -2,8 +2,7 @@ namespace ZenvoTec.Interfaces
 {
     /// <summary>
     /// A profile as the profiles list shows it (CProfileLight, and CProfileAdd for the "add" entry).
-    /// Not in the repository: the members are those both implementations have and the profiles
-    /// view model reads.
+    /// The members are those both implementations have and the profiles view model reads.
     /// </summary>
     public interface IProfileLight
     {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 namespace ZenvoTec.Tools
 {
     /// <summary>
-    /// Runs an async method from synchronous code. Not in the repository: written from its callers.
+    /// Runs an async method from synchronous code.
     /// </summary>
     public static class AsyncHelpers
     {

@@ -251,8 +251,7 @@ namespace ZenvoTec.Tools
 
         /// <summary>
         /// A new TDest whose public properties and fields of TSrc are copied from source (a shallow
-        /// copy; members TDest cannot write are left as they are). Not in the repository: written
-        /// from its callers.
+        /// copy; members TDest cannot write are left as they are).
         /// </summary>
         public static TDest CopyObject<TDest, TSrc>(TSrc source) where TDest : new()
         {

@@ -4,8 +4,7 @@ namespace ZenvoTec.Tools
 {
     /// <summary>
     /// A timer that carries the object it runs for (UserData), read back in its Elapsed handler.
-    /// Not in the repository: written from its callers (CCollabGroup's writer timer, the auto-answer
-    /// countdown).
+    /// Used by CCollabGroup's writer timer and the auto-answer countdown.
     /// </summary>
     public class MyTimer : Timer
     {

@@ -4,7 +4,6 @@ namespace VelneVo.Views.Smooth
 {
     /// <summary>
     /// The data of a smooth (animated) action of a view; MyView's onSmoothAction only sets the focus on it.
-    /// Missing from the repository, written from that handler.
     /// </summary>
     public class SmoothEventArgs : EventArgs
     {

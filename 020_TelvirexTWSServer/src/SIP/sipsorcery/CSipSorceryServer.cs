@@ -5,8 +5,7 @@ namespace Telvirex.TWS.Server.SIP.sipsorcery
 {
     /// <summary>
     /// Host that the virtual SIP devices give as their contact when they register (where the PBX
-    /// sends their calls). Not in the repository: appSettings key "SIPServerSORCERY", this
-    /// machine's host name when unset.
+    /// sends their calls): appSettings key "SIPServerSORCERY", this machine's host name when unset.
     /// </summary>
     public static class CSipSorceryServer
     {

@@ -9,8 +9,7 @@ namespace Telvirex.TWS.Server.SIP.sipsorcery
     /// <summary>
     /// One call slot of a virtual SIP device (Device keeps three per SIP user): takes an incoming
     /// INVITE, diverts it, follows its end, and tells the device through the CSTA events the device
-    /// already handles (delivered, connection cleared). Not in the repository: written from
-    /// Device's calls.
+    /// already handles (delivered, connection cleared).
     /// </summary>
     public class SIPClient
     {

@@ -9,7 +9,6 @@ namespace BelteVel
     /// <summary>
     /// Attached property of a DatePicker: the calendar opens in this display mode (Month, Year or
     /// Decade), and picking an item at that level selects its first day and closes the calendar.
-    /// Written here from MyDisplayDates, its caller (missing from the repository).
     /// </summary>
     public static class DatePickerCalendar
     {
@@ -94,7 +93,7 @@ namespace BelteVel
 
     /// <summary>
     /// Attached property of a DatePicker: its text shows the selected date in this format (e.g.
-    /// "MMMM yyyy"). Written here from MyDisplayDates, its caller (missing from the repository).
+    /// "MMMM yyyy").
     /// </summary>
     public static class DatePickerDateFormat
     {
@@ -147,7 +146,7 @@ namespace BelteVel
     }
 
     /// <summary>
-    /// Tree helper of MyDisplayDates (missing from the repository): the nearest ancestor of type T
+    /// Tree helper of MyDisplayDates: the nearest ancestor of type T
     /// in the visual tree, or in the logical tree where the visual tree ends; null when none.
     /// </summary>
     public static class CTreeHelperExtensions

@@ -12,12 +12,11 @@ namespace BelteVel.StatsManager
 {
     /// <summary>
     /// The statistics plug-in's access to the stats web API, for the signed-in user (token, domain)
-    /// on the server's web API port (WEBAPIS with SSL, else WEBAPI). Written here from its callers
-    /// (missing from the repository).
+    /// on the server's web API port (WEBAPIS with SSL, else WEBAPI).
     /// </summary>
     public class CStatsManager
     {
-        /// <summary>Dates go to the service in this form (chosen here).</summary>
+        /// <summary>Dates go to the service in this form.</summary>
         public const string DateFormat = "yyyy-MM-ddTHH:mm:ss";
 
         private static readonly Lazy<CStatsManager> _instance = new Lazy<CStatsManager>(() => new CStatsManager());

@@ -5,7 +5,6 @@ namespace BelteVel.StatsManager
     /// <summary>
     /// Call direction filter of a stats query; Value is the callType integer sent to the stats
     /// service, Label the text shown. Equality compares Value only.
-    /// Written here (missing from the repository); the values 0/1/2 are chosen here.
     /// </summary>
     public struct SCallType
     {

@@ -6,8 +6,7 @@ namespace BelteVel.StatsManager
     /// <summary>
     /// The figure a graph shows: Data is the name of the ObbeLia.CStatsData property read (by
     /// reflection) for each bucket, Label the axis title, DisplayStatsType how values are shown.
-    /// Equality compares Data only. Written here (missing from the repository) from its callers and
-    /// the figures of MyValueDisplayBox.
+    /// Equality compares Data only.
     /// </summary>
     public struct SStatsType
     {

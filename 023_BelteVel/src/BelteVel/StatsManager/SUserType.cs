@@ -5,8 +5,7 @@ namespace BelteVel.StatsManager
     /// <summary>
     /// Correspondent filter of a stats query (internal users, external numbers, or one directory
     /// contact); Value is the userType integer sent to the stats service. Equality compares Value
-    /// only. Written here (missing from the repository); the values and the labels of INTERN,
-    /// EXTERN and DIRECTORY are chosen here.
+    /// only.
     /// </summary>
     public struct SUserType
     {

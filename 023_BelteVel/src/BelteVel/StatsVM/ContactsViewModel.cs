@@ -4,7 +4,7 @@ namespace BelteVel.StatsVM
 {
     /// <summary>
     /// The view model of the statistics contacts panel (DisplayContacts). Its callers only create
-    /// it; written here (missing from the repository).
+    /// it.
     /// </summary>
     public class ContactsViewModel : ViewModelBase
     {

@@ -12,8 +12,7 @@ using BelteVel.StatsManager;
 
 namespace BelteVel.StatsViews
 {
-    // The helpers that DisplayStatsPreferences.xaml names in this namespace; missing from the
-    // repository, written here from that XAML.
+    // The helpers that DisplayStatsPreferences.xaml names in this namespace.
 
     /// <summary>
     /// Attached properties of a text box: the text shown while it is empty (a DatePickerTextBox

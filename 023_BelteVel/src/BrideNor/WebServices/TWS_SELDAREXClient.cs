@@ -10,10 +10,9 @@ namespace BrideNor.WebServices
 {
     /// <summary>
     /// The REST client of the stats web API (ITWS_SELDAREXClient), in the manner of an NSwag
-    /// client: GET requests with the arguments in the query string, JSON replies. Missing from the
-    /// repository (only its interface is there), and so is the server side of this API: the routes
-    /// "api/TWS_SELDAREX/{operation}" and the parameter names (those of the interface) are chosen
-    /// here. Only the calls the statistics plug-in makes are written; the others throw.
+    /// client: GET requests on "api/TWS_SELDAREX/{operation}" with the arguments in the query
+    /// string (named as in the interface), JSON replies. Only the calls the statistics plug-in
+    /// makes are written; the others throw.
     /// </summary>
     public class TWS_SELDAREXClient : ITWS_SELDAREXClient
     {

@@ -377,8 +377,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 
         /// <summary>
         /// Text of the socket event log and greeting lines, by number in the library's string
-        /// table. The table is not in the repository, so no number has a text here: the result is
-        /// always empty.
+        /// table. No number has a text here: the result is always empty.
         /// </summary>
         public static String GetSocketEventName(int id)
         {

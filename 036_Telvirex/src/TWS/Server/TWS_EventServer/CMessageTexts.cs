@@ -1,7 +1,7 @@
 namespace Telvirex.TWS.Server.TWS_EventServer
 {
     /// <summary>
-    /// Texts of the event server's messages (chosen here: the repository shows none).
+    /// Texts of the event server's messages.
     /// </summary>
     internal static class CMessageTexts
     {

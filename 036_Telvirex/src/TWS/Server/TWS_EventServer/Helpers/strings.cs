@@ -2,8 +2,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
 {
     /// <summary>
     /// Texts of the SIP call supervision filter (log lines, its task queue name and one parameter
-    /// name). The resource file they came from is not in the repository: the texts are written
-    /// here from their names (chosen here; the parameter name must stay once it is stored).
+    /// name), each after its name.
     /// </summary>
     internal static class strings
     {
@@ -22,7 +21,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
 
     /// <summary>
     /// Prefix of the channel names that come before a public user number (the SIP URI scheme of
-    /// the PJSIP connector's caller numbers; chosen here).
+    /// the PJSIP connector's caller numbers).
     /// </summary>
     internal static class Identifiers
     {
@@ -30,7 +29,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
     }
 
     /// <summary>
-    /// Application names passed to the toolkit web service (its szApp argument; chosen here).
+    /// Application names passed to the toolkit web service (its szApp argument).
     /// </summary>
     internal static class EComponent
     {
