@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-// Types of the ecoSMS web service proxy (ecoSms.cs, EcoSmsRequest.cs) that stood nowhere: the
+// Types of the ecoSMS web service proxy (ecoSms.cs, EcoSmsRequest.cs): the
 // status reply of smsSend/smsSendMultiple/smsStatus/smsStatusQueue and the completed-event types of
 // the asynchronous calls, in the form wsdl.exe gives them. The reply holds one smsStatus per SMS,
 // each with the gateway's sms_id and a status whose code is "NoError" on success.

@@ -46,8 +46,8 @@ namespace TWS_Caller_V5.Helpers
         public static bool Updating { get; private set; }
 
         /// <summary>
-        /// The server the client was installed from: appSettings key "ServerName" (key chosen
-        /// here), empty when unset so that Init.Load falls back to the last server used.
+        /// The server the client was installed from: appSettings key "ServerName", empty when
+        /// unset so that Init.Load falls back to the last server used.
         /// </summary>
         public static string ServerName => ConfigurationManager.AppSettings["ServerName"] ?? string.Empty;
 

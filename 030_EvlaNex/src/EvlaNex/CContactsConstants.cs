@@ -17,8 +17,7 @@ namespace EvlaNex
     internal static class CBase64
     {
         /// <summary>
-        /// The password an editor sends back for "unchanged": Save keeps the stored one (chosen
-        /// here).
+        /// The password an editor sends back for "unchanged": Save keeps the stored one.
         /// </summary>
         public const string GENERIC_PASSWORD = "********";
     }
