@@ -75,7 +75,15 @@ namespace Backend.Tests
 			});
 			ControllersField.SetValue(null, new CControllers(factory));
 			if (_contacts == null)
+			{
+				// Its own index folder: a contacts controller of another test class may hold the
+				// write lock of the default one.
+				FieldInfo dataPath = typeof(CContext).GetField("_dataPath", BindingFlags.NonPublic | BindingFlags.Static);
+				object previous = dataPath.GetValue(null);
+				dataPath.SetValue(null, Path.Combine(Path.GetTempPath(), "ContactsTests" + NewGuid()));
 				_contacts = new CContactsController();
+				dataPath.SetValue(null, previous);
+			}
 		}
 
 		public void Dispose()
