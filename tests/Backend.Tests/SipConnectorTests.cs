@@ -22,23 +22,21 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The SIP/PJSIP connector (020) as TWS_PJSIPServices (007) wires it: a generic event provider
-    /// whose SocketsEx client reaches the event server (here a SocketsEx SocketServer on a free
-    /// local port), then PJSIPService started on it, its media API socket on a free PORT_SIP. The
-    /// SIP engine is the pjsua2 stand-in: its far end (Endpoint.simulate*) sends the INVITEs.
-    /// Parameters come from a fake controller that answers every default. PJSIPService is a
-    /// process-wide singleton, so it is started once.
+    /// whose SocketsEx client reaches the event server (036 on its connector port, started as
+    /// EventServerTests starts it, with its controllers), then PJSIPService started on it, its
+    /// media API socket on a free PORT_SIP. All that the event server gets is read on its
+    /// all-events port. The SIP engine is the pjsua2 stand-in: its far end (Endpoint.simulate*)
+    /// sends the INVITEs. PJSIPService is a process-wide singleton, so it is started once.
     /// </summary>
     public class SipConnectorTests : IDisposable
     {
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
-        static readonly int EventServerPort = FreePort();
         static readonly int SipApiPort = FreePort();
-        static readonly CapturingService EventServer = new CapturingService();
+        static readonly StringBuilder AllEvents = new StringBuilder();
         static readonly object StartLock = new object();
         static readonly TcpClient MediaClient = new TcpClient();
         static bool _started;
 
-        readonly object _previousControllers = ControllersField.GetValue(null);
+        readonly EventServerTests _eventServer = new EventServerTests();
 
         const string Invite =
             "INVITE sip:{0}@pbx.local SIP/2.0\r\n" +
@@ -50,23 +48,19 @@ namespace Backend.Tests
 
         public SipConnectorTests()
         {
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? (object)parameters : null)));
-
             lock (StartLock)
             {
                 if (!_started)
                 {
-                    SocketServer server = new SocketServer(EventServer, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
-                    server.AddListener("EventServer", new IPEndPoint(IPAddress.Loopback, EventServerPort));
-                    server.Start();
+                    TcpClient all = new TcpClient();
+                    all.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventAllPort.ToString()]);
+                    new Thread(() => Copy(all, AllEvents)) { IsBackground = true }.Start();
 
                     // As CStarter.Start: the provider and its client to the event server, then the service.
                     CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort;
                     CGenericEventProvider provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
                     SocketClient client = new SocketClient(provider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
-                    client.AddConnector("TWS_PJSIPServices", new IPEndPoint(IPAddress.Loopback, EventServerPort), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
+                    client.AddConnector("TWS_PJSIPServices", new IPEndPoint(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
                     client.Start();
                     // CStarter runs Start on a worker thread of its own (it names the thread).
                     Thread starter = new Thread(() => PJSIPService.Instance.Start(provider));
@@ -79,8 +73,10 @@ namespace Backend.Tests
 
         public void Dispose()
         {
-            ControllersField.SetValue(null, _previousControllers);
+            _eventServer.Dispose();
         }
+
+        static string Text { get { lock (AllEvents) return AllEvents.ToString(); } }
 
         [Fact]
         public void IncomingCallOnAMonitoredAccountReachesTheEventServer()
@@ -90,7 +86,47 @@ namespace Backend.Tests
 
             Ring("2001", "call-2001", "");
 
-            Assert.True(Until(() => EventServer.Text.Contains("user-2001") && EventServer.Text.Contains("0611223344")), EventServer.Text);
+            Assert.True(Until(() => Text.Contains("user-2001") && Text.Contains("0611223344")), Text);
+        }
+
+        [Fact]
+        public void IncomingCallToAUserReachesTheUsersV4ClientThroughTheEventServer()
+        {
+            var tokens = Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? new DorsaLix.CContact { Guid = "user-1001" } : null);
+            typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CContext.Controllers, tokens);
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventPort.ToString()]);
+                byte[] body = Encoding.UTF8.GetBytes("<TWS_WaitForGenericEvent><tokenGuid>token-1001</tokenGuid><type>TWS_CALLER</type></TWS_WaitForGenericEvent>");
+                int size = CDelimiter.STATICDELIMITER.Length + 3 + body.Length;
+                byte[] packet = CDelimiter.STATICDELIMITER.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
+                client.GetStream().Write(packet, 0, packet.Length);
+                PJSIPService.Instance.OnInitAccountForMonitorService(new InitAccount { AccountId = "1001", UserName = "1001", Proxy = "pbx.local", Password = "pw", userGuid = "user-1001" });
+                PJSIPService.Instance.OnRegister(null, new Register { AccountId = "1001" });
+
+                // The client may be known to the server only after the first ring.
+                StringBuilder received = new StringBuilder();
+                new Thread(() => Copy(client, received)) { IsBackground = true }.Start();
+                for (int i = 0; i < 10 && !Until(() => { lock (received) return received.ToString().Contains("0611223344"); }, 1); i++)
+                {
+                    Ring("1001", "call-1001-" + i, "");
+                }
+
+                lock (received) Assert.Contains("user-1001", received.ToString());
+            }
+        }
+
+        [Fact]
+        public void CallToAPhoneQueueOfTheMonitoredDomainGivesTheQueueEvent()
+        {
+            DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = "sip-domain-q", Name = "sip-domain-q" };
+            CContext.Database.Save(new DorsaLix.CPhoneQueue { Guid = "queue-2000", DomainGuid = domain.Guid, Name = "Queue 2000",
+                Device = new DorsaLix.CDevice { Number = "2000", DomainGuid = domain.Guid, SipConfiguration = new DorsaLix.CSipConfiguration { Username = "2000", Proxy = "pbx.local" } } });
+
+            new CMonitor(EMonitorType.HiPath) { m_domain = domain }.Start(false);
+            Ring("2000", "call-2000", "");
+
+            Assert.True(Until(() => Text.Contains("QueuedCCoEvent") && Text.Contains("queue-2000")), Text);
         }
 
         [Fact]
@@ -200,9 +236,9 @@ namespace Backend.Tests
             return id;
         }
 
-        static bool Until(Func<bool> condition)
+        static bool Until(Func<bool> condition, int seconds = 20)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end)
             {
                 if (condition())
@@ -221,18 +257,20 @@ namespace Backend.Tests
             return port;
         }
 
-        /// <summary>Keeps all that reaches the stand-in event server, as text.</summary>
-        class CapturingService : BaseSocketService
+        /// <summary>Keeps all that the client receives, as text, until it closes.</summary>
+        static void Copy(TcpClient client, StringBuilder text)
         {
-            readonly StringBuilder _text = new StringBuilder();
-            public string Text { get { lock (_text) return _text.ToString(); } }
-
-            public override void OnConnected(ConnectionEventArgs e) { e.Connection.BeginReceive(); }
-
-            public override void OnReceived(MessageEventArgs e)
+            byte[] buffer = new byte[65536];
+            int n;
+            try
             {
-                lock (_text) _text.Append(Encoding.UTF8.GetString(e.Buffer));
-                e.Connection.BeginReceive();
+                while ((n = client.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    lock (text) text.Append(Encoding.UTF8.GetString(buffer, 0, n));
+                }
+            }
+            catch (Exception)
+            {
             }
         }
     }

@@ -230,8 +230,8 @@ namespace RaldaNo {
         None = OTHER, Undefined = OTHER, UNKNOW = OTHER,
         Tws = SERVER, App_TelephonyServer = SERVER, Monitor = SERVER, Desktop = SERVER,
         UCSERVER = SERVER, ASSMS_SERVER = SERVER,
-        // CTI modules of the event server
-        EventClient = 6,
+        // CTI modules of the event server; the event client is the caller (041's default)
+        EventClient = TWS_CALLER,
         Supervision = 7,
         FlashClient = 8,
         // Own value, not TWS_CALLER's: the name is matched as text in the connection message Type
@@ -452,9 +452,10 @@ namespace RaldaNo {
         CallerOriginant = CallerV5, SPIDER = CallerV5, web = CallerV5,
         MobileOriginant = MobileV5, MOBILE = MobileV5,
         ListenerOriginant = SMTV5,
-        // CTI modules (see CHelper.GetApplicationFromType) and other kinds of their own
-        EventClient_V3 = 6,
-        EventClientWeb_V3 = 7,
+        // CTI modules (see CHelper.GetApplicationFromType): the event clients are the callers of
+        // the V4 and V5 ports; other kinds of their own
+        EventClient_V3 = Caller,
+        EventClientWeb_V3 = CallerOriginant,
         SupervisionClient_V3 = 8,
         SupervisionClientWeb_V3 = 9,
         FlashClient_V4 = 10,
@@ -598,7 +599,7 @@ namespace RaldaNo {
         FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
         WRAPUP = wrapup, WrapUp = wrapup,
         OFFER = delivered, Calling = initiated,
-        csCONNECTED = established, csTERMINATED = cleared, // the SIP connector's phone queues
+        csCONNECTED = delivered, csTERMINATED = idle, // the SIP connector's phone queues: MyCall reports a connected call Alerting, an ended one Null
         // States of their own
         STARTING_RING = 20, // first ring of a supervised call: clears the RING and LOUD_RINGTONE keys of the filters
         LOUD_RINGTONE = 21,

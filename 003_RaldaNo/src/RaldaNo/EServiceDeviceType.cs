@@ -15,8 +15,6 @@ namespace RaldaNo
         sipcti,
         sip,
         // Other spellings used by callers
-        SOFTPHONE = voip,
-        twsSVR_DEVICE_TYPE_SOFT = voip,
         DEVICE_TYPE_PHONE = Phone,
         Others = other,
         PHONE = Phone,
@@ -26,16 +24,13 @@ namespace RaldaNo
 
         // Used by callers; values follow the existing ones
         SUPERVISOR = 9,
-        TYPE_SIP_PLUGIN = 10,
         AGENT = 11,
         NOSERVICE = 12,
-        TYPE_PBX = 13,
         CTITerminal = 14,
         D_AGENT = 15,
         E_Service_SipLiteUA = 16,
         Generic = 17,
         Phone = 18,
-        SIP_PAGESERVER = 19,
         SkillGroup = 20,
         twsSVR_DEVICE_TYPE_SOUND = 21,
         Hmi = 22,
@@ -44,5 +39,13 @@ namespace RaldaNo
         XMPP = 25,
         twsSVR_DEVICE_TYPE_GSM = 26,
         MOBILE = 27,
+
+        // Devices the connectors start (CGenericDevice.getMyProperties takes these kinds): the
+        // softphones of users and plug-ins are terminals, a PBX set without media a CTI terminal.
+        SOFTPHONE = Terminal,
+        twsSVR_DEVICE_TYPE_SOFT = Terminal,
+        SIP_PAGESERVER = Terminal,
+        TYPE_SIP_PLUGIN = Terminal,
+        TYPE_PBX = CTITerminal,
     }
 }

@@ -358,6 +358,12 @@ namespace Telvirex.TWS.Server.SIP
 
 				AutoStartSIPMonitor();
 
+				// The domain's phone queues with a SIP account register as the users' devices do.
+				foreach (CPhoneQueue queue in CContext.Database.Queryable<CPhoneQueue>().Where(q => q.DomainGuid == m_domain.Guid && q.Device.SipConfiguration != null).ToList())
+				{
+					PJSIPService.Instance.QueueManager.StartQueue(queue);
+				}
+
 				m_Status = genericProvider.Count > 0 ? EServerStatus.ALLPROVIDERSAVAIL : EServerStatus.NOPROVIDERS;
 			}
 			catch (Exception e)

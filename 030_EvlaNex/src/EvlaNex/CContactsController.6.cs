@@ -401,7 +401,7 @@ namespace EvlaNex
             // The client is created on first use and reused after that.
             if (socketClient == null)
             {
-                socketClient = new CGenericSocketClient("", null, false, true, ESocketServerType.EVENT, null, 0);
+                socketClient = new CGenericSocketClient("", null, false, true, ESocketServerType.EVENT, new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, Ports[EPortsName.InternalEvent.ToString()]), 0);
             }
             return socketClient;
         }

@@ -21,6 +21,10 @@ namespace Telvirex.TWS.Server.SocketsEx
         private byte[] pending = new byte[0];
         private int pendingCount;
 
+        // With the size header: whether the connection's first bytes were not the delimiter
+        // (messages ended by a zero byte, see DelimiterType.ExplicitMessageSize).
+        private bool? zeroEnded;
+
         public CMessageFramer(DelimiterType delimiterType, byte[] delimiter, int messageBufferSize, CompressionType compressionType)
         {
             this.delimiterType = delimiterType;
@@ -43,6 +47,11 @@ namespace Telvirex.TWS.Server.SocketsEx
                     packet = new byte[data.Length + this.delimiter.Length];
                     Buffer.BlockCopy(data, 0, packet, 0, data.Length);
                     Buffer.BlockCopy(this.delimiter, 0, packet, data.Length, this.delimiter.Length);
+                    break;
+
+                case DelimiterType.ExplicitMessageSize when this.zeroEnded == true:
+                    packet = new byte[data.Length + 1];
+                    Buffer.BlockCopy(data, 0, packet, 0, data.Length);
                     break;
 
                 case DelimiterType.ExplicitMessageSize:
@@ -86,7 +95,8 @@ namespace Telvirex.TWS.Server.SocketsEx
                         break;
 
                     case DelimiterType.ExplicitMessageSize:
-                        this.CutAtSize(messages);
+                        this.zeroEnded = this.zeroEnded ?? this.pending[0] != this.delimiter[0];
+                        if (this.zeroEnded == true) this.CutAtZero(messages); else this.CutAtSize(messages);
                         break;
 
                     default:
@@ -148,6 +158,20 @@ namespace Telvirex.TWS.Server.SocketsEx
                     return;
                 }
                 messages.Add(this.Take(headerSize, messageSize - headerSize, messageSize));
+            }
+        }
+
+        private void CutAtZero(List<byte[]> messages)
+        {
+            int index;
+            while ((index = Array.IndexOf(this.pending, (byte)0, 0, this.pendingCount)) >= 0)
+            {
+                bool tail = index >= this.delimiter.Length;
+                for (int i = 0; tail && i < this.delimiter.Length; i++)
+                {
+                    tail = this.pending[index - this.delimiter.Length + i] == this.delimiter[i];
+                }
+                messages.Add(this.Take(0, tail ? index - this.delimiter.Length : index, index + 1));
             }
         }
 

@@ -26,7 +26,9 @@ namespace Telvirex.TWS.Server.SocketsEx
         /// <summary>
         /// Each message starts with a header: the delimiter, then the size of the whole packet
         /// (header included) on 3 bytes, most significant first (the format 041's client reads
-        /// and writes on port 9002).
+        /// and writes on port 9002). A connection whose first bytes are not the delimiter (041's
+        /// client on the JSON ports 9004/9014) has its messages ended by a zero byte instead: it
+        /// sends each followed by the delimiter and "\0", and receives each followed by "\0".
         /// </summary>
         ExplicitMessageSize = 2
     }

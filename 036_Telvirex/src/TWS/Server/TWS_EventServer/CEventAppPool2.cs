@@ -1420,6 +1420,13 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 {
                     switch (tCEventMessage.EventType)
                     {
+                        case "GenericEvent":
+                        case "CCoEvent":
+                            result = new string[]
+                            {
+                                tCEventMessage.UserGuid
+                            };
+                            break;
                         case "CGCallEvent":
                         case "CGMessageVocaleDeleteEvent":
                             result = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.MessageSonore, true);
