@@ -76,6 +76,44 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// On the JSON port the event manager's client ends its messages with "\0" and names itself
+        /// by its application event (TWS_CALLER); a connector's call event for its user reaches the
+        /// manager's call channel of that user.
+        /// </summary>
+        [Fact]
+        public void EventManagerOnTheJsonPortReceivesTheCallEventOfItsUser()
+        {
+            using (new EventServerTests())
+            {
+                object controllers = ControllersField.GetValue(null);
+                typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controllers,
+                    Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? new CContact { Guid = "user-44" } : null));
+                typeof(CControllers).GetField("_contacts", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controllers, Fake<IContactsController>.Create(c => null));
+                typeof(CTwsManager).GetField("_mTwsPorts", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                    new ZenvoTec.CTwsPorts("{\"UseSSL\":false,\"JSON\":\"" + CContext.Ports[EPortsName.JSONListenerPort.ToString()] + "\"}", "127.0.0.1"));
+                var calls = new BlockingCollection<CGenericCCo[]>();
+                ZenvoTec.Messenger.CMessengerManager.GENERICEVENT_CALL.Receive(calls, "user-44", m => calls.Add(m.Content));
+
+                new CEventManager(new ZenvoTec.CUser(new CToken { Guid = "token-44", UserGuid = "user-44" }, new CUserProfile { User = new CContact { Guid = "user-44", Lastname = "Vasseur", Devices = { new CDevice { Number = "244" } } } }, "127.0.0.1", null), EApplication.TWS_CALLER, null);
+
+                using (var connector = new TcpClient())
+                {
+                    connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
+                    var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent("user-44", "device-44", "244", new[] { Call("cco-44", ECCoState.delivered) }))
+                        .Concat(CDelimiter.STATICDELIMITER).ToArray();
+                    CGenericCCo[] call = null;
+                    for (int i = 0; i < 40 && call == null; i++)
+                    {
+                        connector.GetStream().Write(packet, 0, packet.Length);
+                        calls.TryTake(out call, 250);
+                    }
+
+                    Assert.Equal("cco-44", call?[0].m_ccoId);
+                }
+            }
+        }
+
         /// <summary>The same call state of a device is sent once; another state of the call goes.</summary>
         [Fact]
         public void ACallEventIsSentOnceForTheSameStateOfADevice()
