@@ -95,7 +95,8 @@ namespace Backend.Tests
                 var calls = new BlockingCollection<CGenericCCo[]>();
                 ZenvoTec.Messenger.CMessengerManager.GENERICEVENT_CALL.Receive(calls, "user-44", m => calls.Add(m.Content));
 
-                new CEventManager(new ZenvoTec.CUser(new CToken { Guid = "token-44", UserGuid = "user-44" }, new CUserProfile { User = new CContact { Guid = "user-44", Lastname = "Vasseur", Devices = { new CDevice { Number = "244" } } } }, "127.0.0.1", null), EApplication.TWS_CALLER, null);
+                var user = new CContact { Guid = "user-44", Lastname = "Vasseur", Devices = { new CDevice { Number = "244" } } };
+                new CEventManager(new ZenvoTec.CUser(new CToken { Guid = "token-44", UserGuid = "user-44" }, new CUserProfile { User = user }, "127.0.0.1", null), EApplication.TWS_CALLER, null);
 
                 using (var connector = new TcpClient())
                 {
