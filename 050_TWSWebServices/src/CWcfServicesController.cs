@@ -295,9 +295,9 @@ namespace TWS_WebServices
             return new CustomBinding(bindingElements);
         }
 
-        private WebHttpBinding getWebHttpBinding(bool withWindowsSecurity = false)
+        private WebHttpBinding getWebHttpBinding(bool withWindowsSecurity = false, WebHttpSecurityMode mode = WebHttpSecurityMode.None)
         {
-            WebHttpBinding binding = new WebHttpBinding();
+            WebHttpBinding binding = new WebHttpBinding(mode);
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             binding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
             binding.ReaderQuotas.MaxDepth = int.MaxValue;
@@ -315,7 +315,7 @@ namespace TWS_WebServices
         }
         private WebHttpBinding getWebHttpsBinding(bool withWindowsSecurity = false)
         {
-            WebHttpBinding binding = getWebHttpBinding(withWindowsSecurity);
+            WebHttpBinding binding = getWebHttpBinding(withWindowsSecurity, WebHttpSecurityMode.Transport);
             binding.Security.Mode = WebHttpSecurityMode.Transport;
             if (withWindowsSecurity)
             {

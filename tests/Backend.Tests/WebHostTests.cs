@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
-using System.ServiceModel;
 using DorsaLix;
 using DorsaLix.Cloud;
 using RaldaNo;
@@ -20,9 +19,8 @@ namespace Backend.Tests
 	/// <summary>
 	/// The web services of the web-services host written in TWS_WebSvcs (social collaboration
 	/// ValnoVia, rules, test), over the real TWS_Factory.CFactory controllers, the real
-	/// CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia from a WCF
-	/// ServiceHost (basicHttp) on a free local port: under Mono the CWcfServicesController of the
-	/// program cannot open its hosts (see the README). Each test puts its own CControllers in place
+	/// CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia through the program's
+	/// CWcfServicesController on free local ports. Each test puts its own CControllers in place
 	/// and gives the previous one back at the end. The directory manager of the host runs over
 	/// fakes of the parameters and contacts controllers.
 	/// </summary>
@@ -75,31 +73,24 @@ namespace Backend.Tests
 		}
 
 		[Fact]
-		public void SocialCollaborationServiceSavesAndListsCallRelationsOverSoap()
+		public void WebServicesHostServesTheCallRelationsOnTheXmlEndpoint()
 		{
-			string address = "http://localhost:" + FreePort() + "/tws/ValnoVia/ValnoVia.svc";
-			var host = new ServiceHost(typeof(ValnoVia.ValnoVia), new Uri(address));
-			host.AddServiceEndpoint(typeof(ValnoVia.ISocialCollaborationWebSvc), new BasicHttpBinding(), "");
-			host.Open();
+			foreach (EPortsName port in new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured })
+				CContext.Ports[port.ToString()] = FreePort();
+			CResult<string> saved = new ValnoVia.ValnoVia().TWS_SaveRelationCall(new CRelationCall { FromGuid = NewGuid(), FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
+			Assert.True(saved.Ok, saved.ErrorMessage);
+			var controller = new TWS_WebServices.CWcfServicesController(new Dictionary<Type, string> { { typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc" } });
+			controller.Start();
 			try
 			{
-				var client = new ChannelFactory<ValnoVia.ISocialCollaborationWebSvc>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
-				string from = NewGuid();
-
-				CResult<string> saved = client.TWS_SaveRelationCall(new CRelationCall { FromGuid = from, FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
-				Assert.True(saved.Ok, saved.ErrorMessage);
-				Assert.False(string.IsNullOrEmpty(saved.Result));
-
-				CResult<CRelationCall[]> all = client.TWS_GetAllRelationsCalls();
-				Assert.True(all.Ok, all.ErrorMessage);
-				CRelationCall relation = all.Result.Single(r => r.FromGuid == from);
-				Assert.Equal(saved.Result, relation.Guid);
-				Assert.Equal("0612345678", relation.ToNumber);
-				((IClientChannel)client).Close();
+				var client = new WebClient();
+				client.Headers[HttpRequestHeader.ContentType] = "application/xml";
+				string answer = client.UploadString("http://" + Environment.MachineName + ":" + CContext.Ports[EPortsName.TWS_Admin_UnSecured.ToString()] + "/tws/ValnoVia/ValnoVia.svc/Xml/TWS_GetAllRelationsCalls", "<TWS_GetAllRelationsCalls xmlns=\"http://tempuri.org/\" />");
+				Assert.Contains(saved.Result, answer);
 			}
 			finally
 			{
-				host.Abort();
+				controller.Stop();
 			}
 		}
 
