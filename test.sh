@@ -6,7 +6,7 @@ if ! command -v mono-service >/dev/null 2>&1; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete
 fi
-export MONO_IOMAP=all
+export MONO_IOMAP=all MONO_THREADS_PER_CPU=200
 dotnet build Backend.sln -nologo -v q -clp:ErrorsOnly
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 status=0
