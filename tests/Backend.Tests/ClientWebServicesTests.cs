@@ -15,86 +15,86 @@ using CWebServicesManager = BrideNorLib::BrideNor.CWebServicesManager;
 
 namespace Backend.Tests
 {
-	/// <summary>
-	/// The client wrappers of 001 (BrideNor.CWebServicesManager and its service clients) calling the
-	/// server's web services through WCF: each service is hosted by a real ServiceHost (basicHttp)
-	/// on a free local port, at the path the wrapper builds, over the real controllers (TWS_Factory)
-	/// and the MongoDB stand-in. A call only gets its answer when the client contract's namespace,
-	/// contract and operation names match the server's. BrideNor is referenced under an alias: its
-	/// generated client contracts share full names with the server contracts (SytaTec, ValnoVia).
-	/// </summary>
-	public class ClientWebServicesTests : IDisposable
-	{
-		static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-		static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+    /// <summary>
+    /// The client wrappers of 001 (BrideNor.CWebServicesManager and its service clients) calling the
+    /// server's web services through WCF: each service is hosted by a real ServiceHost (basicHttp)
+    /// on a free local port, at the path the wrapper builds, over the real controllers (TWS_Factory)
+    /// and the MongoDB stand-in. A call only gets its answer when the client contract's namespace,
+    /// contract and operation names match the server's. BrideNor is referenced under an alias: its
+    /// generated client contracts share full names with the server contracts (SytaTec, ValnoVia).
+    /// </summary>
+    public class ClientWebServicesTests : IDisposable
+    {
+        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
 
-		readonly object _previousControllers = ControllersField.GetValue(null);
-		readonly int _port = FreePort();
-		ServiceHost _host;
+        readonly object _previousControllers = ControllersField.GetValue(null);
+        readonly int _port = FreePort();
+        ServiceHost _host;
 
-		static ClientWebServicesTests()
-		{
-			Server.Start();
-			CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-		}
+        static ClientWebServicesTests()
+        {
+            Server.Start();
+            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+        }
 
-		public ClientWebServicesTests()
-		{
-			ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
-			CWebServicesManager.CleanUp();
-			CWebServicesManager.Instance.Initialise(new ZenvoTec.CTwsPorts("{\"WEBSVC\": \"" + _port + "\"}", "localhost"), WEBSERVICES_CONNECTION_TYPE.HTTP);
-		}
+        public ClientWebServicesTests()
+        {
+            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
+            CWebServicesManager.CleanUp();
+            CWebServicesManager.Instance.Initialise(new ZenvoTec.CTwsPorts("{\"WEBSVC\": \"" + _port + "\"}", "localhost"), WEBSERVICES_CONNECTION_TYPE.HTTP);
+        }
 
-		public void Dispose()
-		{
-			if (_host != null)
-			{
-				_host.Close();
-			}
-			CWebServicesManager.CleanUp();
-			ControllersField.SetValue(null, _previousControllers);
-		}
+        public void Dispose()
+        {
+            if (_host != null)
+            {
+                _host.Close();
+            }
+            CWebServicesManager.CleanUp();
+            ControllersField.SetValue(null, _previousControllers);
+        }
 
-		static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
-		void Host<TContract>(Type service, string path)
-		{
-			_host = new ServiceHost(service, new Uri("http://localhost:" + _port + path));
-			_host.AddServiceEndpoint(typeof(TContract), new BasicHttpBinding(), "");
-			_host.Open();
-		}
+        void Host<TContract>(Type service, string path)
+        {
+            _host = new ServiceHost(service, new Uri("http://localhost:" + _port + path));
+            _host.AddServiceEndpoint(typeof(TContract), new BasicHttpBinding(), "");
+            _host.Open();
+        }
 
-		[Fact]
-		public void AdminClientReadsTheApplicationsStoredOnTheServer()
-		{
-			var application = new CApplication { Guid = Guid.NewGuid().ToString(), Name = "App " + Guid.NewGuid(), ShortName = "T" + Guid.NewGuid().ToString("N").Substring(0, 6) };
-			Assert.True(CContext.Database.Save(application).Ok);
-			Host<IAdminService>(typeof(TWS_AdminWebSvc.TWS_AdminWebSvc), "/tws/TWS_AdminWebSvc/TWS_AdminWebSvc.svc");
+        [Fact]
+        public void AdminClientReadsTheApplicationsStoredOnTheServer()
+        {
+            var application = new CApplication { Guid = Guid.NewGuid().ToString(), Name = "App " + Guid.NewGuid(), ShortName = "T" + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            Assert.True(CContext.Database.Save(application).Ok);
+            Host<IAdminService>(typeof(TWS_AdminWebSvc.TWS_AdminWebSvc), "/tws/TWS_AdminWebSvc/TWS_AdminWebSvc.svc");
 
-			CApplication[] applications = CWebServicesManager.Instance.Admin.TWS_GetAllApplicationsAsync().Result;
+            CApplication[] applications = CWebServicesManager.Instance.Admin.TWS_GetAllApplicationsAsync().Result;
 
-			var read = applications.Single(a => a.Guid == application.Guid);
-			Assert.Equal(application.Name, read.Name);
-			Assert.Equal(application.ShortName, read.ShortName);
-		}
+            var read = applications.Single(a => a.Guid == application.Guid);
+            Assert.Equal(application.Name, read.Name);
+            Assert.Equal(application.ShortName, read.ShortName);
+        }
 
-		[Fact]
-		public void RulesClientGetsTheServersRefusalOfAnUnknownToken()
-		{
-			Host<IRulesService>(typeof(TWS_RulesWebSvc.TWS_RulesWebSvc), "/tws/TWS_RulesWebSvc/TWS_RulesWebSvc.asmx");
+        [Fact]
+        public void RulesClientGetsTheServersRefusalOfAnUnknownToken()
+        {
+            Host<IRulesService>(typeof(TWS_RulesWebSvc.TWS_RulesWebSvc), "/tws/TWS_RulesWebSvc/TWS_RulesWebSvc.asmx");
 
-			CResult<System.Collections.ObjectModel.ObservableCollection<CProfile>> result = CWebServicesManager.Instance.Rules.TWS_GetProfilesAsync(Guid.NewGuid().ToString()).Result;
+            CResult<System.Collections.ObjectModel.ObservableCollection<CProfile>> result = CWebServicesManager.Instance.Rules.TWS_GetProfilesAsync(Guid.NewGuid().ToString()).Result;
 
-			// The tokens controller refuses the token (CTwsException) and the service returns its message.
-			Assert.Equal("Token not found if you don't use windows authentication", result.ErrorMessage);
-			Assert.Null(result.Result);
-		}
-	}
+            // The tokens controller refuses the token (CTwsException) and the service returns its message.
+            Assert.Equal("Token not found if you don't use windows authentication", result.ErrorMessage);
+            Assert.Null(result.Result);
+        }
+    }
 }

@@ -18,318 +18,318 @@ using Xunit;
 
 namespace Backend.Tests
 {
-	/// <summary>
-	/// The web services of the web-services host written in TWS_WebSvcs (social collaboration
-	/// ValnoVia, directory, rules, test) and the admin service, over the real TWS_Factory.CFactory
-	/// controllers, the real CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia
-	/// through the program's CWcfServicesController on free local ports; the other tests serve their
-	/// service from a WCF ServiceHost (basicHttp). SMS gateways are ServicesTests' one-request local
-	/// gateway. Each test puts its own CControllers in place
-	/// and gives the previous one back at the end. The directory manager of the host runs over
-	/// fakes of the parameters and contacts controllers.
-	/// </summary>
-	public class WebHostTests : IDisposable
-	{
-		static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-		static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+    /// <summary>
+    /// The web services of the web-services host written in TWS_WebSvcs (social collaboration
+    /// ValnoVia, directory, rules, test) and the admin service, over the real TWS_Factory.CFactory
+    /// controllers, the real CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia
+    /// through the program's CWcfServicesController on free local ports; the other tests serve their
+    /// service from a WCF ServiceHost (basicHttp). SMS gateways are ServicesTests' one-request local
+    /// gateway. Each test puts its own CControllers in place
+    /// and gives the previous one back at the end. The directory manager of the host runs over
+    /// fakes of the parameters and contacts controllers.
+    /// </summary>
+    public class WebHostTests : IDisposable
+    {
+        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
 
-		readonly object _previousControllers = ControllersField.GetValue(null);
+        readonly object _previousControllers = ControllersField.GetValue(null);
 
-		static WebHostTests()
-		{
-			Server.Start();
-			CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-		}
+        static WebHostTests()
+        {
+            Server.Start();
+            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+        }
 
-		public WebHostTests()
-		{
-			ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
-		}
+        public WebHostTests()
+        {
+            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
+        }
 
-		public void Dispose()
-		{
-			_hosts.ForEach(h => h.Close());
-			ControllersField.SetValue(null, _previousControllers);
-		}
+        public void Dispose()
+        {
+            _hosts.ForEach(h => h.Close());
+            ControllersField.SetValue(null, _previousControllers);
+        }
 
-		readonly List<ServiceHost> _hosts = new List<ServiceHost>();
+        readonly List<ServiceHost> _hosts = new List<ServiceHost>();
 
-		/// <summary>The service on a basicHttp ServiceHost at its path of the web-services host, and a client of it.</summary>
-		T Host<T>(Type service, string path)
-		{
-			string address = "http://localhost:" + FreePort() + path;
-			var host = new ServiceHost(service, new Uri(address));
-			host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
-			host.Open();
-			_hosts.Add(host);
-			return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
-		}
+        /// <summary>The service on a basicHttp ServiceHost at its path of the web-services host, and a client of it.</summary>
+        T Host<T>(Type service, string path)
+        {
+            string address = "http://localhost:" + FreePort() + path;
+            var host = new ServiceHost(service, new Uri(address));
+            host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
+            host.Open();
+            _hosts.Add(host);
+            return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
+        }
 
-		IAdminService Admin() => Host<IAdminService>(typeof(TWS_AdminWebSvc.TWS_AdminWebSvc), "/tws/TWS_AdminWebSvc/TWS_AdminWebSvc.svc");
+        IAdminService Admin() => Host<IAdminService>(typeof(TWS_AdminWebSvc.TWS_AdminWebSvc), "/tws/TWS_AdminWebSvc/TWS_AdminWebSvc.svc");
 
-		/// <summary>A domain as the admin creates it, with the installer's default setup.</summary>
-		static CDomain NewDomain(IAdminService admin)
-		{
-			CCompany company = admin.TWS_SaveCompany(new CCompany { Name = "Company " + NewGuid() });
-			return admin.TWS_CreateDomain(new CDomain { Name = "Domain", CompanyGuid = company.Guid }, 3, "33", "0", "00");
-		}
+        /// <summary>A domain as the admin creates it, with the installer's default setup.</summary>
+        static CDomain NewDomain(IAdminService admin)
+        {
+            CCompany company = admin.TWS_SaveCompany(new CCompany { Name = "Company " + NewGuid() });
+            return admin.TWS_CreateDomain(new CDomain { Name = "Domain", CompanyGuid = company.Guid }, 3, "33", "0", "00");
+        }
 
-		/// <summary>A user of a new domain whose SMS go through an SMSEagle gateway at the given address.</summary>
-		static CSmsProvider NewSmsProvider(string host, out CContact user)
-		{
-			user = NewUser();
-			var provider = new CSmsProvider { Guid = NewGuid(), DomainGuid = user.DomainGuid, SystemType = "SMSEagle", Host = host, Username = "eagle", Password = "secret", API = NewGuid() };
-			Assert.True(CContext.Database.Save(provider).Ok);
-			return provider;
-		}
+        /// <summary>A user of a new domain whose SMS go through an SMSEagle gateway at the given address.</summary>
+        static CSmsProvider NewSmsProvider(string host, out CContact user)
+        {
+            user = NewUser();
+            var provider = new CSmsProvider { Guid = NewGuid(), DomainGuid = user.DomainGuid, SystemType = "SMSEagle", Host = host, Username = "eagle", Password = "secret", API = NewGuid() };
+            Assert.True(CContext.Database.Save(provider).Ok);
+            return provider;
+        }
 
-		static string NewGuid() => Guid.NewGuid().ToString();
+        static string NewGuid() => Guid.NewGuid().ToString();
 
-		static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
-		static CContact NewUser(string domainGuid = null)
-		{
-			var user = new CContact { Guid = NewGuid(), DomainGuid = domainGuid ?? NewGuid(), IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } };
-			Assert.True(CContext.Database.Save(user).Ok);
-			return user;
-		}
+        static CContact NewUser(string domainGuid = null)
+        {
+            var user = new CContact { Guid = NewGuid(), DomainGuid = domainGuid ?? NewGuid(), IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } };
+            Assert.True(CContext.Database.Save(user).Ok);
+            return user;
+        }
 
-		static CDocument NewDocument(string ownerGuid, EActionType type, params string[] acls)
-		{
-			var document = new CDocument { Guid = NewGuid(), OwnerGuid = ownerGuid, ActionType = type, CreateOn = DateTime.Now, Acls = acls.ToList() };
-			Assert.True(CContext.Database.Save(document).Ok);
-			return document;
-		}
+        static CDocument NewDocument(string ownerGuid, EActionType type, params string[] acls)
+        {
+            var document = new CDocument { Guid = NewGuid(), OwnerGuid = ownerGuid, ActionType = type, CreateOn = DateTime.Now, Acls = acls.ToList() };
+            Assert.True(CContext.Database.Save(document).Ok);
+            return document;
+        }
 
-		[Fact]
-		public void WebServicesHostServesTheCallRelationsOnTheXmlEndpoint()
-		{
-			foreach (EPortsName port in new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured })
-				CContext.Ports[port.ToString()] = FreePort();
-			CResult<string> saved = new ValnoVia.ValnoVia().TWS_SaveRelationCall(new CRelationCall { FromGuid = NewGuid(), FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
-			Assert.True(saved.Ok, saved.ErrorMessage);
-			var controller = new TWS_WebServices.CWcfServicesController(new Dictionary<Type, string> { { typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc" } });
-			controller.Start();
-			try
-			{
-				var client = new WebClient();
-				client.Headers[HttpRequestHeader.ContentType] = "application/xml";
-				string answer = client.UploadString("http://" + Environment.MachineName + ":" + CContext.Ports[EPortsName.TWS_Admin_UnSecured.ToString()] + "/tws/ValnoVia/ValnoVia.svc/Xml/TWS_GetAllRelationsCalls", "<TWS_GetAllRelationsCalls xmlns=\"http://tempuri.org/\" />");
-				Assert.Contains(saved.Result, answer);
-			}
-			finally
-			{
-				controller.Stop();
-			}
-		}
+        [Fact]
+        public void WebServicesHostServesTheCallRelationsOnTheXmlEndpoint()
+        {
+            foreach (EPortsName port in new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured })
+                CContext.Ports[port.ToString()] = FreePort();
+            CResult<string> saved = new ValnoVia.ValnoVia().TWS_SaveRelationCall(new CRelationCall { FromGuid = NewGuid(), FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
+            Assert.True(saved.Ok, saved.ErrorMessage);
+            var controller = new TWS_WebServices.CWcfServicesController(new Dictionary<Type, string> { { typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc" } });
+            controller.Start();
+            try
+            {
+                var client = new WebClient();
+                client.Headers[HttpRequestHeader.ContentType] = "application/xml";
+                string answer = client.UploadString("http://" + Environment.MachineName + ":" + CContext.Ports[EPortsName.TWS_Admin_UnSecured.ToString()] + "/tws/ValnoVia/ValnoVia.svc/Xml/TWS_GetAllRelationsCalls", "<TWS_GetAllRelationsCalls xmlns=\"http://tempuri.org/\" />");
+                Assert.Contains(saved.Result, answer);
+            }
+            finally
+            {
+                controller.Stop();
+            }
+        }
 
-		[Fact]
-		public void UserGetsADocumentOfHisDomainButNotOneOfAnotherDomain()
-		{
-			var user = NewUser();
-			var colleague = NewUser(user.DomainGuid);
-			var stranger = NewUser();
-			var shared = NewDocument(colleague.Guid, EActionType.NOTE, user.DomainGuid);
-			var foreign = NewDocument(stranger.Guid, EActionType.NOTE, stranger.Guid, stranger.DomainGuid);
-			var service = new ValnoVia.ValnoVia();
+        [Fact]
+        public void UserGetsADocumentOfHisDomainButNotOneOfAnotherDomain()
+        {
+            var user = NewUser();
+            var colleague = NewUser(user.DomainGuid);
+            var stranger = NewUser();
+            var shared = NewDocument(colleague.Guid, EActionType.NOTE, user.DomainGuid);
+            var foreign = NewDocument(stranger.Guid, EActionType.NOTE, stranger.Guid, stranger.DomainGuid);
+            var service = new ValnoVia.ValnoVia();
 
-			Assert.Equal(shared.Guid, service.TWS_GetDocument(user.Guid, shared.Guid).Guid);
-			Assert.Null(service.TWS_GetDocument(user.Guid, foreign.Guid));
-			Assert.Null(service.TWS_GetDocument(NewGuid(), shared.Guid));
-		}
+            Assert.Equal(shared.Guid, service.TWS_GetDocument(user.Guid, shared.Guid).Guid);
+            Assert.Null(service.TWS_GetDocument(user.Guid, foreign.Guid));
+            Assert.Null(service.TWS_GetDocument(NewGuid(), shared.Guid));
+        }
 
-		[Fact]
-		public void DeletingMissedCallsLeavesAnsweredCallsAndOtherUsersCalls()
-		{
-			var user = NewUser();
-			var other = NewUser();
-			var missed = NewDocument(user.Guid, EActionType.CALL, user.Guid);
-			missed.Call = new CCall { IncomingCall = 1, Success = 0 };
-			CContext.Database.Save(missed);
-			var answered = NewDocument(user.Guid, EActionType.CALL, user.Guid);
-			answered.Call = new CCall { IncomingCall = 1, Success = 1 };
-			CContext.Database.Save(answered);
-			var othersMissed = NewDocument(other.Guid, EActionType.CALL, other.Guid);
-			othersMissed.Call = new CCall { IncomingCall = 1, Success = 0 };
-			CContext.Database.Save(othersMissed);
-			var service = new ValnoVia.ValnoVia();
+        [Fact]
+        public void DeletingMissedCallsLeavesAnsweredCallsAndOtherUsersCalls()
+        {
+            var user = NewUser();
+            var other = NewUser();
+            var missed = NewDocument(user.Guid, EActionType.CALL, user.Guid);
+            missed.Call = new CCall { IncomingCall = 1, Success = 0 };
+            CContext.Database.Save(missed);
+            var answered = NewDocument(user.Guid, EActionType.CALL, user.Guid);
+            answered.Call = new CCall { IncomingCall = 1, Success = 1 };
+            CContext.Database.Save(answered);
+            var othersMissed = NewDocument(other.Guid, EActionType.CALL, other.Guid);
+            othersMissed.Call = new CCall { IncomingCall = 1, Success = 0 };
+            CContext.Database.Save(othersMissed);
+            var service = new ValnoVia.ValnoVia();
 
-			Assert.Equal(new[] { missed.Guid }, service.TWS_DeleteCallLog(user.Guid, ECallLogType.MISSED));
-			Assert.Null(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == missed.Guid));
-			Assert.NotNull(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == answered.Guid));
-			Assert.NotNull(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == othersMissed.Guid));
-			// Only the owner deletes a document.
-			Assert.Null(service.TWS_DeleteDocument(other.Guid, answered.Guid));
-			Assert.Equal(answered.Guid, service.TWS_DeleteDocument(user.Guid, answered.Guid));
-		}
+            Assert.Equal(new[] { missed.Guid }, service.TWS_DeleteCallLog(user.Guid, ECallLogType.MISSED));
+            Assert.Null(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == missed.Guid));
+            Assert.NotNull(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == answered.Guid));
+            Assert.NotNull(CContext.Database.Queryable<CDocument>().FirstOrDefault(d => d.Guid == othersMissed.Guid));
+            // Only the owner deletes a document.
+            Assert.Null(service.TWS_DeleteDocument(other.Guid, answered.Guid));
+            Assert.Equal(answered.Guid, service.TWS_DeleteDocument(user.Guid, answered.Guid));
+        }
 
-		[Fact]
-		public void RulesServiceNeedsAKnownTokenAndApplication()
-		{
-			var user = NewUser();
-			CContext.Controllers.User.CreateDefaultProfile(user.Guid);
-			var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
-			Assert.True(CContext.Database.Save(token).Ok);
-			var service = new TWS_RulesWebSvc.TWS_RulesWebSvc();
+        [Fact]
+        public void RulesServiceNeedsAKnownTokenAndApplication()
+        {
+            var user = NewUser();
+            CContext.Controllers.User.CreateDefaultProfile(user.Guid);
+            var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
+            Assert.True(CContext.Database.Save(token).Ok);
+            var service = new TWS_RulesWebSvc.TWS_RulesWebSvc();
 
-			Assert.False(service.TWS_GetProfiles(NewGuid()).Ok);
-			CResult<CProfile> unknownApplication = service.TWS_GetUserRules("NO-SUCH-APP", NewGuid(), token.Guid);
-			Assert.Equal(EError.eINVALID_PARAMETER.ToString(), unknownApplication.ErrorMessage);
+            Assert.False(service.TWS_GetProfiles(NewGuid()).Ok);
+            CResult<CProfile> unknownApplication = service.TWS_GetUserRules("NO-SUCH-APP", NewGuid(), token.Guid);
+            Assert.Equal(EError.eINVALID_PARAMETER.ToString(), unknownApplication.ErrorMessage);
 
-			// No rule is on for the user yet: his top rule has no name to share.
-			CResult<string> sharedName = service.TWS_GetTopUserRuleSharedName(token.Guid, user.Guid);
-			Assert.True(sharedName.Ok, sharedName.ErrorMessage);
-			Assert.Equal("", sharedName.Result);
-		}
+            // No rule is on for the user yet: his top rule has no name to share.
+            CResult<string> sharedName = service.TWS_GetTopUserRuleSharedName(token.Guid, user.Guid);
+            Assert.True(sharedName.Ok, sharedName.ErrorMessage);
+            Assert.Equal("", sharedName.Result);
+        }
 
-		[Fact]
-		public void DropDatabaseNeedsThePasswordParameter()
-		{
-			// CCloudCompany is stored in the INTER_API database.
-			var company = new CCloudCompany { Guid = NewGuid(), Name = "drop test" };
-			Assert.True(CContext.Database.Save(company).Ok);
-			Func<bool> stored = () => CContext.Database.Queryable<CCloudCompany>().Any(c => c.Guid == company.Guid);
-			var service = new TWS_TestWebSvc.TWS_TestWebSvc();
+        [Fact]
+        public void DropDatabaseNeedsThePasswordParameter()
+        {
+            // CCloudCompany is stored in the INTER_API database.
+            var company = new CCloudCompany { Guid = NewGuid(), Name = "drop test" };
+            Assert.True(CContext.Database.Save(company).Ok);
+            Func<bool> stored = () => CContext.Database.Queryable<CCloudCompany>().Any(c => c.Guid == company.Guid);
+            var service = new TWS_TestWebSvc.TWS_TestWebSvc();
 
-			Assert.Equal((int)EError.unauthorizedAction, service.TWS_DropDatabase(EDorsaLix.INTER_API, ""));
-			Assert.True(stored());
+            Assert.Equal((int)EError.unauthorizedAction, service.TWS_DropDatabase(EDorsaLix.INTER_API, ""));
+            Assert.True(stored());
 
-			CContext.Controllers.Parameters.SetValueForInstall(TWS_TestWebSvc.TWS_TestWebSvc.PasswordParameter, "drop-it");
-			try
-			{
-				Assert.Equal((int)EError.unauthorizedAction, service.TWS_DropDatabase(EDorsaLix.INTER_API, "wrong"));
-				Assert.Equal((int)EError.ok, service.TWS_DropDatabase(EDorsaLix.INTER_API, "drop-it"));
-				Assert.False(stored());
-			}
-			finally
-			{
-				CContext.Controllers.Parameters.SetValueForInstall(TWS_TestWebSvc.TWS_TestWebSvc.PasswordParameter, "");
-			}
-		}
+            CContext.Controllers.Parameters.SetValueForInstall(TWS_TestWebSvc.TWS_TestWebSvc.PasswordParameter, "drop-it");
+            try
+            {
+                Assert.Equal((int)EError.unauthorizedAction, service.TWS_DropDatabase(EDorsaLix.INTER_API, "wrong"));
+                Assert.Equal((int)EError.ok, service.TWS_DropDatabase(EDorsaLix.INTER_API, "drop-it"));
+                Assert.False(stored());
+            }
+            finally
+            {
+                CContext.Controllers.Parameters.SetValueForInstall(TWS_TestWebSvc.TWS_TestWebSvc.PasswordParameter, "");
+            }
+        }
 
-		[Fact]
-		public void DirectoryManagerStartsTheSyncOfSyncableDirectoriesOnlyWhenDue()
-		{
-			var synced = new List<string>();
-			var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-			var contacts = Fake<IContactsController>.Create(c =>
-			{
-				if (c.MethodName == "SyncDirectory") synced.Add((string)c.Args[0]);
-				return new CResult();
-			});
-			ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
-				c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildContactsController" ? (object)contacts : null)));
-			DateTime now = DateTime.Now;
-			var never = new CDirectory { Guid = NewGuid(), Syncable = true };
-			var old = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddDays(-2) } };
-			var recent = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddHours(-1) } };
-			var notSyncable = new CDirectory { Guid = NewGuid(), Syncable = false };
-			foreach (var directory in new[] { never, old, recent, notSyncable }) Assert.True(CContext.Database.Save(directory).Ok);
-			var manager = new CDirectoryManagerSvc();
-			var mine = new[] { never.Guid, old.Guid, recent.Guid, notSyncable.Guid };
+        [Fact]
+        public void DirectoryManagerStartsTheSyncOfSyncableDirectoriesOnlyWhenDue()
+        {
+            var synced = new List<string>();
+            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
+            var contacts = Fake<IContactsController>.Create(c =>
+            {
+                if (c.MethodName == "SyncDirectory") synced.Add((string)c.Args[0]);
+                return new CResult();
+            });
+            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
+                c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildContactsController" ? (object)contacts : null)));
+            DateTime now = DateTime.Now;
+            var never = new CDirectory { Guid = NewGuid(), Syncable = true };
+            var old = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddDays(-2) } };
+            var recent = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddHours(-1) } };
+            var notSyncable = new CDirectory { Guid = NewGuid(), Syncable = false };
+            foreach (var directory in new[] { never, old, recent, notSyncable }) Assert.True(CContext.Database.Save(directory).Ok);
+            var manager = new CDirectoryManagerSvc();
+            var mine = new[] { never.Guid, old.Guid, recent.Guid, notSyncable.Guid };
 
-			manager.SyncDueDirectories(now);
-			Assert.Equal(new[] { never.Guid, old.Guid }.OrderBy(g => g), synced.Where(mine.Contains).OrderBy(g => g));
+            manager.SyncDueDirectories(now);
+            Assert.Equal(new[] { never.Guid, old.Guid }.OrderBy(g => g), synced.Where(mine.Contains).OrderBy(g => g));
 
-			// A sync it started a minute ago is not due again.
-			synced.Clear();
-			manager.SyncDueDirectories(now.AddMinutes(1));
-			Assert.Empty(synced.Where(mine.Contains));
-		}
+            // A sync it started a minute ago is not due again.
+            synced.Clear();
+            manager.SyncDueDirectories(now.AddMinutes(1));
+            Assert.Empty(synced.Where(mine.Contains));
+        }
 
-		[Fact]
-		public void NewDomainListsItsInstalledDirectories()
-		{
-			var admin = Admin();
-			CDomain domain = NewDomain(admin);
+        [Fact]
+        public void NewDomainListsItsInstalledDirectories()
+        {
+            var admin = Admin();
+            CDomain domain = NewDomain(admin);
 
-			CDirectory[] directories = admin.TWS_GetDirectoriesByDomain(domain.Guid);
+            CDirectory[] directories = admin.TWS_GetDirectoriesByDomain(domain.Guid);
 
-			Assert.Equal(3, directories.Length);
-			Assert.Equal(2, directories.Count(d => d.ServerType == EDirectoryServerType.LOCAL));
-			Assert.All(directories, d => Assert.Equal(EDirectory.None, d.TDirectory));
-		}
+            Assert.Equal(3, directories.Length);
+            Assert.Equal(2, directories.Count(d => d.ServerType == EDirectoryServerType.LOCAL));
+            Assert.All(directories, d => Assert.Equal(EDirectory.None, d.TDirectory));
+        }
 
-		[Fact]
-		public void DomainListsTheDevicesOfItsGroups()
-		{
-			var admin = Admin();
-			CDomain domain = NewDomain(admin);
-			Assert.NotNull(admin.TWS_SavePhoneQueue(new CPhoneQueue { Name = "Sales", DomainGuid = domain.Guid, Device = new CDevice { Guid = NewGuid(), Number = "700" }, Devices = new List<CDevice>() }));
+        [Fact]
+        public void DomainListsTheDevicesOfItsGroups()
+        {
+            var admin = Admin();
+            CDomain domain = NewDomain(admin);
+            Assert.NotNull(admin.TWS_SavePhoneQueue(new CPhoneQueue { Name = "Sales", DomainGuid = domain.Guid, Device = new CDevice { Guid = NewGuid(), Number = "700" }, Devices = new List<CDevice>() }));
 
-			CDevice device = admin.TWS_GetDevicesByDomain(domain.Guid).Single();
+            CDevice device = admin.TWS_GetDevicesByDomain(domain.Guid).Single();
 
-			Assert.Equal("700", device.Number);
-			Assert.Equal(EGuidType.PhoneQueue, device.Parent);
-		}
+            Assert.Equal("700", device.Number);
+            Assert.Equal(EGuidType.PhoneQueue, device.Parent);
+        }
 
-		[Fact]
-		public void SyncOfTheInternalDirectoryKeepsItsUsers()
-		{
-			var admin = Admin();
-			CDomain domain = NewDomain(admin);
-			for (int i = 0; i < 2; i++)
-				Assert.NotNull(admin.TWS_SaveUser(new CContact { DomainGuid = domain.Guid, Type = EContactType.USER, Lastname = "User" + i, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } }));
-			Func<int> users = () => CContext.Database.Queryable<CContact>().Count(c => c.DomainGuid == domain.Guid && c.IsUser);
-			Assert.Equal(2, users());
-			CDirectory directory = admin.TWS_GetDirectoriesByDomain(domain.Guid).Single(d => d.Type == EDirectoryType.INTERNAL);
-			var service = Host<IDirectoryService>(typeof(TWS_DirectoryWebSvc.TWS_DirectoryWebSvc), "/tws/TWS_DirectoryWebSvc/TWS_DirectoryWebSvc.svc");
+        [Fact]
+        public void SyncOfTheInternalDirectoryKeepsItsUsers()
+        {
+            var admin = Admin();
+            CDomain domain = NewDomain(admin);
+            for (int i = 0; i < 2; i++)
+                Assert.NotNull(admin.TWS_SaveUser(new CContact { DomainGuid = domain.Guid, Type = EContactType.USER, Lastname = "User" + i, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } }));
+            Func<int> users = () => CContext.Database.Queryable<CContact>().Count(c => c.DomainGuid == domain.Guid && c.IsUser);
+            Assert.Equal(2, users());
+            CDirectory directory = admin.TWS_GetDirectoriesByDomain(domain.Guid).Single(d => d.Type == EDirectoryType.INTERNAL);
+            var service = Host<IDirectoryService>(typeof(TWS_DirectoryWebSvc.TWS_DirectoryWebSvc), "/tws/TWS_DirectoryWebSvc/TWS_DirectoryWebSvc.svc");
 
-			Assert.True(service.TWS_SyncDirectory(directory.Guid).Ok);
-			// The sync runs on its own thread and stores its result in the directory when it ends.
-			Assert.True(SpinWait.SpinUntil(() => CContext.Database.Queryable<CDirectory>().First(d => d.Guid == directory.Guid).LastSync?.DateEnd > DateTime.MinValue, 20000));
-			Assert.Equal(2, users());
-		}
+            Assert.True(service.TWS_SyncDirectory(directory.Guid).Ok);
+            // The sync runs on its own thread and stores its result in the directory when it ends.
+            Assert.True(SpinWait.SpinUntil(() => CContext.Database.Queryable<CDirectory>().First(d => d.Guid == directory.Guid).LastSync?.DateEnd > DateTime.MinValue, 20000));
+            Assert.Equal(2, users());
+        }
 
-		[Fact]
-		public void SmsSentThroughTheGatewayIsStoredAsTheUsersSmsDocument()
-		{
-			using (var gateway = new ServicesTests.CGateway(true, "OK;ID=[7]\n"))
-			{
-				NewSmsProvider(gateway.Host, out CContact user);
-				var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
-				Assert.True(CContext.Database.Save(token).Ok);
-				var client = Host<ValnoVia.ISocialCollaborationWebSvc>(typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc");
+        [Fact]
+        public void SmsSentThroughTheGatewayIsStoredAsTheUsersSmsDocument()
+        {
+            using (var gateway = new ServicesTests.CGateway(true, "OK;ID=[7]\n"))
+            {
+                NewSmsProvider(gateway.Host, out CContact user);
+                var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
+                Assert.True(CContext.Database.Save(token).Ok);
+                var client = Host<ValnoVia.ISocialCollaborationWebSvc>(typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc");
 
-				CResult<CDocument> sent = client.TWS_SendSms(token.Guid, null, null, "+33600000001", "Subject", "Hello", EActionPublicStatus.PRIVATE);
+                CResult<CDocument> sent = client.TWS_SendSms(token.Guid, null, null, "+33600000001", "Subject", "Hello", EActionPublicStatus.PRIVATE);
 
-				Assert.True(sent.Ok, sent.ErrorMessage);
-				Assert.Equal("eagle", gateway.Query["login"]);
-				Assert.Equal("+33600000001", gateway.Query["to"]);
-				Assert.Equal("Hello", gateway.Query["message"]);
-				CDocument document = CContext.Database.Queryable<CDocument>().First(d => d.Guid == sent.Result.Guid);
-				Assert.Equal(EActionType.SMS, document.ActionType);
-				Assert.Equal(user.Guid, document.OwnerGuid);
-				Assert.Equal(new[] { user.Guid }, document.Acls);
-			}
-		}
+                Assert.True(sent.Ok, sent.ErrorMessage);
+                Assert.Equal("eagle", gateway.Query["login"]);
+                Assert.Equal("+33600000001", gateway.Query["to"]);
+                Assert.Equal("Hello", gateway.Query["message"]);
+                CDocument document = CContext.Database.Queryable<CDocument>().First(d => d.Guid == sent.Result.Guid);
+                Assert.Equal(EActionType.SMS, document.ActionType);
+                Assert.Equal(user.Guid, document.OwnerGuid);
+                Assert.Equal(new[] { user.Guid }, document.Acls);
+            }
+        }
 
-		[Fact]
-		public void UnreadSmsOfTheDomainsGatewayAreReadAsReceivedSmsOfTheDomain()
-		{
-			string csv = "originator;receivingdatetime;destination;sender_number;sendingdatetime;modem;delrequested;reportstatus;SMS;id;udh;sender_name;processed_timestamp;sms_group_id\n"
-				+ "x;2020-01-31 14:05:09;d;+33611111111;s;1;0;0;Call me;17;;n;p;g\n";
-			using (var gateway = new ServicesTests.CGateway(true, csv))
-			{
-				CSmsProvider provider = NewSmsProvider(gateway.Host, out CContact user);
+        [Fact]
+        public void UnreadSmsOfTheDomainsGatewayAreReadAsReceivedSmsOfTheDomain()
+        {
+            string csv = "originator;receivingdatetime;destination;sender_number;sendingdatetime;modem;delrequested;reportstatus;SMS;id;udh;sender_name;processed_timestamp;sms_group_id\n"
+                + "x;2020-01-31 14:05:09;d;+33611111111;s;1;0;0;Call me;17;;n;p;g\n";
+            using (var gateway = new ServicesTests.CGateway(true, csv))
+            {
+                CSmsProvider provider = NewSmsProvider(gateway.Host, out CContact user);
 
-				// What the host does for each domain when it starts.
-				Assert.True(CContext.Controllers.Actions.GetUnreadSMS(user.DomainGuid, true).Ok);
+                // What the host does for each domain when it starts.
+                Assert.True(CContext.Controllers.Actions.GetUnreadSMS(user.DomainGuid, true).Ok);
 
-				Assert.StartsWith("GET /http_api/get_sms?", gateway.Request);
-				CDocument received = new ValnoVia.ValnoVia().TWS_GetDocument(user.Guid, provider.Guid + "-17");
-				Assert.Equal(EActionType.SMS, received.ActionType);
-				Assert.Equal("+33611111111", received.ToPhone);
-				Assert.Equal("Call me", received.Text);
-				Assert.Equal(ESMSDirectionType.IN, received.Sms.direction);
-			}
-		}
-	}
+                Assert.StartsWith("GET /http_api/get_sms?", gateway.Request);
+                CDocument received = new ValnoVia.ValnoVia().TWS_GetDocument(user.Guid, provider.Guid + "-17");
+                Assert.Equal(EActionType.SMS, received.ActionType);
+                Assert.Equal("+33611111111", received.ToPhone);
+                Assert.Equal("Call me", received.Text);
+                Assert.Equal(ESMSDirectionType.IN, received.Sms.direction);
+            }
+        }
+    }
 }

@@ -11,135 +11,135 @@ using Xunit;
 
 namespace Backend.Tests
 {
-	/// <summary>
-	/// The user web service (048 BelmeRa) and the toolkit web service (046 SytaTec), each hosted by
-	/// a real WCF ServiceHost (basicHttp) on a free local port and called through a WCF client: the
-	/// 040 IUserService contract for BelmeRa, the 033 TWS_Context.CServices client (IToolkitService)
-	/// for SytaTec. The services build their controllers through the real TWS_Factory.CFactory, over
-	/// the real CDatabaseMongo and the MongoDB stand-in; each test puts its own CControllers in place
-	/// and gives the previous one back at the end. Users sign in with the NONE method, set on their
-	/// own fresh domain; no licence file is installed, so the licence check refuses them a token.
-	/// </summary>
-	public class WebServicesTests : IDisposable
-	{
-		static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-		static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+    /// <summary>
+    /// The user web service (048 BelmeRa) and the toolkit web service (046 SytaTec), each hosted by
+    /// a real WCF ServiceHost (basicHttp) on a free local port and called through a WCF client: the
+    /// 040 IUserService contract for BelmeRa, the 033 TWS_Context.CServices client (IToolkitService)
+    /// for SytaTec. The services build their controllers through the real TWS_Factory.CFactory, over
+    /// the real CDatabaseMongo and the MongoDB stand-in; each test puts its own CControllers in place
+    /// and gives the previous one back at the end. Users sign in with the NONE method, set on their
+    /// own fresh domain; no licence file is installed, so the licence check refuses them a token.
+    /// </summary>
+    public class WebServicesTests : IDisposable
+    {
+        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
 
-		readonly object _previousControllers = ControllersField.GetValue(null);
-		readonly int _port = FreePort();
-		ServiceHost _host;
+        readonly object _previousControllers = ControllersField.GetValue(null);
+        readonly int _port = FreePort();
+        ServiceHost _host;
 
-		static WebServicesTests()
-		{
-			Server.Start();
-			CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-		}
+        static WebServicesTests()
+        {
+            Server.Start();
+            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+        }
 
-		public WebServicesTests()
-		{
-			ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
-		}
+        public WebServicesTests()
+        {
+            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
+        }
 
-		public void Dispose()
-		{
-			if (_host != null)
-			{
-				_host.Close();
-			}
-			ControllersField.SetValue(null, _previousControllers);
-		}
+        public void Dispose()
+        {
+            if (_host != null)
+            {
+                _host.Close();
+            }
+            ControllersField.SetValue(null, _previousControllers);
+        }
 
-		static string NewGuid() => Guid.NewGuid().ToString();
+        static string NewGuid() => Guid.NewGuid().ToString();
 
-		static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
-		/// <summary>A user granted the CAL application, signing in without password (NONE method on his domain).</summary>
-		static CContact NewUser()
-		{
-			var user = new CContact
-			{
-				Guid = NewGuid(), DomainGuid = NewGuid(), IsUser = true,
-				UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true }
-			};
-			Assert.True(CContext.Database.Save(user).Ok);
-			Assert.True(CContext.Database.Save(new CAuthorization { Guid = NewGuid(), GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION }).Ok);
-			CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "NONE");
-			return user;
-		}
+        /// <summary>A user granted the CAL application, signing in without password (NONE method on his domain).</summary>
+        static CContact NewUser()
+        {
+            var user = new CContact
+            {
+                Guid = NewGuid(), DomainGuid = NewGuid(), IsUser = true,
+                UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true }
+            };
+            Assert.True(CContext.Database.Save(user).Ok);
+            Assert.True(CContext.Database.Save(new CAuthorization { Guid = NewGuid(), GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAL, GuidWhatType = EGuidType.APPLICATION }).Ok);
+            CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "NONE");
+            return user;
+        }
 
-		T Host<T>(Type service, string path)
-		{
-			string address = "http://localhost:" + _port + path;
-			_host = new ServiceHost(service, new Uri(address));
-			_host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
-			_host.Open();
-			return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
-		}
+        T Host<T>(Type service, string path)
+        {
+            string address = "http://localhost:" + _port + path;
+            _host = new ServiceHost(service, new Uri(address));
+            _host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
+            _host.Open();
+            return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
+        }
 
-		IUserService UserService() => Host<IUserService>(typeof(BelmeRa.BelmeRa), "/tws/BelmeRa/BelmeRa.svc");
+        IUserService UserService() => Host<IUserService>(typeof(BelmeRa.BelmeRa), "/tws/BelmeRa/BelmeRa.svc");
 
-		/// <summary>The toolkit service where CServices looks for it: this server's unsecured web-services port.</summary>
-		IToolkitService Toolkit(string guidDomain)
-		{
-			Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
-			CContext.Ports[EPortsName.TWS_UnSecured.ToString()] = _port;
-			return new CServices().Toolkit(guidDomain);
-		}
+        /// <summary>The toolkit service where CServices looks for it: this server's unsecured web-services port.</summary>
+        IToolkitService Toolkit(string guidDomain)
+        {
+            Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
+            CContext.Ports[EPortsName.TWS_UnSecured.ToString()] = _port;
+            return new CServices().Toolkit(guidDomain);
+        }
 
-		#region BelmeRa
-		/// <summary>
-		/// Granted CAL but holding no licence of it, the user is refused a token (by the tokens
-		/// controller: under Mono its sign-in cannot run inside a WCF call, where
-		/// OperationContext.ServiceSecurityContext throws); the service answers an unknown token with nothing.
-		/// </summary>
-		[Fact]
-		public void WithoutALicenceTheUserGetsNoTokenAndAnUnknownTokenReadsNothing()
-		{
-			var user = NewUser();
-			var service = UserService();
+        #region BelmeRa
+        /// <summary>
+        /// Granted CAL but holding no licence of it, the user is refused a token (by the tokens
+        /// controller: under Mono its sign-in cannot run inside a WCF call, where
+        /// OperationContext.ServiceSecurityContext throws); the service answers an unknown token with nothing.
+        /// </summary>
+        [Fact]
+        public void WithoutALicenceTheUserGetsNoTokenAndAnUnknownTokenReadsNothing()
+        {
+            var user = NewUser();
+            var service = UserService();
 
-			Assert.Null(CContext.Controllers.Tokens.GetMyToken(user.UserInfos.Username, ""));
-			Assert.Null(service.TWS_GetMyUser(NewGuid()));
-			Assert.False(service.TWS_GetUserDevicePassword(NewGuid(), "720", null).Ok);
-		}
+            Assert.Null(CContext.Controllers.Tokens.GetMyToken(user.UserInfos.Username, ""));
+            Assert.Null(service.TWS_GetMyUser(NewGuid()));
+            Assert.False(service.TWS_GetUserDevicePassword(NewGuid(), "720", null).Ok);
+        }
 
-		[Fact]
-		public void AutoConnectInfosTellTheSignInMethodsTheUsersLoginIsHeldTo()
-		{
-			var user = NewUser();
-			var service = UserService();
+        [Fact]
+        public void AutoConnectInfosTellTheSignInMethodsTheUsersLoginIsHeldTo()
+        {
+            var user = NewUser();
+            var service = UserService();
 
-			var infos = service.TWS_GetAutoConnectInfos(user.UserInfos.Username);
-			Assert.True(infos.IsUser);
-			Assert.Equal("NONE", infos.AuthMethods);
-			Assert.False(service.TWS_GetAutoConnectInfos("nobody" + NewGuid()).IsUser);
-		}
-		#endregion
+            var infos = service.TWS_GetAutoConnectInfos(user.UserInfos.Username);
+            Assert.True(infos.IsUser);
+            Assert.Equal("NONE", infos.AuthMethods);
+            Assert.False(service.TWS_GetAutoConnectInfos("nobody" + NewGuid()).IsUser);
+        }
+        #endregion
 
-		#region SytaTec
-		[Fact]
-		public void ToolkitRefusesToSetAForwardWithAnUnknownToken()
-		{
-			int previousPort = CContext.Ports[EPortsName.TWS_UnSecured.ToString()];
-			try
-			{
-				var toolkit = Toolkit(NewGuid());
+        #region SytaTec
+        [Fact]
+        public void ToolkitRefusesToSetAForwardWithAnUnknownToken()
+        {
+            int previousPort = CContext.Ports[EPortsName.TWS_UnSecured.ToString()];
+            try
+            {
+                var toolkit = Toolkit(NewGuid());
 
-				Assert.Equal(Convert.ToInt32(EError.EtwsInvalidToken), toolkit.TWS_SetForwardOnByDevice(NewGuid(), "720", "0612345678", 1));
-				Assert.Null(toolkit.TWS_QueryDeviceForwardInfo(NewGuid(), NewGuid()));
-			}
-			finally
-			{
-				CContext.Ports[EPortsName.TWS_UnSecured.ToString()] = previousPort;
-			}
-		}
-		#endregion
-	}
+                Assert.Equal(Convert.ToInt32(EError.EtwsInvalidToken), toolkit.TWS_SetForwardOnByDevice(NewGuid(), "720", "0612345678", 1));
+                Assert.Null(toolkit.TWS_QueryDeviceForwardInfo(NewGuid(), NewGuid()));
+            }
+            finally
+            {
+                CContext.Ports[EPortsName.TWS_UnSecured.ToString()] = previousPort;
+            }
+        }
+        #endregion
+    }
 }
