@@ -62,7 +62,7 @@ namespace Backend.Tests
             if (!SimpleIoc.Default.IsRegistered<IDispatcherHelper>())
             {
                 IDispatcherHelper helper = Fake<IDispatcherHelper>.Create(call =>
-                    call.MethodName == "GetUserFolder" ? folder : (object)EApplication.TWS_CALLER);
+                    call.MethodName == "GetUserFolder" ? folder : call.MethodName == "GetMyIp" ? "127.0.0.1" : (object)EApplication.TWS_CALLER);
                 SimpleIoc.Default.Register(() => helper);
             }
 
