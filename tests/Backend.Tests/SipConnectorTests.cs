@@ -34,6 +34,8 @@ namespace Backend.Tests
         static readonly StringBuilder AllEvents = new StringBuilder();
         static readonly object StartLock = new object();
         static readonly TcpClient MediaClient = new TcpClient();
+        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
+        static CGenericEventProvider Provider;
         static bool _started;
 
         readonly EventServerTests _eventServer = new EventServerTests();
@@ -58,7 +60,7 @@ namespace Backend.Tests
 
                     // As CStarter.Start: the provider and its client to the event server, then the service.
                     CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort;
-                    CGenericEventProvider provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
+                    CGenericEventProvider provider = Provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
                     SocketClient client = new SocketClient(provider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
                     client.AddConnector("TWS_PJSIPServices", new IPEndPoint(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
                     client.Start();
@@ -89,29 +91,49 @@ namespace Backend.Tests
             Assert.True(Until(() => Text.Contains("user-2001") && Text.Contains("0611223344")), Text);
         }
 
+        /// <summary>
+        /// As CStarter starts a domain with a SIP link, over the real controllers: user 1001's
+        /// unsupervised softphone, his web client connected (TWS presence), registers with the PBX
+        /// (a UDP socket here, his SIP proxy), which sends its INVITE where the REGISTER came from;
+        /// the call reaches his 9002 client.
+        /// </summary>
         [Fact]
         public void IncomingCallToAUserReachesTheUsersV4ClientThroughTheEventServer()
         {
+            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
             var tokens = Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? new DorsaLix.CContact { Guid = "user-1001" } : null);
             typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CContext.Controllers, tokens);
+            using (UdpClient pbx = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             using (TcpClient client = new TcpClient())
             {
+                DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = "sip-domain-u", Name = "sip-domain-u" };
+                DorsaLix.CDevice device = new DorsaLix.CDevice { Number = "1001", DomainGuid = domain.Guid, Type = 1, Protocole = EProtocol.SIPSERVER201, IsSoftphoneNotSupervised = true,
+                    SipConfiguration = new DorsaLix.CSipConfiguration { Username = "1001", Password = "pw", Proxy = "127.0.0.1", ProxyPort = ((IPEndPoint)pbx.Client.LocalEndPoint).Port } };
+                CContext.Database.Save(new DorsaLix.CContact { Guid = "user-1001", DomainGuid = domain.Guid, IsUser = true,
+                    UserInfos = new DorsaLix.CUserInfos { Username = "1001" }, Devices = { device },
+                    Presences = { new DorsaLix.CPresenceInfo { Type = EPresenceType.TWS, StatusBusy = "Connected", Status = "Connected" } } });
+
                 client.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventPort.ToString()]);
                 byte[] body = Encoding.UTF8.GetBytes("<TWS_WaitForGenericEvent><tokenGuid>token-1001</tokenGuid><type>TWS_CALLER</type></TWS_WaitForGenericEvent>");
                 int size = CDelimiter.STATICDELIMITER.Length + 3 + body.Length;
                 byte[] packet = CDelimiter.STATICDELIMITER.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
                 client.GetStream().Write(packet, 0, packet.Length);
-                PJSIPService.Instance.OnInitAccountForMonitorService(new InitAccount { AccountId = "1001", UserName = "1001", Proxy = "pbx.local", Password = "pw", userGuid = "user-1001" });
-                PJSIPService.Instance.OnRegister(null, new Register { AccountId = "1001" });
-
-                // The client may be known to the server only after the first ring.
                 StringBuilder received = new StringBuilder();
                 new Thread(() => Copy(client, received)) { IsBackground = true }.Start();
-                for (int i = 0; i < 10 && !Until(() => { lock (received) return received.ToString().Contains("0611223344"); }, 1); i++)
-                {
-                    Ring("1001", "call-1001-" + i, "");
-                }
 
+                CMonitor monitor = new CMonitor(EMonitorType.HiPath);
+                monitor.Init(ref Provider, domain, new[] { new DorsaLix.CPbxLink { Guid = "sip-link-u", Ip = "127.0.0.1", Port = 5060, Protocol = EProtocol.SIP } });
+                new Thread(() => monitor.Start(true, "")) { IsBackground = true }.Start();
+                IPEndPoint connector = new IPEndPoint(IPAddress.Any, 0);
+                pbx.Client.ReceiveTimeout = 20000;
+                Assert.StartsWith("REGISTER sip:127.0.0.1:", Encoding.UTF8.GetString(pbx.Receive(ref connector)));
+
+                byte[] invite = Encoding.UTF8.GetBytes(string.Format(Invite, "1001", "call-1001",
+                    "Via: SIP/2.0/UDP 127.0.0.1:" + ((IPEndPoint)pbx.Client.LocalEndPoint).Port + ";branch=z9hG4bK1001\r\nCSeq: 1 INVITE\r\nContent-Length: 0\r\n"));
+                pbx.Send(invite, invite.Length, connector);
+
+                Assert.Contains("SIP/2.0 180 Ringing", Encoding.UTF8.GetString(pbx.Receive(ref connector)));
+                Assert.True(Until(() => { lock (received) return received.ToString().Contains("0611223344"); }), received.ToString());
                 lock (received) Assert.Contains("user-1001", received.ToString());
             }
         }

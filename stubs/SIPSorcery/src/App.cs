@@ -1,7 +1,7 @@
 // Stand-in for SIPSorcery's registration agent (namespace SIPSorcery.SIP.App; not served). Start()
-// sends the REGISTER through the transport; the stand-in registrar answers at once on the thread
-// pool: 200 (RegistrationSuccessful) when a password is given, else 401 (RegistrationFailed).
-// Stop(true) sends the zero-expiry REGISTER and raises RegistrationRemoved.
+// sends the REGISTER (the contact URI with its expiry) to the registrar through the transport; the
+// registrar's final answer raises RegistrationSuccessful (2xx) or RegistrationFailed. Stop(true)
+// sends the zero-expiry REGISTER and raises RegistrationRemoved. No retries, no authentication.
 using System;
 using System.Threading.Tasks;
 
@@ -11,9 +11,11 @@ namespace SIPSorcery.SIP.App
     {
         private readonly SIPTransport _transport;
         private readonly SIPURI _aor;
-        private readonly string _password;
+        private readonly SIPURI _contact;
         private readonly int _expiry;
-        private bool _running;
+        private readonly string _callId = Guid.NewGuid().ToString("N");
+        private int _cseq;
+        private bool _stopping;
 
         public event Action<SIPURI, SIPResponse, string> RegistrationFailed;
         public event Action<SIPURI, SIPResponse, string> RegistrationTemporaryFailure;
@@ -26,44 +28,47 @@ namespace SIPSorcery.SIP.App
         {
             _transport = sipTransport;
             _aor = sipAccountAOR;
-            _password = password;
+            _contact = contactURI;
             _expiry = expiry;
+            _transport.SIPTransportResponseReceived += OnResponse;
+        }
+
+        private Task OnResponse(SIPEndPoint local, SIPEndPoint remote, SIPResponse response)
+        {
+            if (response.Header.CallId != _callId || response.Status < SIPResponseStatusCodesEnum.Ok)
+                return Task.FromResult(0);
+            if (response.Status >= SIPResponseStatusCodesEnum.MovedTemporarily)
+                RegistrationFailed?.Invoke(_aor, response, response.ReasonPhrase);
+            else if (IsRegistered = !_stopping)
+                RegistrationSuccessful?.Invoke(_aor, response);
+            else
+                RegistrationRemoved?.Invoke(_aor, response);
+            return Task.FromResult(0);
+        }
+
+        private void Register(int expiry)
+        {
+            SIPRequest register = new SIPRequest(SIPMethodsEnum.REGISTER, new SIPURI(null, _aor.Host, null));
+            register.Header.From = new SIPFromHeader { FromURI = _aor, FromTag = Guid.NewGuid().ToString("N") };
+            register.Header.To = new SIPToHeader { ToURI = _aor };
+            register.Header.CallId = _callId;
+            register.Header.CSeq = ++_cseq;
+            register.Header.Contact = "<" + _contact + ">;expires=" + expiry;
+            _transport.SendRequestAsync(register);
         }
 
         public void Start()
         {
-            _running = true;
-            SIPRequest register = new SIPRequest(SIPMethodsEnum.REGISTER, new SIPURI(null, _aor.Host, null));
-            register.Header.From = new SIPFromHeader { FromURI = _aor, FromTag = Guid.NewGuid().ToString("N") };
-            register.Header.To = new SIPToHeader { ToURI = _aor };
-            register.Header.CallId = Guid.NewGuid().ToString("N");
-            _transport.SendRequestAsync(register);
-            Task.Run(() =>
-            {
-                if (!_running)
-                    return;
-                if (!string.IsNullOrEmpty(_password))
-                {
-                    IsRegistered = true;
-                    RegistrationSuccessful?.Invoke(_aor, SIPResponse.GetResponse(register, SIPResponseStatusCodesEnum.Ok, null));
-                }
-                else
-                {
-                    RegistrationFailed?.Invoke(_aor, SIPResponse.GetResponse(register, SIPResponseStatusCodesEnum.Unauthorised, null), "Unauthorised");
-                }
-            });
+            _stopping = false;
+            Register(_expiry);
         }
 
         public void Stop(bool sendZeroExpiryRegister = true)
         {
-            _running = false;
             if (IsRegistered && sendZeroExpiryRegister)
             {
-                SIPRequest unregister = new SIPRequest(SIPMethodsEnum.REGISTER, new SIPURI(null, _aor.Host, null));
-                unregister.Header.To = new SIPToHeader { ToURI = _aor };
-                _transport.SendRequestAsync(unregister);
-                IsRegistered = false;
-                RegistrationRemoved?.Invoke(_aor, SIPResponse.GetResponse(unregister, SIPResponseStatusCodesEnum.Ok, null));
+                _stopping = true;
+                Register(0);
             }
         }
     }
