@@ -181,7 +181,7 @@ namespace Telvirex.TWS.Server.SIP
     }
 
 
-    public class CProvider : CGenericProvider
+    public class CProvider : CGenericProvider, IProvider
     {
 
         protected long m_InvokeID;
