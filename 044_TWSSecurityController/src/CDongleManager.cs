@@ -67,7 +67,8 @@ namespace TWS_SecurityController
             dongleIdent = -1;
             dongleType = CDongle.DgType.None;
             keyFilePath = TWS_Context.CContext.ConfigPath + System.IO.Path.DirectorySeparatorChar + "TWS_Key";
-            Start();
+            lock (Lock)
+                Start();
         }
 
         private static void Start()
@@ -424,7 +425,17 @@ namespace TWS_SecurityController
             }
         }
 
+        /// <summary>
+        /// One reading at a time (Lock): the dongle threads, the callers and the licence file
+        /// writer share the key file and the licence tables.
+        /// </summary>
         public static CAppLicence[] GetApplicationsLicences()
+        {
+            lock (Lock)
+                return readApplicationsLicences();
+        }
+
+        private static CAppLicence[] readApplicationsLicences()
         {
             demoKeys = GetDemoKeys();
             int i;
@@ -538,7 +549,8 @@ namespace TWS_SecurityController
                 {
                     //Restart to find new dongle API 
                     CLogger.Info("CDongleManager()->DongleThread->Type({0} - {1})", dongleType, failuresCnt);
-                    Restart();
+                    lock (Lock)
+                        Restart();
                     if (dongleType != CDongle.DgType.Software)
                     {
                         if (failuresCnt >= 3)

@@ -174,9 +174,12 @@ namespace TWS_SecurityController
 		{
 			try
 			{
-				System.IO.StreamWriter sw = System.IO.File.CreateText(CContext.ConfigPath + System.IO.Path.DirectorySeparatorChar + "TWS_Key.Config.xml");
-				sw.Write(content);
-				sw.Close();
+				lock (CDongleManager.Lock)
+				{
+					System.IO.StreamWriter sw = System.IO.File.CreateText(CContext.ConfigPath + System.IO.Path.DirectorySeparatorChar + "TWS_Key.Config.xml");
+					sw.Write(content);
+					sw.Close();
+				}
 				CDongleManager.Init();
 				return 0;
 			}
