@@ -115,16 +115,16 @@ namespace AsterNET.ARI.Middleware
             _autoReconnect = autoReconnect;
             _autoReconnectDelay = autoReconnectDelay;
             _stopped = false;
-            Open();
+            Open().GetAwaiter().GetResult();
         }
 
-        private void Open()
+        private async Task Open()
         {
             ClientWebSocket socket = new ClientWebSocket();
             CancellationTokenSource cts = new CancellationTokenSource();
             try
             {
-                socket.ConnectAsync(EventsUri(), cts.Token).GetAwaiter().GetResult();
+                await socket.ConnectAsync(EventsUri(), cts.Token).ConfigureAwait(false);
             }
             catch
             {
@@ -174,20 +174,23 @@ namespace AsterNET.ARI.Middleware
             {
             }
             if (!_stopped && _autoReconnect)
-                Reconnect();
+                await Reconnect().ConfigureAwait(false);
         }
 
-        /// <summary>Opens the socket again every autoReconnectDelay seconds until it opens or Disconnect.</summary>
-        private void Reconnect()
+        /// <summary>
+        /// Opens the socket again every autoReconnectDelay seconds until it opens or Disconnect; no
+        /// thread is held while it waits, so it keeps no stopping program alive.
+        /// </summary>
+        private async Task Reconnect()
         {
             while (!_stopped)
             {
-                Thread.Sleep(Math.Max(_autoReconnectDelay, 0) * 1000);
+                await Task.Delay(Math.Max(_autoReconnectDelay, 0) * 1000).ConfigureAwait(false);
                 if (_stopped)
                     return;
                 try
                 {
-                    Open();
+                    await Open().ConfigureAwait(false);
                     return;
                 }
                 catch (Exception)
