@@ -632,9 +632,11 @@ namespace TWS_MediaFileController
 				result.Result = mediaFile;
 				if (!forceToConvertSameType && string.Equals(source, target, StringComparison.OrdinalIgnoreCase))
 					return result;
-				int duration = wavDuration(target);
+				int duration;
 				if (replaceExistingFile || !File.Exists(target))
 					target = ConvertFile(source, mediaFileType, out duration);
+				else
+					duration = wavDuration(target);
 				if (target == null)
 				{
 					result.Result = null;
