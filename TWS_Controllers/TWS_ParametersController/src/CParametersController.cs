@@ -139,14 +139,7 @@ namespace TWS_ParametersController
 
 		public CMiniParameter[] GetParametersByUser(string guidToken)
 		{
-			string guidUser = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
-			if (string.IsNullOrEmpty(guidUser))
-			{
-				return null;
-			}
-			CParameter[] parameters = CContext.Database.Queryable<CParameter>().ToArray().Where(p => !string.IsNullOrEmpty(p.Name)).ToArray();
-			string[] values = readValues(parameters, guidUser);
-			return parameters.Select((p, i) => toMiniParameter(p, values[i])).ToArray();
+			return parametersByUser(guidToken, p => p.Name);
 		}
 
 		/// <summary>
@@ -155,21 +148,25 @@ namespace TWS_ParametersController
 		/// </summary>
 		public CMiniParameter[] GetParametersByUser(string guidToken, ESystemVersion Version)
 		{
-			if (Version >= ESystemVersion.TWSv5)
-			{
-				return GetParametersByUser(guidToken);
-			}
+			return parametersByUser(guidToken, Version >= ESystemVersion.TWSv5 ? (Func<CParameter, string>)(p => p.Name) : p => p.V4Name);
+		}
+
+		/// <summary>
+		/// The token's user's parameters that have a name of that kind, under that name.
+		/// </summary>
+		private CMiniParameter[] parametersByUser(string guidToken, Func<CParameter, string> nameOf)
+		{
 			string guidUser = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
 			if (string.IsNullOrEmpty(guidUser))
 			{
 				return null;
 			}
-			CParameter[] parameters = CContext.Database.Queryable<CParameter>().ToArray().Where(p => !string.IsNullOrEmpty(p.V4Name)).ToArray();
+			CParameter[] parameters = CContext.Database.Queryable<CParameter>().ToArray().Where(p => !string.IsNullOrEmpty(nameOf(p))).ToArray();
 			string[] values = readValues(parameters, guidUser);
 			return parameters.Select((p, i) =>
 			{
 				CMiniParameter miniParameter = toMiniParameter(p, values[i]);
-				miniParameter.Name = p.V4Name;
+				miniParameter.Name = nameOf(p);
 				return miniParameter;
 			}).ToArray();
 		}
