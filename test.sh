@@ -8,9 +8,12 @@ if ! command -v mono-service >/dev/null 2>&1; then
 fi
 export MONO_IOMAP=all MONO_THREADS_PER_CPU=200
 dotnet build Backend.sln -nologo -v q -clp:ErrorsOnly
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The runner runs from the tests' folder and loads them in its own AppDomain (-noappdomain): unloading a second
+# AppDomain under Mono can wait for minutes on the threads of the servers the tests started.
+bin=tests/Backend.Tests/bin/Debug
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.reporters.net452.dll,runner.utility.net452.dll} "$bin"/
 status=0
-mono "$runner" tests/Backend.Tests/bin/Debug/Backend.Tests.dll -noshadow -parallel none -xml tests/results.xml || status=$?
+mono "$bin"/xunit.console.exe "$bin"/Backend.Tests.dll -noshadow -noappdomain -parallel none -xml tests/results.xml || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/results.xml").getroot().find("assembly")
