@@ -46,6 +46,10 @@ namespace TWS_Preferences
                        // main window.
                        Binding myBinding = new Binding("OpenApplicationCommand");
                        notifyIcon.SetBinding(TaskbarIcon.DoubleClickCommandProperty, myBinding);
+
+                       // An icon made in code is shown only once created; false keeps the
+                       // client out of Efficiency Mode, as its windows stay in use.
+                       notifyIcon.ForceCreate(false);
                    });
         }
 
