@@ -5,7 +5,7 @@ using QuabeNor;
 namespace TWS_Caller_V5
 {
     /// <summary>
-    /// Logique d'interaction pour LoginWindow.xaml: the login page over the LoginViewModel of 014.
+    /// Interaction logic for LoginWindow.xaml: the login page over the LoginViewModel of 014.
     /// </summary>
     public partial class LoginWindow : WindowBase
     {

@@ -2,8 +2,8 @@ namespace TWS_Localizing.Languages
 {
     /// <summary>
     /// The texts of Language.resx that the code names (the generated resource class's properties).
-    /// The .resx is absent: each property asks the ResourceManager and, as it holds no text, gives
-    /// back the key itself. Add the texts a part needs here, in alphabetical order.
+    /// Each property asks the ResourceManager for its text and gives back the key itself when the
+    /// ResourceManager has none.
     /// </summary>
     public partial class Language
     {

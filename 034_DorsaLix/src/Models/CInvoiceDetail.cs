@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace DorsaLix
 {
     /// <summary>
-    /// One line of a cloud invoice. Nothing in the repo reads its members.
+    /// One line of a cloud invoice.
     /// </summary>
     [DataContract]
     public class CInvoiceDetail

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace DorsaLix
 {
     /// <summary>
-    /// Payment details of a cloud payment or invoice. Nothing in the repo reads its members.
+    /// Payment details of a cloud payment or invoice.
     /// </summary>
     [DataContract]
     public class CPaymentInfo

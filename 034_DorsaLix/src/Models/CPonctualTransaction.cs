@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace DorsaLix
 {
     /// <summary>
-    /// A one-off transaction of a cloud payment. Nothing in the repo reads its members.
+    /// A one-off transaction of a cloud payment.
     /// </summary>
     [DataContract]
     public class CPonctualTransaction
