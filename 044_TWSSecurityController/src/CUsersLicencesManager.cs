@@ -265,6 +265,7 @@ public class CUsersLicencesManager
     {
         try
         {
+            initDataTable();
             var userLicence = this.getUserLicence(guidUser);
             var authorizedApplications = new List<string>();
             foreach (var app in CLicencesManager.Instance.LicencedApplications)
@@ -276,8 +277,7 @@ public class CUsersLicencesManager
             }
             var apps = new List<string>(guidsApplications);
             // Only licensed applications without a user licence are removed. Unlicensed
-            // application guids always pass through. This uses the rows from the last reload;
-            // nothing is re-read here.
+            // application guids always pass through.
             apps.RemoveAll(guid => !authorizedApplications.Contains(guid) && CLicencesManager.Instance.LicencedApplications.Contains(licenceName(guid)));
             return apps.ToArray();
         }

@@ -40,13 +40,9 @@ namespace Backend.Tests
             Assert.Equal("chat.local:4502", ports.SIGNALR.ToString());
             Assert.Equal(":0", ports.JSON.ToString());
             Assert.Equal(":0", ports.NETTCP.ToString());
-        }
 
-        /// <summary>The ports file the server's web folder ships (tws/tws_config) gives the server's ports.</summary>
-        [Fact]
-        public void TheShippedPortsFileGivesTheServerPorts()
-        {
-            CTwsPorts ports = new CTwsPorts(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../tws/tws_config/defaultports.json")), "tws.local");
+            // The ports file the server's web folder ships (tws/tws_config) gives the server's ports.
+            ports = new CTwsPorts(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../tws/tws_config/defaultports.json")), "tws.local");
 
             Assert.False(ports.UseSSL);
             Assert.Equal("tws.local:" + (int)EPortsName.TWS_Admin_UnSecured, ports.WEBSVC.ToString());

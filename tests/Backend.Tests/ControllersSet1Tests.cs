@@ -4,16 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using DorsaLix;
 using RaldaNo;
 using TWS_ActionsController;
 using TWS_Context;
 using TWS_Controller_Authorizations;
-using TWS_Interfaces;
 using TWS_NotificationsController;
 using TWS_ParametersController;
 using TWS_UpdateController;
@@ -24,48 +20,15 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The Parameters, Authorizations, Update, User, Notifications and Actions controllers
-    /// (TWS_Controllers) over the real CDatabaseMongo and the MongoDB stand-in. Each test works on
-    /// its own fresh guids. For each test CContext.Controllers gets these real controllers, the real
-    /// security controller (no licence installed) and small fakes for the tokens and contacts-lists
-    /// controllers from a fake IFactory,
-    /// and the previous ones back afterwards, so other test classes keep theirs.
+    /// (TWS_Controllers) over the real CDatabaseMongo and the MongoDB stand-in, with the other
+    /// controllers CContext.Controllers builds from the program's own factory (ServerStart): the
+    /// security controller has no licence installed. Each test works on its own fresh guids.
     /// </summary>
-    public class ControllersSet1Tests : IDisposable
+    public class ControllersSet1Tests
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-
         static ControllersSet1Tests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-        }
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        /// <summary>Users by token, for the fake tokens controller.</summary>
-        readonly Dictionary<string, string> _tokens = new Dictionary<string, string>();
-
-        public ControllersSet1Tests()
-        {
-            var tokens = Fake<ITokensController>.Create(c =>
-                c.MethodName == "GetUserGuidByToken" && _tokens.ContainsKey((string)c.Args[0]) ? _tokens[(string)c.Args[0]] : null);
-            var contactsLists = Fake<IContactsListsController>.Create(c => null);
-            var built = new Dictionary<string, object>
-            {
-                { "BuildParametersController", new CParametersController() },
-                { "BuildUpdateController", new CUpdateController() },
-                { "BuildTokensController", tokens },
-                { "BuildSecurityController", new TWS_SecurityController.CSecurityController() },
-                { "BuildContactsListsController", contactsLists },
-                { "BuildActionsController", new CActionsController() },
-            };
-            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c => built.ContainsKey(c.MethodName) ? built[c.MethodName] : null)));
-            built["BuildAuthorizationsController"] = new CAuthorizationsController();
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
+            ServerStart.Init();
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();
@@ -174,7 +137,7 @@ namespace Backend.Tests
         public void ApplicationWithoutFreeLicencesIsNotGrantedNorHeld()
         {
             var authorizations = CContext.Controllers.Authorizations;
-            string user = NewGuid(), other = NewGuid();
+            string user = NewUserInGroupAndDomain().user, other = NewGuid();
             var grant = new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.REC, GuidWhatType = EGuidType.APPLICATION };
 
             var refused = authorizations.AddAuthorizations(new[] { grant });
@@ -262,9 +225,10 @@ namespace Backend.Tests
         [Fact]
         public void ProfileOfTheTokensUserGathersHisApplicationsProfilesAndParameters()
         {
-            string user = NewGuid(), token = NewGuid(), name = "P_" + NewGuid();
-            _tokens[token] = user;
-            CContext.Database.Save(new CContact { Guid = user, IsUser = true, UserInfos = new CUserInfos { Username = "u", Password = "crypted" } });
+            string user = NewGuid(), name = "P_" + NewGuid();
+            var contact = new CContact { Guid = user, IsUser = true, UserInfos = new CUserInfos { Username = "u", Password = "crypted" } };
+            CContext.Database.Save(contact);
+            string token = ServerStart.StoreToken(contact);
             CContext.Controllers.Authorizations.AddAuthorizations(new[] { new CAuthorization { GuidWho = user, GuidWhoType = EGuidType.USER, GuidWhat = CTwsApplicationsGuids.CAS, GuidWhatType = EGuidType.APPLICATION } });
             CContext.Database.Save(new CParameter { Name = name, DefaultValue = "install", Level = 3 });
             CContext.Controllers.Parameters.SetValueForUser(name, user, "mine");
@@ -279,7 +243,7 @@ namespace Backend.Tests
             var parameter = profile.Parameters.Single(p => p.Name == name);
             Assert.Equal("mine", parameter.Value);
             Assert.True(parameter.IsEditable);
-            Assert.Null(users.GetProfile(NewGuid()));
+            Assert.Throws<CTwsException>(() => users.GetProfile(NewGuid()));
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using DorsaLix;
 using RaldaNo;
 using TWS_Context;
@@ -17,15 +16,14 @@ namespace Backend.Tests
     /// <summary>
     /// The media file, contacts lists, collaboration group and indexer controllers, each over the
     /// real CDatabaseMongo on the MongoDB stand-in, and the contact-reader plug-ins 031 and 032
-    /// (their error paths and the flattening of a contact: reading needs the Microsoft cloud). CContext (its database, its fake factory whose
-    /// parameters give their defaults) is the one ContextTests sets up: its static constructor is
-    /// run first, so both classes share one CContext whichever runs first.
+    /// (their error paths and the flattening of a contact: reading needs the Microsoft cloud). CContext is the
+    /// one ServerStart sets up: the program's own factory over the MongoDB stand-in.
     /// </summary>
     public class ControllersSet2Tests
     {
         static ControllersSet2Tests()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+            ServerStart.Init();
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();

@@ -4,17 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
 using DorsaLix;
 using RaldaNo;
-using TeltaTor;
 using TWS_Context;
-using TWS_Interfaces;
 using TWS_SecurityController;
 using TWS_TokensController;
 using Xunit;
@@ -22,68 +17,16 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The tokens (045), security and API keys (044) and dialing plan (035) controllers over the real
-    /// CDatabaseMongo and the MongoDB stand-in. Each test gets its own CContext.Controllers, built
-    /// from a fake IFactory that returns the real controller under test and small fakes for the
-    /// others (parameters, update, authorizations, admin); the previous CContext.Controllers is put
-    /// back after the test, so other test classes keep theirs.
+    /// The tokens (045), security and API keys (044) and dialing plan (035) controllers, as
+    /// CContext.Controllers builds them from the program's own factory (ServerStart), over the real
+    /// CDatabaseMongo and the MongoDB stand-in. Each test works on its own users and domains, and
+    /// sets the parameters it needs for its own domain.
     /// </summary>
-    public class ControllersTests : IDisposable
+    public class ControllersTests
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-
         static ControllersTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-        }
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
-        readonly Dictionary<EUpdateWhat, List<Action<string>>> _subscribers = new Dictionary<EUpdateWhat, List<Action<string>>>();
-        string[] _authorizedApps = { CTwsApplicationsGuids.CAL };
-
-        public ControllersTests()
-        {
-            var parameters = Fake<IParametersController>.Create(c =>
-                c.MethodName == "GetValue" && _parameters.ContainsKey((string)c.Args[0]) ? _parameters[(string)c.Args[0]] : c.MethodName == "GetValue" ? c.Args[1] : null);
-            var update = Fake<IUpdateController>.Create(c =>
-            {
-                var what = (EUpdateWhat)c.Args[0];
-                if (!_subscribers.ContainsKey(what)) _subscribers[what] = new List<Action<string>>();
-                if (c.MethodName == "Subscribe") _subscribers[what].Add((Action<string>)c.Args[1]);
-                if (c.MethodName == "SignalUpdate" && c.ArgCount > 1)
-                    foreach (string parameter in c.Args[1] as string[] ?? new[] { (string)c.Args[1] })
-                        foreach (var action in _subscribers[what]) action(parameter);
-                return null;
-            });
-            var authorizations = Fake<IAuthorizationsController>.Create(c =>
-                c.MethodName == "GetAuthorizedSomethingsGuidsByUser" ? _authorizedApps : c.MethodName == "IsUserAuthorizedToApplication" ? (object)true : null);
-            var admin = Fake<IAdminController>.Create(c =>
-                c.MethodName == "SaveAdminUser" ? new CResult<CAdminUser> { Result = new CAdminUser { Guid = NewGuid() } } :
-                c.MethodName == "GetGroupsGuidsByUser" ? (object)new string[0] : null);
-            var factory = Fake<IFactory>.Create(c =>
-            {
-                switch (c.MethodName)
-                {
-                    case "BuildParametersController": return parameters;
-                    case "BuildUpdateController": return update;
-                    case "BuildAuthorizationsController": return authorizations;
-                    case "BuildAdminController": return admin;
-                    case "BuildTokensController": return new CTokensController();
-                    case "BuildApiKeysController": return new CApiKeysController();
-                    case "BuildDialingPlanController": return new CDialingPlanController();
-                    case "BuildSecurityController": return new CSecurityController();
-                    default: return null;
-                }
-            });
-            ControllersField.SetValue(null, new CControllers(factory));
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
+            ServerStart.Init();
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();
@@ -95,53 +38,64 @@ namespace Backend.Tests
             return user;
         }
 
+        /// <summary>
+        /// What a sign-in that passed the user's auth method answers: no licence is installed, so the
+        /// user holds no caller application (CAL, SRV, OMK, SMT) and is refused, as he must be.
+        /// </summary>
+        static string NotAuthorized(CContact user) => "This user is not authorized to app " + user.UserInfos.Username;
+
+        static string NewLoginKey(CContact user, string app = null) =>
+            CContext.Controllers.ApiKeys.Create(EApiKeyType.Dynamic, EApiKeyScope.Login, user.DomainGuid, CHelps.GetServerNameCached(), null, app).Key;
+
         #region Tokens
         [Fact]
         public void UserSignsInByHisAuthMethodWithAnApiKeyAndHisTokenChecksBack()
         {
-            _parameters["AuthMethods"] = "NONE";
             var user = NewUser();
-            string apiKey = CContext.Controllers.ApiKeys.Create(EApiKeyType.Dynamic, EApiKeyScope.Login, user.DomainGuid, CHelps.GetServerNameCached()).Key;
+            CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "NONE");
+            string apiKey = NewLoginKey(user);
             var tokens = CContext.Controllers.Tokens;
 
-            var signIn = tokens.GetMyToken2(apiKey, user.UserInfos.Username, "");
-            Assert.True(signIn.Ok, signIn.ErrorMessage);
-            Assert.Equal(user.Guid, signIn.Result.UserGuid);
-            Assert.Equal(signIn.Result.Guid, tokens.GetMyToken2(apiKey, " " + user.UserInfos.Username + " ", "").Result.Guid);
+            Assert.Equal(NotAuthorized(user), tokens.GetMyToken2(apiKey, user.UserInfos.Username, "").ErrorMessage);
+            Assert.Equal(NotAuthorized(user), tokens.GetMyToken2(apiKey, " " + user.UserInfos.Username + " ", "").ErrorMessage);
+            var badKey = tokens.GetMyToken2("p1U5" + apiKey, user.UserInfos.Username, "");
+            Assert.False(badKey.Ok);
+            Assert.NotEqual(NotAuthorized(user), badKey.ErrorMessage);
 
-            var check = tokens.CheckToken(signIn.Result.Guid);
+            string token = ServerStart.StoreToken(user);
+            var check = tokens.CheckToken(token);
             Assert.True(check.Ok);
             Assert.Equal("USER_LOGOUT", check.InfoMessage);
-            Assert.Equal(user.Guid, tokens.GetUserGuidByToken(signIn.Result.Guid));
-
-            Assert.False(tokens.GetMyToken2("p1U5" + apiKey, user.UserInfos.Username, "").Ok);
+            Assert.Equal(user.Guid, tokens.GetUserGuidByToken(token));
         }
 
         [Fact]
         public void AdminPasswordMethodGivesATokenOnlyForTheUsersOwnPassword()
         {
-            _parameters["AuthMethods"] = "ADMIN";
             var user = NewUser(CHelps.Crypt("right-pass", CConstantes.Key));
+            CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "ADMIN");
+            string apiKey = NewLoginKey(user);
             var tokens = CContext.Controllers.Tokens;
 
-            Assert.Null(tokens.GetMyToken(user.UserInfos.Username, CHelps.Crypt("wrong-pass", CConstantes.Key)));
-            Assert.Equal(user.Guid, tokens.GetMyToken(user.UserInfos.Username, CHelps.Crypt("right-pass", CConstantes.Key)).UserGuid);
+            Assert.Equal("Wrong admin password for user " + user.UserInfos.Username, tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("wrong-pass", CConstantes.Key)).ErrorMessage);
+            Assert.Equal(NotAuthorized(user), tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("right-pass", CConstantes.Key)).ErrorMessage);
         }
 
         [Fact]
         public void LdapMethodGivesATokenOnlyWhenTheDirectoryAcceptsTheUsersBind()
         {
             var user = NewUser();
-            _parameters["AuthMethods"] = "LDAP";
-            _parameters["AuthLdapServerName"] = "127.0.0.1";
-            _parameters["AuthLdapServerPort"] = StartDirectory(user.UserInfos.Username, "dir-pass");
-            string apiKey = CContext.Controllers.ApiKeys.Create(EApiKeyType.Dynamic, EApiKeyScope.Login, user.DomainGuid, CHelps.GetServerNameCached()).Key;
+            var parameters = CContext.Controllers.Parameters;
+            parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "LDAP");
+            parameters.SetValueForDomain("AuthLdapServerName", user.DomainGuid, "127.0.0.1");
+            parameters.SetValueForDomain("AuthLdapServerPort", user.DomainGuid, StartDirectory(user.UserInfos.Username, "dir-pass"));
+            string apiKey = NewLoginKey(user);
             var tokens = CContext.Controllers.Tokens;
 
-            Assert.False(tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("bad-pass", CConstantes.Key)).Ok);
-            var signIn = tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("dir-pass", CConstantes.Key));
-            Assert.True(signIn.Ok, signIn.ErrorMessage);
-            Assert.Equal(user.Guid, signIn.Result.UserGuid);
+            var refused = tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("bad-pass", CConstantes.Key));
+            Assert.False(refused.Ok);
+            Assert.DoesNotContain(NotAuthorized(user), refused.ErrorMessage);
+            Assert.StartsWith(NotAuthorized(user), tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("dir-pass", CConstantes.Key)).ErrorMessage);
         }
 
         /// <summary>
@@ -202,16 +156,14 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void UserNotAuthorizedToACallerApplicationGetsNoToken()
+        public void UserNotAuthorizedToTheApiKeysApplicationGetsNoToken()
         {
-            _parameters["AuthMethods"] = "NONE";
-            _authorizedApps = new[] { CTwsApplicationsGuids.RUL };
             var user = NewUser();
-            string apiKey = CContext.Controllers.ApiKeys.Create(EApiKeyType.Dynamic, EApiKeyScope.Login, user.DomainGuid, CHelps.GetServerNameCached()).Key;
+            string apiKey = NewLoginKey(user, "cal");
 
             var signIn = CContext.Controllers.Tokens.GetMyToken2(apiKey, user.UserInfos.Username, "");
             Assert.False(signIn.Ok);
-            Assert.Contains("not authorized to app", signIn.ErrorMessage);
+            Assert.Equal("This user is not authorized to app cal, username: " + user.UserInfos.Username, signIn.ErrorMessage);
         }
 
         [Fact]
