@@ -49,7 +49,7 @@ namespace Backend.Tests
 
         #region Tokens
         [Fact]
-        public void UserSignsInByHisAuthMethodWithAnApiKeyAndHisTokenChecksBack()
+        public void SignInWithAnApiKeyPassesTheUsersAuthMethodUpToTheLicenceAndHisTokenChecksBack()
         {
             var user = NewUser();
             CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "NONE");
@@ -70,7 +70,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void AdminPasswordMethodGivesATokenOnlyForTheUsersOwnPassword()
+        public void AdminPasswordMethodLetsOnlyTheUsersOwnPasswordThrough()
         {
             var user = NewUser(CHelps.Crypt("right-pass", CConstantes.Key));
             CContext.Controllers.Parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "ADMIN");
@@ -82,7 +82,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void LdapMethodGivesATokenOnlyWhenTheDirectoryAcceptsTheUsersBind()
+        public void LdapMethodLetsTheUserThroughOnlyWhenTheDirectoryAcceptsHisBind()
         {
             var user = NewUser();
             var parameters = CContext.Controllers.Parameters;
