@@ -5,15 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using DorsaLix;
 using EvlaNex;
 using RaldaNo;
-using TeltaTor;
 using TWS_Context;
 using TWS_Interfaces;
 using Xunit;
@@ -21,75 +17,20 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The contacts controller (030 EvlaNex CContactsController) over the real CDatabaseMongo and the
-    /// MongoDB stand-in, with its Lucene index, the real dialing plan controller (035), and small
-    /// fakes for the other controllers (parameters, authorizations, tokens, admin, update, user,
-    /// notifications). One controller serves every test, as the program keeps one (its index writer
-    /// holds the index lock). The LDAP directory sync reads from a tiny LDAPv3 server started here
-    /// on a local port. Each test works on fresh guids and names.
+    /// The contacts controller (030 EvlaNex CContactsController) of the program's own factory, over
+    /// the real CDatabaseMongo and the MongoDB stand-in, with its Lucene index and the real
+    /// controllers it calls. Users, tokens and directory grants are stored in the database. The
+    /// LDAP directory sync reads from a tiny LDAPv3 server started here on a local port. Each test
+    /// works on fresh guids and names.
     /// </summary>
-    public class ContactsTests : IDisposable
+    public class ContactsTests
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-        static CContactsController _contacts;
-
         static ContactsTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+            ServerStart.Init();
         }
 
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        string[] _authorized = new string[0];
-        CContact _tokenUser;
-
-        public ContactsTests()
-        {
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var update = Fake<IUpdateController>.Create(c => null);
-            var authorizations = Fake<IAuthorizationsController>.Create(c =>
-                c.MethodName == "GetAuthorizedSomethingsGuidsByUser" ? _authorized :
-                c.MethodName == "GetAuthorizedUsersGuidsBySomething" ? new string[0] :
-                c.MethodName == "DropUnauthorizedPresences" ? (object)true : null);
-            var tokens = Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? _tokenUser : null);
-            var admin = Fake<IAdminController>.Create(c =>
-                c.MethodName == "SaveDirectory" ? new CResult<CDirectory> { Result = (CDirectory)c.Args[0] } : null);
-            var quiet = Fake<IUserController>.Create(c => null);
-            var notifications = Fake<INotificationsController>.Create(c => new CResult());
-            var factory = Fake<IFactory>.Create(c =>
-            {
-                switch (c.MethodName)
-                {
-                    case "BuildParametersController": return parameters;
-                    case "BuildUpdateController": return update;
-                    case "BuildAuthorizationsController": return authorizations;
-                    case "BuildTokensController": return tokens;
-                    case "BuildAdminController": return admin;
-                    case "BuildUserController": return quiet;
-                    case "BuildNotificationsController": return notifications;
-                    case "BuildDialingPlanController": return new CDialingPlanController();
-                    case "BuildContactsController": return _contacts;
-                    default: return null;
-                }
-            });
-            ControllersField.SetValue(null, new CControllers(factory));
-            if (_contacts == null)
-            {
-                // Its own index folder: a contacts controller of another test class may hold the
-                // write lock of the default one.
-                FieldInfo dataPath = typeof(CContext).GetField("_dataPath", BindingFlags.NonPublic | BindingFlags.Static);
-                object previous = dataPath.GetValue(null);
-                dataPath.SetValue(null, Path.Combine(Path.GetTempPath(), "ContactsTests" + NewGuid()));
-                _contacts = new CContactsController();
-                dataPath.SetValue(null, previous);
-            }
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
-        }
+        static IContactsController Contacts => CContext.Controllers.Contacts;
 
         static string NewGuid() => Guid.NewGuid().ToString();
 
@@ -104,6 +45,20 @@ namespace Backend.Tests
             };
             Assert.True(CContext.Database.Save(plan).Ok);
             return plan.DomainGuid;
+        }
+
+        /// <summary>A user of the domain, granted the directories as the admin grants them.</summary>
+        static CContact NewUser(string domainGuid, params string[] directoriesGuids)
+        {
+            var user = new CContact { Guid = NewGuid(), DomainGuid = domainGuid, IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } };
+            Assert.True(CContext.Database.Save(user).Ok);
+            var grants = directoriesGuids.Select(d => new CAuthorization
+            {
+                GuidWhat = d, GuidWhatType = EGuidType.DIRECTORY, GuidWhatDomainGuid = domainGuid,
+                GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhoDomainGuid = domainGuid
+            });
+            Assert.True(CContext.Controllers.Authorizations.AddAuthorizations(grants.ToArray()).Ok);
+            return user;
         }
 
         static CDirectory NewDirectory(string domainGuid, EDirectoryServerType serverType, int priority = 1)
@@ -133,17 +88,16 @@ namespace Backend.Tests
             string domain = NewDomain();
             var directory = NewDirectory(domain, EDirectoryServerType.TWS);
             string lastname = "Dupontel" + new Random().Next(100000, 999999);
-            var saved = _contacts.Save(NewContact(directory, "Jeanne", lastname, "0033612345678"));
+            var saved = Contacts.Save(NewContact(directory, "Jeanne", lastname, "0033612345678"));
             Assert.True(saved.Ok, saved.ErrorMessage);
 
             // The number is found written another way: both give the same reverse number.
-            var byNumber = _contacts.GetByPhoneNumber("+33612345678", domain);
+            var byNumber = Contacts.GetByPhoneNumber("+33612345678", domain);
             Assert.Equal(new[] { saved.Result.Guid }, byNumber.Select(c => c.Guid));
 
             // The full-text index finds the contact by a part of its name, in the user's directories.
-            _tokenUser = new CContact { Guid = NewGuid(), DomainGuid = domain, IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid() } };
-            _authorized = new[] { directory.Guid };
-            var search = _contacts.SearchPeople("token", lastname.Substring(2, 8).ToUpper());
+            var user = NewUser(domain, directory.Guid);
+            var search = Contacts.SearchPeople(ServerStart.StoreToken(user), lastname.Substring(2, 8).ToUpper());
             Assert.NotNull(search);
             Assert.Equal(1, search.Count);
             Assert.Equal(lastname, search.Results.Single().Lastname);
@@ -185,7 +139,7 @@ namespace Backend.Tests
                 Assert.Equal("ann", contacts.Single(c => c.Lastname == "Archer").DirectoryInfos.ExternalKey);
                 Assert.Equal("ou=people,dc=example,dc=org", ldap.LastSearchBase);
                 Assert.Equal("cn=reader,dc=example,dc=org/secret", ldap.LastBind);
-                var baker = _contacts.GetByPhoneNumber("+33622222222", directory.DomainGuid);
+                var baker = Contacts.GetByPhoneNumber("+33622222222", directory.DomainGuid);
                 Assert.Equal("Baker", baker.Single().Lastname);
 
                 // Bob left the directory: the next sync keeps Ann (same contact) and deletes Bob.
@@ -224,8 +178,8 @@ namespace Backend.Tests
             var saved = CContext.Database.Queryable<CContact>().Where(c => c.DirectoryInfos.DirectoryGuid == directory.Guid).ToList();
             Assert.Equal("Outlook", saved.Single().Lastname);
             Assert.Equal(user, saved.Single().DirectoryInfos.OwnerGuid);
-            Assert.Single(_contacts.GetByPhoneNumber("+33612121212", domain, false, user));
-            Assert.Empty(_contacts.GetByPhoneNumber("+33612121212", domain));
+            Assert.Single(Contacts.GetByPhoneNumber("+33612121212", domain, false, user));
+            Assert.Empty(Contacts.GetByPhoneNumber("+33612121212", domain));
         }
 
         [Fact]
@@ -234,12 +188,12 @@ namespace Backend.Tests
             string domain = NewDomain();
             var directory = NewDirectory(domain, EDirectoryServerType.TWS);
             string owner = NewGuid();
-            Assert.True(_contacts.Save(NewContact(directory, "Pia", "Private", "0033633333333", owner), false).Ok);
+            Assert.True(Contacts.Save(NewContact(directory, "Pia", "Private", "0033633333333", owner), false).Ok);
 
-            Assert.Single(_contacts.GetByPhoneNumber("+33633333333", domain, false, owner));
-            Assert.Empty(_contacts.GetByPhoneNumber("+33633333333", domain, false, NewGuid()));
-            Assert.Empty(_contacts.GetByPhoneNumber("+33633333333", domain));
-            Assert.Empty(_contacts.GetByPhoneNumber("+33633333333", NewDomain(), false, owner));
+            Assert.Single(Contacts.GetByPhoneNumber("+33633333333", domain, false, owner));
+            Assert.Empty(Contacts.GetByPhoneNumber("+33633333333", domain, false, NewGuid()));
+            Assert.Empty(Contacts.GetByPhoneNumber("+33633333333", domain));
+            Assert.Empty(Contacts.GetByPhoneNumber("+33633333333", NewDomain(), false, owner));
         }
 
         [Fact]
@@ -250,8 +204,8 @@ namespace Backend.Tests
             var user = new CContact { Guid = NewGuid(), DomainGuid = domain, IsUser = true, Lastname = "User", UserInfos = new CUserInfos { Username = name } };
             Assert.True(CContext.Database.Save(user).Ok);
 
-            Assert.Equal(new[] { user.Guid }, _contacts.GetByUserName(name.ToUpper(), domain).Select(c => c.Guid));
-            Assert.Empty(_contacts.GetByUserName(name, NewDomain()));
+            Assert.Equal(new[] { user.Guid }, Contacts.GetByUserName(name.ToUpper(), domain).Select(c => c.Guid));
+            Assert.Empty(Contacts.GetByUserName(name, NewDomain()));
         }
 
         [Fact]
@@ -264,7 +218,7 @@ namespace Backend.Tests
             contact.Phones.Add(new CContactInfo { Key = "OTHER", Value = "0033677777777" });
             contact.Phones.Add(new CContactInfo { Key = "PHONE_H", Value = " " });
 
-            var saved = _contacts.Save(contact, false);
+            var saved = Contacts.Save(contact, false);
 
             Assert.True(saved.Ok, saved.ErrorMessage);
             var stored = CContext.Database.Queryable<CContact>().First(c => c.Guid == saved.Result.Guid);
@@ -284,9 +238,9 @@ namespace Backend.Tests
             Assert.True(CContext.Database.Save(fromSecond).Ok);
             var fromFirst = NewContact(first, null, "Merged", "0033 6 88-88-88-88", personGuid: person);
             Assert.True(CContext.Database.Save(fromFirst).Ok);
-            _authorized = new[] { first.Guid, second.Guid };
+            var user = NewUser(domain, first.Guid, second.Guid);
 
-            var merged = _contacts.GetPerson(NewGuid(), person);
+            var merged = Contacts.GetPerson(user.Guid, person);
 
             // Names come from the first record that has one, in priority order; the same number
             // written two ways is kept once, as the first record wrote it.

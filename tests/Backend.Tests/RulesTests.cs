@@ -1,70 +1,24 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
+using System.Collections.ObjectModel;
 using DorsaLix;
 using RaldaNo;
-using TeltaTor;
 using TWS_Context;
-using TWS_Interfaces;
 using TWS_RulesController;
-using TWS_TokensController;
-using TWS_UserController;
 using Xunit;
 
 namespace Backend.Tests
 {
     /// <summary>
-    /// The rules controller (042) over the real CDatabaseMongo and the MongoDB stand-in, with the
-    /// real user (profiles), tokens and dialing plan controllers, and small fakes for parameters,
-    /// updates, authorizations and contacts (presences). The previous CContext.Controllers is put back
-    /// after each test.
+    /// The rules controller (042) of the program's own factory, over the real CDatabaseMongo and the
+    /// MongoDB stand-in, with the real controllers it calls (user profiles, contacts presences,
+    /// dialing plan, authorizations, parameters). Each test works on fresh users.
     /// </summary>
-    public class RulesTests : IDisposable
+    public class RulesTests
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-
         static RulesTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-        }
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        CPresenceInfo[] _presences = new CPresenceInfo[0];
-        static readonly string AuthorizedContact = Guid.NewGuid().ToString();
-
-        public RulesTests()
-        {
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var authorizations = Fake<IAuthorizationsController>.Create(c =>
-                c.MethodName == "GetAuthorizedSomethingsGuidsByUser" ? new[] { AuthorizedContact } : c.MethodName == "IsUserAuthorizedToApplication" ? (object)false : null);
-            var contacts = Fake<IContactsController>.Create(c =>
-                c.MethodName == "GetContactActualPresence" ? new CResult<CPresenceInfo[]> { Result = _presences } : null);
-            var update = Fake<IUpdateController>.Create(c => null);
-            var factory = Fake<IFactory>.Create(c =>
-            {
-                switch (c.MethodName)
-                {
-                    case "BuildParametersController": return parameters;
-                    case "BuildAuthorizationsController": return authorizations;
-                    case "BuildUpdateController": return update;
-                    case "BuildContactsController": return contacts;
-                    case "BuildUserController": return new CUserController();
-                    case "BuildDialingPlanController": return new CDialingPlanController();
-                    case "BuildTokensController": return new CTokensController();
-                    case "BuildRulesController": return CRulesController.Instance;
-                    default: return null;
-                }
-            });
-            ControllersField.SetValue(null, new CControllers(factory));
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
+            ServerStart.Init();
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();
@@ -74,6 +28,10 @@ namespace Backend.Tests
             var user = new CContact { Guid = NewGuid(), DomainGuid = NewGuid(), IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } };
             Assert.True(CContext.Database.Save(user).Ok);
             CContext.Controllers.User.CreateDefaultProfile(user.Guid);
+            // A user holding a grant on a contact has the rules of the rules application (RUL)
+            // loaded beside those of his phone (PHP).
+            var grant = new CAuthorization { GuidWhat = NewGuid(), GuidWhatType = EGuidType.CONTACT, GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhoDomainGuid = user.DomainGuid };
+            Assert.True(CContext.Controllers.Authorizations.AddAuthorizations(new[] { grant }).Ok);
             return user;
         }
 
@@ -169,7 +127,8 @@ namespace Backend.Tests
 
             Assert.Null(rules.FindTheRuleForService(user.Guid, "0298765432", "").Result);
 
-            _presences = new[] { new CPresenceInfo { Type = EPresenceType.TWS, StatusBusy = ETWSState.Busy.ToString() } };
+            user.Presences = new ObservableCollection<CPresenceInfo> { new CPresenceInfo { Type = EPresenceType.TWS, StatusBusy = ETWSState.Busy.ToString() } };
+            Assert.True(CContext.Database.Save(user).Ok);
             Assert.Equal(rule.Guid, rules.FindTheRuleForService(user.Guid, "0298765432", "").Result?.Guid);
         }
 

@@ -146,7 +146,7 @@ namespace EvlaNex
             try
             {
                 // Authorizations Filter
-                string[] viewGuids = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Contact);
+                string[] viewGuids = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Directory);
                 var ret = CContext.Database.Queryable<CContact>()
                     .Where(c => guidsPeople.Contains(c.PersonGuid) && viewGuids.Contains(c.DirectoryInfos.DirectoryGuid)).ToList();
                 // Each contact is checked against its own person guid, because several people are
