@@ -117,7 +117,7 @@ namespace EvlaNex
             try
             {
                 // Authorizations Filter
-                string[] viewGuids = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Contact);
+                string[] viewGuids = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Directory);
                 // Only contacts whose directory the user is authorized to view are kept;
                 // confidential newsletter contacts are then removed.
                 var ret = CContext.Database.Queryable<CContact>().Where(c => c.PersonGuid == guidPerson && viewGuids.Contains(c.DirectoryInfos.DirectoryGuid)).ToList();

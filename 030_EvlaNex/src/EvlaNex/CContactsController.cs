@@ -168,7 +168,7 @@ namespace EvlaNex
         {
             try
             {
-                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Contact);
+                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(guidUser, EGuidType.Directory);
 
                 if (authorizedDirectories.Contains(guidDirectory))
                 {
@@ -216,7 +216,7 @@ namespace EvlaNex
 
                 CContact user = CContext.Controllers.Tokens.GetUserByToken(guidToken, true);
 
-                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, EGuidType.Contact);
+                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, EGuidType.Directory);
 
                 if (contact.DirectoryInfos != null && authorizedDirectories.Contains(contact.DirectoryInfos.DirectoryGuid))
                 {
@@ -264,7 +264,7 @@ namespace EvlaNex
             {
                 CContact user = CContext.Controllers.Tokens.GetUserByToken(guidToken, true);
 
-                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, EGuidType.Contact);
+                string[] authorizedDirectories = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(user.Guid, EGuidType.Directory);
 
                 CContact contact = CContext.Database.Queryable<CContact>().FirstOrDefault(ct => ct.Guid == guidContact && ct.IsUser != true);
 

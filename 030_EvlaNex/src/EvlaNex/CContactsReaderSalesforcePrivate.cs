@@ -45,7 +45,7 @@ namespace EvlaNex
         {
             // Nothing here runs until the caller starts enumerating, because this is an iterator.
             // When no user is authorized, users stays null and no contact is yielded.
-            string[] myUsersGuids = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(_directory.Guid, EGuidType.Contact);
+            string[] myUsersGuids = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(_directory.Guid, EGuidType.Directory);
             CContact[] users = null;
             if (myUsersGuids != null && myUsersGuids.Length > 0)
             {
