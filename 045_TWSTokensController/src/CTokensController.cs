@@ -486,7 +486,7 @@ namespace TWS_TokensController
             string ipTmp = null;
             if (OperationContext.Current != null)
             {
-                ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name]).Address;
+                ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name])?.Address ?? "NewLogIP";
             }
             else if (HttpContext.Current != null)
                 ipTmp = HttpContext.Current.Request.UserHostAddress;

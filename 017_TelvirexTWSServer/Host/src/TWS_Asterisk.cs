@@ -4,6 +4,7 @@ namespace Telvirex.TWS.Server.AST
     using System.Collections.Generic;
     using System.Linq;
     using System.Net;
+    using System.Runtime.Remoting;
     using System.ServiceProcess;
     using Telvirex.TWS.GenericClass;
     using Telvirex.TWS.Server.SocketsEx;
@@ -26,6 +27,7 @@ namespace Telvirex.TWS.Server.AST
         private CGenericEventProvider m_genericEventProvider;
         private SocketClient m_socketClient;
         private readonly List<CMonitor> m_monitors = new List<CMonitor>();
+        private CASTARIMonitors m_CMonitors;
 
         public TWS_Asterisk()
         {
@@ -63,6 +65,9 @@ namespace Telvirex.TWS.Server.AST
             CFactory.Init();
             try
             {
+                // The monitor registry is offered to the toolkit web service on the channel of the service's remoting file.
+                RemotingConfiguration.Configure(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TWS_Asterisk.config"), false);
+                m_CMonitors = new CASTARIMonitors();
                 // No EToken service names this connector: it joins the event server with no token.
                 m_genericEventProvider = new CGenericEventProvider("", (OnEventDelegate)null, (byte[])null, false, false);
                 m_socketClient = new SocketClient(m_genericEventProvider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
@@ -78,6 +83,7 @@ namespace Telvirex.TWS.Server.AST
                     CMonitor monitor = new CMonitor(EMonitorType.HiPath);
                     monitor.Init(ref m_genericEventProvider, domain, pbxLinks);
                     m_monitors.Add(monitor);
+                    m_CMonitors.Add(domain.Guid, monitor);
                     monitor.Start(true, "");
 
                     foreach (CPhoneQueue phoneQueue in CContext.Controllers.Admin.GetPhoneQueuesByDomain(domain.Guid) ?? new CPhoneQueue[0])

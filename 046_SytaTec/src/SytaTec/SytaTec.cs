@@ -52,6 +52,7 @@ namespace SytaTec
 		{
 			string sIpAddress = string.Empty;
 			RemoteEndpointMessageProperty endpoint = OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name] as RemoteEndpointMessageProperty;
+			if (endpoint == null) return sIpAddress;
 			string ipAddress = endpoint.Address;
 
 			IPAddress[] hostAddr = Dns.GetHostAddresses(endpoint.Address);

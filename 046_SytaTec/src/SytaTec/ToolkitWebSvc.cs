@@ -99,7 +99,7 @@ namespace SytaTec
                     }
 
                     ClTrace.WriteLine("Remoting.Configuration");
-                    string remotingconf = AppDomain.CurrentDomain.BaseDirectory + "Remoting.config";
+                    string remotingconf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Remoting.config");
                     if (!remotingconf.Equals(""))
                     {
                         RemotingConfiguration.Configure(remotingconf, false);
@@ -201,7 +201,7 @@ namespace SytaTec
                     }
 
                     ClTrace.WriteLine("Remoting.Configuration");
-                    string remotingconf = AppDomain.CurrentDomain.BaseDirectory + "Remoting.config";
+                    string remotingconf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Remoting.config");
                     if (!remotingconf.Equals(""))
                     {
                         RemotingConfiguration.Configure(remotingconf, false);

@@ -4,6 +4,7 @@ namespace Telvirex.TWS.Server.VTI
     using System.Collections.Generic;
     using System.Linq;
     using System.Net;
+    using System.Runtime.Remoting;
     using System.ServiceProcess;
     using Telvirex.TWS.GenericClass;
     using Telvirex.TWS.Server.SocketsEx;
@@ -24,6 +25,7 @@ namespace Telvirex.TWS.Server.VTI
         private CGenericEventProvider m_genericEventProvider;
         private SocketClient m_socketClient;
         private readonly List<CMonitor> m_monitors = new List<CMonitor>();
+        private CVTIXMLMonitors m_CMonitors;
 
         public TWS_VTIXMLServices()
         {
@@ -61,6 +63,9 @@ namespace Telvirex.TWS.Server.VTI
             CFactory.Init();
             try
             {
+                // The monitor registry is offered to the toolkit web service on the channel of the service's remoting file.
+                RemotingConfiguration.Configure(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TWS_VTIXMLServices.config"), false);
+                m_CMonitors = new CVTIXMLMonitors();
                 m_genericEventProvider = new CGenericEventProvider(EToken.VTI_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
                 m_socketClient = new SocketClient(m_genericEventProvider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
                 m_socketClient.AddConnector(ServiceName, new IPEndPoint(IPAddress.Parse(eventServerIp), CContext.Ports[EPortsName.InternalEvent.ToString()]), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
@@ -74,6 +79,7 @@ namespace Telvirex.TWS.Server.VTI
                     CMonitor monitor = new CMonitor(EMonitorType.TWS_VTIXML);
                     monitor.Init(m_genericEventProvider, domain, pbxLinks);
                     m_monitors.Add(monitor);
+                    m_CMonitors.Add(domain.Guid, monitor);
                     monitor.Start(true, "");
                 }
             }
