@@ -50,7 +50,7 @@ namespace SytaTec
 
                 if (user != null)
                 {
-                    var presences = new List<CPresenceInfo>(user.Presences);
+                    var presences = user.Presences?.ToList();
                     if (presences != null)
                     {
                         foreach (var item in presences)

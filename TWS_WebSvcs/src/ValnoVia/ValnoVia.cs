@@ -32,21 +32,30 @@ namespace ValnoVia
         }
 
         /// <summary>
-        /// The ACLs of a user: his guid and his domain's guid.
+        /// The ACLs of a user as the document queries read them: "u|" his guid and "d|" his
+        /// domain's guid.
         /// </summary>
         private static string[] aclsOf(CContact user)
         {
-            List<string> acls = new List<string> { user.Guid };
+            List<string> acls = new List<string> { "u|" + user.Guid };
             if (!string.IsNullOrEmpty(user.DomainGuid))
-                acls.Add(user.DomainGuid);
+                acls.Add("d|" + user.DomainGuid);
             return acls.ToArray();
+        }
+
+        /// <summary>
+        /// The guids the ACLs name, as a document holds them.
+        /// </summary>
+        private static string[] guidsOf(string[] acls)
+        {
+            return acls.Select(a => a.Substring(2)).ToArray();
         }
 
         private static bool canSee(CContact user, CDocument document)
         {
             if (document.OwnerGuid == user.Guid || document.ToGuid == user.Guid)
                 return true;
-            return document.Acls != null && aclsOf(user).Any(a => document.Acls.Contains(a));
+            return document.Acls != null && guidsOf(aclsOf(user)).Any(a => document.Acls.Contains(a));
         }
 
         /// <summary>
@@ -142,7 +151,7 @@ namespace ValnoVia
         /// </summary>
         public CDocument[] TWS_GetMyDocuments(string userGuid, string ownerGuid, int page, int lenght, string search)
         {
-            return documentsOf(userGuid, (user, acls) => CContext.Database.GetDocumentsWithAcls(acls, page, lenght, search).Where(d => string.IsNullOrEmpty(ownerGuid) || d.OwnerGuid == ownerGuid).ToList());
+            return documentsOf(userGuid, (user, acls) => CContext.Database.GetDocumentsWithAcls(guidsOf(acls), page, lenght, search).Where(d => string.IsNullOrEmpty(ownerGuid) || d.OwnerGuid == ownerGuid).ToList());
         }
 
         public CDocument[] GetMyDocumentsWithAcls(string userGuid, string personGuid, int page, int lenght, string search)
@@ -202,7 +211,7 @@ namespace ValnoVia
             try
             {
                 CContact user = CContext.Controllers.Tokens.GetUserByToken(tokenGuid);
-                return user == null ? null : createDocument(user, null, rootGuid, EActionType.NOTE, subject, text, aclsOf(user));
+                return user == null ? null : createDocument(user, null, rootGuid, EActionType.NOTE, subject, text, guidsOf(aclsOf(user)));
             }
             catch (Exception ex)
             {
@@ -220,7 +229,7 @@ namespace ValnoVia
             try
             {
                 CContact user = userOf(userGuid);
-                return user == null ? null : createDocument(user, personGuid, rootGuid, type, subject, text, Acls ?? aclsOf(user));
+                return user == null ? null : createDocument(user, personGuid, rootGuid, type, subject, text, Acls ?? guidsOf(aclsOf(user)));
             }
             catch (Exception ex)
             {
