@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.ServiceModel;
 using DorsaLix;
 using RaldaNo;
@@ -18,29 +17,23 @@ namespace Backend.Tests
     /// <summary>
     /// The client wrappers of 001 (BrideNor.CWebServicesManager and its service clients) calling the
     /// server's web services through WCF: each service is hosted by a real ServiceHost (basicHttp)
-    /// on a free local port, at the path the wrapper builds, over the real controllers (TWS_Factory)
-    /// and the MongoDB stand-in. A call only gets its answer when the client contract's namespace,
+    /// on a free local port, at the path the wrapper builds, over the controllers of the program's
+    /// own factory (ServerStart) and the MongoDB stand-in. A call only gets its answer when the client contract's namespace,
     /// contract and operation names match the server's. BrideNor is referenced under an alias: its
     /// generated client contracts share full names with the server contracts (SytaTec, ValnoVia).
     /// </summary>
     public class ClientWebServicesTests : IDisposable
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
         readonly int _port = FreePort();
         ServiceHost _host;
 
         static ClientWebServicesTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+            ServerStart.Init();
         }
 
         public ClientWebServicesTests()
         {
-            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
             CWebServicesManager.CleanUp();
             CWebServicesManager.Instance.Initialise(new ZenvoTec.CTwsPorts("{\"WEBSVC\": \"" + _port + "\"}", "localhost"), WEBSERVICES_CONNECTION_TYPE.HTTP);
         }
@@ -52,7 +45,6 @@ namespace Backend.Tests
                 _host.Close();
             }
             CWebServicesManager.CleanUp();
-            ControllersField.SetValue(null, _previousControllers);
         }
 
         static int FreePort()

@@ -13,17 +13,14 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The monitoring web service of the web-services host, served from a WCF ServiceHost
-    /// (basicHttp, as the host's SOAP endpoint) on a free local port, over the real CDatabaseMongo
-    /// and the MongoDB stand-in: presence statistics counted from the event server's history.
+    /// (basicHttp, as the host's SOAP endpoint) on a free local port, over the program's own factory
+    /// (ServerStart), the real CDatabaseMongo and the MongoDB stand-in: presence statistics counted from the event server's history.
     /// </summary>
     public class MediaServicesTests
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-
         static MediaServicesTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+            ServerStart.Init();
         }
 
         [Fact]

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
 using System.Threading;
 using DorsaLix;
@@ -20,36 +17,22 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The web services of the web-services host written in TWS_WebSvcs (social collaboration
-    /// ValnoVia, directory, rules, test) and the admin service, over the real TWS_Factory.CFactory
-    /// controllers, the real CDatabaseMongo and the MongoDB stand-in. The host test serves ValnoVia
-    /// through the program's CWcfServicesController on free local ports; the other tests serve their
-    /// service from a WCF ServiceHost (basicHttp). SMS gateways are ServicesTests' one-request local
-    /// gateway. Each test puts its own CControllers in place
-    /// and gives the previous one back at the end. The directory manager of the host runs over
-    /// fakes of the parameters and contacts controllers.
+    /// ValnoVia, directory, rules, test) and the admin service, over the controllers of the
+    /// program's own factory (ServerStart), the real CDatabaseMongo and the MongoDB stand-in. The
+    /// host test serves ValnoVia through the program's CWcfServicesController on free local ports;
+    /// the other tests serve their service from a WCF ServiceHost (basicHttp). SMS gateways are
+    /// ServicesTests' one-request local gateway.
     /// </summary>
     public class WebHostTests : IDisposable
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
-
         static WebHostTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-        }
-
-        public WebHostTests()
-        {
-            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
+            ServerStart.Init();
         }
 
         public void Dispose()
         {
             _hosts.ForEach(h => h.Close());
-            ControllersField.SetValue(null, _previousControllers);
         }
 
         readonly List<ServiceHost> _hosts = new List<ServiceHost>();
@@ -111,8 +94,9 @@ namespace Backend.Tests
         [Fact]
         public void WebServicesHostServesTheCallRelationsOnTheXmlEndpoint()
         {
-            foreach (EPortsName port in new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured })
-                CContext.Ports[port.ToString()] = FreePort();
+            var ports = new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured }.ToDictionary(p => p.ToString(), p => CContext.Ports[p.ToString()]);
+            foreach (string port in ports.Keys)
+                CContext.Ports[port] = FreePort();
             CResult<string> saved = new ValnoVia.ValnoVia().TWS_SaveRelationCall(new CRelationCall { FromGuid = NewGuid(), FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
             Assert.True(saved.Ok, saved.ErrorMessage);
             var controller = new TWS_WebServices.CWcfServicesController(new Dictionary<Type, string> { { typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc" } });
@@ -127,6 +111,8 @@ namespace Backend.Tests
             finally
             {
                 controller.Stop();
+                foreach (var port in ports)
+                    CContext.Ports[port.Key] = port.Value;
             }
         }
 
@@ -143,6 +129,22 @@ namespace Backend.Tests
             Assert.Equal(shared.Guid, service.TWS_GetDocument(user.Guid, shared.Guid).Guid);
             Assert.Null(service.TWS_GetDocument(user.Guid, foreign.Guid));
             Assert.Null(service.TWS_GetDocument(NewGuid(), shared.Guid));
+        }
+
+        [Fact]
+        public void DocumentQueriesGiveTheUserHisAndHisDomainsDocumentsButNoneOfAnotherDomain()
+        {
+            var user = NewUser();
+            var colleague = NewUser(user.DomainGuid);
+            var stranger = NewUser();
+            var own = NewDocument(user.Guid, EActionType.NOTE, user.Guid);
+            var shared = NewDocument(colleague.Guid, EActionType.NOTE, user.DomainGuid);
+            NewDocument(colleague.Guid, EActionType.NOTE, colleague.Guid);
+            var client = Host<ValnoVia.ISocialCollaborationWebSvc>(typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc");
+
+            Assert.Equal(new[] { own.Guid, shared.Guid }.OrderBy(g => g), client.GetMyDocumentsWithAcls(user.Guid, user.Guid, 1, 10, "").Select(d => d.Guid).OrderBy(g => g));
+            Assert.Equal(new[] { own.Guid, shared.Guid }.OrderBy(g => g), client.GetMyDocumentsByTypeWithAcls(user.Guid, user.Guid, 1, 10, EActionType.NOTE).Select(d => d.Guid).OrderBy(g => g));
+            Assert.Empty(client.GetMyDocumentsWithAcls(stranger.Guid, stranger.Guid, 1, 10, ""));
         }
 
         [Fact]
@@ -217,31 +219,25 @@ namespace Backend.Tests
         [Fact]
         public void DirectoryManagerStartsTheSyncOfSyncableDirectoriesOnlyWhenDue()
         {
-            var synced = new List<string>();
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var contacts = Fake<IContactsController>.Create(c =>
-            {
-                if (c.MethodName == "SyncDirectory") synced.Add((string)c.Args[0]);
-                return new CResult();
-            });
-            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildContactsController" ? (object)contacts : null)));
             DateTime now = DateTime.Now;
-            var never = new CDirectory { Guid = NewGuid(), Syncable = true };
-            var old = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddDays(-2) } };
-            var recent = new CDirectory { Guid = NewGuid(), Syncable = true, LastSync = new CSyncResult { DateEnd = now.AddHours(-1) } };
-            var notSyncable = new CDirectory { Guid = NewGuid(), Syncable = false };
-            foreach (var directory in new[] { never, old, recent, notSyncable }) Assert.True(CContext.Database.Save(directory).Ok);
-            var manager = new CDirectoryManagerSvc();
-            var mine = new[] { never.Guid, old.Guid, recent.Guid, notSyncable.Guid };
+            // Each in a domain of its own company: the syncs of one company run 25 s apart.
+            Func<DateTime, CDirectory> directory = lastSync =>
+            {
+                var domain = new CDomain { Guid = NewGuid(), Name = "Domain", CompanyGuid = NewGuid() };
+                Assert.True(CContext.Database.Save(domain).Ok);
+                return new CDirectory { Guid = NewGuid(), DomainGuid = domain.Guid, Syncable = true, ServerType = EDirectoryServerType.LOCAL, LastSync = lastSync == DateTime.MinValue ? null : new CSyncResult { DateEnd = lastSync } };
+            };
+            CDirectory never = directory(DateTime.MinValue), old = directory(now.AddDays(-2)), recent = directory(now.AddHours(-1)), notSyncable = directory(DateTime.MinValue);
+            notSyncable.Syncable = false;
+            foreach (var d in new[] { never, old, recent, notSyncable }) Assert.True(CContext.Database.Save(d).Ok);
+            Func<CDirectory, CSyncResult> lastSyncOf = d => CContext.Database.Queryable<CDirectory>().First(x => x.Guid == d.Guid).LastSync;
 
-            manager.SyncDueDirectories(now);
-            Assert.Equal(new[] { never.Guid, old.Guid }.OrderBy(g => g), synced.Where(mine.Contains).OrderBy(g => g));
+            new CDirectoryManagerSvc().SyncDueDirectories(now);
 
-            // A sync it started a minute ago is not due again.
-            synced.Clear();
-            manager.SyncDueDirectories(now.AddMinutes(1));
-            Assert.Empty(synced.Where(mine.Contains));
+            // The syncs run on their own thread and store their result in the directory when they end.
+            Assert.True(SpinWait.SpinUntil(() => new[] { never, old }.All(d => lastSyncOf(d)?.DateEnd > now.AddMinutes(-1)), 20000));
+            Assert.True(Math.Abs((lastSyncOf(recent).DateEnd - now.AddHours(-1)).TotalSeconds) < 1);
+            Assert.Null(lastSyncOf(notSyncable));
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.ServiceModel;
 using DorsaLix;
 using RaldaNo;
@@ -15,29 +14,19 @@ namespace Backend.Tests
     /// The user web service (048 BelmeRa) and the toolkit web service (046 SytaTec), each hosted by
     /// a real WCF ServiceHost (basicHttp) on a free local port and called through a WCF client: the
     /// 040 IUserService contract for BelmeRa, the 033 TWS_Context.CServices client (IToolkitService)
-    /// for SytaTec. The services build their controllers through the real TWS_Factory.CFactory, over
-    /// the real CDatabaseMongo and the MongoDB stand-in; each test puts its own CControllers in place
-    /// and gives the previous one back at the end. Users sign in with the NONE method, set on their
-    /// own fresh domain; no licence file is installed, so the licence check refuses them a token.
+    /// for SytaTec. The services use the controllers of the program's own factory (ServerStart),
+    /// over the real CDatabaseMongo and the MongoDB stand-in. Users sign in with the NONE method, set
+    /// on their own fresh domain; no licence file is installed, so the licence check refuses them a
+    /// token.
     /// </summary>
     public class WebServicesTests : IDisposable
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
         readonly int _port = FreePort();
         ServiceHost _host;
 
         static WebServicesTests()
         {
-            Server.Start();
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
-        }
-
-        public WebServicesTests()
-        {
-            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
+            ServerStart.Init();
         }
 
         public void Dispose()
@@ -46,7 +35,6 @@ namespace Backend.Tests
             {
                 _host.Close();
             }
-            ControllersField.SetValue(null, _previousControllers);
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();
@@ -124,6 +112,29 @@ namespace Backend.Tests
         #endregion
 
         #region SytaTec
+        /// <summary>
+        /// A user stored with no presences (as the admin service saves him) has an empty list; a
+        /// user with stored presences gets each of them.
+        /// </summary>
+        [Fact]
+        public void ToolkitGivesTheUsersStoredPresences()
+        {
+            var absent = NewUser();
+            absent.Presences = null;
+            Assert.True(CContext.Database.Save(absent).Ok);
+            var present = NewUser();
+            present.Presences.Add(new CPresenceInfo { Type = EPresenceType.IM, StatusBusy = "Away", Summary = "At lunch" });
+            Assert.True(CContext.Database.Save(present).Ok);
+            var toolkit = Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
+
+            CMiniPresence none = toolkit.TWS_GetUserPresence(absent.UserInfos.Username);
+            Assert.Empty(none.AllPresences);
+            Assert.Equal("Available", none.PresenceLabel);
+            CMiniPresence away = toolkit.TWS_GetUserPresence(present.UserInfos.Username);
+            Assert.Equal("At lunch", Assert.Single(away.AllPresences).PresenceLabel);
+            Assert.Equal("Busy", away.PresenceLabel);
+        }
+
         [Fact]
         public void ToolkitRefusesToSetAForwardWithAnUnknownToken()
         {
