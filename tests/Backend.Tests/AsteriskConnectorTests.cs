@@ -5,9 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -28,21 +25,18 @@ namespace Backend.Tests
     /// end is a tiny local ARI endpoint started here on port 8088 (the connector's fixed ARI port)
     /// of a loopback address picked at random (127.0.0.x), which the PBX link's PbxDomain names.
     /// The monitors' event provider is joined (as a host joins it) to an event server end on this
-    /// machine. CContext is the one ContextTests sets up (MongoDB stand-in).
+    /// machine. The controllers are the program's own (ServerStart): the queues' devices, users,
+    /// forward rules and dialing plans are stored in the database.
     /// </summary>
-    public class AsteriskConnectorTests : IDisposable
+    public class AsteriskConnectorTests
     {
         static readonly CAriEnd Ari;
         static readonly CEventServerEnd EventServer = new CEventServerEnd();
         static readonly CGenericEventProvider Events;
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-        readonly object _previousControllers;
-        /// <summary>What the rules controller finds for a forwarded call.</summary>
-        CRule _forwardRule;
 
         static AsteriskConnectorTests()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+            ServerStart.Init();
             var random = new Random();
             for (int attempt = 0; Ari == null; attempt++)
             {
@@ -79,31 +73,6 @@ namespace Backend.Tests
                 e.Connection.BeginReceive();
             }
         }
-
-        public AsteriskConnectorTests()
-        {
-            // Devices read their number from the admin controller (the phone queues' devices
-            // stored here, owned by no user); parameters give their default values.
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var admin = Fake<IAdminController>.Create(c => c.MethodName == "GetDeviceByNumber" && (EGuidType)c.Args[2] != EGuidType.User
-                ? CContext.Database.Queryable<CPhoneQueue>().Where(q => q.Device.Number == (string)c.Args[0] && q.DomainGuid == (string)c.Args[1]).Select(q => q.Device).FirstOrDefault()
-                : null);
-            var rules = Fake<IRulesController>.Create(c => c.MethodName == "FindTheRuleForService" ? new CResult<CRule> { Result = _forwardRule } : null);
-            var dialingPlan = Fake<IDialingPlanController>.Create(c => c.MethodName == "IsNumberExternal" ? (object)false : null);
-            var factory = Fake<IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? parameters :
-                c.MethodName == "BuildRulesController" ? rules :
-                c.MethodName == "BuildDialingPlanController" ? dialingPlan :
-                c.MethodName == "BuildAdminController" ? (object)admin : null);
-            _previousControllers = ControllersField.GetValue(null);
-            ControllersField.SetValue(null, new CControllers(factory));
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
-        }
-
 
         /// <summary>
         /// The Asterisk end: keeps every REST request ("METHOD /ari/path?query"), answers it, and
@@ -245,6 +214,36 @@ namespace Backend.Tests
             return connection;
         }
 
+        /// <summary>
+        /// A new user of the domain name + "-dom", whose internal numbers have up to four digits,
+        /// with an "old" (busy) forward to forwardNumber in force: the user's guid.
+        /// </summary>
+        static string StoreUserWithForward(string name, string forwardNumber)
+        {
+            var user = new CContact { Guid = Guid.NewGuid().ToString(), DomainGuid = name + "-dom", IsUser = true, UserInfos = new CUserInfos { Username = name + "-user", Enabled = true } };
+            Assert.True(CContext.Database.Save(user).Ok);
+            CContext.Controllers.User.CreateDefaultProfile(user.Guid);
+            Assert.True(CContext.Database.Save(new CDialingPlan { DomainGuid = user.DomainGuid, InternalLength = 4 }).Ok);
+            Assert.True(CContext.Database.Save(new CRule
+            {
+                UserGuid = user.Guid,
+                DomainGuid = user.DomainGuid,
+                ApplicationGuid = CTwsApplicationsGuids.PHP,
+                ApplicationShortName = "CAL",
+                Name = "forward " + forwardNumber,
+                IsEnabled = true,
+                ActivationState = ERuleActivationState.Active,
+                ForwardType = EForwardType.Old,
+                ForwardNumber = forwardNumber,
+                CallDirection = ECallDirectionType.BOTH,
+                DateStart = DateTime.UtcNow.AddDays(-1),
+                DateEnd = DateTime.UtcNow.AddDays(1),
+                TimeStart = -1,
+                TimeEnd = -1,
+            }).Ok);
+            return user.Guid;
+        }
+
         [Fact]
         public void CallEnteringTheQueueApplicationIsDeliveredOnTheQueueDevice()
         {
@@ -301,10 +300,9 @@ namespace Backend.Tests
             Device queueDevice;
             StartDomain("ast-d", "630", out queueDevice);
             Assert.True(Ari.WaitForApp("forward"));
-            CContext.Database.Save(new CContact { Guid = "ast-d-user", DomainGuid = "ast-d-dom" });
-            _forwardRule = new CRule { ForwardType = EForwardType.Old, ForwardNumber = "205" };
+            string user = StoreUserWithForward("ast-d", "205");
 
-            Ari.Push("forward", StasisStart("forward", "chan-d1", "300", "0633333333", "-t1", "b", "ast-d-user"));
+            Ari.Push("forward", StasisStart("forward", "chan-d1", "300", "0633333333", "-t1", "b", user));
 
             Assert.Equal("GET /ari/deviceStates/pjsip/300-t1", Ari.Next("GET /ari/deviceStates/"));
             Assert.Equal("POST /ari/channels/chan-d1/redirect?endpoint=pjsip/205-t1", Ari.Next("POST /ari/channels/chan-d1/"));
@@ -316,10 +314,9 @@ namespace Backend.Tests
             Device queueDevice;
             StartDomain("ast-e", "640", out queueDevice);
             Assert.True(Ari.WaitForApp("forward"));
-            CContext.Database.Save(new CContact { Guid = "ast-e-user", DomainGuid = "ast-e-dom" });
-            _forwardRule = new CRule { ForwardType = EForwardType.Old, ForwardNumber = "206" };
+            string user = StoreUserWithForward("ast-e", "206");
 
-            Ari.Push("forward", StasisStart("forward", "chan-e1", "301", "0644444444", "", "u", "ast-e-user"));
+            Ari.Push("forward", StasisStart("forward", "chan-e1", "301", "0644444444", "", "u", user));
 
             Assert.Equal("POST /ari/channels/chan-e1/continue", Ari.Next("POST /ari/channels/chan-e1/"));
         }

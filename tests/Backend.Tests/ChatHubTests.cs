@@ -4,21 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using DorsaLix;
 using RaldaNo;
 using Microsoft.AspNet.SignalR.Client;
 using Microsoft.AspNet.SignalR.Client.Transports;
 using Newtonsoft.Json.Linq;
 using TWS_Context;
-using TWS_GroupCollabController;
-using TWS_IndexerController;
 using TWS_Interfaces;
-using TWS_NotificationsController;
-using TWS_TokensController;
 using Xunit;
 
 namespace Backend.Tests
@@ -26,21 +18,17 @@ namespace Backend.Tests
     /// <summary>
     /// The chat hub (047): its UCCServices self-hosts MessagesHub, AkioHub and UCCHub (over the SignalR
     /// stand-in of stubs/SignalRServer), and the tests talk to it with the served SignalR 2 client,
-    /// as the clients of 041 and 014 do. CContext is the one ContextTests sets up (database on the
-    /// MongoDB stand-in); each test gets CContext.Controllers with the real tokens, collaboration
-    /// group, notifications and indexer controllers, and puts the previous controllers and factory
-    /// back after (MessagesHub's constructor calls CFactory.Init()).
+    /// as the clients of 041 and 014 do, over the program's own factory (ServerStart): users and
+    /// their tokens are stored in the database.
     /// </summary>
     public class ChatHubTests : IDisposable
     {
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-        static readonly FieldInfo FactoryField = typeof(CContext).GetField("_factory", BindingFlags.NonPublic | BindingFlags.Static);
         static readonly int Port;
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
         static ChatHubTests()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+            ServerStart.Init();
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             Port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -49,35 +37,11 @@ namespace Backend.Tests
             new TorroVia.UCCServices().OnStart(null);
         }
 
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        readonly object _previousFactory = FactoryField.GetValue(null);
         readonly List<CClient> _clients = new List<CClient>();
-
-        public ChatHubTests()
-        {
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var update = Fake<IUpdateController>.Create(c => null);
-            var factory = Fake<IFactory>.Create(c =>
-            {
-                switch (c.MethodName)
-                {
-                    case "BuildParametersController": return parameters;
-                    case "BuildUpdateController": return update;
-                    case "BuildTokensController": return new CTokensController();
-                    case "BuildGroupCollabController": return new CGroupCollabController();
-                    case "BuildNotificationsController": return new CNotificationsController();
-                    case "BuildIndexerController": return new CIndexerController();
-                    default: return null;
-                }
-            });
-            ControllersField.SetValue(null, new CControllers(factory));
-        }
 
         public void Dispose()
         {
             foreach (CClient client in _clients) client.Dispose();
-            ControllersField.SetValue(null, _previousControllers);
-            FactoryField.SetValue(null, _previousFactory);
         }
 
         static CContact NewUser(string firstname)
@@ -98,13 +62,8 @@ namespace Backend.Tests
         /// <summary>A signed-in client of MessagesHub (its token in the tokenguid header), in its rooms.</summary>
         CClient Connect(CContact user, bool joinRooms = true)
         {
-            string token = null;
-            if (user != null)
-            {
-                token = Guid.NewGuid().ToString();
-                Assert.True(CContext.Database.Save(new CToken { Guid = token, UserGuid = user.Guid, Username = user.UserInfos.Username, DeliveryTime = DateTime.Now }).Ok);
-            }
-            var client = new CClient("MessagesHub", token ?? "no-such-token", "ProcessMessage", "Notification", "UpdateGroup", "IsWriting");
+            string token = user != null ? ServerStart.StoreToken(user) : "no-such-token";
+            var client = new CClient("MessagesHub", token, "ProcessMessage", "Notification", "UpdateGroup", "IsWriting");
             _clients.Add(client);
             if (joinRooms)
             {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using DorsaLix;
@@ -21,12 +19,35 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The client manager (041): its event client against the real event server (036, started as
-    /// EventServerTests starts it) and its rules on call events sent back to the server.
+    /// EventServerTests starts it) and its rules on call events sent back to the server, over the
+    /// program's own factory (ServerStart): the users and their tokens are stored in the database.
     /// </summary>
     public class ClientManagerTests
     {
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
         static readonly CGenericEventSerializer Serializer = new CGenericEventSerializer();
+
+        static ClientManagerTests()
+        {
+            ServerStart.Init();
+        }
+
+        /// <summary>
+        /// The event server as EventServerTests starts it (once per process), that test's own
+        /// set-up left behind.
+        /// </summary>
+        static void StartEventServer()
+        {
+            (new EventServerTests() as IDisposable)?.Dispose();
+        }
+
+        /// <summary>A user stored in the database, with a stored token: its guid.</summary>
+        static string SignedInUser(out CContact user, params CDevice[] devices)
+        {
+            user = new CContact { Guid = Guid.NewGuid().ToString(), DomainGuid = Guid.NewGuid().ToString(), IsUser = true, Lastname = "Vasseur", UserInfos = new CUserInfos { Username = "u" + Guid.NewGuid(), Enabled = true } };
+            foreach (CDevice device in devices) user.Devices.Add(device);
+            Assert.True(CContext.Database.Save(user).Ok);
+            return ServerStart.StoreToken(user);
+        }
 
         /// <summary>
         /// The client speaks its V4 framing (delimiter and 3-byte size) only to port 9002, so a relay
@@ -36,43 +57,40 @@ namespace Backend.Tests
         [Fact]
         public void EventControllerOnTheV4PortReceivesTheEventAConnectorSends()
         {
-            using (new EventServerTests())
+            StartEventServer();
+            CContact user;
+            string token = SignedInUser(out user);
+
+            var relay = new TcpListener(IPAddress.Loopback, 9002);
+            relay.Start();
+            new Thread(() => Relay(relay.AcceptTcpClient(), CContext.Ports[EPortsName.EventPort.ToString()])) { IsBackground = true }.Start();
+
+            var received = new BlockingCollection<string>();
+            var controller = new CEventController();
+            controller.OnEvent += received.Add;
+            controller.Init("127.0.0.1", 9002, EApplication.TWS_CALLER);
+            controller.Connect(token);
+
+            using (var connector = new TcpClient())
             {
-                var tokens = Fake<ITokensController>.Create(c =>
-                    c.MethodName == "GetUserByToken" && (string)c.Args[0] == "token-41" ? new CContact { Guid = "user-41" } : null);
-                typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ControllersField.GetValue(null), tokens);
-
-                var relay = new TcpListener(IPAddress.Loopback, 9002);
-                relay.Start();
-                new Thread(() => Relay(relay.AcceptTcpClient(), CContext.Ports[EPortsName.EventPort.ToString()])) { IsBackground = true }.Start();
-
-                var received = new BlockingCollection<string>();
-                var controller = new CEventController();
-                controller.OnEvent += received.Add;
-                controller.Init("127.0.0.1", 9002, EApplication.TWS_CALLER);
-                controller.Connect("token-41");
-
-                using (var connector = new TcpClient())
+                connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
+                var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent("CGEtatEvent", user.Guid, "", "name", (string)null))
+                    .Concat(CDelimiter.STATICDELIMITER).ToArray();
+                CGenericEvent genericEvent = null;
+                for (int i = 0; i < 40 && genericEvent == null; i++)
                 {
-                    connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
-                    var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent("CGEtatEvent", "user-41", "", "name", (string)null))
-                        .Concat(CDelimiter.STATICDELIMITER).ToArray();
-                    CGenericEvent genericEvent = null;
-                    for (int i = 0; i < 40 && genericEvent == null; i++)
+                    connector.GetStream().Write(packet, 0, packet.Length);
+                    while (genericEvent == null && received.TryTake(out string message, 250))
                     {
-                        connector.GetStream().Write(packet, 0, packet.Length);
-                        while (genericEvent == null && received.TryTake(out string message, 250))
-                        {
-                            genericEvent = message.StartsWith("<") ? Serializer.deserializeByteToGenericEvent(Encoding.UTF8.GetBytes(message)) : null;
-                        }
+                        genericEvent = message.StartsWith("<") ? Serializer.deserializeByteToGenericEvent(Encoding.UTF8.GetBytes(message)) : null;
                     }
-                    relay.Stop();
-
-                    Assert.True(controller.TcpIsConnected);
-                    Assert.NotNull(genericEvent);
-                    Assert.Equal("CGEtatEvent", genericEvent.eventType);
-                    Assert.Equal("user-41", genericEvent.userGuid);
                 }
+                relay.Stop();
+
+                Assert.True(controller.TcpIsConnected);
+                Assert.NotNull(genericEvent);
+                Assert.Equal("CGEtatEvent", genericEvent.eventType);
+                Assert.Equal(user.Guid, genericEvent.userGuid);
             }
         }
 
@@ -84,34 +102,29 @@ namespace Backend.Tests
         [Fact]
         public void EventManagerOnTheJsonPortReceivesTheCallEventOfItsUser()
         {
-            using (new EventServerTests())
+            StartEventServer();
+            CContact user;
+            string token = SignedInUser(out user, new CDevice { Number = "244" });
+            typeof(CTwsManager).GetField("_mTwsPorts", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                new ZenvoTec.CTwsPorts("{\"UseSSL\":false,\"JSON\":\"" + CContext.Ports[EPortsName.JSONListenerPort.ToString()] + "\"}", "127.0.0.1"));
+            var calls = new BlockingCollection<CGenericCCo[]>();
+            ZenvoTec.Messenger.CMessengerManager.GENERICEVENT_CALL.Receive(calls, user.Guid, m => calls.Add(m.Content));
+
+            new CEventManager(new ZenvoTec.CUser(new CToken { Guid = token, UserGuid = user.Guid }, new CUserProfile { User = user }, "127.0.0.1", null), EApplication.TWS_CALLER, null);
+
+            using (var connector = new TcpClient())
             {
-                object controllers = ControllersField.GetValue(null);
-                typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controllers,
-                    Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? new CContact { Guid = "user-44" } : null));
-                typeof(CControllers).GetField("_contacts", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controllers, Fake<IContactsController>.Create(c => null));
-                typeof(CTwsManager).GetField("_mTwsPorts", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
-                    new ZenvoTec.CTwsPorts("{\"UseSSL\":false,\"JSON\":\"" + CContext.Ports[EPortsName.JSONListenerPort.ToString()] + "\"}", "127.0.0.1"));
-                var calls = new BlockingCollection<CGenericCCo[]>();
-                ZenvoTec.Messenger.CMessengerManager.GENERICEVENT_CALL.Receive(calls, "user-44", m => calls.Add(m.Content));
-
-                var user = new CContact { Guid = "user-44", Lastname = "Vasseur", Devices = { new CDevice { Number = "244" } } };
-                new CEventManager(new ZenvoTec.CUser(new CToken { Guid = "token-44", UserGuid = "user-44" }, new CUserProfile { User = user }, "127.0.0.1", null), EApplication.TWS_CALLER, null);
-
-                using (var connector = new TcpClient())
+                connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
+                var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent(user.Guid, "device-44", "244", new[] { Call("cco-44", ECCoState.delivered) }))
+                    .Concat(CDelimiter.STATICDELIMITER).ToArray();
+                CGenericCCo[] call = null;
+                for (int i = 0; i < 40 && call == null; i++)
                 {
-                    connector.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]);
-                    var packet = Serializer.serializeGenericEventFromObject(new CGenericEvent("user-44", "device-44", "244", new[] { Call("cco-44", ECCoState.delivered) }))
-                        .Concat(CDelimiter.STATICDELIMITER).ToArray();
-                    CGenericCCo[] call = null;
-                    for (int i = 0; i < 40 && call == null; i++)
-                    {
-                        connector.GetStream().Write(packet, 0, packet.Length);
-                        calls.TryTake(out call, 250);
-                    }
-
-                    Assert.Equal("cco-44", call?[0].m_ccoId);
+                    connector.GetStream().Write(packet, 0, packet.Length);
+                    calls.TryTake(out call, 250);
                 }
+
+                Assert.Equal("cco-44", call?[0].m_ccoId);
             }
         }
 

@@ -17,30 +17,14 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Jobs of the CTI framework (037 + 038, Telvirex.TWS.GenericClass). CContext is the one
-    /// ContextTests sets up (a fake factory whose parameters give their default values).
+    /// Jobs of the CTI framework (037 + 038, Telvirex.TWS.GenericClass), over the program's own
+    /// factory (ServerStart): parameters not stored give their default values.
     /// </summary>
-    public class CtiFrameworkTests : IDisposable
+    public class CtiFrameworkTests
     {
-        static readonly System.Reflection.FieldInfo ControllersField = typeof(CContext).GetField("_controllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        readonly object _previousControllers = ControllersField.GetValue(null);
-
         static CtiFrameworkTests()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
-        }
-
-        // Parameters give their default values, whatever controllers another test class left.
-        public CtiFrameworkTests()
-        {
-            var parameters = Fake<TWS_Interfaces.IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            ControllersField.SetValue(null, new CControllers(Fake<TWS_Interfaces.IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? parameters : null)));
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
+            ServerStart.Init();
         }
 
         /// <summary>An event server end: keeps what it receives, lets the test send back.</summary>

@@ -3,9 +3,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using DorsaLix;
@@ -24,43 +21,16 @@ namespace Backend.Tests
 {
     /// <summary>
     /// Jobs of the VTI connector (049): POPC v3 PDUs over TCP between a PBX link (a fake PBX on a
-    /// local port) and the monitor's devices. CContext is the one ContextTests sets up.
+    /// local port) and the monitor's devices, over the program's own factory (ServerStart): the
+    /// monitor reads the applications, phone queues and authorizations of the database, and
+    /// parameters not stored give their default values.
     /// </summary>
-    public class VtiConnectorTests : IDisposable
+    public class VtiConnectorTests
     {
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.NonPublic | BindingFlags.Static);
-        readonly object _previousControllers;
-
         static VtiConnectorTests()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ContextTests).TypeHandle);
+            ServerStart.Init();
         }
-
-        public VtiConnectorTests()
-        {
-            // The monitor reads the applications and phone queues from the admin controller;
-            // parameters give their default values.
-            var parameters = Fake<IParametersController>.Create(c => c.MethodName == "GetValue" ? c.Args[1] : null);
-            var admin = Fake<IAdminController>.Create(c =>
-                c.MethodName == "GetAllApplications" ? new CApplication[0] :
-                c.MethodName == "GetPhoneQueuesByDomain" ? (object)new CPhoneQueue[0] : null);
-            var update = Fake<IUpdateController>.Create(c => null);
-            var authorizations = Fake<IAuthorizationsController>.Create(c =>
-                ((MethodInfo)c.MethodBase).ReturnType == typeof(bool) ? (object)false : new string[0]);
-            var factory = Fake<IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? parameters :
-                c.MethodName == "BuildAdminController" ? admin :
-                c.MethodName == "BuildAuthorizationsController" ? authorizations :
-                c.MethodName == "BuildUpdateController" ? (object)update : null);
-            _previousControllers = ControllersField.GetValue(null);
-            ControllersField.SetValue(null, new CControllers(factory));
-        }
-
-        public void Dispose()
-        {
-            ControllersField.SetValue(null, _previousControllers);
-        }
-
 
         /// <summary>The PBX end of a VTI link: frames are a 5-byte header (03 00, length, E8) and a BER ROS.</summary>
         class CFakePbx : IDisposable
