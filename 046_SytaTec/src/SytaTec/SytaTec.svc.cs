@@ -60,8 +60,8 @@ namespace SytaTec
                 if (CContext.Database.Queryable<CContact>().First(x => x.Guid == contact.Guid) != null)
                 {
                     List<string> lstDomains = new List<string>();
-                    lstDomains.Add(contact.Guid);
-                    lstDomains.Add(contact.DomainGuid);
+                    lstDomains.Add("u|" + contact.Guid);
+                    lstDomains.Add("d|" + contact.DomainGuid);
                     List<CDocument> docs = CContext.Database.GetMyDocumentsByTypeWithAcls(contact.Guid, contact.PersonGuid, lstDomains.ToArray(), 1, 1, RaldaNo.EActionType.LIST, false);
                     if (docs != null && docs.Count > 0 && docs[0] != null)
                     {
