@@ -374,9 +374,9 @@ namespace TeltaTor
 		}
 		private void OnUpdateDialPlanController(string obj)
 		{
-			// The cache is keyed by domain, so the changed plan is found by its Guid. Plans that
-			// were never cached are ignored.
-			string key = dictActiveDialingPlans.Values.Where(dp => dp.Guid == obj).Select(dp => dp.DomainGuid).FirstOrDefault();
+			// The cache is keyed by domain, so the changed plan is found by its Guid; the null
+			// entries of domains without a plan are passed over. Plans that were never cached are ignored.
+			string key = dictActiveDialingPlans.Values.Where(dp => dp != null && dp.Guid == obj).Select(dp => dp.DomainGuid).FirstOrDefault();
 
 			if (key != null)
 			{
@@ -385,7 +385,7 @@ namespace TeltaTor
 		}
 		private void OnDialingPlanDelete(string obj)
 		{
-			string key = dictActiveDialingPlans.Values.Where(dp => dp.Guid == obj).Select(dp => dp.DomainGuid).FirstOrDefault();
+			string key = dictActiveDialingPlans.Values.Where(dp => dp != null && dp.Guid == obj).Select(dp => dp.DomainGuid).FirstOrDefault();
 
 			if (key != null)
 			{

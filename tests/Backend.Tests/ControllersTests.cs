@@ -297,6 +297,8 @@ namespace Backend.Tests
         {
             var plan = NewPlan();
             var dialingPlan = CContext.Controllers.DialingPlan;
+            // A domain without a plan is cached too, as a null entry.
+            Assert.Null(dialingPlan.GetByDomain(NewGuid(), true));
             Assert.Equal("0612345678", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "0033612345678"));
 
             plan.ExternalPrefix = "9";
