@@ -1,5 +1,8 @@
 // Stand-in for SIPSorcery (namespace SIPSorcery.SIP; not served): the SIP types the connector's
-// virtual SIP devices use, and a SIP transport over UDP on 127.0.0.1.
+// virtual SIP devices use, and a SIP transport over UDP on 127.0.0.1. As in SIPSorcery, a CANCEL
+// whose top Via branch matches an INVITE server transaction that has no final response yet is
+// taken by the transport: the transaction answers the INVITE 487 and raises its cancel event,
+// the CANCEL gets 200 OK; any other CANCEL is passed on as a request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -205,6 +208,7 @@ namespace SIPSorcery.SIP
     {
         private UdpClient _channel;
         private SIPEndPoint _local;
+        private readonly Dictionary<string, UASInviteTransaction> _inviteTransactions = new Dictionary<string, UASInviteTransaction>();
 
         public event SIPTransportRequestAsyncDelegate SIPTransportRequestReceived;
         public event SIPTransportResponseAsyncDelegate SIPTransportResponseReceived;
@@ -277,7 +281,14 @@ namespace SIPSorcery.SIP
                     {
                         SIPRequest request = new SIPRequest(SIPHeader.Method(first[0]), SIPURI.ParseSIPURI(first[1])) { Header = SIPHeader.Parse(lines), Body = body, RemoteSIPEndPoint = remote };
                         SIPRequestInTraceEvent?.Invoke(_local, remote, request);
-                        SIPTransportRequestReceived?.Invoke(_local, remote, request);
+                        UASInviteTransaction invite = request.Method == SIPMethodsEnum.CANCEL ? GetInviteTransaction(request) : null;
+                        if (invite != null)
+                        {
+                            invite.CancelCall();
+                            SendResponseAsync(SIPResponse.GetResponse(request, SIPResponseStatusCodesEnum.Ok, null));
+                        }
+                        else
+                            SIPTransportRequestReceived?.Invoke(_local, remote, request);
                     }
                 }
                 catch (Exception)
@@ -297,18 +308,58 @@ namespace SIPSorcery.SIP
         {
             _channel?.Close();
         }
+
+        /// <summary>Keeps an INVITE server transaction until its final response, by its top Via branch.</summary>
+        internal void AddTransaction(UASInviteTransaction transaction, bool add)
+        {
+            string branch = Branch(transaction.TransactionRequest);
+            if (branch == null)
+                return;
+            lock (_inviteTransactions)
+            {
+                if (add)
+                    _inviteTransactions[branch] = transaction;
+                else
+                    _inviteTransactions.Remove(branch);
+            }
+        }
+
+        private UASInviteTransaction GetInviteTransaction(SIPRequest request)
+        {
+            string branch = Branch(request);
+            UASInviteTransaction transaction;
+            lock (_inviteTransactions)
+                return branch != null && _inviteTransactions.TryGetValue(branch, out transaction) ? transaction : null;
+        }
+
+        private static string Branch(SIPRequest request)
+        {
+            string via = request.Header.Vias.FirstOrDefault();
+            int branch = via == null ? -1 : via.IndexOf(";branch=", StringComparison.OrdinalIgnoreCase);
+            return branch < 0 ? null : via.Substring(branch + 8).Split(';')[0].Trim();
+        }
     }
 
-    public class UASInviteTransaction
+    public class SIPTransaction
+    {
+        public SIPRequest TransactionRequest { get; protected set; }
+        public SIPResponse TransactionFinalResponse { get; protected set; }
+    }
+
+    public delegate void SIPTransactionCancelledDelegate(SIPTransaction uasTransaction);
+
+    /// <summary>The server transaction of an INVITE; the transport keeps it until its final response.</summary>
+    public class UASInviteTransaction : SIPTransaction
     {
         private readonly SIPTransport _transport;
-        public SIPRequest TransactionRequest { get; }
-        public SIPResponse TransactionFinalResponse { get; private set; }
+
+        public event SIPTransactionCancelledDelegate UASInviteTransactionCancelled;
 
         public UASInviteTransaction(SIPTransport sipTransport, SIPRequest sipRequest, SIPEndPoint outboundProxy, bool noCDR)
         {
             _transport = sipTransport;
             TransactionRequest = sipRequest;
+            _transport.AddTransaction(this, true);
         }
 
         public void SendProvisionalResponse(SIPResponse sipResponse) { _transport.SendResponseAsync(sipResponse); }
@@ -316,7 +367,17 @@ namespace SIPSorcery.SIP
         public void SendFinalResponse(SIPResponse sipResponse)
         {
             TransactionFinalResponse = sipResponse;
+            _transport.AddTransaction(this, false);
             _transport.SendResponseAsync(sipResponse);
+        }
+
+        /// <summary>A matching CANCEL: 487 Request Terminated to the INVITE, then the cancel event.</summary>
+        public void CancelCall()
+        {
+            if (TransactionFinalResponse != null)
+                return;
+            SendFinalResponse(SIPResponse.GetResponse(TransactionRequest, SIPResponseStatusCodesEnum.RequestTerminated, null));
+            UASInviteTransactionCancelled?.Invoke(this);
         }
     }
 }

@@ -38,6 +38,7 @@ namespace Telvirex.TWS.Server.SIP.sipsorcery
             IsCallAccepted = true;
             _request = sipRequest;
             _uas = new UASInviteTransaction(_transport, sipRequest, null, false);
+            _uas.UASInviteTransactionCancelled += CallCancelled;
             _uas.SendProvisionalResponse(SIPResponse.GetResponse(sipRequest, SIPResponseStatusCodesEnum.Ringing, null));
 
             string callId = sipRequest.Header.CallId;
@@ -66,6 +67,16 @@ namespace Telvirex.TWS.Server.SIP.sipsorcery
         public void CallFinished(SIPDialogue dialogue)
         {
             clear(_request?.Header.From?.FromURI?.User);
+        }
+
+        /// <summary>
+        /// The far end cancelled the ringing call (its CANCEL got 200, the INVITE 487): cleared as
+        /// on BYE.
+        /// </summary>
+        private void CallCancelled(SIPTransaction transaction)
+        {
+            if (transaction == _uas)
+                CallFinished(null);
         }
 
         private void clear(string releasingDevice)
