@@ -4,15 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using RaldaNo;
 using Telvirex.TWS.GenericClass;
 using Telvirex.TWS.Server.TWS_EventServer;
 using TWS_Context;
-using TWS_Interfaces;
 using Xunit;
 
 namespace Backend.Tests
@@ -20,29 +16,20 @@ namespace Backend.Tests
     /// <summary>
     /// The event server (036) as its Windows service starts it (TWS_EventServerService: factory,
     /// then CEventAppPool2 and its Start), on free local ports put in CContext.Ports, over the
-    /// MongoDB stand-in. Its parameters come from a fake Parameters controller that answers every
-    /// default, a fake Admin controller knows no company and a fake Update controller takes
-    /// subscriptions (the factory builds no controller yet). CEventAppPool2 sets itself up once
-    /// per process, so the server is started once and left running; each test puts the previous
-    /// CControllers and factory back at the end.
+    /// database and controllers of ServerStart. Its flash policy port is the FlashSecurityPort
+    /// parameter, set to a free port while the server starts and put back after. CEventAppPool2
+    /// sets itself up once per process, so the server is started once and left running.
     /// </summary>
     public class EventServerTests : IDisposable
     {
-        static readonly MongoServer.CWireServer Server = new MongoServer.CWireServer(0);
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
-        static readonly FieldInfo FactoryField = typeof(CContext).GetField("_factory", BindingFlags.Static | BindingFlags.NonPublic);
         static readonly int FlashSecurityPort = FreePort();
         static readonly CGenericEventSerializer Serializer = new CGenericEventSerializer();
+        static readonly object StartLock = new object();
         static CEventAppPool2 _eventServer;
-
-        readonly object _previousControllers = ControllersField.GetValue(null);
-        readonly object _previousFactory = FactoryField.GetValue(null);
 
         static EventServerTests()
         {
-            Server.Start();
-            // Only counts if no other test class opened the database before.
-            CContext.DatabaseConnectionString = "mongodb://127.0.0.1:" + Server.Port;
+            ServerStart.Init();
             foreach (var port in new[] { EPortsName.EventPort, EPortsName.EventAllPort, EPortsName.EventAllRmtPort, EPortsName.EventSupPort,
                 EPortsName.JSONListenerPort, EPortsName.JSONListenerPortSSL, EPortsName.JSONWebsock, EPortsName.JSONWebsockSSL })
             {
@@ -52,23 +39,28 @@ namespace Backend.Tests
 
         public EventServerTests()
         {
-            var parameters = Fake<IParametersController>.Create(c =>
-                c.MethodName != "GetValue" ? null : (string)c.Args[0] == "FlashSecurityPort" ? FlashSecurityPort : c.Args[1]);
-            var admin = Fake<IAdminController>.Create(c => null);
-            var update = Fake<IUpdateController>.Create(c => null);
-            ControllersField.SetValue(null, new CControllers(Fake<IFactory>.Create(c =>
-                c.MethodName == "BuildParametersController" ? parameters : c.MethodName == "BuildAdminController" ? admin :
-                c.MethodName == "BuildUpdateController" ? (object)update : null)));
-            if (_eventServer == null)
+            lock (StartLock)
             {
-                _eventServer = new TWS_EventServerService().StartEventServer();
+                if (_eventServer == null)
+                {
+                    var parameters = CContext.Controllers.Parameters;
+                    string flashSecurityPort = parameters.GetValue("FlashSecurityPort", "843");
+                    parameters.SetValueForInstall("FlashSecurityPort", FlashSecurityPort);
+                    try
+                    {
+                        _eventServer = new TWS_EventServerService().StartEventServer();
+                    }
+                    finally
+                    {
+                        parameters.SetValueForInstall("FlashSecurityPort", flashSecurityPort);
+                    }
+                }
             }
         }
 
+        /// <summary>The server stays up for the other tests of the process.</summary>
         public void Dispose()
         {
-            ControllersField.SetValue(null, _previousControllers);
-            FactoryField.SetValue(null, _previousFactory);
         }
 
         [Fact]

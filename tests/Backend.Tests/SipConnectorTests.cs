@@ -3,9 +3,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using PlugIn;
@@ -23,18 +20,17 @@ namespace Backend.Tests
     /// <summary>
     /// The SIP/PJSIP connector (020) as TWS_PJSIPServices (007) wires it: a generic event provider
     /// whose SocketsEx client reaches the event server (036 on its connector port, started as
-    /// EventServerTests starts it, with its controllers), then PJSIPService started on it, its
+    /// EventServerTests starts it, over the controllers of ServerStart), then PJSIPService started on it, its
     /// media API socket on a free PORT_SIP. All that the event server gets is read on its
     /// all-events port. The SIP engine is the pjsua2 stand-in: its far end (Endpoint.simulate*)
     /// sends the INVITEs. PJSIPService is a process-wide singleton, so it is started once.
     /// </summary>
-    public class SipConnectorTests : IDisposable
+    public class SipConnectorTests
     {
         static readonly int SipApiPort = FreePort();
         static readonly StringBuilder AllEvents = new StringBuilder();
         static readonly object StartLock = new object();
         static readonly TcpClient MediaClient = new TcpClient();
-        static readonly FieldInfo ControllersField = typeof(CContext).GetField("_controllers", BindingFlags.Static | BindingFlags.NonPublic);
         static CGenericEventProvider Provider;
         static bool _started;
 
@@ -73,11 +69,6 @@ namespace Backend.Tests
             }
         }
 
-        public void Dispose()
-        {
-            _eventServer.Dispose();
-        }
-
         static string Text { get { lock (AllEvents) return AllEvents.ToString(); } }
 
         [Fact]
@@ -92,49 +83,44 @@ namespace Backend.Tests
         }
 
         /// <summary>
-        /// As CStarter starts a domain with a SIP link, over the real controllers: user 1001's
-        /// unsupervised softphone, his web client connected (TWS presence), registers with the PBX
-        /// (a UDP socket here, his SIP proxy), which sends its INVITE where the REGISTER came from;
-        /// the call reaches his 9002 client.
+        /// As CStarter starts a domain with a SIP link: the user's unsupervised softphone, his web
+        /// client connected (TWS presence), registers with the PBX (a UDP socket here, his SIP
+        /// proxy), which sends its INVITE where the REGISTER came from; the call reaches his 9002
+        /// client.
         /// </summary>
         [Fact]
         public void IncomingCallToAUserReachesTheUsersV4ClientThroughTheEventServer()
         {
-            ControllersField.SetValue(null, new CControllers(new TWS_Factory.CFactory()));
-            var tokens = Fake<ITokensController>.Create(c => c.MethodName == "GetUserByToken" ? new DorsaLix.CContact { Guid = "user-1001" } : null);
-            typeof(CControllers).GetField("_tokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CContext.Controllers, tokens);
-            using (UdpClient pbx = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            using (TcpClient client = new TcpClient())
+            using (SipUser user = new SipUser("1001"))
             {
-                DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = "sip-domain-u", Name = "sip-domain-u" };
-                DorsaLix.CDevice device = new DorsaLix.CDevice { Number = "1001", DomainGuid = domain.Guid, Type = 1, Protocole = EProtocol.SIPSERVER201, IsSoftphoneNotSupervised = true,
-                    SipConfiguration = new DorsaLix.CSipConfiguration { Username = "1001", Password = "pw", Proxy = "127.0.0.1", ProxyPort = ((IPEndPoint)pbx.Client.LocalEndPoint).Port } };
-                CContext.Database.Save(new DorsaLix.CContact { Guid = "user-1001", DomainGuid = domain.Guid, IsUser = true,
-                    UserInfos = new DorsaLix.CUserInfos { Username = "1001" }, Devices = { device },
-                    Presences = { new DorsaLix.CPresenceInfo { Type = EPresenceType.TWS, StatusBusy = "Connected", Status = "Connected" } } });
+                user.Send(string.Format(Invite, "1001", "call-1001", user.Via("1001") + "CSeq: 1 INVITE\r\nContent-Length: 0\r\n"));
 
-                client.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventPort.ToString()]);
-                byte[] body = Encoding.UTF8.GetBytes("<TWS_WaitForGenericEvent><tokenGuid>token-1001</tokenGuid><type>TWS_CALLER</type></TWS_WaitForGenericEvent>");
-                int size = CDelimiter.STATICDELIMITER.Length + 3 + body.Length;
-                byte[] packet = CDelimiter.STATICDELIMITER.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
-                client.GetStream().Write(packet, 0, packet.Length);
-                StringBuilder received = new StringBuilder();
-                new Thread(() => Copy(client, received)) { IsBackground = true }.Start();
+                Assert.Contains("SIP/2.0 180 Ringing", user.Receive());
+                Assert.True(Until(() => user.Received.Contains("0611223344")), user.Received);
+                Assert.Contains(user.Guid, user.Received);
+            }
+        }
 
-                CMonitor monitor = new CMonitor(EMonitorType.HiPath);
-                monitor.Init(ref Provider, domain, new[] { new DorsaLix.CPbxLink { Guid = "sip-link-u", Ip = "127.0.0.1", Port = 5060, Protocol = EProtocol.SIP } });
-                new Thread(() => monitor.Start(true, "")) { IsBackground = true }.Start();
-                IPEndPoint connector = new IPEndPoint(IPAddress.Any, 0);
-                pbx.Client.ReceiveTimeout = 20000;
-                Assert.StartsWith("REGISTER sip:127.0.0.1:", Encoding.UTF8.GetString(pbx.Receive(ref connector)));
+        /// <summary>
+        /// The far end cancels the ringing call: its CANCEL gets 200, the INVITE 487, and the user's
+        /// 9002 client gets the cleared connection.
+        /// </summary>
+        [Fact]
+        public void CallCancelledWhileRingingIsAnsweredAndClearedOnTheUsersV4Client()
+        {
+            using (SipUser user = new SipUser("1002"))
+            {
+                string invite = string.Format(Invite, "1002", "call-1002", user.Via("1002") + "CSeq: 1 INVITE\r\nContent-Length: 0\r\n");
+                user.Send(invite);
+                Assert.Contains("SIP/2.0 180 Ringing", user.Receive());
+                Assert.True(Until(() => user.Received.Contains("0611223344")), user.Received);
 
-                byte[] invite = Encoding.UTF8.GetBytes(string.Format(Invite, "1001", "call-1001",
-                    "Via: SIP/2.0/UDP 127.0.0.1:" + ((IPEndPoint)pbx.Client.LocalEndPoint).Port + ";branch=z9hG4bK1001\r\nCSeq: 1 INVITE\r\nContent-Length: 0\r\n"));
-                pbx.Send(invite, invite.Length, connector);
+                user.Send(invite.Replace("INVITE sip:", "CANCEL sip:").Replace("CSeq: 1 INVITE", "CSeq: 1 CANCEL"));
+                string[] responses = { user.Receive(), user.Receive() };
 
-                Assert.Contains("SIP/2.0 180 Ringing", Encoding.UTF8.GetString(pbx.Receive(ref connector)));
-                Assert.True(Until(() => { lock (received) return received.ToString().Contains("0611223344"); }), received.ToString());
-                lock (received) Assert.Contains("user-1001", received.ToString());
+                Assert.Contains(responses, r => r.StartsWith("SIP/2.0 487 ") && r.Contains("CSeq: 1 INVITE"));
+                Assert.Contains(responses, r => r.StartsWith("SIP/2.0 200 ") && r.Contains("CSeq: 1 CANCEL"));
+                Assert.True(Until(() => user.Received.Contains("<m_currentState>disconnected</m_currentState>")), user.Received);
             }
         }
 
@@ -256,6 +242,75 @@ namespace Backend.Tests
             int id = -1;
             Assert.True(Until(() => (id = pjsip.Endpoint.instance().simulateIncomingCall(user, string.Format(Invite, user, callId, extraHeaders))) >= 0));
             return id;
+        }
+
+        /// <summary>
+        /// A user of a domain of his own, stored with the SIP link's unsupervised softphone NUMBER
+        /// (his SIP proxy is the PBX, a UDP socket here) and a TWS presence, his token stored as a
+        /// sign-in would; his client waits for his events on the event server's V4 port, and his
+        /// domain's monitor is started as CStarter starts it, so his softphone registers with the PBX.
+        /// </summary>
+        sealed class SipUser : IDisposable
+        {
+            readonly UdpClient _pbx = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            readonly TcpClient _client = new TcpClient();
+            readonly StringBuilder _received = new StringBuilder();
+            IPEndPoint _connector = new IPEndPoint(IPAddress.Any, 0);
+
+            public readonly string Guid = System.Guid.NewGuid().ToString();
+
+            public SipUser(string number)
+            {
+                DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = System.Guid.NewGuid().ToString(), Name = "sip-domain-" + number };
+                DorsaLix.CDevice device = new DorsaLix.CDevice { Number = number, DomainGuid = domain.Guid, Type = 1, Protocole = EProtocol.SIPSERVER201, IsSoftphoneNotSupervised = true,
+                    SipConfiguration = new DorsaLix.CSipConfiguration { Username = number, Password = "pw", Proxy = "127.0.0.1", ProxyPort = ((IPEndPoint)_pbx.Client.LocalEndPoint).Port } };
+                DorsaLix.CContact user = new DorsaLix.CContact { Guid = Guid, DomainGuid = domain.Guid, IsUser = true,
+                    UserInfos = new DorsaLix.CUserInfos { Username = number }, Devices = { device },
+                    Presences = { new DorsaLix.CPresenceInfo { Type = EPresenceType.TWS, StatusBusy = "Connected", Status = "Connected" } } };
+                CContext.Database.Save(user);
+                string token = ServerStart.StoreToken(user);
+
+                _client.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventPort.ToString()]);
+                byte[] body = Encoding.UTF8.GetBytes("<TWS_WaitForGenericEvent><tokenGuid>" + token + "</tokenGuid><type>TWS_CALLER</type></TWS_WaitForGenericEvent>");
+                int size = CDelimiter.STATICDELIMITER.Length + 3 + body.Length;
+                byte[] packet = CDelimiter.STATICDELIMITER.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
+                _client.GetStream().Write(packet, 0, packet.Length);
+                new Thread(() => Copy(_client, _received)) { IsBackground = true }.Start();
+
+                CMonitor monitor = new CMonitor(EMonitorType.HiPath);
+                monitor.Init(ref Provider, domain, new[] { new DorsaLix.CPbxLink { Guid = System.Guid.NewGuid().ToString(), Ip = "127.0.0.1", Port = 5060, Protocol = EProtocol.SIP } });
+                new Thread(() => monitor.Start(true, "")) { IsBackground = true }.Start();
+                _pbx.Client.ReceiveTimeout = 20000;
+                Assert.StartsWith("REGISTER sip:127.0.0.1:", Receive());
+            }
+
+            /// <summary>All that the user's client got.</summary>
+            public string Received { get { lock (_received) return _received.ToString(); } }
+
+            /// <summary>The Via header of the PBX, with a branch of its own.</summary>
+            public string Via(string branch)
+            {
+                return "Via: SIP/2.0/UDP 127.0.0.1:" + ((IPEndPoint)_pbx.Client.LocalEndPoint).Port + ";branch=z9hG4bK" + branch + "\r\n";
+            }
+
+            /// <summary>A request of the PBX to the softphone, where its REGISTER came from.</summary>
+            public void Send(string request)
+            {
+                byte[] data = Encoding.UTF8.GetBytes(request);
+                _pbx.Send(data, data.Length, _connector);
+            }
+
+            /// <summary>The next message the softphone sends the PBX.</summary>
+            public string Receive()
+            {
+                return Encoding.UTF8.GetString(_pbx.Receive(ref _connector));
+            }
+
+            public void Dispose()
+            {
+                _client.Close();
+                _pbx.Close();
+            }
         }
 
         static bool Until(Func<bool> condition, int seconds = 20)
