@@ -27,7 +27,7 @@ namespace Backend.Tests
     /// </summary>
     public class SipConnectorTests
     {
-        static readonly int SipApiPort = FreePort();
+        static int SipApiPort;
         static readonly StringBuilder AllEvents = new StringBuilder();
         static readonly object StartLock = new object();
         static readonly TcpClient MediaClient = new TcpClient();
@@ -54,8 +54,9 @@ namespace Backend.Tests
                     all.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventAllPort.ToString()]);
                     new Thread(() => Copy(all, AllEvents)) { IsBackground = true }.Start();
 
+                    // Taken once the event server holds its ports.
+                    CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort = FreePort();
                     // As CStarter.Start: the provider and its client to the event server, then the service.
-                    CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort;
                     CGenericEventProvider provider = Provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
                     SocketClient client = new SocketClient(provider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
                     client.AddConnector("TWS_PJSIPServices", new IPEndPoint(IPAddress.Loopback, CContext.Ports[EPortsName.EventSupPort.ToString()]), EncryptType.NONE, CompressionType.NONE, (ICryptoService)null, 65000, 30000);
@@ -74,12 +75,13 @@ namespace Backend.Tests
         [Fact]
         public void IncomingCallOnAMonitoredAccountReachesTheEventServer()
         {
-            PJSIPService.Instance.OnInitAccountForMonitorService(new InitAccount { AccountId = "2001", UserName = "2001", Proxy = "pbx.local", Password = "pw", userGuid = "user-2001" });
+            string userGuid = Guid.NewGuid().ToString();
+            PJSIPService.Instance.OnInitAccountForMonitorService(new InitAccount { AccountId = "2001", UserName = "2001", Proxy = "pbx.local", Password = "pw", userGuid = userGuid });
             PJSIPService.Instance.OnRegister(null, new Register { AccountId = "2001" });
 
             Ring("2001", "call-2001", "");
 
-            Assert.True(Until(() => Text.Contains("user-2001") && Text.Contains("0611223344")), Text);
+            Assert.True(Until(() => Text.Contains(userGuid) && Text.Contains("0611223344")), Text);
         }
 
         /// <summary>
@@ -127,14 +129,15 @@ namespace Backend.Tests
         [Fact]
         public void CallToAPhoneQueueOfTheMonitoredDomainGivesTheQueueEvent()
         {
-            DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = "sip-domain-q", Name = "sip-domain-q" };
-            CContext.Database.Save(new DorsaLix.CPhoneQueue { Guid = "queue-2000", DomainGuid = domain.Guid, Name = "Queue 2000",
+            DorsaLix.CDomain domain = new DorsaLix.CDomain { Guid = Guid.NewGuid().ToString(), Name = "sip-domain-q" };
+            string queueGuid = Guid.NewGuid().ToString();
+            CContext.Database.Save(new DorsaLix.CPhoneQueue { Guid = queueGuid, DomainGuid = domain.Guid, Name = "Queue 2000",
                 Device = new DorsaLix.CDevice { Number = "2000", DomainGuid = domain.Guid, SipConfiguration = new DorsaLix.CSipConfiguration { Username = "2000", Proxy = "pbx.local" } } });
 
             new CMonitor(EMonitorType.HiPath) { m_domain = domain }.Start(false);
             Ring("2000", "call-2000", "");
 
-            Assert.True(Until(() => Text.Contains("QueuedCCoEvent") && Text.Contains("queue-2000")), Text);
+            Assert.True(Until(() => Text.Contains("QueuedCCoEvent") && Text.Contains(queueGuid)), Text);
         }
 
         [Fact]
@@ -230,7 +233,7 @@ namespace Backend.Tests
         static ConcurrentQueue<CGenericConnection> QueueAccount(string user)
         {
             var events = new ConcurrentQueue<CGenericConnection>();
-            PJSIPService.Instance.OnInitAccountForQueue(new InitAccount { AccountId = user, UserName = user, Proxy = "pbx.local", Password = "pw", userGuid = "queue-" + user },
+            PJSIPService.Instance.OnInitAccountForQueue(new InitAccount { AccountId = user, UserName = user, Proxy = "pbx.local", Password = "pw", userGuid = Guid.NewGuid().ToString() },
                 gc => events.Enqueue(gc), cmd => { });
             PJSIPService.Instance.OnRegister(null, new Register { AccountId = user });
             return events;
