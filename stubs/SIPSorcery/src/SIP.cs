@@ -285,7 +285,10 @@ namespace SIPSorcery.SIP
                         if (invite != null)
                         {
                             invite.CancelCall();
-                            SendResponseAsync(SIPResponse.GetResponse(request, SIPResponseStatusCodesEnum.Ok, null));
+                            SIPResponse ok = SIPResponse.GetResponse(request, SIPResponseStatusCodesEnum.Ok, null);
+                            if (ok.Header.To != null && invite.LocalTag != null)
+                                ok.Header.To.ToTag = invite.LocalTag;
+                            SendResponseAsync(ok);
                         }
                         else
                             SIPTransportRequestReceived?.Invoke(_local, remote, request);
@@ -348,10 +351,15 @@ namespace SIPSorcery.SIP
 
     public delegate void SIPTransactionCancelledDelegate(SIPTransaction uasTransaction);
 
-    /// <summary>The server transaction of an INVITE; the transport keeps it until its final response.</summary>
+    /// <summary>
+    /// The server transaction of an INVITE; the transport keeps it until its final response. Its
+    /// responses carry one To tag, the first one sent (LocalTag).
+    /// </summary>
     public class UASInviteTransaction : SIPTransaction
     {
         private readonly SIPTransport _transport;
+
+        public string LocalTag { get; private set; }
 
         public event SIPTransactionCancelledDelegate UASInviteTransactionCancelled;
 
@@ -362,12 +370,19 @@ namespace SIPSorcery.SIP
             _transport.AddTransaction(this, true);
         }
 
-        public void SendProvisionalResponse(SIPResponse sipResponse) { _transport.SendResponseAsync(sipResponse); }
+        public void SendProvisionalResponse(SIPResponse sipResponse) { Send(sipResponse); }
 
         public void SendFinalResponse(SIPResponse sipResponse)
         {
             TransactionFinalResponse = sipResponse;
             _transport.AddTransaction(this, false);
+            Send(sipResponse);
+        }
+
+        private void Send(SIPResponse sipResponse)
+        {
+            if (sipResponse.Header.To != null)
+                LocalTag = sipResponse.Header.To.ToTag = LocalTag ?? sipResponse.Header.To.ToTag;
             _transport.SendResponseAsync(sipResponse);
         }
 
