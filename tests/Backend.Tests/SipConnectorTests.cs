@@ -283,7 +283,6 @@ namespace Backend.Tests
                 CMonitor monitor = new CMonitor(EMonitorType.HiPath);
                 monitor.Init(ref Provider, domain, new[] { new DorsaLix.CPbxLink { Guid = System.Guid.NewGuid().ToString(), Ip = "127.0.0.1", Port = 5060, Protocol = EProtocol.SIP } });
                 new Thread(() => monitor.Start(true, "")) { IsBackground = true }.Start();
-                _pbx.Client.ReceiveTimeout = 20000;
                 Assert.StartsWith("REGISTER sip:127.0.0.1:", Receive());
             }
 
@@ -306,6 +305,7 @@ namespace Backend.Tests
             /// <summary>The next message the softphone sends the PBX.</summary>
             public string Receive()
             {
+                Assert.True(_pbx.Client.Poll(20000000, SelectMode.SelectRead), "No SIP message from the softphone.");
                 return Encoding.UTF8.GetString(_pbx.Receive(ref _connector));
             }
 
