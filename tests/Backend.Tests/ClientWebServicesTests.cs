@@ -24,7 +24,7 @@ namespace Backend.Tests
     /// </summary>
     public class ClientWebServicesTests : IDisposable
     {
-        readonly int _port = FreePort();
+        readonly int _port = ServerStart.FreePort();
         ServiceHost _host;
 
         static ClientWebServicesTests()
@@ -45,15 +45,6 @@ namespace Backend.Tests
                 _host.Close();
             }
             CWebServicesManager.CleanUp();
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         void Host<TContract>(Type service, string path)

@@ -36,19 +36,10 @@ namespace Backend.Tests
             public override void OnReceived(MessageEventArgs e) { Received.Add(e.Buffer); e.Connection.BeginReceive(); }
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         [Fact]
         public void GenericSocketClientHandsOverItsTokenAndCarriesEventsBothWays()
         {
-            int port = FreePort();
+            int port = ServerStart.FreePort();
             var end = new CEventServerEnd();
             var server = new SocketServer(end, DelimiterType.Static, CDelimiter.STATICDELIMITER, 16384, 65536, 0, 0);
             server.AddListener("events", new IPEndPoint(IPAddress.Loopback, port));

@@ -22,7 +22,7 @@ namespace Backend.Tests
     /// </summary>
     public class EventServerTests : IDisposable
     {
-        static readonly int FlashSecurityPort = FreePort();
+        static readonly int FlashSecurityPort = ServerStart.FreePort();
         static readonly CGenericEventSerializer Serializer = new CGenericEventSerializer();
         static readonly object StartLock = new object();
         static CEventAppPool2 _eventServer;
@@ -33,7 +33,7 @@ namespace Backend.Tests
             foreach (var port in new[] { EPortsName.EventPort, EPortsName.EventAllPort, EPortsName.EventAllRmtPort, EPortsName.EventSupPort,
                 EPortsName.JSONListenerPort, EPortsName.JSONListenerPortSSL, EPortsName.JSONWebsock, EPortsName.JSONWebsockSSL })
             {
-                CContext.Ports[port.ToString()] = FreePort();
+                CContext.Ports[port.ToString()] = ServerStart.FreePort();
             }
         }
 
@@ -163,15 +163,6 @@ namespace Backend.Tests
                 data.Add((byte)b);
             }
             return Serializer.deserializeByteToGenericEvent(data.Take(data.Count - delimiter.Length).ToArray());
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

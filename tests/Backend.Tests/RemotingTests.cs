@@ -61,7 +61,7 @@ namespace Backend.Tests
             Assert.True(CContext.Database.Save(user).Ok);
             string token = ServerStart.StoreToken(user);
 
-            string address = "http://localhost:" + FreePort() + "/tws/SytaTec/SytaTec.svc";
+            string address = "http://localhost:" + ServerStart.FreePort() + "/tws/SytaTec/SytaTec.svc";
             ServiceHost host = new ServiceHost(typeof(SytaTec.SytaTec), new Uri(address));
             host.AddServiceEndpoint(typeof(SytaTec.IToolkitWebSvc), new BasicHttpBinding(), "");
             host.Open();
@@ -87,15 +87,6 @@ namespace Backend.Tests
             {
                 host.Close();
             }
-        }
-
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

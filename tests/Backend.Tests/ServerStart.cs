@@ -1,6 +1,9 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using DorsaLix;
 using TWS_Context;
+using Xunit;
 
 namespace Backend.Tests
 {
@@ -23,8 +26,6 @@ namespace Backend.Tests
         /// <summary>Starts the database and the factory on the first call.</summary>
         public static void Init() { }
 
-        public static int DatabasePort => Server.Port;
-
         /// <summary>
         /// Stores a token of the user, as a sign-in would (sign-in itself stays refused without a
         /// licence file), and gives its guid.
@@ -32,8 +33,18 @@ namespace Backend.Tests
         public static string StoreToken(CContact user)
         {
             var token = new CToken { Guid = Guid.NewGuid().ToString(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
-            CContext.Database.Save(token);
+            Assert.True(CContext.Database.Save(token).Ok);
             return token.Guid;
+        }
+
+        /// <summary>A local TCP port free at the time of the call.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
     }
 }

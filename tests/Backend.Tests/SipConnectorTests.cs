@@ -55,7 +55,7 @@ namespace Backend.Tests
                     new Thread(() => Copy(all, AllEvents)) { IsBackground = true }.Start();
 
                     // Taken once the event server holds its ports.
-                    CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort = FreePort();
+                    CContext.Ports[EPortsName.PORT_SIP.ToString()] = SipApiPort = ServerStart.FreePort();
                     // As CStarter.Start: the provider and its client to the event server, then the service.
                     CGenericEventProvider provider = Provider = new CGenericEventProvider(EToken.PJS_TOKEN, (OnEventDelegate)null, (byte[])null, false, false);
                     SocketClient client = new SocketClient(provider, DelimiterType.STATICFXD, CDelimiter.STATICDELIMITER, 16384, 65536, 1200000, -1);
@@ -326,15 +326,6 @@ namespace Backend.Tests
                 Thread.Sleep(20);
             }
             return condition();
-        }
-
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         /// <summary>Keeps all that the client receives, as text, until it closes.</summary>

@@ -40,7 +40,7 @@ namespace Backend.Tests
         /// <summary>The service on a basicHttp ServiceHost at its path of the web-services host, and a client of it.</summary>
         T Host<T>(Type service, string path)
         {
-            string address = "http://localhost:" + FreePort() + path;
+            string address = "http://localhost:" + ServerStart.FreePort() + path;
             var host = new ServiceHost(service, new Uri(address));
             host.AddServiceEndpoint(typeof(T), new BasicHttpBinding(), "");
             host.Open();
@@ -68,15 +68,6 @@ namespace Backend.Tests
 
         static string NewGuid() => Guid.NewGuid().ToString();
 
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         static CContact NewUser(string domainGuid = null)
         {
             var user = new CContact { Guid = NewGuid(), DomainGuid = domainGuid ?? NewGuid(), IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true } };
@@ -96,7 +87,7 @@ namespace Backend.Tests
         {
             var ports = new[] { EPortsName.TWS_UnSecured, EPortsName.TWS_Secured, EPortsName.TWS_Tcp, EPortsName.TWS_Admin_UnSecured, EPortsName.TWS_Admin_Secured }.ToDictionary(p => p.ToString(), p => CContext.Ports[p.ToString()]);
             foreach (string port in ports.Keys)
-                CContext.Ports[port] = FreePort();
+                CContext.Ports[port] = ServerStart.FreePort();
             CResult<string> saved = new ValnoVia.ValnoVia().TWS_SaveRelationCall(new CRelationCall { FromGuid = NewGuid(), FromNumber = "201", ToNumber = "0612345678", TransferCount = 1 });
             Assert.True(saved.Ok, saved.ErrorMessage);
             var controller = new TWS_WebServices.CWcfServicesController(new Dictionary<Type, string> { { typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc" } });
@@ -177,16 +168,15 @@ namespace Backend.Tests
         {
             var user = NewUser();
             CContext.Controllers.User.CreateDefaultProfile(user.Guid);
-            var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
-            Assert.True(CContext.Database.Save(token).Ok);
+            string token = ServerStart.StoreToken(user);
             var service = new TWS_RulesWebSvc.TWS_RulesWebSvc();
 
             Assert.False(service.TWS_GetProfiles(NewGuid()).Ok);
-            CResult<CProfile> unknownApplication = service.TWS_GetUserRules("NO-SUCH-APP", NewGuid(), token.Guid);
+            CResult<CProfile> unknownApplication = service.TWS_GetUserRules("NO-SUCH-APP", NewGuid(), token);
             Assert.Equal(EError.eINVALID_PARAMETER.ToString(), unknownApplication.ErrorMessage);
 
             // No rule is on for the user yet: his top rule has no name to share.
-            CResult<string> sharedName = service.TWS_GetTopUserRuleSharedName(token.Guid, user.Guid);
+            CResult<string> sharedName = service.TWS_GetTopUserRuleSharedName(token, user.Guid);
             Assert.True(sharedName.Ok, sharedName.ErrorMessage);
             Assert.Equal("", sharedName.Result);
         }
@@ -290,11 +280,10 @@ namespace Backend.Tests
             using (var gateway = new ServicesTests.CGateway(true, "OK;ID=[7]\n"))
             {
                 NewSmsProvider(gateway.Host, out CContact user);
-                var token = new CToken { Guid = NewGuid(), UserGuid = user.Guid, DomainGuid = user.DomainGuid, DeliveryTime = DateTime.Now };
-                Assert.True(CContext.Database.Save(token).Ok);
+                string token = ServerStart.StoreToken(user);
                 var client = Host<ValnoVia.ISocialCollaborationWebSvc>(typeof(ValnoVia.ValnoVia), "/tws/ValnoVia/ValnoVia.svc");
 
-                CResult<CDocument> sent = client.TWS_SendSms(token.Guid, null, null, "+33600000001", "Subject", "Hello", EActionPublicStatus.PRIVATE);
+                CResult<CDocument> sent = client.TWS_SendSms(token, null, null, "+33600000001", "Subject", "Hello", EActionPublicStatus.PRIVATE);
 
                 Assert.True(sent.Ok, sent.ErrorMessage);
                 Assert.Equal("eagle", gateway.Query["login"]);

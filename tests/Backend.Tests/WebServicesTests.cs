@@ -21,7 +21,7 @@ namespace Backend.Tests
     /// </summary>
     public class WebServicesTests : IDisposable
     {
-        readonly int _port = FreePort();
+        readonly int _port = ServerStart.FreePort();
         ServiceHost _host;
 
         static WebServicesTests()
@@ -38,15 +38,6 @@ namespace Backend.Tests
         }
 
         static string NewGuid() => Guid.NewGuid().ToString();
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         /// <summary>A user granted the CAL application, signing in without password (NONE method on his domain).</summary>
         static CContact NewUser()
