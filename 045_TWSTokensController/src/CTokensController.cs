@@ -165,7 +165,7 @@ namespace TWS_TokensController
                 bool isWindowsUser = false;
                 if (OperationContext.Current != null)
                 {
-                    ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name]).Address.ToLower();
+                    ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name])?.Address.ToLower();
                 }
                 if (OperationContext.Current != null && OperationContext.Current.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
                 {
@@ -266,7 +266,7 @@ namespace TWS_TokensController
                 bool isWindowsUser = false;
                 if (OperationContext.Current != null)
                 {
-                    ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name]).Address.ToLower();
+                    ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name])?.Address.ToLower();
                 }
                 if (OperationContext.Current != null && OperationContext.Current.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
                 {

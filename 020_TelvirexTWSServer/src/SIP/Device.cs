@@ -915,7 +915,7 @@ namespace Telvirex.TWS.Server.SIP
             {
                 // Returns null when the user has no clients or no client's connection matches the
                 // call id.
-                found = AllSipClients[user].FirstOrDefault(s => s.genericConnection.m_connectionId == callId);
+                found = AllSipClients[user].FirstOrDefault(s => s.genericConnection?.m_connectionId == callId);
             }
 
             return found;

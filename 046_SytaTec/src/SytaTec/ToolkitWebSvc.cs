@@ -71,7 +71,7 @@ namespace SytaTec
 
         private static CGenericEventProvider EventProvider;
         private static SocketClient socketClient;
-        private static string StartupSetting;
+        private static string StartupSetting = "127.0.0.1";
         #endregion attributs
 
         #region constructors
