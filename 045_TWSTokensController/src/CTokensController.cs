@@ -167,7 +167,7 @@ namespace TWS_TokensController
                 {
                     ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name])?.Address.ToLower();
                 }
-                if (OperationContext.Current != null && OperationContext.Current.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
+                if (OperationContext.Current != null && OperationContext.Current.IncomingMessageProperties.Security?.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
                 {
                     isWindowsUser = true;
                     username = OperationContext.Current.ServiceSecurityContext.WindowsIdentity.Name;
@@ -268,7 +268,7 @@ namespace TWS_TokensController
                 {
                     ipTmp = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name])?.Address.ToLower();
                 }
-                if (OperationContext.Current != null && OperationContext.Current.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
+                if (OperationContext.Current != null && OperationContext.Current.IncomingMessageProperties.Security?.ServiceSecurityContext != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity != null && OperationContext.Current.ServiceSecurityContext.WindowsIdentity.IsAuthenticated)
                 {
                     isWindowsUser = true;
                     username = OperationContext.Current.ServiceSecurityContext.WindowsIdentity.Name;
