@@ -35,6 +35,8 @@ namespace Backend.Tests
             {
                 CContext.Ports[port.ToString()] = ServerStart.FreePort();
             }
+            // The toolkit web service (046) sends on CALWeb, the connector port as the shipped ports pair them.
+            CContext.Ports[EPortsName.CALWeb.ToString()] = CContext.Ports[EPortsName.EventSupPort.ToString()];
         }
 
         public EventServerTests()

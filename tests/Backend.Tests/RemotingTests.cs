@@ -22,6 +22,9 @@ namespace Backend.Tests
     /// </summary>
     public class RemotingTests
     {
+        // Up before the toolkit's first construction, which joins it once per process.
+        readonly EventServerTests _eventServer = new EventServerTests();
+
         static RemotingTests()
         {
             ServerStart.Init();

@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Text;
+using System.Threading;
 using DorsaLix;
 using RaldaNo;
 using TWS_Context;
@@ -22,6 +25,8 @@ namespace Backend.Tests
     public class WebServicesTests : IDisposable
     {
         readonly int _port = ServerStart.FreePort();
+        // Up before the toolkit's first construction, which joins it once per process.
+        readonly EventServerTests _eventServer = new EventServerTests();
         ServiceHost _host;
 
         static WebServicesTests()
@@ -124,6 +129,38 @@ namespace Backend.Tests
             CMiniPresence away = toolkit.TWS_GetUserPresence(present.UserInfos.Username);
             Assert.Equal("At lunch", Assert.Single(away.AllPresences).PresenceLabel);
             Assert.Equal("Busy", away.PresenceLabel);
+        }
+
+        /// <summary>
+        /// The user's client waits for his events on the event server's V4 port (as SipConnectorTests'
+        /// SipUser); a message event the toolkit sends for him reaches it. The toolkit's first events
+        /// can come before its socket client or the user's client is joined: it sends until one arrives.
+        /// </summary>
+        [Fact]
+        public void ToolkitMessageEventForAUserReachesThatUsersEventServerClient()
+        {
+            var user = NewUser();
+            var toolkit = Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
+            using (var client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, CContext.Ports[EPortsName.EventPort.ToString()]);
+                byte[] body = Encoding.UTF8.GetBytes("<TWS_WaitForGenericEvent><tokenGuid>" + ServerStart.StoreToken(user) + "</tokenGuid><type>TWS_CALLER</type></TWS_WaitForGenericEvent>");
+                int size = CDelimiter.STATICDELIMITER.Length + 3 + body.Length;
+                byte[] packet = CDelimiter.STATICDELIMITER.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
+                client.GetStream().Write(packet, 0, packet.Length);
+                var received = new StringBuilder();
+                string text = "text-" + NewGuid();
+                for (int i = 0; i < 40 && !received.ToString().Contains(text); i++)
+                {
+                    toolkit.TWS_SendMessageEvent(NewGuid(), user.Guid, "SyncMyUI", "TWS-CAL", text);
+                    Thread.Sleep(250);
+                    byte[] buffer = new byte[65536];
+                    while (client.Available > 0)
+                        received.Append(Encoding.UTF8.GetString(buffer, 0, client.GetStream().Read(buffer, 0, buffer.Length)));
+                }
+
+                Assert.Contains(text, received.ToString());
+            }
         }
 
         [Fact]
