@@ -126,6 +126,33 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// Two calls ring on the user's softphone and the far end cancels the first: the second,
+        /// diverted through his domain's monitor as the toolkit diverts it (by its SIP call id),
+        /// still gets 302 Moved Temporarily, though the first call's SIP client now has no call.
+        /// </summary>
+        [Fact]
+        public void DivertOfARingingCallAfterAnEndedCallSendsTheFarEndA302()
+        {
+            using (SipUser user = new SipUser("1003"))
+            {
+                string invite = string.Format(Invite, "1003", "call-1003", user.Via("1003") + "CSeq: 1 INVITE\r\nContent-Length: 0\r\n");
+                user.Send(invite);
+                Assert.Contains("SIP/2.0 180 Ringing", user.Receive());
+                user.Send(string.Format(Invite, "1003", "call-1003-2", user.Via("1003-2") + "CSeq: 1 INVITE\r\nContent-Length: 0\r\n"));
+                Assert.Contains("SIP/2.0 180 Ringing", user.Receive());
+                user.Send(invite.Replace("INVITE sip:", "CANCEL sip:").Replace("CSeq: 1 INVITE", "CSeq: 1 CANCEL"));
+                Assert.StartsWith("SIP/2.0 487 ", user.Receive());
+                Assert.StartsWith("SIP/2.0 200 ", user.Receive());
+
+                Assert.Equal(EError.twsNO_ERROR, user.Monitor.DivertCall("call-1003-2@pbx.local", "1003", "4000"));
+
+                string response = user.Receive();
+                Assert.StartsWith("SIP/2.0 302 ", response);
+                Assert.Contains("Call-ID: call-1003-2@pbx.local", response);
+            }
+        }
+
         [Fact]
         public void CallToAPhoneQueueOfTheMonitoredDomainGivesTheQueueEvent()
         {
@@ -261,6 +288,8 @@ namespace Backend.Tests
             IPEndPoint _connector = new IPEndPoint(IPAddress.Any, 0);
 
             public readonly string Guid = System.Guid.NewGuid().ToString();
+            /// <summary>His domain's monitor, as the toolkit reaches it.</summary>
+            public readonly IGenericMonitor Monitor;
 
             public SipUser(string number)
             {
@@ -282,6 +311,7 @@ namespace Backend.Tests
 
                 CMonitor monitor = new CMonitor(EMonitorType.HiPath);
                 monitor.Init(ref Provider, domain, new[] { new DorsaLix.CPbxLink { Guid = System.Guid.NewGuid().ToString(), Ip = "127.0.0.1", Port = 5060, Protocol = EProtocol.SIP } });
+                Monitor = monitor;
                 new Thread(() => monitor.Start(true, "")) { IsBackground = true }.Start();
                 Assert.StartsWith("REGISTER sip:127.0.0.1:", Receive());
             }
