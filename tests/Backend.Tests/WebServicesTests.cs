@@ -79,9 +79,8 @@ namespace Backend.Tests
 
         #region BelmeRa
         /// <summary>
-        /// Granted CAL but holding no licence of it, the user is refused a token (by the tokens
-        /// controller: under Mono its sign-in cannot run inside a WCF call, where
-        /// OperationContext.ServiceSecurityContext throws); the service answers an unknown token with nothing.
+        /// Granted CAL but holding no licence of it, the user signing in through the service is refused a
+        /// token; the service answers an unknown token with nothing.
         /// </summary>
         [Fact]
         public void WithoutALicenceTheUserGetsNoTokenAndAnUnknownTokenReadsNothing()
@@ -89,7 +88,7 @@ namespace Backend.Tests
             var user = NewUser();
             var service = UserService();
 
-            Assert.Null(CContext.Controllers.Tokens.GetMyToken(user.UserInfos.Username, ""));
+            Assert.Null(service.TWS_GetMyToken(user.UserInfos.Username, ""));
             Assert.Null(service.TWS_GetMyUser(NewGuid()));
             Assert.False(service.TWS_GetUserDevicePassword(NewGuid(), "720", null).Ok);
         }
