@@ -5,69 +5,6 @@ using Telvirex.TWS.GenericClass;
 namespace Telvirex.Script
 {
 	/// <summary>
-	/// Client side of the media web service of the web-services host (050's TWS_MediaWebSvc): the media channel sessions the script plays
-	/// announcements on and passes calls on from. Only the operations the script calls, with the
-	/// types its calls show; results are the EError codes (0 or more is success).
-	/// </summary>
-	[ServiceContract(Name = "IMediaWebSvc")]
-	public interface IMediaService
-	{
-		[OperationContract]
-		string TWS_GetFreeChannelSessionId(string domainGuid, string applicationName);
-
-		[OperationContract]
-		string TWS_GetDeviceNumberToCall(string sessionId);
-
-		[OperationContract]
-		string[] TWS_GetMediaDeviceNumberListByDomain(string domainGuid);
-
-		[OperationContract]
-		int TWS_AcceptCallFrom(string sessionId, string callerNumber, string device);
-
-		[OperationContract]
-		int TWS_AnswerCallQueuedAndWaitForEstablished(string sessionId);
-
-		[OperationContract]
-		CGenericCCo TWS_QueryCCo(string sessionId);
-
-		[OperationContract]
-		RaldaNo.ECCoState TWS_GetDeviceState(string sessionId);
-
-		[OperationContract]
-		int TWS_StartPlay(string sessionId, string path);
-
-		[OperationContract]
-		CGenericMediaDeviceEvent[] TWS_WaitForACallEvent(string sessionId, RaldaNo.EConnectionState state, int timeout);
-
-		[OperationContract]
-		CGenericMediaDeviceEvent[] TWS_WaitForCallEvent(string sessionId, int timeout);
-
-		[OperationContract]
-		CGenericMediaDeviceEvent[] TWS_WaitForCallEventInternal(string sessionId, int timeout);
-
-		[OperationContract]
-		CGenericMediaDeviceEvent[] TWS_WaitForVoiceEvent(string sessionId, RaldaNo.EGenericVoiceEvent voiceEvent, int timeout);
-
-		[OperationContract]
-		CGenericMediaDeviceEvent[] TWS_WaitForVoiceEventInternal(string sessionId, RaldaNo.EGenericVoiceEvent voiceEvent, int timeout);
-
-		[OperationContract]
-		int TWS_ConsultationCallActiveAndWaitForDelivered(string sessionId, string number, int timeout);
-
-		[OperationContract]
-		int TWS_ConsultationCallActiveAndWaitForEstablished(string sessionId, string number, int timeout);
-
-		[OperationContract]
-		int TWS_ReconnectCallActiveAndWaitForEstablished(string sessionId, int timeout);
-
-		[OperationContract]
-		int TWS_TransferCallActive(string sessionId);
-
-		[OperationContract]
-		int TWS_ClearConnectionActive(string sessionId);
-	}
-
-	/// <summary>
 	/// The toolkit operations (046's IToolkitWebSvc) the script calls that the context's
 	/// IToolkitService lacks; TWS_QueryCCosByDevice names a Telvirex.TWS.GenericClass type, which
 	/// TWS_Context, standing below GenericClass, cannot.
@@ -97,10 +34,10 @@ namespace Telvirex.Script
 		/// The media web service that serves the domain: the one of the web-services host of this
 		/// server, on its unsecured port, like CServices.Toolkit.
 		/// </summary>
-		public static IMediaService Media(this TWS_Context.CServices services, string guidDomain)
+		public static TWS_MediaWebSvc.IMediaWebSvc Media(this TWS_Context.CServices services, string guidDomain)
 		{
 			string address = "http://localhost:" + TWS_Context.CContext.Ports[TWS_Context.EPortsName.TWS_UnSecured.ToString()] + "/tws/TWS_MediaWebSvc/TWS_MediaWebSvc.svc";
-			return new ChannelFactory<IMediaService>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
+			return new ChannelFactory<TWS_MediaWebSvc.IMediaWebSvc>(new BasicHttpBinding(), new EndpointAddress(address)).CreateChannel();
 		}
 
 		public static CGenericCCo[] TWS_QueryCCosByDevice(this TWS_Context.IToolkitService toolkit, string tokenGuid, string szDevice)

@@ -7,7 +7,7 @@ namespace Telvirex.Script
 	/// </summary>
 	public class TWS_MailServer : System.MarshalByRefObject
 	{
-		public void StartScript(string parameters, IMediaService media)
+		public void StartScript(string parameters, TWS_MediaWebSvc.IMediaWebSvc media)
 		{
 			TWS_Logger.ClTrace.WriteLine("TWS_MailServer: call left on the media session: {0}", new object[] { parameters });
 		}

@@ -5,7 +5,7 @@ namespace TWS_MediaWebSvc
 {
     /// <summary>
     /// Contract of the media web service (media channel sessions that a call script plays
-    /// announcements on and passes calls on from), called by the call script of 043 (Telvirex.Script.IMediaService, whose contract name is IMediaWebSvc). Results are the
+    /// announcements on and passes calls on from), called by the call script of 043 (Telvirex.Script.CServicesExtensions.Media). Results are the
     /// EError codes (0 or more is success).
     /// </summary>
     [ServiceContract]
