@@ -227,9 +227,16 @@ namespace BrideNor.WebServices
             }
             catch (ApiException ex)
             {
-                // A server error body is read as JSON with a detail field; parsing fails if the
-                // body is not such JSON.
-                result.ErrorMessage = (string)JObject.Parse(ex.Response)["detail"];
+                // A server error body is read as JSON with a detail field; if the body is not such
+                // JSON the exception message is used instead.
+                try
+                {
+                    result.ErrorMessage = (string)JObject.Parse(ex.Response)["detail"];
+                }
+                catch (Exception)
+                {
+                    result.ErrorMessage = ex.Message;
+                }
             }
             catch (Exception ex)
             {
