@@ -94,12 +94,12 @@ namespace BrideNor.WebServices
 
         public async Task<CSearchResult> TWS_SearchPeopleAsync(string guidToken, string search, bool caching = false)
         {
-            // Caching is keyed on the search text alone, not on the token, so two users issuing
-            // the same search within the cache window can be served the same result; the 10 is
+            // Caching is keyed on the token and the search text, so a cached result is only served
+            // back to the same token; the 10 is
             // passed straight to the cache helper. The fetch delegate passes caching false so a
             // cache miss runs the real remote call instead of re-entering the cache path.
             if (caching)
-                return await ZenvoTec.Tools.Caching.GetObjectFromCacheAsync(search, 10, () => TWS_SearchPeopleAsync(guidToken, search, false));
+                return await ZenvoTec.Tools.Caching.GetObjectFromCacheAsync(guidToken + "|" + search, 10, () => TWS_SearchPeopleAsync(guidToken, search, false));
 
             return await Task.Run(() => Channel.TWS_SearchPeople(guidToken, search));
         }    
@@ -134,11 +134,11 @@ namespace BrideNor.WebServices
 
         public async Task<CContact> TWS_GetPersonAsync(string guidToken, string guidPerson, bool caching = false)
         {
-            // The cache key is only the person guid, so a cached contact fetched under one token
-            // can be returned to a caller with a different token. The delegate passes caching
+            // The cache key combines the token and the person guid, so a cached contact is only
+            // returned to the token it was fetched under. The delegate passes caching
             // false so a miss goes to the remote call rather than looping back through the cache.
             if (caching)
-                return await ZenvoTec.Tools.Caching.GetObjectFromCacheAsync(guidPerson, 10, () => TWS_GetPersonAsync(guidToken, guidPerson, false));
+                return await ZenvoTec.Tools.Caching.GetObjectFromCacheAsync(guidToken + "|" + guidPerson, 10, () => TWS_GetPersonAsync(guidToken, guidPerson, false));
 
             return await Task.Run(() => Channel.TWS_GetPerson(guidToken, guidPerson));
         }
