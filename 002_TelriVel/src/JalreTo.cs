@@ -80,8 +80,10 @@ namespace TelriVel
                 CLogger.Info("JalreTo()->Init()->Exception: {0}", ex.Message);
             }
 
-            // result is never set to true here, so Init always returns false and clears any active
-            // manager; callers must rely on the presence flags instead.
+            result = jabraPresent || plantronicPresent;
+
+            // Init returns false and clears any active manager when neither vendor's probe
+            // succeeded.
             if (!result)
             {
                 headsetManager = null;
