@@ -242,10 +242,11 @@ namespace TelriVel
                 if (device.IsAudioLinkSupported)
                 {
                     device.SetAudioLinkState(false);
+                    AudioLinkState = false;
                 }
 
-                // AudioLinkState is not reset here, so it can disagree with a device whose link
-                // was just turned off.
+                // AudioLinkState is reset above only when the attached device supports an audio
+                // link.
                 HookState = false;
                 RingerState = false;
             }
