@@ -38,9 +38,8 @@ namespace DorsaLix
             int h = 0;
             foreach (CRole role in Roles)
             {
-                // GetValue returning null throws here, so a null Name property must be set before
-                // calling.
-                int count = role.GetType().GetProperties().Where(u => u.GetValue(role).GetType() == typeof(bool) && (bool)u.GetValue(role) == true).Count();
+                // Only bool properties are counted; other properties such as Name may be null.
+                int count = role.GetType().GetProperties().Where(u => u.PropertyType == typeof(bool) && (bool)u.GetValue(role) == true).Count();
                 h += count * (int)role.Id;
             }
             Hierarchy = h;
