@@ -130,6 +130,7 @@ namespace RaldaNo
         public static U CopyInstanceRecursive<U, T>(U objDest, T objSource)
             where T : class
         {
+            var rebuilt = new HashSet<object>(new ReferenceEqualityComparer());
             PropertyInfo[] pis = objSource.GetType().GetRuntimeProperties().ToArray();
             for(int i = 0; i<pis.Length; i++)
             {
@@ -161,6 +162,7 @@ namespace RaldaNo
                                     {
                                         enumerableDest = Activator.CreateInstance(pi.PropertyType);
                                     }
+                                    int index = 0;
                                     foreach (object item in enumerable)
                                     {
                                         if (!item.GetType().GetTypeInfo().IsValueType && !(item is string))
@@ -171,14 +173,29 @@ namespace RaldaNo
                                             if (copyMethod != null)
                                             {
                                                 object itemDest = copyMethod.MakeGenericMethod(item.GetType(), item.GetType()).Invoke(null, new object[] { item });
-                                                // The first method named Add is used. Without one,
-                                                // the copy stays empty and no error is raised.
-                                                enumerableDest.GetType().GetRuntimeMethods().FirstOrDefault(m => m.Name == "Add")?.Invoke(enumerableDest, new object[] { itemDest });
+                                                // Arrays are filled by index; otherwise the first method
+                                                // named Add is used. Without one, the copy stays empty
+                                                // and no error is raised.
+                                                if (enumerableDest is Array)
+                                                {
+                                                    ((Array)enumerableDest).SetValue(itemDest, index++);
+                                                }
+                                                else
+                                                {
+                                                    enumerableDest.GetType().GetRuntimeMethods().FirstOrDefault(m => m.Name == "Add")?.Invoke(enumerableDest, new object[] { itemDest });
+                                                }
                                             }
                                         }
                                         else
                                         {
-                                            enumerableDest.GetType().GetRuntimeMethods().FirstOrDefault(m => m.Name == "Add")?.Invoke(enumerableDest, new object[] { item });
+                                            if (enumerableDest is Array)
+                                            {
+                                                ((Array)enumerableDest).SetValue(item, index++);
+                                            }
+                                            else
+                                            {
+                                                enumerableDest.GetType().GetRuntimeMethods().FirstOrDefault(m => m.Name == "Add")?.Invoke(enumerableDest, new object[] { item });
+                                            }
                                         }
                                     }
                                     // continue skips the plain assignment below so the rebuilt
@@ -188,6 +205,7 @@ namespace RaldaNo
                                         if (piCorresponding.CanWrite)
                                         {
                                             piCorresponding.SetValue(objDest, enumerableDest);
+                                            rebuilt.Add(enumerableDest);
                                         }
                                         continue;
                                     }
@@ -213,14 +231,15 @@ namespace RaldaNo
                 }
             }
 
-            // Fields are copied by reference after the properties, with no recursion.
+            // Fields are copied by reference after the properties, with no recursion; a field that
+            // already holds a rebuilt collection is kept.
             FieldInfo[] fis = objSource.GetType().GetRuntimeFields().ToArray();
             for (int i = 0; i < fis.Length; i++)
             {
                 var fi = fis[i];
                 object objValue = fi.GetValue(objSource);
                 var fiCorresponding = objDest.GetType().GetRuntimeFields().SingleOrDefault(u => u.Name == fi.Name);
-                if (fiCorresponding != null)
+                if (fiCorresponding != null && !rebuilt.Contains(fiCorresponding.GetValue(objDest)))
                 {
                     try
                     {
@@ -308,14 +327,11 @@ namespace RaldaNo
             {
                 // This uses XmlSerializer, not DataContractSerializer, so the type needs
                 // XmlSerializer's shape. DTDs are ignored and nothing external is resolved.
-                using (var ms = new MemoryStream(Encoding.Unicode.GetBytes(xml)))
+                var deserializer = new XmlSerializer(typeof(T));
+                var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
+                using (var reader = XmlReader.Create(new StringReader(xml), settings))
                 {
-                    var deserializer = new XmlSerializer(typeof(T));
-                    var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-                    using (var reader = XmlReader.Create(ms, settings))
-                    {
-                        return (T)deserializer.Deserialize(reader);
-                    }
+                    return (T)deserializer.Deserialize(reader);
                 }
             }
             catch (Exception)
@@ -489,6 +505,10 @@ namespace RaldaNo
 
             key = key.Insert(1, "/");
             int indEnd = line.IndexOf(key);
+            if (indEnd < 0)
+            {
+                return string.Empty;
+            }
             return line.Substring(indStart + (key.Length - 1), indEnd - indStart - (key.Length - 1));
         }
 
