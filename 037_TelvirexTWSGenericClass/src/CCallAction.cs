@@ -58,13 +58,16 @@ namespace Telvirex.TWS.GenericClass
         [DataMember(EmitDefaultValue = false)]
         public bool WrapUp { get; set; }
         /// <summary>
-        /// Clears only the nine flags below; the video, conference-hold, drop, single-step, divert
-        /// and multi-transfer flags keep their values.
+        /// Clears every flag.
         /// </summary>
         public void reset()
         {
             Release = false;
             Answer = false;
+            AnswerWithVideo = false;
+            DropConference = false;
+            SingleStepTransfer = false;
+            DivertCall = false;
             Hold = false;
             UnHold = false;
             Recover = false;
@@ -72,6 +75,11 @@ namespace Telvirex.TWS.GenericClass
             Swaphold = false;
             Conference = false;
             Callback = false;
+            HoldConference = false;
+            UnholdConference = false;
+            AddToConference = false;
+            MultiTransfer = false;
+            WrapUp = false;
         }
     }
 }

@@ -88,10 +88,9 @@ namespace Telvirex.TWS.GenericClass
 							result = 0;
 						}
 					}
-					// The loop overrides the choice above: the first non-held slot is taken if
-					// nothing is chosen yet, then any later slot that is neither held nor none
-					// wins. For example, with slot 0 connected and slot 1 alerting, the result
-					// ends as 1.
+					// When nothing is chosen above, the first non-held slot is taken, then any
+					// later slot that is neither held nor none wins.
+					if (result == -1)
 					for (int i = 0; i < cco.m_Connections.Length; i++)
 					{
 						if (cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState != EConnectionState.held && result == -1)
@@ -127,7 +126,7 @@ namespace Telvirex.TWS.GenericClass
 							{
 								result = ccos[i].m_Connections[j];
 							}
-							else if (ccos[i].m_Connections[j] != null && CGenericCCo.GetTopPriorityActiveConnectionStateForSupervisionEvent(CGenericCCo.GetConnState(result.m_currentState, result.m_connectionDirection), CGenericCCo.GetConnState(ccos[i].m_Connections[j].m_currentState, ccos[i].m_Connections[j].m_connectionDirection)) != result.m_currentState)
+							else if (ccos[i].m_Connections[j] != null && CGenericCCo.GetTopPriorityActiveConnectionStateForSupervisionEvent(CGenericCCo.GetConnState(result.m_currentState, result.m_connectionDirection), CGenericCCo.GetConnState(ccos[i].m_Connections[j].m_currentState, ccos[i].m_Connections[j].m_connectionDirection)) != CGenericCCo.GetConnState(result.m_currentState, result.m_connectionDirection))
 							{
 								result = ccos[i].m_Connections[j];
 							}

@@ -297,6 +297,10 @@ namespace Telvirex.TWS.GenericClass
         {
             this.Release = false;
             this.Answer = false;
+            this.AnswerWithVideo = false;
+            this.DropConference = false;
+            this.SingleStepTransfer = false;
+            this.DivertCall = false;
             this.Hold = false;
             this.UnHold = false;
             this.Recover = false;
@@ -660,6 +664,7 @@ namespace Telvirex.TWS.GenericClass
                         }
                     }
 
+                    if (index == -1)
                     for (int i = 0; i < cco.m_Connections.Length; i++)
                     {
                         if (cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState != EConnectionState.held
@@ -711,7 +716,7 @@ namespace Telvirex.TWS.GenericClass
                                 //the value to compare will be asked: delivered, established, held and cleared
                                 EConnectionState evaluationState = GetTopPriorityActiveConnectionStateForSupervisionEvent(ccoState, connState);
                                 
-                                if (evaluationState != auxConnection.m_currentState)
+                                if (evaluationState != ccoState)
                                 {
                                     auxConnection = cco.m_Connections[indexConnection];
                                 }
@@ -1038,10 +1043,10 @@ namespace Telvirex.TWS.GenericClass
         public CGenericCCo DeepCopy()
         {
             CGenericCCo other = (CGenericCCo)this.MemberwiseClone();
-            other.m_ConnectionsField = new CGenericConnection[m_Connections.Length];
-            for (int index = 0; index < m_Connections.Length; index++)
+            other.m_ConnectionsField = m_Connections == null ? null : new CGenericConnection[m_Connections.Length];
+            for (int index = 0; m_Connections != null && index < m_Connections.Length; index++)
 			{
-                other.m_Connections[index] = m_Connections[index].Clone() as CGenericConnection;
+                other.m_Connections[index] = m_Connections[index] == null ? null : m_Connections[index].Clone() as CGenericConnection;
 			}
             return other;
         }
