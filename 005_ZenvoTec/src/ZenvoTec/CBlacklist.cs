@@ -15,15 +15,16 @@ namespace ZenvoTec
         public static void Add(string key, string number, string connectionState = "", string connectionDir = "")
         {
             number = Normalize(number);
-            // Drops every entry with this number first, so a number is kept under at most one key.
-            MakeCallBlacklist.Where(u => u.Number == number).ToList().ForEach(u => MakeCallBlacklist.Remove(u));
+            // Drops every entry with this number under another key first, so a number is kept
+            // under at most one key and an entry of this key can be updated below.
+            MakeCallBlacklist.Where(u => u.Number == number && u.Key != key).ToList().ForEach(u => MakeCallBlacklist.Remove(u));
             var item = MakeCallBlacklist.FirstOrDefault(u => u.Key == key);
             if (item != null)
             {
                 CLogger.Trace("Update blacklist : " + key + " - " + number + " - " + connectionState + " - " + connectionDir);
                 item.Number = number;
                 //Mise à jour que si non vide    
-                if (!String.IsNullOrEmpty(connectionState) || !String.IsNullOrEmpty(item.ConnectionState))
+                if (!String.IsNullOrEmpty(connectionState))
                 {
                     item.ConnectionState = connectionState;
                     item.ConnectionDirection = connectionDir;
