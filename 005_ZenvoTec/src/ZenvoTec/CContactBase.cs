@@ -22,6 +22,7 @@ namespace ZenvoTec
     {
         private bool _isKnown = true;
         private bool _disposed;
+        private string _presenceKey;
 
         #region PROPERTIES
         private CContact _contact;
@@ -121,7 +122,7 @@ namespace ZenvoTec
             {
                 var authorizeSms = OwnerUser.Parameters.AuthorizeSms.TypedValue;
 
-                return Contact.Phones.Any(u => u.Type == EContactInfoType.Mobile);
+                return authorizeSms && Contact.Phones.Any(u => u.Type == EContactInfoType.Mobile);
             }
         }
         #endregion
@@ -181,16 +182,18 @@ namespace ZenvoTec
             if (!string.IsNullOrWhiteSpace(Guid))
             {
                 // For Collab contacts presence is followed for the first member other than the
-                // owner, but Dispose unsubscribes with Guid.
+                // owner; Dispose unsubscribes with the same key.
                 if (contact.Type == EContactType.Collab) {
                     var jidUser = contact.GroupCollab.Userguids.FirstOrDefault(u => u != ownerUser.User.Guid);
                     if (!string.IsNullOrWhiteSpace(jidUser))
                     {
+                        _presenceKey = jidUser;
                         CMessengerManager.GENERICEVENT_PRESENCE.Receive(this, jidUser, onPresenceChanged);
                     }
                 }
                 else
                 {
+                    _presenceKey = Guid;
                     CMessengerManager.GENERICEVENT_PRESENCE.Receive(this, Guid, onPresenceChanged);
                 }
             }
@@ -323,7 +326,8 @@ namespace ZenvoTec
             // the finalizer.
             if (disposing)
             {
-                CMessengerManager.GENERICEVENT_PRESENCE.Unreceive(this, Guid, onPresenceChanged);
+                if (_presenceKey != null)
+                    CMessengerManager.GENERICEVENT_PRESENCE.Unreceive(this, _presenceKey, onPresenceChanged);
 
                 this.Contact = null;
                 this.OwnerUser = null;
