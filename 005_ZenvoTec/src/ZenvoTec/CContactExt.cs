@@ -693,7 +693,7 @@ namespace ZenvoTec
                 CActionCallParameter result = new CActionCallParameter()
                 {
                     ActionCall = EActionCall.MakeCall,
-                    Number = CurrentDefaultNumber.Value
+                    Number = CurrentDefaultNumber?.Value
                 };
 
                 if (this.CurrentSupervisionState?.State == ESupervisionsStates.RINGING)
@@ -855,6 +855,8 @@ namespace ZenvoTec
                 this.setDefaultPhone();
 
                 RaisePropertyChanged(nameof(DefaultPhoneNumber));
+                RaisePropertyChanged(nameof(CurrentDefaultNumber));
+                RaisePropertyChanged(nameof(ActionCallParameter));
             }
         }
 
@@ -988,11 +990,11 @@ namespace ZenvoTec
                         break;
                     case "TRANSFER":
                         oAction.ContactAction = EContactAction.TransferCall;
-                        oAction.Value = this.CurrentDefaultNumber.Value;
+                        oAction.Value = this.CurrentDefaultNumber?.Value;
                         break;
                     case "DIVERT":
                         oAction.ContactAction = EContactAction.DivertCall;
-                        oAction.Value = CurrentDefaultNumber.Value;
+                        oAction.Value = CurrentDefaultNumber?.Value;
                         break;
                     // Intercept is checked before the phone-number test. While the contact is
                     // ringing, any unnamed action, even a number, becomes an intercept of the
@@ -1003,7 +1005,7 @@ namespace ZenvoTec
                             )
                         {
                             oAction.ContactAction = EContactAction.InterceptCall;
-                            oAction.Value = CurrentDefaultNumber.Value;
+                            oAction.Value = CurrentDefaultNumber?.Value;
                             }
                         else if (parameterFinal.IsValidPhoneNumber())
                         {
@@ -1013,7 +1015,7 @@ namespace ZenvoTec
                         else
                         {
                             oAction.ContactAction = EContactAction.MakeCall;
-                            oAction.Value = CurrentDefaultNumber.Value;
+                            oAction.Value = CurrentDefaultNumber?.Value;
                         }
 
                         break;

@@ -668,7 +668,7 @@ namespace DaldaLia.ViewModels.Contacts
             {
                 CContactAction _CContactAction = new CContactAction();
                 // The dropped contact's current default number is the number used.
-                _CContactAction.Value = _CContactExt.CurrentDefaultNumber.Value;
+                _CContactAction.Value = _CContactExt.CurrentDefaultNumber?.Value;
 
                 //DESTINATION DROPPED
                 //It s a CGenericConnection

@@ -52,14 +52,14 @@ namespace DraviDex.components
       var connection = e.Data.GetData(typeof(CGenericConnection)) as CGenericConnection;
       if (connection != null) // is connection
       {
-        ZenvoTec.Extensions.CToolsExtensions.DropActionCall(connection, DaldaLia.ViewModels.Main.CActions.Instance.Command_ActionCall, ((e.Source as Border).DataContext as ZenvoTec.Interfaces.IConversation).Participants[0].ContactExt.CurrentDefaultNumber.Value
+        ZenvoTec.Extensions.CToolsExtensions.DropActionCall(connection, DaldaLia.ViewModels.Main.CActions.Instance.Command_ActionCall, ((e.Source as Border).DataContext as ZenvoTec.Interfaces.IConversation).Participants[0].ContactExt.CurrentDefaultNumber?.Value
           );
         return;
       }
       var queueConnection = e.Data.GetData(typeof(CGenericQueueConnection)) as CGenericQueueConnection;
       if (queueConnection != null) // is queue connection
       {
-        ZenvoTec.Extensions.CToolsExtensions.DropActionCall(queueConnection, DaldaLia.ViewModels.Main.CActions.Instance.Command_ActionCall, ((e.Source as Border).DataContext as ZenvoTec.Interfaces.IConversation).Participants[0].ContactExt.CurrentDefaultNumber.Value
+        ZenvoTec.Extensions.CToolsExtensions.DropActionCall(queueConnection, DaldaLia.ViewModels.Main.CActions.Instance.Command_ActionCall, ((e.Source as Border).DataContext as ZenvoTec.Interfaces.IConversation).Participants[0].ContactExt.CurrentDefaultNumber?.Value
           );
         return;
       }

@@ -101,12 +101,12 @@ namespace QuabeNor.Contacts
                         if (_contact.CurrentSupervisionState?.State == ESupervisionsStates.ONLINE)
                         {
                             act.ContactAction = EContactAction.Immediat;
-                            act.Value = _contact.CurrentDefaultNumber.Value;
+                            act.Value = _contact.CurrentDefaultNumber?.Value;
                         }
                         else
                         {
                             act.ContactAction = EContactAction.Call;
-                            act.Value = _contact.CurrentDefaultNumber.Value;
+                            act.Value = _contact.CurrentDefaultNumber?.Value;
                         }
                         break;
                 }
