@@ -255,10 +255,10 @@ namespace ZenvoTec
                 else
                 {
                     _shareTypeList.Clear();
+                    _shareTypeList.Add(EShareType.Public.ToString());
 
                     if (_shareType.ToLower() != EShareType.Public.ToString().ToLower())
                     {
-                        _shareTypeList.Add(EShareType.Public.ToString());
                         _shareTypeList.Add(EShareType.Together.ToString());
                     }
 
