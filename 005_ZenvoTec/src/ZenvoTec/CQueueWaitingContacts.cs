@@ -32,7 +32,10 @@ namespace ZenvoTec
     {
       // Must run first: it creates the timer that the next line enables.
       setColors(timeColor1, timeColor2);
-      _timer.Enabled = true;
+      if (_timer != null)
+      {
+        _timer.Enabled = true;
+      }
       DisplayCustomInfos = displayCustomInfos;
       if (_phoneColor2 != null)
       {
@@ -198,7 +201,7 @@ namespace ZenvoTec
     /// </summary>
     public void Clear()
     {
-      _timer.Stop();
+      _timer?.Stop();
     }
   }
 }
