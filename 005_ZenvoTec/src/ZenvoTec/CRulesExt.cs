@@ -667,7 +667,7 @@ namespace ZenvoTec
 
 		/// <summary>
 		/// Rebuilt on every read like the exclude list. These copies come from CopyRecursive and
-		/// get no flags set here.
+		/// are marked as includes here.
 		/// </summary>
 		public ObservableCollection<CRuleFilterExt> RuleFiltersIncludeExt
 		{
@@ -682,7 +682,10 @@ namespace ZenvoTec
 				{
 					foreach (CRuleFilter item in base.RuleFiltersInclude)
 					{
-						_ruleFiltersIncludeExt.Add(CTools.CopyRecursive<CRuleFilterExt, CRuleFilter>(item));
+						CRuleFilterExt cRuleFilterExtInclude = CTools.CopyRecursive<CRuleFilterExt, CRuleFilter>(item);
+						cRuleFilterExtInclude.IsInclude = true;
+						cRuleFilterExtInclude.IsExclude = false;
+						_ruleFiltersIncludeExt.Add(cRuleFilterExtInclude);
 					}
 				}
 				return _ruleFiltersIncludeExt;
@@ -922,15 +925,15 @@ namespace ZenvoTec
 		}
 
 		/// <summary>
-		/// Calendar states get a "TWS_Calendar:" prefix. Presence states are returned as the bare
-		/// state name.
+		/// Calendar states get a "TWS_Calendar:" prefix. Presence states get a "TWS_Presence:"
+		/// prefix.
 		/// </summary>
 		private string convertToStringPresenceObject(EPresenceType presenceType, object presenceEnum)
 		{
 			string text = EPresenceType.Disabled.ToString();
 			if (presenceType.ToString() == EPresenceType.TWS_Presence.ToString())
 			{
-				text = ((ETWSState)(int)presenceEnum).ToString();
+				text = presenceType.ToString() + ":" + ((ETWSState)(int)presenceEnum).ToString();
 			}
 			else if (presenceType.ToString() == EPresenceType.TWS_Calendar.ToString())
 			{
