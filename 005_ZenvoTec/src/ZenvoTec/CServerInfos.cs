@@ -139,6 +139,7 @@ namespace ZenvoTec
             {
                 _eventServerConnected = value;
                 RaisePropertyChanged(nameof(EventServerConnected));
+                RaisePropertyChanged(nameof(Display));
             }
         }
 
