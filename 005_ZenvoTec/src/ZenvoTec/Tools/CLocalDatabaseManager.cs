@@ -209,10 +209,9 @@ namespace ZenvoTec.Tools
         /// <returns>The stored item, or the default value.</returns>
         public T Save<T>(T item) where T : ILiteDatabase
         {
-            // Sync wrapper: ret is set only if the task has completed by the time Create returns;
-            // otherwise the default value comes back even though the save may still finish later.
+            // Sync wrapper: waits until the save has finished and returns its result.
             T ret = default(T);
-            TaskMonitor<T>.Create(() => SaveAsync(item), t => { }, t => { }, (t, r) => ret = r);
+            ret = Task.Run(() => SaveAsync(item)).GetAwaiter().GetResult();
             return ret;
         }
 
@@ -253,11 +252,7 @@ namespace ZenvoTec.Tools
         public IEnumerable<T> Save<T>(IEnumerable<T> items) where T : ILiteDatabase
         {
             IEnumerable<T> ret = null;
-            TaskMonitor<IEnumerable<T>>.Create(
-                () => SaveAsync(items),
-                t => { },
-                t => { },
-                (t, r) => ret = r);
+            ret = Task.Run(() => SaveAsync(items)).GetAwaiter().GetResult();
             return ret;
         }
 
@@ -385,8 +380,8 @@ namespace ZenvoTec.Tools
         }
 
         /// <summary>
-        /// Returns true only if the file exists and answers a query. A file that fails to open is
-        /// deleted, so the next Init starts a fresh database and the stored data is lost.
+        /// Returns true only if the file exists and answers a query. A file that fails to answer is
+        /// kept in place and false is returned.
         /// </summary>
         private bool checkDbFile()
         {
@@ -399,13 +394,10 @@ namespace ZenvoTec.Tools
                 }
                 catch (Exception exc)
                 {
-                    // try to delete it
+                    // keep the file, report it as not usable
                     CLogger.Error(exc);
-                    CLogger.Warn($"Delete DB file {_filename}");
-                    File.Delete(_filename);
-                    // Re-checked because File.Delete may leave the file in place; the result is
-                    // false once the file is gone.
-                    bret = File.Exists(_filename);
+                    CLogger.Warn($"DB file {_filename} could not be read");
+                    bret = false;
                 }
             }
             return bret;
