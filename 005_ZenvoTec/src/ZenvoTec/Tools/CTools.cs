@@ -2,6 +2,7 @@ using Telvirex.TWS.GenericClass;
 using Microsoft.Extensions.Caching.Memory;
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
@@ -215,7 +216,7 @@ namespace ZenvoTec.Tools
                             , "dir:" + connection.m_connectionDirection.ToString()
                             , "dev:" + connection.m_deviceNumber
                             , "usrid:" + connection.m_userGuid
-                            , "corr.:" + (connection.m_Users != null && connection.m_Users[0] != null ? connection.m_Users[0].m_publicUserNumber : "")
+                            , "corr.:" + (connection.m_Users != null && connection.m_Users.Any() && connection.m_Users[0] != null ? connection.m_Users[0].m_publicUserNumber : "")
                             , "callid:" + connection.m_callLogId
                             , connection.m_timeStart.ToLongTimeString() + ":" + connection.m_timeStart.Millisecond.ToString("000")
                             , connection.m_timeStart1.ToLongTimeString() + ":" + connection.m_timeStart1.Millisecond.ToString("000")
