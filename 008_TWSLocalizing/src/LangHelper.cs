@@ -65,11 +65,11 @@ namespace TWS_Localizing
 			{
 				culture = DefaultCulture;
 			}
+			culture = culture.Replace("_", "-");
 			if (!AllCultures.Any(u => u.CultureId == culture))
 			{
 				culture = "en-US";
 			}
-			culture = culture.Replace("_", "-");
 			CurrentCulture = new CultureInfo(culture);
 			Thread.CurrentThread.CurrentCulture = CurrentCulture;
 			Thread.CurrentThread.CurrentUICulture = CurrentCulture;
@@ -111,7 +111,7 @@ namespace TWS_Localizing
 			}
 			culture = culture.Replace("_", "-");
 			value = Language.ResourceManager.GetString(text, new CultureInfo(culture));
-			if (string.IsNullOrEmpty(value))
+			if (string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(defaultValue))
 			{
 				// The trailing "*" marks text taken from defaultValue rather than from the
 				// resources.
@@ -206,6 +206,10 @@ namespace TWS_Localizing
 				return "/!\\";
 			}
 			string value = Language.ResourceManager.GetString(text);
+			if (value == null)
+			{
+				return text + "#";
+			}
 			value = string.Format(value.ToString(), parameters).Trim();
 			if (string.IsNullOrEmpty(value))
 			{
