@@ -159,6 +159,7 @@ namespace TWS_Preferences.Components
         BitmapSource currentbitmapSource;
         private void takePicture()
         {
+            if (camera.Device == null) { resetButtons(); return; }
             camera.Visibility = Visibility.Collapsed;
             // Stopped before reading the bitmap, so the frame kept is the last one shown rather
             // than a later one.
