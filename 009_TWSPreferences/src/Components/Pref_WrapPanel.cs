@@ -66,6 +66,7 @@ namespace TWS_Preferences.Components
         private QuabeNor.MyListHeader _myListHeader;
         private void onLoaded(object sender, RoutedEventArgs e)
         {
+            if (_myListHeader != null) return;
             // Copied first because Children is cleared next and the elements are put back under
             // new parents.
             foreach (UIElement element in Children)
@@ -137,10 +138,9 @@ namespace TWS_Preferences.Components
                                 {
                                     Height = GridLength.Auto
                                 });
-                                // Row 0 holds the header, so element i goes to row i + 1; skipped
-                                // hidden elements leave row numbers with no definition behind
-                                // them.
-                                SetRow(uIElements[i], i + 1);
+                                // Row 0 holds the header, so each visible element goes to the row
+                                // just defined for it.
+                                SetRow(uIElements[i], RowDefinitions.Count - 1);
 
                                 if (uIElements[i] is FrameworkElement element)
                                 {
