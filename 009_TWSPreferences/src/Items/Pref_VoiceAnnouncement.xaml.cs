@@ -98,7 +98,7 @@ namespace TWS_Preferences.Items
 
                 CMessengerManager.SEND_SOUND_FILE.Send(path_snd);
 
-                // Any exception is swallowed and the delete is retried at once until it succeeds.
+                // Any exception is swallowed and the delete is retried every 100 ms until it succeeds.
                 while (true)
 				{
                     try
@@ -108,6 +108,7 @@ namespace TWS_Preferences.Items
 					}
                     catch
 					{ }
+                    await Task.Delay(100);
 				}
 
                 this.DispTimer.Text = "";
