@@ -41,7 +41,9 @@ namespace TWS_Preferences
             // still visible.
             if ((bool)e.NewValue == false && (sender as MyTabItem).IsSelected)
             {
-                XamlTools.FindVisualChildren<MyTabItem>(((FrameworkElement)(sender as QuabeNor.MyTabItem)).Parent).FirstOrDefault(ti => ti.IsVisible).IsSelected = true;
+                var nextTab = XamlTools.FindVisualChildren<MyTabItem>(((FrameworkElement)(sender as QuabeNor.MyTabItem)).Parent).FirstOrDefault(ti => ti.IsVisible);
+                if (nextTab != null)
+                    nextTab.IsSelected = true;
             }
         }
     }
