@@ -325,7 +325,6 @@ namespace VelneVo
                             base.OnClosing(e);
                         });
                     }
-                    base.OnClosing(e);
                 }
             }
         }
