@@ -115,7 +115,7 @@ namespace VelneVo
         private void Border_Drop(object sender, DragEventArgs e)
         {
             Border_DragLeave(sender as MyGrid, e);
-            List<string> FilePaths = ((string[])e.Data.GetData(DataFormats.FileDrop)).ToList<string>();
+            List<string> FilePaths = ((e.Data.GetData(DataFormats.FileDrop) as string[]) ?? new string[0]).ToList<string>();
             FilePaths.Any();
         }
 
