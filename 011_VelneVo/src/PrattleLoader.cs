@@ -285,14 +285,13 @@ namespace VelneVo
                     {
                         SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUi(async () =>
                         {
-                            bool? resultat = MyPopup.Open(cContact.DisplayName + " " + Language.WishAccessComputer, null, MyPopup.EPopupAction.YesNo, MyPopup.EPlacementPopup.CenterScreen, Language.Assistance);
+                            bool? resultat = MyPopup.Open(cContact?.DisplayName + " " + Language.WishAccessComputer, null, MyPopup.EPopupAction.YesNo, MyPopup.EPlacementPopup.CenterScreen, Language.Assistance);
                             if (resultat == true)
                             {
                                 IRemoteAccessClient remoteAccessClient = SimpleIoc.Default.GetInstance<IRemoteAccessClient>();
-                                string x = "";
-                                // An existing SessionUrl is not reused. x stays empty, so the flow
-                                // reaches the server-error branch instead of notifying the
-                                // requester.
+                                string x = remoteAccessClient.SessionUrl;
+                                // An existing SessionUrl is reused; a new session is started only
+                                // when none is present.
                                 if (String.IsNullOrEmpty(remoteAccessClient.SessionUrl))
                                 {
                                     try
