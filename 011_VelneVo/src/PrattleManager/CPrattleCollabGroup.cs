@@ -432,6 +432,7 @@ namespace VelneVo.PrattleManager
                 onHelpCancel(m);
             });
             unsubscribeMessenger();
+            CWebServicesManager.Instance.FileApi.ProgressChanged -= fileApi_ProgressChanged;
         }
         private void subscribeMessenger()
         {
