@@ -172,6 +172,13 @@ namespace VelneVo.PrattleManager
 					// Reversed so documents are walked in the order in which they will be placed
 					// in the list.
 					documents = documents.Reverse();
+
+					// A separator closing the previously loaded page is dropped; the loop below
+					// puts it back only when this page starts on another day.
+					if (documents.Any() && cPrattleCollabGroup.CurrentMessages.LastOrDefault() is CMessageDateSeparator separator)
+					{
+						cPrattleCollabGroup.CurrentMessages.Remove(separator);
+					}
 				}
 
 				foreach (var document in documents)
