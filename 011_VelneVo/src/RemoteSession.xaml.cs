@@ -77,6 +77,11 @@ namespace VelneVo
 
         private void WebView_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess)
+            {
+                CLogger.Error(e.InitializationException);
+                return;
+            }
             webView.CoreWebView2.Settings.UserAgent += "-TWSV5";
             webView.CoreWebView2.Settings.AreDefaultContextMenusEnabled = false;
             webView.CoreWebView2.Settings.AreBrowserAcceleratorKeysEnabled = false;
