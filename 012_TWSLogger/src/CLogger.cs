@@ -281,7 +281,12 @@ namespace TWS_Logger
                         // Exception text comes after the caller's message on a new line; the
                         // combined text is then still passed through string.Format when args are
                         // given.
-                        message = !string.IsNullOrEmpty(message) ? message + Environment.NewLine + GetExceptionMessage(exception) : GetExceptionMessage(exception);
+                        string exMsg = GetExceptionMessage(exception);
+                        if (args != null && args.Any())
+                        {
+                            exMsg = exMsg.Replace("{", "{{").Replace("}", "}}");
+                        }
+                        message = !string.IsNullOrEmpty(message) ? message + Environment.NewLine + exMsg : exMsg;
                     }
                     string strMethode = getCurrentMethod();
                     Logger logEnCours = getCurrentLogger(loggerName);
