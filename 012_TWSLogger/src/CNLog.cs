@@ -62,10 +62,13 @@ namespace TWS_Logger
         public static void AddFileTarget(string guid, string path, LogLevel level)
         {
             string fullFileName = Path.Combine(path, FileName);
-            // The configuration starts empty each time, so the lookup branch below finds no
-            // targets and assigning it at the end replaces all earlier targets, network ones
-            // included.
-            LoggingConfiguration config = new LoggingConfiguration();
+            // The current configuration is extended, so earlier targets, network ones included,
+            // are kept and the lookup branch below can reuse them.
+            LoggingConfiguration config = LogManager.Configuration;
+            if (config == null)
+            {
+                config = new LoggingConfiguration();
+            }
             // Regarde si la target existe déjà
             Target target = null;
             Target targetInit = null;
