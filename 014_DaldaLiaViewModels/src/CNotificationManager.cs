@@ -183,14 +183,21 @@ namespace DaldaLia.ViewModels
         }
 
         /// <summary>
-        /// async void: a failed acknowledgement is not caught here, and the local entry is then
+        /// async void: a failed acknowledgement is logged here, and the local entry is then
         /// kept.
         /// </summary>
         public async void ReadNotification(string notificationGuid)
         {
-            await CWebServicesManager.Instance.User.TWS_AcknowledgeNotificationsAsync(_myUser.Token.Guid, new[] { notificationGuid });
+            try
+            {
+                await CWebServicesManager.Instance.User.TWS_AcknowledgeNotificationsAsync(_myUser.Token.Guid, new[] { notificationGuid });
 
-            removeNotification(notificationGuid);
+                removeNotification(notificationGuid);
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+            }
         }
 
         public async void ReadNotifications(System.Collections.Generic.IEnumerable<string> notificationGuids)
