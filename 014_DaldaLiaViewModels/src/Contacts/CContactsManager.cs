@@ -1203,7 +1203,7 @@ namespace DaldaLia.ViewModels.Contacts
 
             ObservableCollection<CContactExt> contactsExt;
 
-            if (NameFilteredContactsList == Language.MySelection)
+            if (obj.Name == Language.MySelection)
             {
                 //Search on SelectionContactExt
                 contactsExt = getSelectionContactsExt();
