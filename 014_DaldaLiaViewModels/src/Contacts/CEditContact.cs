@@ -270,7 +270,7 @@ namespace DaldaLia.ViewModels.Contacts
 
                 // The new phone takes its key and label from the first directory phone field whose
                 // key starts with "work". Without such a field it gets key "0" and an empty label.
-                var info = PrivatePhonesList.FirstOrDefault(u => u.Key.ToLower().StartsWith("work"));
+                var info = PrivatePhonesList?.FirstOrDefault(u => u.Key.ToLower().StartsWith("work"));
                 CLogger.Debug("CContactInfo info = PrivatePhonesList.FirstOrDefault(u => u.Key.ToLower().StartsWith('work'));");
                 var newInfo = new CContactInfo() { Type = EContactInfoType.Phone, Key = info?.Key ?? "0", Label = info?.Label ?? "" };
                 // Subscribed so that typing a phone value re-evaluates whether the contact can be
@@ -432,7 +432,8 @@ namespace DaldaLia.ViewModels.Contacts
         /// </summary>
         private async void onSaveContact()
         {
-            ContactExt.Contact.DirectoryInfos.DirectoryGuid = SelectedFavoriteDirectory.Guid;
+            if (SelectedFavoriteDirectory != null)
+                ContactExt.Contact.DirectoryInfos.DirectoryGuid = SelectedFavoriteDirectory.Guid;
 
             // This is read before ContactsListsGuids is overwritten below. It comes from the copy
             // in MyPeople, not from the contact being edited, so the public lists the person
