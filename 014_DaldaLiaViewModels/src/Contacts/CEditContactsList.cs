@@ -390,6 +390,7 @@ namespace DaldaLia.ViewModels.Contacts
       ContactsList.Name = Name;
 
       var eAction = EContactsListAction.EUpdateMyContactsList;
+      ContactsList.IsInCaller = IsInCallerPublic;
       
       if(ContactsList.Guid != null)
       {
@@ -421,7 +422,6 @@ namespace DaldaLia.ViewModels.Contacts
         saveAfterChange(update: true, action: eAction);
       }
       
-      ContactsList.IsInCaller = IsInCallerPublic;
       // A public list the user cannot edit is a subscription. Removing it from the caller view
       // deletes the local copy, and enabling it subscribes if no copy with this Guid exists yet.
       if (ContactsListExt.IsPublic && !ContactsListExt.CanEdit && ContactsList.PublicIdentifier != "")
@@ -472,7 +472,7 @@ namespace DaldaLia.ViewModels.Contacts
             {
               if (!ContactsList.IsInCaller)
                 onDelete();
-              else
+              else if (ViewModelLocator.Instance.ContactsManager.ListsManager.MyLists.FirstOrDefault(u => u.ContactsList.Guid == ContactsList.Guid) == null)
                 onSubscribePublicContactsList();
             }
             else
@@ -532,8 +532,8 @@ namespace DaldaLia.ViewModels.Contacts
           .Select(l => l.Guid));
 
         // A list at position 0 is placed after the last Normal list. For example, a last position
-        // of 4 gives 5. Last throws when no Normal list exists, and the catch below logs it.
-        if (ContactsList.Position == 0 && ViewModelLocator.Instance.ContactsManager.MyContactsList.Count() > 0)
+        // of 4 gives 5. When no Normal list exists, the position stays 0.
+        if (ContactsList.Position == 0 && ViewModelLocator.Instance.ContactsManager.MyContactsList.Any(l => l.ContactsList.Type == ETypeList.Normal))
           ContactsList.Position = ViewModelLocator.Instance.ContactsManager.MyContactsList.Last(l => l.ContactsList.Type == ETypeList.Normal).ContactsList.Position + 1;
 
         await CTwsManager.PeopleManager.SaveListAsync(ContactsList).ContinueWith(async u =>
@@ -565,7 +565,7 @@ namespace DaldaLia.ViewModels.Contacts
           {
             sendSavesMessenger(new CContactsListExt(u.Result, ViewModelLocator.Instance.Main.MyUser, ViewModelLocator.Parameters.ShowAlertSupervisionForLists.TypedValue));
           }
-        });
+        }).Unwrap();
 
         // Runs after the save. The Guid is set by then, so changeESort can persist the sort.
         changeESort();
