@@ -138,9 +138,8 @@ namespace DaldaLia.ViewModels.Contacts
                 CSearchResultExt searchResult = obj?.Content;
                 if (searchResult != null)
                 {
-                    // Results is dereferenced here, so a zero count with a null Results array
-                    // throws and is only logged by the catch below.
-                    if (searchResult.SearchResult.Count == 0 && searchResult.SearchResult.Results.Length == 0)
+                    // A zero count with a null or empty Results array is treated as no result.
+                    if (searchResult.SearchResult.Count == 0 && (searchResult.SearchResult.Results?.Length ?? 0) == 0)
                     {
                         await DisplayMessageSearch(Language.NoResult);
                         _searchContactsExt.Clear();
