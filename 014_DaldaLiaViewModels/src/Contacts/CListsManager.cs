@@ -93,7 +93,7 @@ namespace DaldaLia.ViewModels.Contacts
                 }
                 if (_contactsListsOfSelectedContact.Count > 0)
                 {
-                    _contactsListsOfSelectedContact.OrderBy(u => u.CanAddSelectedContact).ThenBy(u => u.ContactsList.Name);
+                    _contactsListsOfSelectedContact.ClearAndAddRange(_contactsListsOfSelectedContact.OrderBy(u => u.CanAddSelectedContact).ThenBy(u => u.ContactsList.Name).ToObservableCollection());
                 }
 
                 return _contactsListsOfSelectedContact;
@@ -348,7 +348,7 @@ namespace DaldaLia.ViewModels.Contacts
                     // call, so the local order is already updated if the server call fails.
                     var positionFirstContactList = this.TwsViewLists.IndexOf(this.TwsViewLists.FirstOrDefault(u => u is CContactsListExt && ((CContactsListExt)u).ContactsList.Type == ETypeList.Normal));
                     var positionHeaderSecondLists = this.TwsViewLists.IndexOf(this.TwsViewLists.LastOrDefault(u => u is CHeaderList));
-                    var myListsGuids = this.TwsViewLists.Where(u => u is CContactsListExt).Skip(positionFirstContactList).Take(positionHeaderSecondLists - positionFirstContactList).Select(u => ((CContactsListExt)u).ContactsList.Guid).ToArray();
+                    var myListsGuids = this.TwsViewLists.Skip(positionFirstContactList).Take(positionHeaderSecondLists - positionFirstContactList).Where(u => u is CContactsListExt).Select(u => ((CContactsListExt)u).ContactsList.Guid).ToArray();
 
                     refreshListPosition(myListsGuids);
 
