@@ -117,11 +117,11 @@ namespace DaldaLia.ViewModels.Contacts
         private async Task initContactExtRuleInfo(CContactExt c)
         {
             // Runs on the UI thread; the web call is awaited inside, so RuleInfo is assigned there
-            // too.
+            // too. The lambda runs as async void, so its failures are logged inside it.
             await SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUiAsync(async () =>
             {
-
-
+                try
+                {
                 // Only user contacts with a Guid have rules to query.
                 if (!string.IsNullOrEmpty(c.Guid) && c.Contact.IsUser)
                 {
@@ -139,6 +139,11 @@ namespace DaldaLia.ViewModels.Contacts
                         // information.
                         c.RuleInfo = null;
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    CLogger.Error(ex);
                 }
             });
         }
