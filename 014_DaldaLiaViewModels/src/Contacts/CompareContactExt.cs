@@ -131,6 +131,7 @@ namespace DaldaLia.ViewModels.Contacts
             catch (System.Exception r)
             {
                 CLogger.Error(r);
+                result = 0;
             }
             return result;
         }
