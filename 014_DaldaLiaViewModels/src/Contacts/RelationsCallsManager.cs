@@ -28,6 +28,11 @@ namespace DaldaLia.ViewModels.Contacts
         /// </summary>
         private string _currentIdRC = null;
 
+        /// <summary>
+        /// Incremented each time the list is refilled, so an older fill stops adding entries.
+        /// </summary>
+        private int _searchVersion = 0;
+
         public ObservableCollection<CContactExt> ContactsRelationsCalls
         {
             get
@@ -201,15 +206,21 @@ namespace DaldaLia.ViewModels.Contacts
 
         private async void onSearchRCbyDragAndDropFromCall(NotificationMessage<CGenericConnection> genericConnection)
         {           
-            if(ViewModelLocator.Parameters.AuthorizeRC.TypedValue && ViewModelLocator.Parameters.IsDisplayRCOnDragAndDrop.TypedValue)
+            try
             {
-                // No try/catch in this async void handler, so a null Content or m_Users throws
-                // outside any handler.
-                CGenericUser user = genericConnection.Content.m_Users.Where(u => u != null).FirstOrDefault();
-                if (!thisRelationCallIsAlreadyDisplayed(user))
+                if(ViewModelLocator.Parameters.AuthorizeRC.TypedValue && ViewModelLocator.Parameters.IsDisplayRCOnDragAndDrop.TypedValue)
                 {
-                    await searchRConDragAndDrop(genericConnection.Content);
+                    // A null Content or m_Users throws and the catch logs it.
+                    CGenericUser user = genericConnection.Content.m_Users.Where(u => u != null).FirstOrDefault();
+                    if (!thisRelationCallIsAlreadyDisplayed(user))
+                    {
+                        await searchRConDragAndDrop(genericConnection.Content);
+                    }
                 }
+            }
+            catch (Exception e)
+            {
+                CLogger.Error(e);
             }
         }
         private async void onSearchRCbyDragAndDropFromCallQueue(NotificationMessage<CGenericQueueConnection> genericQueueConnection)
@@ -296,12 +307,17 @@ namespace DaldaLia.ViewModels.Contacts
         private async Task setContactsExtByRelationCalls(CRelationCall[] relationsCalls)
         {
             //Vider la liste et l'alimenter à nouveau
+            int version = ++_searchVersion;
             ContactsRelationsCalls.Clear();
             if (relationsCalls != null)
             {
                 //Trier la liste par ordre décroissant
                 foreach (CRelationCall rc in relationsCalls.OrderByDescending(u => u.TransferCount))
                 {
+                    if (version != _searchVersion)
+                    {
+                        break;
+                    }
                     await addContactExtInContactsRelationsCalls(rc);
                 }
             }
@@ -311,14 +327,12 @@ namespace DaldaLia.ViewModels.Contacts
         {
             if (!string.IsNullOrEmpty(rc.ToGuid))
             {
-                // Not awaited: the guid lookup and its number fallback finish later, so entries
-                // may be added after the caller sends the count and out of sorted order.
-                this.addContactExtInContactsRelationsCallsByPersonGuid(rc.ToGuid).ContinueWith((res) => {
-                    if (!res.Result)
-                    {
-                        addContactExtInContactsRelationsCallsByNumber(rc.ToNumber);
-                    }
-                });
+                // Awaited: the guid lookup and its number fallback finish before the next entry,
+                // so entries are added in sorted order before the caller sends the count.
+                if (!await this.addContactExtInContactsRelationsCallsByPersonGuid(rc.ToGuid))
+                {
+                    addContactExtInContactsRelationsCallsByNumber(rc.ToNumber);
+                }
                 
             }
             else
@@ -342,7 +356,12 @@ namespace DaldaLia.ViewModels.Contacts
             else
             {
                 //On fait un appel serveur
+                int version = _searchVersion;
                 CContact contact = await CWebServicesManager.Instance.User.TWS_GetPersonAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, toGuid, false);
+                if (version != _searchVersion)
+                {
+                    return true;
+                }
                 if (contact != null)
                 {
                     ContactsRelationsCalls.Add(new CContactExt(contact, ViewModelLocator.Instance.Main.MyUser));
