@@ -213,12 +213,31 @@ namespace DaldaLia.ViewModels.Conversation
 
         private void onManualClose(Messaging.NotificationMessage<string> obj)
         {
-            IConversation conversationToClose = AllConversations.FirstOrDefault(u => u.ConversationId == obj.Content);
-            if (conversationToClose != null)
+            TaskMonitor.Create(async () =>
             {
-                AllConversations.Remove(conversationToClose);
-                conversationToClose.OnClose();
-            }
+                await _semaphoreSlim.WaitAsync();
+                try
+                {
+                    IConversation conversationToClose = AllConversations.FirstOrDefault(u => u.ConversationId == obj.Content);
+                    if (conversationToClose != null)
+                    {
+                        await AllConversations.RemoveAsync(conversationToClose);
+                        conversationToClose.OnClose();
+                    }
+
+                    RaisePropertyChanged("AllConversations");
+                    RaisePropertyChanged("IsOnLine");
+                    UpdateConversatoinsDisplay();
+                }
+                catch (Exception ex)
+                {
+                    CLogger.Error(ex);
+                }
+                finally
+                {
+                    _semaphoreSlim.Release();
+                }
+            });
         }
 
         private void onOpenChat(Messaging.NotificationMessage<CContactExt> obj)
@@ -409,7 +428,7 @@ namespace DaldaLia.ViewModels.Conversation
                             // on as null and ignored by proceedConversation.
                             if (conversation == null && connection != null && connection.m_currentState != EConnectionState.Connection_Ended)
                             {
-                                if (connection.m_Users.Count() > 0)
+                                if (connection.m_Users != null && connection.m_Users.Count() > 0)
                                 {
                                     if (connection.m_Users.Any(u => u != null))
                                     {
