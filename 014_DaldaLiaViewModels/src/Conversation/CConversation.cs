@@ -165,7 +165,7 @@ namespace DaldaLia.ViewModels.Conversation
             get
             {
                 return new ObservableCollection<string>(_callAction.GetType().GetProperties()
-                    .Where(u => (bool) u.GetValue(_callAction))
+                    .Where(u => u.PropertyType == typeof(bool) && (bool) u.GetValue(_callAction))
                     .Select(u => u.Name));
             }
         }
@@ -455,10 +455,15 @@ namespace DaldaLia.ViewModels.Conversation
         {
             try
             {
-                // Any recording still running is saved before the participants are cleared,
+                // Any recording still running is stopped and saved before the participants are cleared,
                 // because its call log id is read from the first participant. With no participants
                 // an empty id is passed instead.
+                if (!String.IsNullOrWhiteSpace(_currentRecording) && Participants != null && Participants.Count > 0 && Participants[0]?.GenericConnection != null)
+                    getSoftphone().StopCallRecord(Participants[0].GenericConnection.m_connectionId);
                 saveRecord(_currentRecording, Participants != null && Participants.Count > 0 && Participants[0] != null ? Participants[0].GenericConnection?.m_callLogId : "");
+                _currentRecording = null;
+                _recording = false;
+                RaisePropertyChanged(nameof(Recording));
 
                 Participants.Clear();
                 CcoType = ECCoType.CCO_NONE;
