@@ -71,6 +71,7 @@ namespace DaldaLia.ViewModels.Conversation
                 _sendInvitDateEndDay = buildConsistentStartEndDay(_sendInvitDateStartDay, true);
                 RaisePropertyChanged("SendInvitDateStartDay");
                 RaisePropertyChanged("SendInvitDateEndDay");
+                SendInvitDateStartHour = _sendInvitDateStartHour;
             }
         }
         public DateTime SendInvitDateEndDay
@@ -85,6 +86,7 @@ namespace DaldaLia.ViewModels.Conversation
                 _sendInvitDateStartDay = buildConsistentStartEndDay(_sendInvitDateEndDay, false);
                 RaisePropertyChanged("SendInvitDateEndDay");
                 RaisePropertyChanged("SendInvitDateStartDay");
+                SendInvitDateStartHour = _sendInvitDateStartHour;
             }
         }
         /// <summary>
@@ -404,7 +406,7 @@ namespace DaldaLia.ViewModels.Conversation
                         // addHourValue is +1 when the start moved and -1 when the end moved. Start
                         // 15:00 against end 14:00 gives end 16:00. Starting from 23:30, +1 yields
                         // 00:30 on the next day.
-                        DateTime hourBuilded = buildDateTimeFromString(hourToCheck).AddHours(addHourValue);
+                        DateTime hourBuilded = dayToCheck.Date.Add(buildDateTimeFromString(hourToCheck).TimeOfDay).AddHours(addHourValue);
                         // keepHour pulls a result that fell on yesterday, such as 00:30 minus 1h,
                         // back to today at the same clock time.
                         hourBuilded = checkCurrentDay(hourBuilded, true);
