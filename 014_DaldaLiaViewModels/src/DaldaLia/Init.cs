@@ -168,10 +168,11 @@ namespace DaldaLia
                 try
                 {
                     // A second login while a user is loaded is refused unless overrideUser is set,
-                    // and the refusal goes through the normal error path.
+                    // and the refusal returns without touching the loaded user.
                     if (ViewModelLocator.Instance.Main.MyUser != null && !overrideUser)
                     {
-                        throw new Exception("User already initialize");
+                        info("User already initialize");
+                        return;
                     }
 
                     info($"Init connection");
