@@ -222,6 +222,10 @@ namespace DaldaLia.ViewModels.Main
                                 {
                                     u.Guid = Guid.NewGuid().ToString();
                                 }
+                                if (u.Guid == _currentEditingGuidOfChildDocument)
+                                {
+                                    _currentEditingGuidOfChildDocument = null;
+                                }
                                 u.IsOpen = false;
                             }
                         });
@@ -292,9 +296,13 @@ namespace DaldaLia.ViewModels.Main
                     if (idoc is CDocumentExt documentExt)
                     {
                         var childDoc = documentExt.Document.ChildDocuments.FirstOrDefault(u => u.Guid == doc.Guid);
-                        if (_currentEditingTextOfChildDocument != childDoc.Text)
+                        if (_currentEditingGuidOfChildDocument == doc.Guid && _currentEditingTextOfChildDocument != childDoc.Text)
                         {
                             childDoc.Text = _currentEditingTextOfChildDocument;
+                        }
+                        if (_currentEditingGuidOfChildDocument == doc.Guid)
+                        {
+                            _currentEditingGuidOfChildDocument = null;
                         }
                         childDoc.IsOpen = false;
                     }
@@ -310,6 +318,7 @@ namespace DaldaLia.ViewModels.Main
             // The text before editing is kept so Cancel can put it back; only one note's text is
             // kept at a time.
             _currentEditingTextOfChildDocument = doc.Text;
+            _currentEditingGuidOfChildDocument = doc.Guid;
             var idoc = MyDocuments.FirstOrDefault(u => u is CDocumentExt && ((CDocumentExt)u).Document.ChildDocuments.FirstOrDefault(d => d.Guid == doc.Guid) != null);
             if (idoc != null)
             {
@@ -324,11 +333,18 @@ namespace DaldaLia.ViewModels.Main
 
         private async void onDeleteDoc(CDocumentExt obj)
         {
-            if (obj != null)
+            try
             {
-                await CWebServicesManager.Instance.SocialCollaboration.TWS_DeleteDocument(_userGuid, obj.Guid);
+                if (obj != null)
+                {
+                    await CWebServicesManager.Instance.SocialCollaboration.TWS_DeleteDocument(_userGuid, obj.Guid);
 
-                CMessengerManager.REFRESH_CALLLOG.Send(true);
+                    CMessengerManager.REFRESH_CALLLOG.Send(true);
+                }
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
             }
         }
 
@@ -384,6 +400,7 @@ namespace DaldaLia.ViewModels.Main
         private EActionType _actionType = EActionType.None;
         private List<string> _openedDocuments = new List<string>();
         private string _currentEditingTextOfChildDocument = string.Empty;
+        private string _currentEditingGuidOfChildDocument;
         public List<CDocumentExt> CurrentsDocumentsExtEditing = new List<CDocumentExt>();
         private string _userGuid;
         private string _currentPersonGuid;
@@ -716,9 +733,8 @@ namespace DaldaLia.ViewModels.Main
                 {
                     if (currentDisplayDocument is CDocumentExt displayDocumentExt)
                     {
-                        // The predicate tests the argument's Guid, which is blank on this branch,
-                        // so it always picks the last note.
-                        currentDocumentToRemove = displayDocumentExt.Document.ChildDocuments.LastOrDefault(u => string.IsNullOrWhiteSpace(doc.Guid));
+                        // The predicate picks the last note that has no Guid yet.
+                        currentDocumentToRemove = displayDocumentExt.Document.ChildDocuments.LastOrDefault(u => string.IsNullOrWhiteSpace(u.Guid));
                     }
                 }
             }
@@ -1052,7 +1068,7 @@ namespace DaldaLia.ViewModels.Main
             // Only entries with call details that involve the shown person are kept, whether as
             // call user, owner or recipient; everything else, plain notes included, is dropped
             // here.
-            if (documentExt.Document?.Call == null || (documentExt.Document?.Call.UserGuid != CurrentPersonGuid && documentExt.Document?.OwnerGuid != CurrentPersonGuid && documentExt.Document?.ToGuid != CurrentPersonGuid))
+            if (documentExt?.Document?.Call == null || (documentExt.Document?.Call.UserGuid != CurrentPersonGuid && documentExt.Document?.OwnerGuid != CurrentPersonGuid && documentExt.Document?.ToGuid != CurrentPersonGuid))
             {
                 return;
             }
