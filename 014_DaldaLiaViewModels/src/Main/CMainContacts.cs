@@ -377,9 +377,10 @@ namespace DaldaLia.ViewModels.Main
                         for ( int i = this.Display.Count, j = index; j < i; j++)
                         {
                             // The same index is removed repeatedly because each RemoveAt shifts
-                            // the next row into it; the loop stops at the next list header, or
-                            // after as many passes as rows followed the header at the start.
-                            if ( this.Display[index] is CContactsListExt)
+                            // the next row into it; the loop stops at the next list or search
+                            // header, or after as many passes as rows followed the header at
+                            // the start.
+                            if ( this.Display[index] is CContactsListExt || this.Display[index] is CContactsSearchList)
                             {
                                 break;
                             }
