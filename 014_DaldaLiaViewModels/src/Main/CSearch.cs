@@ -212,6 +212,9 @@ namespace DaldaLia.ViewModels.Main
                     // Every pending search is cancelled, including an earlier one for the same
                     // text. A fresh source is then stored under that text, so only the newest
                     // request for a given text can still publish.
+                    System.Threading.CancellationToken searchToken;
+                    lock (_cancellationTokenSources)
+                    {
                     foreach (var cancelSearch in _cancellationTokenSources)
                     {
                         cancelSearch.Value.Cancel();
@@ -223,6 +226,8 @@ namespace DaldaLia.ViewModels.Main
                     else
                     {
                         _cancellationTokenSources[ValueToSearch] = new System.Threading.CancellationTokenSource();
+                    }
+                    searchToken = _cancellationTokenSources[ValueToSearch].Token;
                     }
                     // StartNew with an async lambda returns the outer task, so this await ends
                     // once the inner search has started, not when it finishes. The token only
@@ -238,7 +243,7 @@ namespace DaldaLia.ViewModels.Main
                                searchResult.SortByPriority();
                            }
                            //Send search results
-                           if (searchResult != null && searchResult.SearchResult != null && !_cancellationTokenSources[searchResult.SearchResult.SearchValue].IsCancellationRequested)
+                           if (searchResult != null && searchResult.SearchResult != null && !isSearchCancelled(searchResult.SearchResult.SearchValue))
                            {
                                CMessengerManager.SEARCH_RESULTS.Send(searchResult, SearchOwner.ToString());
                            }
@@ -252,7 +257,7 @@ namespace DaldaLia.ViewModels.Main
                            Searching = false;
                            _timerSearchingActivator.Stop();
                        }
-                   }, _cancellationTokenSources[ValueToSearch].Token);
+                   }, searchToken);
                 }
                 else
                 {
@@ -346,6 +351,14 @@ namespace DaldaLia.ViewModels.Main
         #endregion
 
         #region PrivateMethod
+        private bool isSearchCancelled(string searchValue)
+        {
+            lock (_cancellationTokenSources)
+            {
+                return _cancellationTokenSources[searchValue].IsCancellationRequested;
+            }
+        }
+
         private EGuidType convertERuleFilterWhatTypeToEGuidType(ERuleFilterWhatType ruleFilterWhatType)
         {
             // Any rule filter type not listed here searches queues.
