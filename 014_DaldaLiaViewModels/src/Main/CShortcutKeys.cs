@@ -31,6 +31,7 @@ namespace DaldaLia.ViewModels.Main
         public const string MessageType = "CShortcutKeys";
 
         private ObservableCollection<ShortcutKeysParameter> _shortcutKeysParameters;
+        private bool _collectionChanged;
         public ObservableCollection<ShortcutKeysParameter> ShortcutKeysParameters
         {
             get
@@ -239,6 +240,7 @@ namespace DaldaLia.ViewModels.Main
         /// </summary>
         private void shortcutKeysParameters_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            _collectionChanged = true;
             save();
             RaisePropertyChanged(nameof(ShowShortcutKeys));
         }
@@ -258,12 +260,12 @@ namespace DaldaLia.ViewModels.Main
         }
 
         /// <summary>
-        /// Writes the whole list to the user's settings only if some entry is dirty, then clears
-        /// every dirty flag so the next save starts clean.
+        /// Writes the whole list to the user's settings only if some entry is dirty or the list
+        /// itself has changed, then clears every dirty flag so the next save starts clean.
         /// </summary>
         private void save()
         {
-            bool dirty = false;
+            bool dirty = _collectionChanged;
             foreach (var shortcutKeys in ShortcutKeysParameters)
             {
                 if (shortcutKeys.IsDirty())
@@ -277,6 +279,7 @@ namespace DaldaLia.ViewModels.Main
             {
                 string val = Newtonsoft.Json.JsonConvert.SerializeObject(ShortcutKeysParameters);
                 ViewModelLocator.CurrentUser.Parameters.ShortcutKeys.TypedValue = val;
+                _collectionChanged = false;
                 foreach (var shortcutKeys in ShortcutKeysParameters)
                 {
                     shortcutKeys.Reset();
