@@ -39,6 +39,8 @@ namespace DaldaLia.ViewModels.Main
                             // started, not that init or registration succeeded.
                             Task.Factory.StartNew(() =>
                             {
+                                try
+                                {
                                 ISoftphone softphoneInstance = SimpleIoc.Default.GetInstance<ISoftphone>();
                                 if (softphoneInstance is not null)
                                 {
@@ -55,6 +57,11 @@ namespace DaldaLia.ViewModels.Main
                                     {
                                         softphoneInstance.Register();
                                     }
+                                }
+                                }
+                                catch (Exception e)
+                                {
+                                    CLogger.Error(e);
                                 }
                                 // Raised even when no instance is returned, so the server info
                                 // view refreshes either way.
