@@ -355,6 +355,7 @@ namespace DaldaLia.ViewModels.Main
                 }
             }
 
+            stopSound();
             await play(fileId, loopSound, delay);
         }
 
