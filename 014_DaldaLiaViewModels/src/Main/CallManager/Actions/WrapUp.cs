@@ -22,7 +22,7 @@ namespace DaldaLia.ViewModels.Main.CallManager.Actions
                     GetAkioUnified().EndWrapUp(genericConnection.m_connectionId);
                     break;
             }
-            return null;
+            return Task.FromResult(0);
         }
     }
 }
