@@ -92,7 +92,8 @@ namespace IxlaTec
                 });
             }
             // The first DirectSound device stays at the top and only the rest are sorted by
-            // description; First throws when the list is empty.
+            // description; an empty list is returned as it is.
+            if (devs.Count == 0) return devs;
             var first = devs.First();
             devs.Remove(first);
             devs = devs.OrderBy(u => u.Description).ToList();

@@ -232,10 +232,10 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
         {
             get
             {
-                // Any GUID that is not among the unreferenced announcements resets the selection,
+                // Once announcements are loaded, any GUID that is not among the unreferenced ones resets the selection,
                 // including null and a stale value. The reset also sends a null voicemail
                 // selection to the server, so reading this property can issue a web call.
-                if (!MyAnnouncementList.Where(l => l.MediaReferenceGuid == null).Select(a => a.Guid).Contains(_selectedVoiceMailMediaGuid))
+                if (MyAnnouncementList.Count > 0 && !MyAnnouncementList.Where(l => l.MediaReferenceGuid == null).Select(a => a.Guid).Contains(_selectedVoiceMailMediaGuid))
                 {
                     setVoiceMailMedia(null);
                     _selectedVoiceMailMediaGuid = null;
@@ -367,11 +367,11 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
         private void selectDefaultSoundDevice()
         {
             // Falls back to the first device when nothing is stored or the stored device is no
-            // longer present. First throws if SpeakerDevices is empty, and a null SpeakerDevices
-            // fails here too.
+            // longer present, or to null when SpeakerDevices is empty. A null SpeakerDevices
+            // fails here.
             if (SelectedSpeakerDevice == null || !SpeakerDevices.Any(u => u.Guid == SelectedSpeakerDevice.Guid))
             {
-                SelectedSpeakerDevice = SpeakerDevices.First();
+                SelectedSpeakerDevice = SpeakerDevices.FirstOrDefault();
             }
             else
             {
