@@ -167,7 +167,7 @@ namespace DaldaLia.ViewModels.Preferences.Avatar
         // name, and anything that fails falls back to the localized "You".
         if (!string.IsNullOrEmpty(url) && directoryName.ToLower() == "upload")
         {
-          var tmp = url.Split(Path.DirectorySeparatorChar);
+          var tmp = url.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
           if (tmp != null && tmp.Length > 0)
           {
             var get = tmp[tmp.Length - 1];
