@@ -31,6 +31,7 @@ namespace DaldaLia.ViewModels.Preferences
         #region attributes
         private ObservableCollection<ZenvoTec.CComputerDevice> _audioDevices;
         private ObservableCollection<ZenvoTec.CComputerDevice> _microDevices;
+        private ObservableCollection<ZenvoTec.CComputerDevice> _microDevicesConf;
         private ObservableCollection<ZenvoTec.CComputerDevice> _videoDevices;
         /// <summary>
         /// Static, so the refresh guard is shared across every instance of this view model, not
@@ -120,19 +121,18 @@ namespace DaldaLia.ViewModels.Preferences
         }
 
         /// <summary>
-        /// Shares the _microDevices field with MicroDevices: whichever getter runs first fills the
-        /// list, and the other one returns that same list.
+        /// Cached in its own field, separate from the MicroDevices list.
         /// </summary>
         public ObservableCollection<ZenvoTec.CComputerDevice> MicroDevicesConf
         {
             get
             {
-                if (_microDevices == null)
+                if (_microDevicesConf == null)
                 {
-                    _microDevices = getComputerDevices(EComputerDeviceType.MicroConf, conference: true);
+                    _microDevicesConf = getComputerDevices(EComputerDeviceType.MicroConf, conference: true);
                 }
 
-                return _microDevices;
+                return _microDevicesConf;
             }
         }
 
@@ -177,10 +177,8 @@ namespace DaldaLia.ViewModels.Preferences
             {
                 _selectedConfAudioDeviceId = value;
 
-                // The conference speaker selection is applied with the MicroConf type, so it
-                // overwrites the conference microphone setting and the microphone volume, not a
-                // conference audio setting.
-                setComputerDevices(_selectedConfAudioDeviceId, AudioDevices, EComputerDeviceType.MicroConf);
+                // The conference speaker selection is applied with the ConferenceAudio type.
+                setComputerDevices(_selectedConfAudioDeviceId, AudioDevices, EComputerDeviceType.ConferenceAudio);
 
                 RaisePropertyChanged("SelectedConfAudioDeviceId");
             }
@@ -394,9 +392,10 @@ namespace DaldaLia.ViewModels.Preferences
 
                         // Clearing the caches makes the next read of AudioDevices or MicroDevices
                         // rebuild the list from the devices now present. The conference microphone
-                        // list shares _microDevices, so it is rebuilt too.
+                        // list is cleared too, so it is rebuilt as well.
                         _audioDevices = null;
                         _microDevices = null;
+                        _microDevicesConf = null;
 
                         // The current ids and volumes are buffered before the fields are reset,
                         // because the restore methods need them after the one second delay.
