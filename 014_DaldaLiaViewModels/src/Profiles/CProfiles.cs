@@ -281,8 +281,8 @@ namespace DaldaLia.ViewModels.Profiles
                         Parameter = new object[] { EPresenceType.TWS, ETWSState.Absent }
                     });
 
-                    // These loops do not check UserPresences for null, unlike the Online and Busy
-                    // branches.
+                    // These loops skip a null UserPresences, like the Online and Busy branches.
+                    if (ViewModelLocator.Instance.Main.MyUser.UserPresences != null)
                     foreach (var item in ViewModelLocator.Instance.Main.MyUser.UserPresences.Where(u =>
                         u.Presence.ToLower() == ETWSState.Absent.ToString().ToLower()))
                     {
@@ -303,6 +303,7 @@ namespace DaldaLia.ViewModels.Profiles
                         Parameter = new object[] { EPresenceType.TWS, ETWSState.Offline }
                     });
 
+                    if (ViewModelLocator.Instance.Main.MyUser.UserPresences != null)
                     foreach (var item in ViewModelLocator.Instance.Main.MyUser.UserPresences.Where(u =>
                         u.Presence.ToLower() == ETWSState.Offline.ToString().ToLower()))
                     {
@@ -1461,7 +1462,7 @@ namespace DaldaLia.ViewModels.Profiles
                 {
                     EditRuleExt = new CRulesExt
                     {
-                        ForwardMediaFile = ViewModelLocator.Instance.Preferences.Audio.MyAnnouncementList.First(),
+                        ForwardMediaFile = ViewModelLocator.Instance.Preferences.Audio.MyAnnouncementList?.FirstOrDefault(),
                         InstantType = EPresenceType.None,
                         InstantEnum = 0,
                         RulesPresencesItems = RulesPresencesItems,
@@ -1615,15 +1616,22 @@ namespace DaldaLia.ViewModels.Profiles
             _command_ChangeUnifiedType ?? (_command_ChangeUnifiedType =
                 new RelayCommand<EPresenceType>(onChangeUnifiedType));
 
-        private void onChangeUnifiedType(EPresenceType obj)
+        private async void onChangeUnifiedType(EPresenceType obj)
         {
-            // The save is not awaited, so activation can run before the profile is saved.
-            var resProfil = CWebServicesManager.Instance.Rules.TWS_SaveProfileAsync(
-                ViewModelLocator.Instance.Main.MyUser.Token.Guid, SelectedProfileExt.Profile);
-
-            if (SelectedProfileExt.IsActive)
+            try
             {
-                setActiveProfile(SelectedProfileExt.Profile.Guid, false);
+                // The save is awaited, so activation runs after the profile is saved.
+                var resProfil = await CWebServicesManager.Instance.Rules.TWS_SaveProfileAsync(
+                    ViewModelLocator.Instance.Main.MyUser.Token.Guid, SelectedProfileExt.Profile);
+
+                if (SelectedProfileExt.IsActive)
+                {
+                    setActiveProfile(SelectedProfileExt.Profile.Guid, false);
+                }
+            }
+            catch (Exception e)
+            {
+                CLogger.Error(e);
             }
         }
         #endregion
@@ -1912,8 +1920,9 @@ namespace DaldaLia.ViewModels.Profiles
 
             RaisePropertyChanged(nameof(Name));
             RaisePropertyChanged(nameof(IsOneNumber));
-            // OutSetList rebuilds itself when empty, so raising it after a new profile is set
+            // The cached list is dropped so that raising OutSetList after a new profile is set
             // makes the view fetch that profile's device sets.
+            _outSetList = null;
             RaisePropertyChanged(nameof(OutSetList));
         }
 
