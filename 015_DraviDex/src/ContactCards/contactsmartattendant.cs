@@ -77,9 +77,9 @@ namespace DraviDex.ContactCards
       // branch.
       var main = FindResource("Locator") as ViewModelLocator;
       var dropCall = e.Data.GetData(typeof(CGenericConnection)) as CGenericConnection;
-      // Because of this early return, the queued-call branch below runs only when a
-      // CGenericConnection is also present and matches no conversation.
-      if (dropCall == null)
+      // This early return skips drops that carry neither a CGenericConnection nor a
+      // CGenericQueueConnection.
+      if (dropCall == null && !e.Data.GetDataPresent(typeof(CGenericQueueConnection)))
       {
         return;
       }
