@@ -68,6 +68,7 @@ namespace DraviDex
 		private void MyContactsManagerWin_Unloaded(object sender, RoutedEventArgs e)
 		{
 			CMessengerManager.CONTACTSMANAGER_ENDEDITLIST.Unreceive(this, onEndEditList);
+			CMessengerManager.CONTACTSMANAGER_CREATECONTACT.Unreceive(this, onCreateContact);
 		}
 
 		private void onEndEditList(string obj)
