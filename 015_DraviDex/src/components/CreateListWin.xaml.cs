@@ -26,7 +26,7 @@ namespace DraviDex.components
     {
         public CreateListWin() : this(500D) { }
 
-        public CreateListWin(CContactsListExt cContact) : this(500D) { }
+        public CreateListWin(CContactsListExt cContact) : this(500D) { DataContext = cContact; }
 
         public CreateListWin(double width)
         {
