@@ -28,10 +28,12 @@ namespace DraviDex.components {
         }
 
         private void onChangeTabs(string obj) {
-            CLogger.Trace("setTabsSize : ActualWidth : " + ActualWidth);
             // The message may arrive off the UI thread, so the resize is queued on the dispatcher
             // and reads the width there.
-            SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUiAsync(() => setTabsSize(ActualWidth));
+            SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUiAsync(() => {
+                CLogger.Trace("setTabsSize : ActualWidth : " + ActualWidth);
+                setTabsSize(ActualWidth);
+            });
         }
 
         private void Grid_SizeChanged(object sender, SizeChangedEventArgs e) {
@@ -46,7 +48,7 @@ namespace DraviDex.components {
 
             // In smart attendant mode inside the contacts manager, tabs may grow to the full
             // header width instead of the 250 cap.
-            if (ViewModelLocator.IsSmartAttendant && (CContactsManagerViewModel)((Grid)Parent).DataContext is CContactsManagerViewModel)
+            if (ViewModelLocator.IsSmartAttendant && ((Grid)Parent).DataContext is CContactsManagerViewModel)
             {
                 tabs.MaxWidth = winWidth;
                 tabs.RefreshSizeItem();
