@@ -23,12 +23,11 @@ namespace DraviDex.components
     public static readonly DependencyProperty ItemWidthProperty =
         DependencyProperty.RegisterAttached("ItemWidth", typeof(double), typeof(Contacts));
 
-    private double _itemWidth;
+    private double _itemWidth = 150;
     public double ItemWidth
     {
       get
       {
-        _itemWidth = 150;
         return _itemWidth;
       }
       set
@@ -43,7 +42,7 @@ namespace DraviDex.components
     {
       get
       {
-        // The first tab is offset by two tab widths plus 4; with the fixed width of 150 that gives
+        // The first tab is offset by two tab widths plus 4; with the default width of 150 that gives
         // a left margin of 304.
         return new Thickness(((double)ItemWidth) * 2 + 4, 0, 0, 0);
       }
@@ -86,14 +85,14 @@ namespace DraviDex.components
       {
         if (this.listTabs.Items != null && this.listTabs.Items.Count > 0)
         {
-          var contentWidth = this.MaxWidth;
-          double tempWidth = this.MaxWidth;
+          var contentWidth = double.IsInfinity(this.MaxWidth) ? this.ActualWidth : this.MaxWidth;
+          double tempWidth = contentWidth;
           double minWidth = 175d;
           double itemWidth = minWidth;
 
 
-          // A MaxWidth below 175 gives zero here, and the row count then divides by zero.
-          var nmaxItems = int.Parse(Math.Floor(contentWidth / itemWidth).ToString());
+          // A width below 175 still allows one tab per row.
+          var nmaxItems = Math.Max(1, (int)Math.Floor(contentWidth / itemWidth));
           var nItems = (this.listTabs.DataContext as CTabsManager).MyTabs.Count;
           if (nItems > nmaxItems)
           {
