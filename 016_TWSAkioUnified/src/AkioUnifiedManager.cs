@@ -231,7 +231,7 @@ namespace TWS_AkioUnified
                     var guid = Guid.NewGuid().ToString();
                     var newGenUser = new CGenericUser()
                     {
-                        PersonGuid = guid, m_publicUserNumber = myGenUser.m_UserDisplay,
+                        PersonGuid = guid, m_publicUserNumber = myGenUser != null ? myGenUser.m_UserDisplay : session.caller,
                         Lastname = String.IsNullOrWhiteSpace(session.identity) ? session.caller : session.identity
                     };
                     session.genericUsers.Add(
@@ -616,7 +616,7 @@ namespace TWS_AkioUnified
         /// </summary>
         public async void MakeMainCall(string number)
         {
-            string bearer = "Bearer " + this.loginResult.access_token;
+            string bearer = "Bearer " + this.loginResult?.access_token;
             string uri = httpRoot + "/user-service/api/voice/outgoingCall";
             try
             {
