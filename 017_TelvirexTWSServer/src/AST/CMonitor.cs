@@ -240,6 +240,7 @@ namespace Telvirex.TWS.Server.AST
             if (!RequestQueueList.ContainsKey(requestId))
             {
                 CRequestQueue rq = new CRequestQueue(requestId, device, null);
+                rq.evt = new AutoResetEvent(false);
                 RequestQueueList.TryAdd(requestId, rq);
             }
         }
@@ -254,6 +255,7 @@ namespace Telvirex.TWS.Server.AST
             if (!RequestQueueList.ContainsKey(requestId))
             {
                 CRequestQueue rq = new CRequestQueue(requestId, device, null, waitResponse);
+                rq.evt = new AutoResetEvent(false);
                 RequestQueueList.TryAdd(requestId, rq);
             }
         }
@@ -266,6 +268,8 @@ namespace Telvirex.TWS.Server.AST
             CLogger.Info("CMonitor.addDeviceRequest  domain {0} id {1} Queue.Count {2}", m_domain.Name, rq.id, RequestQueueList.Count);
             if (!RequestQueueList.ContainsKey(rq.id))
             {
+                if (rq.evt == null)
+                    rq.evt = new AutoResetEvent(false);
                 RequestQueueList.TryAdd(rq.id, rq);
             }
         }
@@ -279,8 +283,8 @@ namespace Telvirex.TWS.Server.AST
             if (RequestQueueList.ContainsKey(requestId))
             {
                 CRequestQueue cRequestQueue = RequestQueueList[requestId] as CRequestQueue;
-                // evt is set only once waitResponseEvent has started waiting. A response that
-                // comes earlier finds it null, and nothing is signalled.
+                // evt is created when the request is queued, so a response that comes before
+                // waitResponseEvent starts waiting still leaves it signalled.
                 if (cRequestQueue.evt != null)
                     cRequestQueue.evt.Set();
                 if (!cRequestQueue.waitResponse)
@@ -349,10 +353,10 @@ namespace Telvirex.TWS.Server.AST
                 if (RequestQueueList.ContainsKey(requestId))
                 {
                     CRequestQueue rq = RequestQueueList[requestId] as CRequestQueue;
-                    // The event is created here, not when the request is queued. A response
-                    // handled between queuing and this line finds no event to set, and this wait
-                    // then runs out.
-                    rq.evt = new AutoResetEvent(false);
+                    // The event is created when the request is queued, and only here if it is
+                    // still missing, so an earlier response is not lost.
+                    if (rq.evt == null)
+                        rq.evt = new AutoResetEvent(false);
                     // Five-second limit. A missing response or an unknown id both come back as
                     // device_timeout, so callers cannot tell the two apart.
                     if (!rq.evt.WaitOne(5000, false))
@@ -548,7 +552,7 @@ namespace Telvirex.TWS.Server.AST
                 }
                 else if (m_pdu.IsSetForwardingResponse())
                 {
-                    GetForwardingResponse fwdPDU = m_pdu.GetForwardingResponse;
+                    GetForwardingResponse fwdPDU = m_pdu.SetForwardingResponse;
                     m_device = Devices[device] as Device;
                     // A fresh CForwardInfo replaces the device's forwarding record as a whole.
                     // Kinds not active in this response end up unset, not kept from before.

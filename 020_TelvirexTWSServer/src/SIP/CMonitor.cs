@@ -773,7 +773,7 @@ namespace Telvirex.TWS.Server.SIP
 				}
 				else if (m_pdu.IsSetForwardingResponse())
 				{
-					GetForwardingResponse g = m_pdu.GetForwardingResponse;
+					GetForwardingResponse g = m_pdu.SetForwardingResponse;
 					deviceObject = Devices[device] as Device;
 					if (deviceObject != null)
 					{
