@@ -164,9 +164,9 @@ namespace Telvirex.TWS.Server.AST
 
                 ClTrace.WriteLine("ASTARIQueueDivertCall - Establecida conferencia a {0} - {1}", connectionId, szTo);
 
-                // The returned task is not awaited, so failures inside it do not reach this catch
-                // and the result stays Ok.
-                m_astProvider.ASTARIQueueDivertCall(connectionId, device, szTo);
+                // Waits for the divert, so its result (an error when the channel could not be sent
+                // back to the dialplan) is the one returned.
+                result = m_astProvider.ASTARIQueueDivertCall(connectionId, device, szTo).Result;
 
             }
             catch (Exception mExc)

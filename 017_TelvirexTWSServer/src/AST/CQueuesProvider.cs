@@ -17,12 +17,13 @@ namespace Telvirex.TWS.Server.AST {
     private CASTProvider myProvider;
     public CForwardProvider Instance;
     /// <summary>
-    /// Holds the first Stasis argument of the most recent call only, so every later divert uses the
-    /// context suffix of whichever call started last.
+    /// Holds the first Stasis argument of the most recent call; a divert uses the one kept for its
+    /// own channel in stasisByChannel.
     /// </summary>
     private string stasis;
 
     private System.Collections.Concurrent.ConcurrentDictionary<String, CCallQueueEngine> engines;
+    private System.Collections.Concurrent.ConcurrentDictionary<String, String> stasisByChannel = new System.Collections.Concurrent.ConcurrentDictionary<String, String>();
 
 
     public CQueuesProvider(CASTProvider _myProvider){
@@ -119,6 +120,7 @@ namespace Telvirex.TWS.Server.AST {
           // The first Stasis argument becomes the dialplan context suffix used when diverting;
           // with no arguments this throws and the call is not tracked.
           this.stasis = e.Args[0].Trim();
+          this.stasisByChannel[e.Channel.Id] = this.stasis;
           Console.WriteLine("OnStasisStartHandler {0} channel {1} stasis  {2} ", e.Application, e.Channel.Id, this.stasis);
 
           CCallQueueEngine queueEngine = new CCallQueueEngine(this.myProvider, sender, e);
@@ -139,6 +141,8 @@ namespace Telvirex.TWS.Server.AST {
 
       if (engine != null) engine.End();
       this.engines.TryRemove(e.Channel.Id, out engine);
+      string endedSuffix;
+      this.stasisByChannel.TryRemove(e.Channel.Id, out endedSuffix);
     }
 
     private void LogAstError(Exception ex, String method) {
@@ -192,12 +196,16 @@ namespace Telvirex.TWS.Server.AST {
         if (engine != null) {
           try {
             // For example, with suffix "7" the call continues in "from-internal-mk-7" at szTo.
-            await client.Channels.ContinueInDialplanAsync(connectionId, "from-internal-mk-"+stasis, szTo, null, null);
-          } catch (Exception) {
+            string suffix;
+            if (!this.stasisByChannel.TryGetValue(connectionId, out suffix)) suffix = stasis;
+            await client.Channels.ContinueInDialplanAsync(connectionId, "from-internal-mk-"+suffix, szTo, null, null);
+          } catch (Exception divertEx) {
             verifDivert = false;
+            LogAstError(divertEx, "ASTARIQueueDivertCall");
           }
 
         }
+        if (!verifDivert) result = RaldaNo.EError.EXCEPT;
       }
 
       catch (Exception ex) {
