@@ -26,8 +26,9 @@ namespace Telvirex.TWS.Server.AST {
 
     public void Start() {
       // Runs off the event thread so lookups and channel calls do not block other ARI events;
-      // exceptions in this task are not observed.
+      // exceptions in this task are logged and the channel is still returned to the dialplan.
       Task.Run(async () => {
+        try {
         await client.Channels.RingAsync(evento.Channel.Id);
 
         //let's get the address of the message
@@ -44,9 +45,17 @@ namespace Telvirex.TWS.Server.AST {
           await client.Channels.AnswerAsync(evento.Channel.Id);
         }
 
+        } catch (Exception ex) {
+          TWS_Logger.CLogger.Error(ex, true);
+        }
+
         // Null context, extension and priority resume the dialplan at the next step, whether or
         // not a contact was found.
-        await client.Channels.ContinueInDialplanAsync(this.evento.Channel.Id, null, null, null, null);
+        try {
+          await client.Channels.ContinueInDialplanAsync(this.evento.Channel.Id, null, null, null, null);
+        } catch (Exception ex) {
+          TWS_Logger.CLogger.Error(ex, true);
+        }
       });
     }
 
