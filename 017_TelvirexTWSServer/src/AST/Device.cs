@@ -1186,9 +1186,9 @@ namespace Telvirex.TWS.Server.AST
                 }
 
                 connection.m_currentReason = reason;
-                // Any non-null redirection, even an empty string, overrides the cause with
+                // A non-empty redirection overrides the cause with
                 // Forward.
-                if (lastRedirectionDevice != null)
+                if (!String.IsNullOrEmpty(lastRedirectionDevice))
                 {
                     connection.m_currentReason = RaldaNo.EStateReason.Forward;
                 }
@@ -1336,7 +1336,7 @@ namespace Telvirex.TWS.Server.AST
             {
                 lock (m_provider)
                 {
-                    ((CProvider)m_provider).ASTARIQueueDivertCall( connection.m_connectionId, m_Device, szTo);
+                    eError = ((CProvider)m_provider).ASTARIQueueDivertCall( connection.m_connectionId, m_Device, szTo);
                 }
 
             }

@@ -1623,9 +1623,8 @@ namespace Telvirex.TWS.Server.SIP
                     this.m_Delivered.Add(connection);
 
                 connection.m_currentReason = reason;
-                // Whenever any redirection device is present, even an empty one, the reason is
-                // replaced with BUSY.
-                if (lastRedirectionDevice != null)
+                // A non-empty redirection device replaces the reason with BUSY.
+                if (!string.IsNullOrEmpty(lastRedirectionDevice))
                 {
                     connection.m_currentReason = RaldaNo.EStateReason.twsSR_BUSY;
                 }
