@@ -197,12 +197,12 @@ namespace QuabeNor.Behavior
         }
 
         /// <summary>
-        /// Casts to MyTextBox, so this throws for any other control type whose ValueToSearch
-        /// changes.
+        /// Builds the list only for a framework element with a width; any other object keeps the
+        /// previous list.
         /// </summary>
         private static void initListboxResult(DependencyObject d)
         {
-            if (((MyTextBox)d).ActualWidth > 0)
+            if (d is FrameworkElement element && element.ActualWidth > 0)
             {
                 _listBoxSearchResult = new MyListBox();
                 _listBoxSearchResult.ItemContainerStyle = (Style)Application.Current.Resources["ListBoxItemStyle.MenuAutoCompleteRules"];
@@ -233,7 +233,7 @@ namespace QuabeNor.Behavior
                 binding.Source = GetItemsSource(d);
                 _listBoxSearchResult.SetBinding(ItemsControl.ItemsSourceProperty, binding);
 
-                _listBoxSearchResult.MinWidth = ((MyTextBox)d).ActualWidth;
+                _listBoxSearchResult.MinWidth = element.ActualWidth;
                 _listBoxSearchResult.MinHeight = 28;
                 _listBoxSearchResult.BorderThickness = new Thickness(1);
                 _listBoxSearchResult.BorderBrush = new SolidColorBrush(Colors.Black);
@@ -325,9 +325,10 @@ namespace QuabeNor.Behavior
                             var item = ((MyListBox)s).SelectedItem;
                             if (item != null)
                             {
-                                // Requires DisplayMemberPath to name a string property of the
-                                // item; otherwise the lookup or the cast throws.
-                                txtBox.Text = (string)item.GetType().GetProperty(GetDisplayMemberPath(txtBox)).GetValue(item);
+                                // When DisplayMemberPath is set it must name a string property of
+                                // the item; otherwise the lookup or the cast throws.
+                                string displayMemberPath = GetDisplayMemberPath(txtBox);
+                                txtBox.Text = string.IsNullOrWhiteSpace(displayMemberPath) ? item.ToString() : (string)item.GetType().GetProperty(displayMemberPath).GetValue(item);
                                 var prop = item.GetType().GetProperty("UserData");
 
                                 if (prop != null)
@@ -381,6 +382,10 @@ namespace QuabeNor.Behavior
                                 _popup.Child = listBox;
                                 _popup.IsOpen = true;
                             }
+                        }
+                        else
+                        {
+                            listBox.ItemsSource = filteredSource;
                         }
 
                         // if there is no match and there is a popup open, we close the popup
