@@ -36,13 +36,14 @@ namespace QuabeNor.Behavior
         #region private methods
 
         /// <summary>
-        /// Each non-null change adds another Loaded handler and none are removed, so blending can
-        /// run more than once on the same brush.
+        /// Each non-null change attaches a single Loaded handler, which detaches itself after
+        /// blending once.
         /// </summary>
         private static void onChangePropertyValue(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             if (d is FrameworkElement && e.NewValue != null)
             {
+                ((FrameworkElement)d).Loaded -= frameworkElement_Loaded;
                 ((FrameworkElement)d).Loaded += frameworkElement_Loaded;
             }
         }
@@ -51,6 +52,7 @@ namespace QuabeNor.Behavior
         {
             if (sender is FrameworkElement fe)
             {
+                fe.Loaded -= frameworkElement_Loaded;
                 // Throws an invalid cast when the logical parent is not a FrameworkElement.
                 var parentColor = BlendingManager.GetParentColor((FrameworkElement)fe.Parent);
 
@@ -66,11 +68,10 @@ namespace QuabeNor.Behavior
                     {
                         PropertyInfo p = fe.GetType().GetProperty(property);
 
-                        // Only properties declared exactly as Brush qualify; the cast then assumes
-                        // a SolidColorBrush value.
-                        if (p != null && p.PropertyType == typeof(Brush))
+                        // Only properties declared exactly as Brush qualify, and only a
+                        // SolidColorBrush value is blended.
+                        if (p != null && p.PropertyType == typeof(Brush) && p.GetValue(fe) is SolidColorBrush el)
                         {
-                            var el = (SolidColorBrush)p.GetValue(fe);
                             var newEl = BlendingManager.Blending(el.Color, parentColor);
 
                             p.SetValue(fe, newEl);
