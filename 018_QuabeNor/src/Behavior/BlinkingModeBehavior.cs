@@ -88,6 +88,10 @@ namespace QuabeNor.Behavior
                     fe.BeginStoryboard(storyBoard);
                 }
             }
+            else if (d is FrameworkElement fe)
+            {
+                fe.BeginAnimation(Control.OpacityProperty, null);
+            }
         }
         #endregion
     }
