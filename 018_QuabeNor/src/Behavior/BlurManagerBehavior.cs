@@ -139,9 +139,9 @@ namespace QuabeNor.Behavior
         {
             var os = Environment.OSVersion;
 
-            // Major 6 with minor 2 or above passes, but a higher major with a lower minor such as
-            // 10.0 fails; the reported version can also depend on the application manifest.
-            if (os.Version.Major >= 6 && os.Version.Minor >= 2)
+            // Version 6.2 or above passes, including a higher major with a lower minor such as
+            // 10.0; the reported version can also depend on the application manifest.
+            if (os.Version >= new Version(6, 2))
             {
                 // With transparency turned off the alpha becomes 255, fully opaque, while the blur
                 // is still requested.

@@ -103,9 +103,9 @@ namespace CefSharp.MinimalExample.Wpf.Behaviours
         public static void EnableBlur(Window window, int transparency)
         {
             var os = Environment.OSVersion;
-            // Version 6.2 and above is treated as supported. The Minor test alone would also
-            // reject a later major version whose minor number is below 2.
-            if (os.Version.Major >= 6 && os.Version.Minor >= 2)
+            // Version 6.2 and above is treated as supported, including a later major version
+            // whose minor number is below 2.
+            if (os.Version >= new Version(6, 2))
             {
                 // Turning transparency off makes the background fully opaque while the blur stays
                 // on.
