@@ -18,7 +18,7 @@ namespace QuabeNor.Behavior
         public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.RegisterAttached("SelectedItems", typeof(IList), typeof(ListBoxSelectionBehavior), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, onSelectedItemsChanged));
         /// <summary>
         /// Records the list boxes already hooked so SelectionChanged is added only once each;
-        /// entries are never removed, so list boxes stay referenced.
+        /// entries are removed when a list box is unloaded and added again when it is loaded.
         /// </summary>
         public static Dictionary<MyListBox, bool> _dico = new Dictionary<MyListBox, bool>();
 
@@ -39,6 +39,10 @@ namespace QuabeNor.Behavior
         {
             if (d is MyListBox listBox)
             {
+                listBox.Loaded -= myListBox_Loaded;
+                listBox.Loaded += myListBox_Loaded;
+                listBox.Unloaded -= myListBox_Unloaded;
+                listBox.Unloaded += myListBox_Unloaded;
                 if (!_dico.ContainsKey(listBox))
                 {
                     listBox.SelectionChanged += myListBox_SelectionChanged;
@@ -51,6 +55,23 @@ namespace QuabeNor.Behavior
                 {
                     listBox.SelectedItems.Clear();
                 }
+            }
+        }
+
+        private static void myListBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (sender is MyListBox listBox && !_dico.ContainsKey(listBox))
+            {
+                listBox.SelectionChanged += myListBox_SelectionChanged;
+                _dico.Add(listBox, true);
+            }
+        }
+
+        private static void myListBox_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (sender is MyListBox listBox && _dico.Remove(listBox))
+            {
+                listBox.SelectionChanged -= myListBox_SelectionChanged;
             }
         }
 
