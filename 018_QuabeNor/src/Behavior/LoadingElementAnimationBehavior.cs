@@ -46,9 +46,9 @@ namespace QuabeNor.Behavior
 				if (element.DataContext != null)
 				{
 					// Reflection sets IsLoading to true on any data context that has a public
-					// writable property of that name, whatever its type.
+					// writable bool property of that name.
 					var isLoading = element.DataContext.GetType().GetProperty("IsLoading");
-					if (isLoading != null)
+					if (isLoading != null && isLoading.PropertyType == typeof(bool) && isLoading.GetSetMethod() != null)
 					{
 						isLoading.SetValue(element.DataContext, true);
 
