@@ -56,8 +56,8 @@ namespace QuabeNor.Behavior
         }
 
         /// <summary>
-        /// Bindings are static and shared by every text box; the last box to attach becomes the
-        /// command parameter for all of them.
+        /// Commands are static and shared by every text box; each box gets its own key bindings
+        /// with itself as the command parameter.
         /// </summary>
         private static readonly RelayCommand<DependencyObject> _commandLineBreak = new RelayCommand<DependencyObject>(onKeyPressed, false);
         private static readonly RelayCommand<DependencyObject> _commanClean = new RelayCommand<DependencyObject>(onCleanChanges, false);
@@ -81,13 +81,9 @@ namespace QuabeNor.Behavior
                 // Reads the current value rather than e.NewValue; both are the same at this point.
                 if (GetLineBreak(d))
                 {
-                    _keyBindingAltEnter.CommandParameter = tb;
-                    _keyBindingCtrlEnter.CommandParameter = tb;
-                    _keyBindingShiftEnter.CommandParameter = tb;
-
-                    tb.InputBindings.Add(_keyBindingAltEnter);
-                    tb.InputBindings.Add(_keyBindingCtrlEnter);
-                    tb.InputBindings.Add(_keyBindingShiftEnter);
+                    tb.InputBindings.Add(new KeyBinding(_commandLineBreak, Key.Return, ModifierKeys.Alt) { CommandParameter = tb });
+                    tb.InputBindings.Add(new KeyBinding(_commandLineBreak, Key.Return, ModifierKeys.Control) { CommandParameter = tb });
+                    tb.InputBindings.Add(new KeyBinding(_commandLineBreak, Key.Return, ModifierKeys.Shift) { CommandParameter = tb });
                 }
                 else
                 {
@@ -97,8 +93,15 @@ namespace QuabeNor.Behavior
                         tb.InputBindings.Remove(_keyBindingCtrlEnter);
                     if (tb.InputBindings.Contains(_keyBindingShiftEnter))
                         tb.InputBindings.Remove(_keyBindingShiftEnter);
+                    removeBindings(tb, _commandLineBreak);
                 }
             }
+        }
+        private static void removeBindings(TextBox tb, ICommand command)
+        {
+            for (int i = tb.InputBindings.Count - 1; i >= 0; i--)
+                if (tb.InputBindings[i].Command == command)
+                    tb.InputBindings.RemoveAt(i);
         }
         static void onKeyPressed(DependencyObject d)
         {
@@ -116,14 +119,13 @@ namespace QuabeNor.Behavior
             {
                 if (GetCommand(d) != null)
                 {
-                    _keyBindingClear.CommandParameter = tb;
-
-                    tb.InputBindings.Add(_keyBindingClear);
+                    tb.InputBindings.Add(new KeyBinding(_commanClean, Key.Return, ModifierKeys.None) { CommandParameter = tb });
                 }
                 else
                 {
                     if (tb.InputBindings.Contains(_keyBindingClear))
                         tb.InputBindings.Remove(_keyBindingClear);
+                    removeBindings(tb, _commanClean);
                 }
             }
         }
