@@ -51,8 +51,8 @@ namespace QuabeNor.Behavior
         }
 
         /// <summary>
-        /// Both IsOpen and the text route here. The first change for a grid only registers it and
-        /// defers building to Loaded, which reads the values current at that time.
+        /// Both IsOpen and the text route here. The first change for a grid registers it and, if the
+        /// grid is not loaded yet, defers building to Loaded, which reads the values current at that time.
         /// </summary>
         static void onIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -61,8 +61,11 @@ namespace QuabeNor.Behavior
                 if (!queues.ContainsKey(grid))
                 {
                     queues.Add(grid, new Grid());
-                    grid.Loaded += grid_Loaded;
-                    return;
+                    if (!grid.IsLoaded)
+                    {
+                        grid.Loaded += grid_Loaded;
+                        return;
+                    }
                 }
 
 
