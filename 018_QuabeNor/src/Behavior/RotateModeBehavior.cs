@@ -21,6 +21,12 @@ namespace QuabeNor.Behavior
           typeof(RotateModeBehavior),
           new UIPropertyMetadata(false, onBlinkingChanged));
 
+        private static readonly DependencyProperty RotateStoryboardProperty =
+      DependencyProperty.RegisterAttached(
+          "RotateStoryboard",
+          typeof(Storyboard),
+          typeof(RotateModeBehavior));
+
         public static bool GetRotate(DependencyObject obj)
         {
             return (bool)obj.GetValue(RotateProperty);
@@ -60,12 +66,16 @@ namespace QuabeNor.Behavior
                     // is replaced.
                     button.RenderTransform = new RotateTransform();
                     button.RenderTransformOrigin = new Point(0.5, 0.5);
-                    button.BeginStoryboard(storyboard);
+                    (button.GetValue(RotateStoryboardProperty) as Storyboard)?.Remove(button);
+                    button.SetValue(RotateStoryboardProperty, storyboard);
+                    button.BeginStoryboard(storyboard, HandoffBehavior.SnapshotAndReplace, true);
                 }
                 else
                 {
                     // A fresh transform at angle 0 replaces the one being animated, so the element
                     // stops showing the spin.
+                    (button.GetValue(RotateStoryboardProperty) as Storyboard)?.Remove(button);
+                    button.ClearValue(RotateStoryboardProperty);
                     button.RenderTransform = new RotateTransform();
                 }
             }
