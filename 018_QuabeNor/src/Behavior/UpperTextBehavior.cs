@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -41,10 +42,17 @@ namespace QuabeNor.Behavior
 
                         if (b is Binding)
                         {
-                            // Only the path is carried over, so the new binding resolves against
-                            // the DataContext with the default mode.
-                            Binding nb = new Binding(b.Path.Path);
-                            nb.Converter = new QuabeNor.Helpers.ToUpperCaseConverter();
+                            // The path, source and converter are carried over; the new binding
+                            // uses the default mode.
+                            Binding nb = new Binding { Path = b.Path };
+                            if (b.Source != null) nb.Source = b.Source;
+                            if (b.ElementName != null) nb.ElementName = b.ElementName;
+                            if (b.RelativeSource != null) nb.RelativeSource = b.RelativeSource;
+                            nb.ConverterParameter = b.ConverterParameter;
+                            nb.ConverterCulture = b.ConverterCulture;
+                            nb.Converter = b.Converter == null
+                                ? (IValueConverter)new QuabeNor.Helpers.ToUpperCaseConverter()
+                                : new ChainedConverter(b.Converter, new QuabeNor.Helpers.ToUpperCaseConverter());
 
                             BindingOperations.SetBinding(txt, TextBlock.TextProperty, nb);
                         }
@@ -60,6 +68,28 @@ namespace QuabeNor.Behavior
                         txt.Text = txt.Text.ToUpper();
                     }
                 }
+            }
+        }
+
+        private sealed class ChainedConverter : IValueConverter
+        {
+            private readonly IValueConverter first;
+            private readonly IValueConverter second;
+
+            public ChainedConverter(IValueConverter first, IValueConverter second)
+            {
+                this.first = first;
+                this.second = second;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return second.Convert(first.Convert(value, targetType, parameter, culture), targetType, null, culture);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return first.ConvertBack(second.ConvertBack(value, targetType, null, culture), targetType, parameter, culture);
             }
         }
     }
