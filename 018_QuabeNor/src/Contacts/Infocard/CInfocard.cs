@@ -25,6 +25,11 @@ namespace QuabeNor.Contacts.Infocard
 		static private Window _infocard;
 		static private bool _isInOwner;
 		static private bool _isInInfocard;
+		/// <summary>
+		/// The instance whose content the shared card shows, so a size change is placed against
+		/// that instance's element.
+		/// </summary>
+		static private CInfocard _infocardOwner;
 
 		public FrameworkElement Parent { get; private set; }
 		public Window OwnerWindow { get; private set; }
@@ -186,6 +191,7 @@ namespace QuabeNor.Contacts.Infocard
 						Owner = OwnerWindow
 					};
 					_infocard.Background = (SolidColorBrush)_infocard.FindResource("Caller.Body.Background");
+					_infocard.SizeChanged += new SizeChangedEventHandler(_infocard_SizeChanged);
 				}
 				ScaleTransform scaleTransform = new ScaleTransform
 				{
@@ -198,6 +204,7 @@ namespace QuabeNor.Contacts.Infocard
 				fe.Unloaded += new RoutedEventHandler(content_Unloaded);
 				fe.LayoutTransform = scaleTransform;
 				_infocard.Content = fe;
+				_infocardOwner = this;
 				// The owner is read again from the parent here, in case the element has moved to
 				// another window since Init.
 				_infocard.Owner = Window.GetWindow(Parent);
@@ -229,9 +236,16 @@ namespace QuabeNor.Contacts.Infocard
 		{
 			updatePosition();
 		}
-		private void _infocard_SizeChanged(object sender, SizeChangedEventArgs e)
+		private static void _infocard_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
-			updatePosition();
+			try
+			{
+				_infocardOwner?.updatePosition();
+			}
+			catch (Exception ex)
+			{
+				CLogger.Error(ex);
+			}
 		}
 		private void updatePosition()
 		{
