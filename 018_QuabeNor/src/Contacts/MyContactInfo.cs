@@ -54,7 +54,8 @@ namespace QuabeNor.Contacts
             if (e.NewValue != default(ICommand))
             {
                 (d as MyContactInfo).CommandAction = (ICommand)e.NewValue;
-                (d as MyContactInfo).refresh((d as MyContactInfo).ContactInfo);
+                if ((d as MyContactInfo).ContactInfo != null)
+                    (d as MyContactInfo).refresh((d as MyContactInfo).ContactInfo);
             }
         }
         #region Properties
@@ -117,8 +118,9 @@ namespace QuabeNor.Contacts
 
         private void myCContactInfo_Loaded(object sender, RoutedEventArgs e)
         {
-            // ContactInfo must be set by load time, or refresh throws on the null entry.
-            refresh(ContactInfo);
+            // Without ContactInfo yet nothing is shown; setting it later refreshes the control.
+            if (ContactInfo != null)
+                refresh(ContactInfo);
         }
         private void refresh(CContactInfo contactInfo)
         {
