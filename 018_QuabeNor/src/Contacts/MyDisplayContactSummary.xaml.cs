@@ -18,7 +18,8 @@ namespace QuabeNor.Contacts
         public static readonly DependencyProperty ContactProperty = DependencyProperty.RegisterAttached(
 			name: @"Contact",
 			propertyType: typeof(CContactExt),
-			ownerType: typeof(MyDisplayContactSummary));
+			ownerType: typeof(MyDisplayContactSummary),
+			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null, propertyChangedCallback: (d, e) => d.CoerceValue(CommandCreateContactProperty)));
 
         public CContactExt Contact
         {
@@ -30,7 +31,7 @@ namespace QuabeNor.Contacts
 			name: @"CommandCreateContact",
 			propertyType: typeof(RelayCommand<string>),
 			ownerType: typeof(MyDisplayContactSummary),
-			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null));
+			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null, propertyChangedCallback: null, coerceValueCallback: coerceCommandCreateContact));
 
         public static readonly DependencyProperty CalendarMultiLineProperty = DependencyProperty.RegisterAttached(
 			name: @"CalendarMultiLine",
@@ -43,10 +44,9 @@ namespace QuabeNor.Contacts
 		public RelayCommand<string> CommandCreateContact
         {
             get => (RelayCommand<string>)GetValue(CommandCreateContactProperty);
-            // The command is stored only if the contact's owner may create contacts; otherwise
-            // null is stored. Contact must be set first, since a null Contact or OwnerUser makes
-            // this setter throw.
-            set => SetValue(CommandCreateContactProperty, isAuthorizedValue(value));
+            // The value is coerced: the command is kept only if the contact's owner may create
+            // contacts, and is null while Contact or its OwnerUser is unset.
+            set => SetValue(CommandCreateContactProperty, value);
         }
         public bool CalendarMultiLine
         {
@@ -81,14 +81,14 @@ namespace QuabeNor.Contacts
             {
                 Contact.PropertyChanged -= onContactPropertyChanged;
             }
-            // Clearing Contact drops the reference to the contact, so onLoaded will not subscribe
-            // again unless Contact is set anew.
-            Contact = null;
+            // Contact and its binding are kept, so onLoaded subscribes again when reloaded.
             PART_layoutRoot = null;
         }
 
         private void onLoaded(object sender, RoutedEventArgs e)
         {
+            // The part is dropped on unload and found again here when the control is reloaded.
+            PART_layoutRoot = GetTemplateChild(@"PART_layoutRoot") as Grid;
             if (Contact != null)
             {
                 // Only the contact present at load time is subscribed; assigning a different
@@ -143,6 +143,17 @@ namespace QuabeNor.Contacts
             // A template without that part leaves the field null, and presence changes are then
             // ignored.
             PART_layoutRoot = (Grid)GetTemplateChild(@"PART_layoutRoot");
+        }
+
+        private static object coerceCommandCreateContact(DependencyObject d, object baseValue)
+        {
+            var control = d as MyDisplayContactSummary;
+            if (control == null)
+            {
+                return baseValue;
+            }
+            return control.Contact?.OwnerUser == null
+                ? null : control.isAuthorizedValue((RelayCommand<string>)baseValue);
         }
 
         private object isAuthorizedValue(RelayCommand<string> value)
