@@ -19,7 +19,7 @@ namespace QuabeNor.Contacts
 			name: @"Contact",
 			propertyType: typeof(CContactExt),
 			ownerType: typeof(MyDisplayContactSummary),
-			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null, propertyChangedCallback: (d, e) => d.CoerceValue(CommandCreateContactProperty)));
+			defaultMetadata: new FrameworkPropertyMetadata(defaultValue: null, propertyChangedCallback: onContactChanged));
 
         public CContactExt Contact
         {
@@ -91,8 +91,7 @@ namespace QuabeNor.Contacts
             PART_layoutRoot = GetTemplateChild(@"PART_layoutRoot") as Grid;
             if (Contact != null)
             {
-                // Only the contact present at load time is subscribed; assigning a different
-                // Contact later does not move the handler.
+                // A Contact assigned while loaded gets the handler in onContactChanged.
                 Contact.PropertyChanged += onContactPropertyChanged;
             }
         }
@@ -143,6 +142,24 @@ namespace QuabeNor.Contacts
             // A template without that part leaves the field null, and presence changes are then
             // ignored.
             PART_layoutRoot = (Grid)GetTemplateChild(@"PART_layoutRoot");
+        }
+
+        private static void onContactChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = d as MyDisplayContactSummary;
+            if (control == null)
+            {
+                return;
+            }
+            if (e.OldValue is CContactExt oldContact)
+            {
+                oldContact.PropertyChanged -= control.onContactPropertyChanged;
+            }
+            if (e.NewValue is CContactExt newContact && control.IsLoaded)
+            {
+                newContact.PropertyChanged += control.onContactPropertyChanged;
+            }
+            d.CoerceValue(CommandCreateContactProperty);
         }
 
         private static object coerceCommandCreateContact(DependencyObject d, object baseValue)

@@ -40,6 +40,23 @@ namespace QuabeNor.Contacts
 			MyDisplayHeaderContact myDisplayHeaderContact = d as MyDisplayHeaderContact;
 			if (myDisplayHeaderContact != null)
 			{
+                CContactExt oldContact = e.OldValue as CContactExt;
+                if (oldContact != null)
+                {
+                    oldContact.PropertyChanged -= myDisplayHeaderContact.onContactPropertyChanged;
+                }
+                CContactExt newContact = e.NewValue as CContactExt;
+                if (newContact != null && myDisplayHeaderContact.IsLoaded)
+                {
+                    newContact.PropertyChanged += myDisplayHeaderContact.onContactPropertyChanged;
+                }
+
+                MyDisplayContactSummary defaultSummary = myDisplayHeaderContact._contentPresenterSummary?.Content as MyDisplayContactSummary;
+                if (defaultSummary != null && myDisplayHeaderContact.ContentSummary == null)
+                {
+                    defaultSummary.Contact = myDisplayHeaderContact.Contact;
+                }
+
                 myDisplayHeaderContact.Visibility = Visibility.Visible;
 
                 if (myDisplayHeaderContact.Contact == null)
@@ -271,9 +288,10 @@ namespace QuabeNor.Contacts
             
             
             
-            // These subscriptions are removed in Dispose, which runs on Unloaded.
+            // These subscriptions are removed on Unloaded and restored on Loaded.
             CMessengerManager.PREFERENCECHANGED.Receive(this, "EnabledInfocard", onEnabledInfocard);
             CMessengerManager.CONTACTS_OPEN_SINGLE_INFOCARD.Receive(this, onSingleOpen);
+            _messengerReceived = true;
                 
 
 
@@ -319,8 +337,8 @@ namespace QuabeNor.Contacts
                 _contentPresenterSummary = this.GetTemplateChild("PART_ContentSummary") as ContentPresenter;
                 if (_contentPresenterSummary != null)
                 {
-                    // The default summary takes the Contact current at template time. It is not
-                    // rebuilt if Contact changes later.
+                    // The default summary takes the Contact current at template time. Later
+                    // Contact changes are passed to it in onContactUpdate.
                     _contentPresenterSummary.Content = ContentSummary ?? new MyDisplayContactSummary() { Contact = Contact };
                 }
 
@@ -378,6 +396,13 @@ namespace QuabeNor.Contacts
 
         private void myDisplayHeaderContact_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!_messengerReceived)
+            {
+                CMessengerManager.PREFERENCECHANGED.Receive(this, "EnabledInfocard", onEnabledInfocard);
+                CMessengerManager.CONTACTS_OPEN_SINGLE_INFOCARD.Receive(this, onSingleOpen);
+                _messengerReceived = true;
+            }
+
             if(Contact != null)
             {
                 Contact.PropertyChanged += onContactPropertyChanged;
@@ -409,7 +434,14 @@ namespace QuabeNor.Contacts
 
         private void MyDisplayHeaderContact_Unloaded(object sender, RoutedEventArgs e)
         {
-            this.Dispose();
+            CMessengerManager.PREFERENCECHANGED.Unreceive(this, "EnabledInfocard", onEnabledInfocard);
+            CMessengerManager.CONTACTS_OPEN_SINGLE_INFOCARD.Unreceive(this, onSingleOpen);
+            _messengerReceived = false;
+
+            if (this.Contact != null)
+            {
+                this.Contact.PropertyChanged -= this.onContactPropertyChanged;
+            }
         }
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
@@ -901,6 +933,7 @@ namespace QuabeNor.Contacts
         /// </summary>
         private static string __lastDetailsOpened__ = null;
         private bool _protectedMouseClickToOpen = false;
+        private bool _messengerReceived = false;
 
         private static int countInstance = 0;
         /// <summary>
@@ -916,7 +949,7 @@ namespace QuabeNor.Contacts
         #region IDisposable Support
 
         /// <summary>
-        /// Called from Unloaded. It drops messenger subscriptions, event handlers and template
+        /// Drops messenger subscriptions, event handlers and template
         /// references.
         /// </summary>
         public void Dispose()
