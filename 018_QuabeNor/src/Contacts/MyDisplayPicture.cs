@@ -231,6 +231,17 @@ namespace QuabeNor.Contacts
 
                 if (disp != null)
                 {
+                    IContactBase oldContact = e.OldValue as IContactBase;
+                    if (oldContact != null)
+                    {
+                        oldContact.PropertyChanged -= disp.onContactPropertyChanged;
+                    }
+                    IContactBase newContact = e.NewValue as IContactBase;
+                    if (newContact != null && disp.IsLoaded)
+                    {
+                        newContact.PropertyChanged += disp.onContactPropertyChanged;
+                    }
+
                     disp.updateDisplayPresence();
                     disp.update();
                     disp.updateSize();
@@ -267,8 +278,8 @@ namespace QuabeNor.Contacts
 
         #region DependencyProperties
         /// <summary>
-        /// The contact's PropertyChanged handler is attached in onLoad only. Replacing the contact
-        /// after load leaves the new one unwatched until the control is loaded again.
+        /// The contact's PropertyChanged handler is attached in onLoad, and moved to the new
+        /// contact when the contact is replaced while loaded.
         /// </summary>
         public static readonly DependencyProperty ContactProperty = DependencyProperty.RegisterAttached("Contact", typeof(IContactBase), typeof(MyDisplayPicture), new PropertyMetadata(null, onContactChanged));
 
@@ -335,6 +346,10 @@ namespace QuabeNor.Contacts
 
         private void onLoad(object sender, RoutedEventArgs e)
         {
+            if (_layoutPicture == null)
+            {
+                OnApplyTemplate();
+            }
             if (Contact != null)
             {
                 Contact.PropertyChanged += onContactPropertyChanged;

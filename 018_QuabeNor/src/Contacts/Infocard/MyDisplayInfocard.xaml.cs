@@ -51,6 +51,8 @@ namespace QuabeNor.Contacts.Infocard
 		}
 		private void onLoaded(object sender, RoutedEventArgs e)
 		{
+			// The tab control is nulled on unload and found again when the card is reloaded.
+			myTabControl = myTabControl ?? FindName("myTabControl") as MyTabControl;
 			if (myTabControl != null)
 			{
 				myTabControl.SelectionChanged += new EventHandler<EventArgs>(_myTabControl_SelectionChanged);
