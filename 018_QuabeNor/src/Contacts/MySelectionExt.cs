@@ -9,16 +9,15 @@ namespace QuabeNor.Contacts
     public class MySelectionExt : MyContactsList
     {
         /// <summary>
-        /// Registered as a string defaulting to "0", while the wrapper casts it to bool, so the
-        /// wrapper getter throws.
+        /// The selection count as text, registered as a string defaulting to "0" like its wrapper.
         /// </summary>
         public static readonly DependencyProperty CountSelectionProperty = DependencyProperty.RegisterAttached("CountSelection", typeof(string), typeof(MySelectionExt), new PropertyMetadata("0"));
 
-        public bool CountSelection
+        public string CountSelection
         {
             get
             {
-                return (bool)GetValue(CountSelectionProperty);
+                return (string)GetValue(CountSelectionProperty);
             }
             set
             {
