@@ -303,15 +303,22 @@ namespace QuabeNor
 			{
 				try
 				{
-					// A name missing from the table, such as a keypad digit, throws here. The
-					// error is logged and the pair counts as equal, so that name's position
-					// depends on the sort.
-					if (_priority[x] == _priority[y])
+					// Names missing from the table, such as keypad digits, come after known
+					// names and count as equal among themselves.
+					int px, py;
+					bool hasX = _priority.TryGetValue(x, out px);
+					bool hasY = _priority.TryGetValue(y, out py);
+					if (!hasX || !hasY)
+					{
+						return hasX == hasY ? 0 : (hasX ? -1 : 1);
+					}
+
+					if (px == py)
 					{
 						return 0;
 					}
 
-					if (_priority[x] < _priority[y])
+					if (px < py)
 					{
 						return -1;
 					}
