@@ -90,10 +90,11 @@ namespace QuabeNor
 
         protected override void OnClick()
         {
+            bool handedOff = false;
             try
             {
-                // Blocks re-entry while a click is being handled. The finally below clears the
-                // flag as soon as this method returns, so it does not cover the asynchronous part.
+                // Blocks re-entry while a click is being handled. Once the asynchronous handler
+                // has started, that handler clears the flag when it finishes.
                 if (_clicked)
                     return;
 
@@ -110,10 +111,12 @@ namespace QuabeNor
                 // TaskMonitor runs the asynchronous handler without awaiting it, so OnClick
                 // returns at once and exceptions surface in OnClickAsync's own catch.
                 TaskMonitor.Create(OnClickAsync);
+                handedOff = true;
             }
             finally
             {
-                _clicked = false;
+                if (!handedOff)
+                    _clicked = false;
             }
         }
 
