@@ -168,6 +168,10 @@ namespace QuabeNor
 
             if (e.NewStartingIndex == -1)
             {
+                if (e.Action == NotifyCollectionChangedAction.Remove)
+                {
+                    build();
+                }
                 return;
             }
 
@@ -284,8 +288,8 @@ namespace QuabeNor
 
                     // When no ItemTemplate is set, it falls back to the first resource whose
                     // DataTemplate.DataType equals the item's runtime type; a resource that is not
-                    // a DataTemplate throws here.
-                    var a = resourceKeys.FirstOrDefault(u => ((DataTemplate)u.Value).DataType as Type == o.GetType());
+                    // a DataTemplate is skipped.
+                    var a = resourceKeys.FirstOrDefault(u => (u.Value as DataTemplate)?.DataType as Type == o.GetType());
 
                     if (a.Value is DataTemplate template)
                     {
@@ -336,6 +340,10 @@ namespace QuabeNor
             catch (Exception ex)
             {
                 CLogger.Error(ex);
+                if (!(ex is SemaphoreFullException))
+                {
+                    _semaphoreSlim.Release();
+                }
             }
            
         }
@@ -399,7 +407,7 @@ namespace QuabeNor
                 }
 
                 object o = e.Current;
-                e.Reset();
+                (e as IDisposable)?.Dispose();
 
                 return o;
             }
