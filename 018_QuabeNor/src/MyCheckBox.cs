@@ -112,9 +112,9 @@ namespace QuabeNor
                     IMiniParameterExt obj = this.Parameter as IMiniParameterExt;
                     if (obj != null)
                     {
-                        // Passes the current IsEnabled, so an enabled box is narrowed to the
-                        // parameter's IsEditable and a disabled box stays disabled.
-                        this.enabled(this.IsEnabled);
+                        // Passes IsMyEnabled, so an enabled box is narrowed to the
+                        // parameter's IsEditable and a box with IsMyEnabled false stays disabled.
+                        this.enabled(this.IsMyEnabled);
 
                         // IsDisplay is read only once here, so later changes to it are not
                         // followed.
