@@ -54,11 +54,8 @@ namespace QuabeNor
 
 		private void onUnloaded(object sender, RoutedEventArgs e)
 		{
-			// Detaches the selection handler and drops the command and parameter when the box
-			// leaves the tree.
+			// Detaches the selection handler when the box leaves the tree; onLoaded attaches it again.
 			SelectionChanged -= onSelectionChanged;
-			CommandSelectParameter = null;
-			CommandSelect = null;
 		}
 
 		private void onSelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -77,6 +74,8 @@ namespace QuabeNor
 
 		private void onLoaded(object sender, RoutedEventArgs e)
 		{
+			SelectionChanged -= onSelectionChanged;
+			SelectionChanged += onSelectionChanged;
 			blending();
 		}
 
