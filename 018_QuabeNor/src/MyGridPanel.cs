@@ -16,8 +16,9 @@ namespace QuabeNor
 
         private void MyGridPanel_Loaded(object sender, RoutedEventArgs e)
         {
-            // This runs on every Loaded event. A control that is loaded again adds another set of
-            // columns, so the grid can end up with more columns than children.
+            // This runs on every Loaded event. A control that is loaded again rebuilds its
+            // columns from the current children.
+            ColumnDefinitions.Clear();
             for (int i = 0; i < Children.Count; i++)
             {
 
