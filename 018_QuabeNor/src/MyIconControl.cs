@@ -138,10 +138,10 @@ namespace QuabeNor
                 foreach (PropertyInfo property in properties)
                 {
                     object v = property.GetValue(this);
-                    if (v != null)
+                    if (v is SolidColorBrush)
                     {
-                        // Each non-null value must be a SolidColorBrush, or the cast throws. Null
-                        // properties are skipped.
+                        // Only solid brushes are blended; null properties and other brushes, such
+                        // as gradients, are skipped.
                         Color col = ((SolidColorBrush)v).Color;
                         SolidColorBrush sb = null;
                         if (background == null)
