@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using System.Windows.Input;
 using ZenvoTec;
 
@@ -23,9 +25,23 @@ namespace QuabeNor
 
         protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
-            // Marking every press as handled stops ListBox's built-in selection on press, and any
-            // other preview mouse-down handling, for all buttons.
-            e.Handled = true;
+            // Marking a press on an item as handled stops ListBox's built-in selection on press;
+            // presses on buttons inside items or outside items (e.g. the scrollbar) pass through.
+            var source = e.OriginalSource as DependencyObject;
+            if (ContainerFromElement(source) is ListBoxItem r && !IsInsideButton(source, r))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private static bool IsInsideButton(DependencyObject d, DependencyObject stop)
+        {
+            while (d != null && d != stop)
+            {
+                if (d is ButtonBase) return true;
+                d = d is Visual ? VisualTreeHelper.GetParent(d) : LogicalTreeHelper.GetParent(d);
+            }
+            return false;
         }
     }
 }
