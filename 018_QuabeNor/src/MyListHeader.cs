@@ -62,6 +62,8 @@ namespace QuabeNor
         /// </summary>
         private void onLoaded(object sender, RoutedEventArgs e)
         {
+            Checked -= onChecked;
+            Unchecked -= onUnchecked;
             if (TwsDisplay != null)
             {
                 this.IsChecked = TwsDisplay.IsFold;
@@ -77,8 +79,8 @@ namespace QuabeNor
             }
 
             
-            // These handlers are added again on every Loaded event, so a reloaded header runs
-            // CommandFold more than once per toggle.
+            // These handlers are removed at the start of every Loaded event and attached again here,
+            // so a reloaded header runs CommandFold once per toggle.
             Checked += onChecked;
             Unchecked += onUnchecked;
 

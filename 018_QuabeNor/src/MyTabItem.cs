@@ -163,6 +163,7 @@ namespace QuabeNor
                     Children.Add(Mrb);
                 }
 
+                IsVisibleChanged -= myTabItem_IsVisibleChanged;
                 IsVisibleChanged += myTabItem_IsVisibleChanged;
 
             }
