@@ -85,6 +85,12 @@ namespace QuabeNor
                         .Sound
                         .DownloadMedia(MediaFile.Guid);
 
+                    if (IsChecked != true)
+                    {
+                        IsEnabled = true;
+                        return;
+                    }
+
                     // Plays the stream from the local file store if the download saved it there;
                     // otherwise it falls back to the media URL.
                     if (CTwsManager.FilesManager.Exists(MediaFile.Guid))
