@@ -28,11 +28,22 @@ namespace QuabeNor
         {
             if (Upturn && e.Delta != 0)
             {
-                // The event is rebuilt with the Delta negated, so the base class scrolls the other
-                // way.
+                // The preview event is rebuilt with the Delta negated; the scrolling itself is
+                // reversed in OnMouseWheel.
                 e = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta * -1);
             }
             base.OnPreviewMouseWheel(e);
+        }
+
+        protected override void OnMouseWheel(MouseWheelEventArgs e)
+        {
+            if (Upturn && e.Delta != 0 && !e.Handled && ScrollInfo != null)
+            {
+                if (e.Delta < 0) ScrollInfo.MouseWheelUp(); else ScrollInfo.MouseWheelDown();
+                e.Handled = true;
+                return;
+            }
+            base.OnMouseWheel(e);
         }
 
         /// <summary>
