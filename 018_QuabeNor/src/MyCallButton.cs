@@ -44,10 +44,6 @@ namespace QuabeNor
         {
             Loaded += loaded;
             Unloaded += onUnloaded;
-
-            // The subscription is taken once, in the constructor, but dropped on every Unloaded. A
-            // button unloaded and then loaded again stops following language changes.
-            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
         }
 
         public event EventHandler OnFinishActionEvent;
@@ -180,6 +176,9 @@ namespace QuabeNor
             // each call starts from the colour the previous call produced.
             blending();
 
+            // The language subscription is taken on every load and dropped on every Unloaded, so
+            // a button unloaded and then loaded again still follows language changes.
+            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
             setTooltip();
 
             // An icon is supplied only when no content was given, using the resource key

@@ -41,6 +41,7 @@ namespace QuabeNor
         private MyIconControl _myIconSearch;
         private MyHyperlinkButton _myHyperlinkButton;
         private bool _canUseClipboard = true;
+        private bool _isUnloaded;
         #endregion
         #region properties
         public static readonly DependencyProperty SearchProperty = DependencyProperty.RegisterAttached("Search",
@@ -138,6 +139,7 @@ namespace QuabeNor
         {
             this.KeyUp += onKeyUp;
             this.Unloaded += MySearchBar_Unloaded;
+            this.Loaded += MySearchBar_Loaded;
             // Language change messages refresh the watermark and tooltips. The subscription is
             // dropped on Unloaded so the messenger stops calling this control.
             CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
@@ -146,8 +148,19 @@ namespace QuabeNor
         private void MySearchBar_Unloaded(object sender, RoutedEventArgs e)
         {
             this.KeyUp-=onKeyUp;
-            this.Unloaded -= MySearchBar_Unloaded;
             CMessengerManager.LANGUAGECHANGED.Unreceive(this,onLanguageChanged);
+            _isUnloaded = true;
+        }
+
+        private void MySearchBar_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_isUnloaded)
+            {
+                _isUnloaded = false;
+                this.KeyUp += onKeyUp;
+                CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
+                updateAdvancedSearch();
+            }
         }
         protected override void OnGotFocus(RoutedEventArgs e)
         {
