@@ -152,7 +152,8 @@ namespace QuabeNor
 
                     Binding okBinding = new Binding()
                     {
-                        Source = UseSelectedIconInColor,
+                        Source = this,
+                        Path = new PropertyPath(UseSelectedIconInColorProperty),
                     };
 
                     Mrb.SetBinding(MyTabItemContent.UseIconInColorProperty, okBinding);
