@@ -103,9 +103,14 @@ namespace QuabeNor
 
         public void SelectItemByName(string itemName)
         {
-            // First throws when no child has this ItemName. The compare below reads the current
-            // selection, so a selection must already exist.
+            // First throws when no child has this ItemName. With no current selection yet, the
+            // item is only recorded and the first build picks it up.
             UIElement item = Children.Cast<UIElement>().First(u => GetItemName(u) == itemName);
+            if (_selectedItem == null)
+            {
+                _selectedItem = item as FrameworkElement;
+                return;
+            }
             if (GetItemName(_selectedItem) != itemName)
             {
                 selectItem(item as FrameworkElement);
@@ -126,9 +131,9 @@ namespace QuabeNor
         {
             if (_selectedItem != null)
             {
-                // First throws if this menu has no child with the same ItemName as the recorded
-                // element.
-                _selectedItem = Children.Cast<FrameworkElement>().First(u => GetItemName(_selectedItem) == GetItemName(u));
+                // If this menu has no child with the same ItemName as the recorded element, the
+                // build falls back to the first child.
+                _selectedItem = Children.Cast<FrameworkElement>().FirstOrDefault(u => GetItemName(_selectedItem) == GetItemName(u));
             }
             buildHorizontalMenu();
         }
