@@ -89,13 +89,15 @@ namespace QuabeNor
         public static MyWebView2 CreateAsync(Uri source, CoreWebView2CreationProperties creationProperties)
         {
             CLogger.Debug("MyWebView2=> Create");
+            var properties = creationProperties ?? new CoreWebView2CreationProperties();
+            if (properties.BrowserExecutableFolder == null)
+            {
+                properties.BrowserExecutableFolder = "WebView2";
+            }
             return new MyWebView2
             {
                 Source = source,
-                CreationProperties = new CoreWebView2CreationProperties
-                {
-                    BrowserExecutableFolder = "WebView2"
-                }
+                CreationProperties = properties
             }.InitializeAsync();
         }
 
