@@ -14,9 +14,9 @@ namespace QuabeNor
         public MyWrapPanelOld()
         {
             this.Loaded += MyWrapPanel_Loaded;
-            // The style lookup runs on a thread pool task. If it fails, the error is logged and
+            // The style lookup runs before the panel loads. If it fails, the error is logged and
             // MarginChild stays at zero thickness.
-            Task.Factory.StartNew(() => { onLoadInfo(); });
+            onLoadInfo();
         }
 
         void onLoadInfo()
@@ -57,7 +57,7 @@ namespace QuabeNor
                         marginControl = child.Margin.Top + child.Margin.Bottom;
                         // The style margin is used only for children whose own top and bottom
                         // margins add up to zero.
-                        marginControl = marginControl == 0 ? MarginChild.Top + MarginChild.Bottom / 2 : marginControl;
+                        marginControl = marginControl == 0 ? (MarginChild.Top + MarginChild.Bottom) / 2 : marginControl;
 
                         if (child.ActualHeight + marginControl > maxHeight)
                         {
@@ -67,8 +67,9 @@ namespace QuabeNor
                 }
 
                 // Every row gets the tallest child's height plus its margin. For example, a
-                // 20-high child with margins 2 and 2 gives 24. With no children this stays 0.
-                myWrapPanel.ItemHeight = maxHeight;
+                // 20-high child with margins 2 and 2 gives 24. With no children the height is left unset.
+                if (maxHeight > 0)
+                    myWrapPanel.ItemHeight = maxHeight;
             }
             catch (Exception ce)
             {
