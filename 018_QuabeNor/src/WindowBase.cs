@@ -305,6 +305,7 @@ namespace QuabeNor {
 		private bool _isDoubleClickForMaximized;
 		private Thickness _tamponThicknessForOuterGlow;
 		private bool _forceClose;
+		private bool _maximizedOnClose;
 
 		private bool _isMaximised;
 		private Border _windowOuterGlow;
@@ -431,15 +432,16 @@ namespace QuabeNor {
 		}
 
 		private void windowBase_Closing(object sender, CancelEventArgs e) {
-			// The state is set to Normal before closing, so SavePosition in Closed reads normal
-			// bounds and not maximized ones. Cancelling the close still leaves the window
-			// restored.
-			WindowState = WindowState.Normal;
 			// Close() sets _forceClose, so a programmatic close goes through even when CanClose is
 			// false. Only the caption button and Alt+F4 path are blocked.
 			if (!CanClose && !_forceClose) {
 				e.Cancel = true;
+				return;
 			}
+			// The state is set to Normal before closing, so SavePosition in Closed reads normal
+			// bounds and not maximized ones. The maximized state is kept for SavePosition.
+			_maximizedOnClose = WindowState == WindowState.Maximized;
+			WindowState = WindowState.Normal;
 		}
 
 		/// <summary>
@@ -459,7 +461,7 @@ namespace QuabeNor {
 				var dpiInfo = System.Windows.Media.VisualTreeHelper.GetDpi(this);
 				// Maximized must be read before the state is forced back to Normal on the next
 				// line. ActualWidth and ActualHeight are then taken from the restored window.
-				window.Maximized = WindowState == WindowState.Maximized;
+				window.Maximized = WindowState == WindowState.Maximized || _maximizedOnClose;
 				this.WindowState = WindowState.Normal;
 				window.Name = windowName;
 				window.AlwaysOnTop = this.Topmost;
@@ -492,13 +494,14 @@ namespace QuabeNor {
 				}
 				if (!string.IsNullOrWhiteSpace(windowName)) {
 					var window = ViewModelLocator.UserLocalSettings.SettingsWindows.FirstOrDefault(u => u.Name == windowName);
+					var dpiInfo = System.Windows.Media.VisualTreeHelper.GetDpi(this);
 					if (window == null) {
 						window = new CSettingsWindow {
 							Name = windowName,
 							AlwaysOnTop = this.Topmost,
 							Height = rect.Height,
-							Left = rect.Left,
-							Top = rect.Top,
+							Left = rect.Left * dpiInfo.DpiScaleX,
+							Top = rect.Top * dpiInfo.DpiScaleY,
 							Width = rect.Width,
 							Maximized = this.WindowState == WindowState.Maximized
 						};
@@ -514,11 +517,13 @@ namespace QuabeNor {
 						this.Top = pos.Y;
 						this.Left = pos.X;
 					} else {
-						this.Top = checkPositionTop(window.Top);
-						this.Left = checkPositionLeft(window.Left);
+						// The stored position is in pixels, as the monitors are: it is checked as
+						// stored and then divided by the DPI scale.
+						this.Top = checkPositionTop(window.Top) / dpiInfo.DpiScaleY;
+						this.Left = checkPositionLeft(window.Left) / dpiInfo.DpiScaleX;
 						// Height is clamped after Left is set, so the monitor under the restored
 						// left edge decides the maximum height.
-						this.Height = checkHeight(window.Height, Left);
+						this.Height = checkHeight(window.Height, Left * dpiInfo.DpiScaleX);
 					}
 					this.Topmost = window.AlwaysOnTop;
 					this.WindowState = window.Maximized ? WindowState.Maximized : WindowState.Normal;
@@ -970,7 +975,7 @@ namespace QuabeNor {
 			this.instanceAllComponents();
 			if (this.Background is SolidColorBrush) {
 				Color color = ((SolidColorBrush)this.Background).Color;
-				if (this._windowHeader != null && (SolidColorBrush)this._windowHeader.Background != null) {
+				if (this._windowHeader != null && this._windowHeader.Background is SolidColorBrush) {
 					color = ((SolidColorBrush)this._windowHeader.Background).Color;
 				}
 				updateAllComponents(color);
