@@ -162,7 +162,7 @@ namespace QuabeNor.Xaml
                             frameworkElement = new MyHyperlinkButton();
                             (frameworkElement as MyHyperlinkButton).Text = display;
                             (frameworkElement as MyHyperlinkButton).Tag = exe;
-                            (frameworkElement as MyHyperlinkButton).NavigateUri = url != null && Uri.IsWellFormedUriString(url, UriKind.RelativeOrAbsolute) ? new Uri(url) : null;
+                            (frameworkElement as MyHyperlinkButton).NavigateUri = url != null && Uri.IsWellFormedUriString(url, UriKind.RelativeOrAbsolute) ? new Uri(url, UriKind.RelativeOrAbsolute) : null;
                             (frameworkElement as MyHyperlinkButton).Click += alerterButton_Click;
                             (frameworkElement as MyHyperlinkButton).FontSize = 12;
                             (frameworkElement as MyHyperlinkButton).FontWeight = isBold ? FontWeights.Bold : FontWeights.Normal;
@@ -1014,7 +1014,7 @@ namespace QuabeNor.Xaml
                 FontSize = 16,
                 FontFamily = XamlTools.GetResource<FontFamily>("FontLight"),
                 Margin = new System.Windows.Thickness(10, 0, 10, 0),
-                NavigateUri = !string.IsNullOrWhiteSpace(alerterContent.Action) && Uri.IsWellFormedUriString(alerterContent.Action, UriKind.RelativeOrAbsolute) ? new Uri(alerterContent.Action) : null,
+                NavigateUri = !string.IsNullOrWhiteSpace(alerterContent.Action) && Uri.IsWellFormedUriString(alerterContent.Action, UriKind.RelativeOrAbsolute) ? new Uri(alerterContent.Action, UriKind.RelativeOrAbsolute) : null,
             };
 
             if (alerterContent.IsAcceptReturn)
