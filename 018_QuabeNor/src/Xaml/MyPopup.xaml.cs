@@ -201,12 +201,19 @@ namespace QuabeNor.Xaml {
 		/// Runs on Loaded, when ActualWidth is known.
 		/// </summary>
 		private void setPosition() {
+			// Left and Top are set in pixels, as MoveThisWindow below takes them, so the centred
+			// positions are multiplied by the DPI scale.
+			DpiScale dpi = VisualTreeHelper.GetDpi(this);
 			switch (w_placement) {
 				case EPlacementPopup.CenterScreen:
-					this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+					this.Left = (SystemParameters.WorkArea.Left + (SystemParameters.WorkArea.Width - this.ActualWidth) / 2) * dpi.DpiScaleX;
+					this.Top = (SystemParameters.WorkArea.Top + (SystemParameters.WorkArea.Height - this.ActualHeight) / 2) * dpi.DpiScaleY;
 					break;
 				case EPlacementPopup.CenterParent:
-					this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+					if (this.Owner != null) {
+						this.Left = (this.Owner.Left + (this.Owner.ActualWidth - this.ActualWidth) / 2) * dpi.DpiScaleX;
+						this.Top = (this.Owner.Top + (this.Owner.ActualHeight - this.ActualHeight) / 2) * dpi.DpiScaleY;
+					}
 					break;
 				case EPlacementPopup.BottomParent:
 					Rect rectParent = w_parent.GetAbsolutePlacement(true);
