@@ -83,6 +83,15 @@ namespace QuabeNor
         public MyWrapList()
         {
             InitializeComponent();
+            Unloaded += (s, args) =>
+            {
+                if (ItemsSource is INotifyCollectionChanged collection) collection.CollectionChanged -= onItemsCollectionChanged;
+            };
+        }
+
+        private void onItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            updateItemSize();
         }
 
         public delegate void SelectionItemChangedEventHandler(Object sender, MouseButtonEventArgs e);
@@ -94,16 +103,15 @@ namespace QuabeNor
             // this subscription. OnItemsSourceChanged still resizes in that case.
             if (ItemsSource is INotifyCollectionChanged iNotifyCollection)
             {
-                iNotifyCollection.CollectionChanged += (s, args) =>
-                {
-                    updateItemSize();
-                };
+                iNotifyCollection.CollectionChanged -= onItemsCollectionChanged;
+                iNotifyCollection.CollectionChanged += onItemsCollectionChanged;
             }
         }
 
         protected override void OnItemsSourceChanged(System.Collections.IEnumerable oldValue, System.Collections.IEnumerable newValue)
         {
             base.OnItemsSourceChanged(oldValue, newValue);
+            if (oldValue is INotifyCollectionChanged oldCollection) oldCollection.CollectionChanged -= onItemsCollectionChanged;
             updateItemSize();
         }
 
