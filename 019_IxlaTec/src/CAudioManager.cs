@@ -306,6 +306,7 @@ namespace IxlaTec
                     RequestFloatOutput = true,
                     SingleReaderObject = true
                 };
+                _audioFileReader?.Dispose();
                 _audioFileReader = new MediaFoundationReader(audioFile, readerSettings);
             }
             catch (Exception)
@@ -342,6 +343,7 @@ namespace IxlaTec
             wav.DelayBetweenLooping = delay;
             // The source is converted to PCM and block-aligned so the SampleChannel gets a plain
             // PCM stream it can read and seek.
+            _audioFileReader?.Dispose();
             _audioFileReader = new BlockAlignReductionStream(WaveFormatConversionStream.CreatePcmStream(wav));
             var audioFileStreamWithLoop = new SampleChannel(_audioFileReader, true);
             _setVolumeDelegate = volume => audioFileStreamWithLoop.Volume = volume;
