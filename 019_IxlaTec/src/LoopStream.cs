@@ -60,7 +60,7 @@ namespace IxlaTec
                     loopStream(_sourceStream);
                     // Returns a small non-zero count at the end so the player keeps reading during
                     // the delay instead of treating it as end of stream.
-                    return 2;
+                    return totalBytesRead > 0 ? totalBytesRead : 2;
                 }
                 totalBytesRead += bytesRead;
             }
