@@ -46,15 +46,18 @@ namespace Telvirex.TWS.Server.SIP
 						// A number already in virtualSipDevice is not started a second time.
 						if (!virtualSipDevice.Contains(szDevice))
 						{
-							device.StartVirtualSipDevice(device);
+							bool success = device.StartVirtualSipDevice(device);
 
 							// Pauses half a second after each start, with the monitor lock held,
 							// before the number is recorded as started.
 							Thread.Sleep(500);
 
-							// The number is recorded whatever StartVirtualSipDevice did, so a
-							// later register call for the same number is skipped.
-							virtualSipDevice.Add(szDevice);
+							// The number is recorded only when the start reports success, so a
+							// failed device is tried again on the next register call.
+							if (success)
+							{
+								virtualSipDevice.Add(szDevice);
+							}
 						}
 						else
 						{
@@ -460,6 +463,7 @@ namespace Telvirex.TWS.Server.SIP
 			if (!deviceRequests.ContainsKey(requestId))
 			{
 				CRequestQueue t = new CRequestQueue(requestId, device, null);
+				t.evt = new System.Threading.AutoResetEvent(false);
 				deviceRequests.TryAdd(requestId, t);
 			}
 		}
@@ -471,6 +475,7 @@ namespace Telvirex.TWS.Server.SIP
 			if (!deviceRequests.ContainsKey(requestId))
 			{
 				CRequestQueue t = new CRequestQueue(requestId, device, null, waitResponse);
+				t.evt = new System.Threading.AutoResetEvent(false);
 				deviceRequests.TryAdd(requestId, t);
 			}
 		}
@@ -484,6 +489,10 @@ namespace Telvirex.TWS.Server.SIP
 			// throws if the argument is not a CRequestQueue.
 			if (!deviceRequests.ContainsKey(rq.id))
 			{
+				if (rq.evt == null)
+				{
+					rq.evt = new System.Threading.AutoResetEvent(false);
+				}
 				deviceRequests.TryAdd(rq.id, rq);
 			}
 		}
@@ -560,10 +569,12 @@ namespace Telvirex.TWS.Server.SIP
 				if (deviceRequests.ContainsKey(requestId))
 				{
 					CRequestQueue t = deviceRequests[requestId];
-					// The event is created only here, after the request was queued. A reply that
-					// arrives before this line finds evt null and signals nothing, and the wait
-					// then ends after its full five seconds.
-					t.evt = new System.Threading.AutoResetEvent(false);
+					// The event is created when the request is queued, or here if still missing.
+					// A reply that arrives before this line leaves it set, so the wait ends at once.
+					if (t.evt == null)
+					{
+						t.evt = new System.Threading.AutoResetEvent(false);
+					}
 					// Waits up to 5000 ms. A false result means no response signalled the event in
 					// that time and is reported as TIMEOUT.
 					if (!t.evt.WaitOne(5000, false))
