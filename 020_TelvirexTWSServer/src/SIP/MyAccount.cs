@@ -289,10 +289,10 @@ namespace Telvirex.TWS.Server.SIP
          if (!genericCCos.ContainsKey(call.getCcoId()))
          {
             CGenericCCo genericCCo = new CGenericCCo();
-            // The CCo entry is keyed by getCcoId() but its m_ccoId is set from getSessionId().
+            // The CCo entry is keyed by getCcoId() and its m_ccoId is set from getCcoId() too.
             // getGenericConnection later copies this m_ccoId into each connection and filters on
-            // getCcoId(). Connections therefore match only when the two ids are equal.
-            genericCCo.m_ccoId = call.getSessionId().ToString();
+            // getCcoId(), so the connections of this CCo match.
+            genericCCo.m_ccoId = Convert.ToString(call.getCcoId());
 
             genericCCos.TryAdd(call.getCcoId(), genericCCo);
          }
