@@ -599,7 +599,7 @@ namespace RaldaNo {
         FAILED = failed, Failed = failed, CO_STATE_FAIL = failed, CONNECTIONSTATE_FAILED = failed, TransmissionFailed = failed, connBusy = failed, CST_Busy = failed,
         WRAPUP = wrapup, WrapUp = wrapup,
         OFFER = delivered, Calling = initiated,
-        csCONNECTED = delivered, csTERMINATED = idle, // the SIP connector's phone queues: MyCall reports a connected call Alerting, an ended one Null
+        csCONNECTED = delivered, csTERMINATED = idle, // the SIP connector's phone queues: a ringing call is delivered (MyAccount's CONNECTIONSTATE_INCOMING), an ended one Null
         // States of their own
         STARTING_RING = 20, // first ring of a supervised call: clears the RING and LOUD_RINGTONE keys of the filters
         LOUD_RINGTONE = 21,

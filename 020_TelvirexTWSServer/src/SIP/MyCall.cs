@@ -369,9 +369,9 @@ namespace Telvirex.TWS.Server.SIP
             lock (callEventLocker)
             {
                 eccoState = ECCoState.ECCoState_Active;
-                // A confirmed call is reported as Active with connection state Alerting; the
+                // A confirmed call is reported as Active with connection state Connected; the
                 // account sees these values through UpdateGenericCCo.
-                connectionState = EConnectionState.EConnectionState_Alerting;
+                connectionState = EConnectionState.CONNECTED;
                 myAccount.UpdateGenericCCo(this);
             }
         }
