@@ -213,6 +213,9 @@ namespace Telvirex.TWS.Server.SIP
                 {
                     if (account.isMediaServiceAccount)
                     {
+                        MyAccount removed;
+                        accounts.TryRemove(account.myInitAccount.AccountId, out removed);
+
                         dispatcher.BeginInvoke(new Action(() =>
                         {
                             account.shutdown();
@@ -220,8 +223,6 @@ namespace Telvirex.TWS.Server.SIP
                         }));
                     }
                 }
-
-                accounts.Clear();
             }
             catch (Exception ex)
             {
