@@ -65,12 +65,11 @@ namespace Telvirex.TWS.Server.AST
         }
 
         /// <summary>
-        /// Returns the current value without advancing it; only getInvokeIdfromString with
-        /// incrementId moves the counter.
+        /// Advances the counter and returns the new value.
         /// </summary>
         public override long getNextInvId()
         {
-            return this.m_InvokeID;
+            return System.Threading.Interlocked.Increment(ref this.m_InvokeID);
         }
 
       

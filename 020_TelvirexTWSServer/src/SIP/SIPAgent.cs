@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Data;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Telvirex.TWS.Server.SocketsEx;
 using RaldaNo;
@@ -131,14 +132,21 @@ namespace Telvirex.TWS.Server.SIP
                     szBuffer = Encoding.UTF8.GetString(e.Buffer);
                     if (m_serverDelegate != null)
                     {
-                        m_serverDelegate(e.Connection, szBuffer);
+                        try
+                        {
+                            m_serverDelegate(e.Connection, szBuffer);
+                        }
+                        catch (Exception ex)
+                        {
+                            CLogger.Error(ex, true);
+                        }
                     }
                     CLogger.Debug("Received: {0}", szBuffer ?? "");
 
                 }
                 // Receiving is re-armed even when the buffer is null or empty, so an empty read
-                // does not stop further reads. An exception thrown before this line, for example
-                // by the delegate, skips it, and no more data is read on that connection.
+                // does not stop further reads. An exception thrown by the delegate is logged and
+                // does not skip this line.
                 e.Connection.BeginReceive();
             }
             catch (Exception ex)
@@ -235,8 +243,8 @@ namespace Telvirex.TWS.Server.SIP
 
         public override long getNextInvId()
         {
-            // Returns the current counter without advancing it.
-            return m_InvokeID;
+            // Advances the counter and returns the new value.
+            return Interlocked.Increment(ref m_InvokeID);
         }
 
         long calculateNumberInvoke(string strID, Boolean increment = false)
