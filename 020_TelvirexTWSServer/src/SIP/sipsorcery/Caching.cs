@@ -24,12 +24,13 @@ namespace Telvirex.TWS.Server.SIP.sipsorcery
                 
                 if (objectSettingFunction != null)
                 {
-                    // With no function, objectCached stays default(T) and that is what gets
-                    // stored.
+                    // With no function, objectCached stays default(T), and a null result is
+                    // not stored.
                     objectCached = objectSettingFunction(cacheItemName);
                 }
 
-                cache.Set(cacheItemName, objectCached, cacheItemPolicy);
+                if (objectCached != null)
+                    cache.Set(cacheItemName, objectCached, cacheItemPolicy);
             }
             
             return objectCached;
