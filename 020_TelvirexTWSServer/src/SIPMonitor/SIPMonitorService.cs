@@ -210,9 +210,16 @@ namespace Telvirex.TWS.Server.SIPMonitor
                         if (this.eventDelegate != null)
                         {
                             // The handler runs on the receive path, and the next receive starts
-                            // only after it returns. An exception thrown by the handler skips the
-                            // next receive.
-                            this.eventDelegate(e.Connection, str);
+                            // only after it returns. An exception thrown by the handler is logged
+                            // and the next receive still starts.
+                            try
+                            {
+                                this.eventDelegate(e.Connection, str);
+                            }
+                            catch (Exception handlerEx)
+                            {
+                                CLogger.Error(handlerEx, true);
+                            }
                         }
                         CLogger.Debug("SocketServiceEvent.OnReceived", str);
                     }
