@@ -375,7 +375,7 @@ namespace PlugIn
         public Uninit()
         {
             Module = "SIP";
-            Command = "Init";
+            Command = "Uninit";
         }
     }
 
