@@ -61,6 +61,17 @@ namespace BelteVel
         {
             // The cast is repeated for the pattern match; any DependencyObject that is not a
             // MyCartesianChart is ignored.
+            if (d is MyCartesianChart loadedGraph && loadedGraph.IsLoaded)
+            {
+                if (e.OldValue is CStatsDatasExt oldDatas)
+                {
+                    oldDatas.PropertyChanged -= loadedGraph.onStatsDatasPropertyChanged;
+                }
+                if (e.NewValue is CStatsDatasExt newDatas)
+                {
+                    newDatas.PropertyChanged += loadedGraph.onStatsDatasPropertyChanged;
+                }
+            }
             if (((d as MyCartesianChart) is MyCartesianChart myGraph) && (e.NewValue is CStatsDatasExt))
             {
                 myGraph.setDatas();
@@ -93,8 +104,8 @@ namespace BelteVel
         #region --- OnUnloaded ---
 
         /// <summary>
-        /// Unsubscribes from the object that is bound now; if StatsDatas was replaced while loaded,
-        /// the earlier object keeps its handler.
+        /// Unsubscribes from the object that is bound now; an object replaced while loaded is
+        /// unsubscribed in the property callback.
         /// </summary>
         private void onUnloaded(object sender, RoutedEventArgs e)
         {
@@ -110,8 +121,8 @@ namespace BelteVel
         #region --- onLoaded ---
 
         /// <summary>
-        /// Subscription happens only on Loaded, so changes raised before the chart is loaded are
-        /// seen only through the property callback.
+        /// Subscription happens on Loaded, or in the property callback while loaded, so changes raised
+        /// before the chart is loaded are seen only through the property callback.
         /// </summary>
         private void onLoaded(object sender, RoutedEventArgs e)
         {
@@ -172,17 +183,21 @@ namespace BelteVel
                 }
                 if (StatsDatas.GroupBy == SGroupBy.MONTH)
                 {
-                    // The year comes from DateFrom, so a month range always falls in the year the
-                    // query started.
-                    newDateFrom = new DateTime(StatsDatas.DateFrom.Year, statsData.CallMonth, 1, 0, 0, 0);
+                    // Months before DateFrom's month belong to the year after the query started.
+                    int monthYear = StatsDatas.DateFrom.Year + (statsData.CallMonth < StatsDatas.DateFrom.Month ? 1 : 0);
+                    newDateFrom = new DateTime(monthYear, statsData.CallMonth, 1, 0, 0, 0);
 
                     newDateTo = newDateFrom.AddMonths(1).AddSeconds(-1);
                 }
                 if (StatsDatas.GroupBy == SGroupBy.CALLDAY)
                 {
-                    // Year and month both come from DateFrom, so the day is placed in the month
-                    // the query started.
-                    newDateFrom = new DateTime(StatsDatas.DateFrom.Year, StatsDatas.DateFrom.Month, statsData.CallDay, 0, 0, 0);
+                    // Days before DateFrom's day belong to the month after the query started.
+                    DateTime dayMonth = StatsDatas.DateFrom.Date;
+                    if (statsData.CallDay < dayMonth.Day)
+                    {
+                        dayMonth = dayMonth.AddMonths(1);
+                    }
+                    newDateFrom = new DateTime(dayMonth.Year, dayMonth.Month, statsData.CallDay, 0, 0, 0);
 
                     newDateTo = newDateFrom.AddDays(1).AddSeconds(-1);
                 }
@@ -620,8 +635,8 @@ namespace BelteVel
                 axis.Labels.Add(string.Format("{0}", year));
 
                 // One label per year from DateFrom to DateTo inclusive. If DateTo is before
-                // DateFrom, this loop never ends.
-                while (year != statsData.DateTo.Year)
+                // DateFrom, only DateFrom's year is shown.
+                while (year < statsData.DateTo.Year)
                 {
                     year++;
 
