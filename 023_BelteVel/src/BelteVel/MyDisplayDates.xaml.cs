@@ -419,25 +419,26 @@ namespace BelteVel
             if (_tamponLastDates == null)
                 initTampon();
 
-            // Each type works from the start date only. DAY, WEEK and MONTH ends are counted from
-            // the given start, while the WEEK and MONTH starts are moved back to the period start.
+            // Each type works from the start date only. DAY, WEEK and MONTH ends are the end of
+            // the period holding the given start, and their starts are moved back to the period
+            // start.
             if (DatesType == EDateType.DAY)
             {
                 _tamponLastDates[DatesType].From = from.Date;
-                _tamponLastDates[DatesType].To = from.AddDays(1).AddSeconds(-1);
+                _tamponLastDates[DatesType].To = from.Date.AddDays(1).AddSeconds(-1);
             }
             else if (DatesType == EDateType.WEEK)
             {
-                _tamponLastDates[DatesType].From = from.AddDays(-(int)from.DayOfWeek);
-                // The end is 7 days after the given date, not after the Sunday, so a start on a
-                // Wednesday also ends on a Wednesday.
-                _tamponLastDates[DatesType].To = from.AddDays(7).AddSeconds(-1);
+                _tamponLastDates[DatesType].From = from.Date.AddDays(-(int)from.DayOfWeek);
+                // The end is 7 days after the Sunday, so a start on a Wednesday ends on the
+                // Saturday of the same week.
+                _tamponLastDates[DatesType].To = from.Date.AddDays(-(int)from.DayOfWeek + 7).AddSeconds(-1);
             }
             else if (DatesType == EDateType.MONTH)
             {
 
                 _tamponLastDates[DatesType].From = new DateTime(from.Year, from.Month, 1, 0, 0, 0);
-                _tamponLastDates[DatesType].To = from.AddMonths(1).AddSeconds(-1);
+                _tamponLastDates[DatesType].To = new DateTime(from.Year, from.Month, 1, 0, 0, 0).AddMonths(1).AddSeconds(-1);
             }
             else if (DatesType == EDateType.YEAR)
             {
