@@ -208,9 +208,10 @@ namespace BelteVel.StatsManager
         }
         /// <summary>
         /// A preset indicator is resolved by reflection to the public method with the same name,
-        /// ignoring case, e.g. LASTWEEK calls LastWeek(). NONE, THISYEAR and LASTYEAR have no such
-        /// method and fall back to from/to, which must then be non-null or Value throws. Fields are
-        /// written directly, so no change notification is raised; call RaiseDates for that.
+        /// ignoring case, e.g. LASTWEEK calls LastWeek(). THISYEAR and LASTYEAR resolve to the whole
+        /// calendar year. NONE has no such method and falls back to from/to, which must then be
+        /// non-null or Value throws. Fields are written directly, so no change notification is
+        /// raised; call RaiseDates for that.
         /// </summary>
         public void SetDates(DateTime? from, DateTime? to, ETimeIndicators timeIndicators)
         {
@@ -221,6 +222,12 @@ namespace BelteVel.StatsManager
                 var tuple = (Tuple<DateTime, DateTime>)function.Invoke(this, new object[] { });
                 _dateFrom = tuple.Item1;
                 _dateTo = tuple.Item2;
+            }
+            else if (timeIndicators == ETimeIndicators.THISYEAR || timeIndicators == ETimeIndicators.LASTYEAR)
+            {
+                var year = DateTime.Now.Year - (timeIndicators == ETimeIndicators.LASTYEAR ? 1 : 0);
+                _dateFrom = new DateTime(year, 1, 1, 0, 0, 0);
+                _dateTo = new DateTime(year, 12, 31, 23, 59, 59);
             }
             else
             {
