@@ -28,10 +28,11 @@ namespace BelteVel.StatsVM
 
 		#region -- MEMBERS --
 		/// <summary>
-		/// Static, so every instance shares one timer. Each constructor adds its own Tick handler,
-		/// and handlers are never removed here.
+		/// Static, so every instance shares one timer. Each constructor replaces the previous
+		/// instance's Tick handler with its own.
 		/// </summary>
 		private static System.Windows.Threading.DispatcherTimer _loopTimer = new() { Interval = new(0, 0, 0, 10, 0) };
+		private static EventHandler _loopTickHandler;
 		private ObservableCollection<CStatsDatasExt> _statsDatasExts;
 		private ObservableCollection<CStatsDatasExt> _phoneQueuesStats;
 		private CStatsDatasExt _statsDatasExt;
@@ -97,7 +98,9 @@ namespace BelteVel.StatsVM
 			setMenuTimes();
 			// Every ten seconds all tiles reload their data, keeping existing data and raising
 			// change notifications.
-			_loopTimer.Tick += (s, e) => { UpdateStats(); };
+			if (_loopTickHandler != null) { _loopTimer.Tick -= _loopTickHandler; }
+			_loopTickHandler = (s, e) => { UpdateStats(); };
+			_loopTimer.Tick += _loopTickHandler;
 			_loopTimer.Start();
 		}
 
@@ -222,13 +225,12 @@ namespace BelteVel.StatsVM
 			{
 				foreach (CStatsPhoneQueue phone in StatsPreferencesViewModel.Instance.StatsPhoneQueues.Where(u => u.IsDisplay))
 				{
-					// A queue is added only when saved dashboard queues exist. Without them, no
-					// queue tiles are created even for displayed queues.
-					if (StatsPreferencesViewModel.Instance.StatsParameters.QueuesForDashboard != null)
+					// Every displayed queue gets a tile. Saved dashboard queues, when present,
+					// supply its period.
 					{
 						// Matches a saved entry to the queue by Guid among its owners, so the
 						// saved period follows the queue across reloads.
-						CStatsDatasExt lastDates = StatsPreferencesViewModel.Instance.StatsParameters.QueuesForDashboard.FirstOrDefault(u => u.OwnersStats.Any(v => v.Guid == phone.Guid));
+						CStatsDatasExt lastDates = StatsPreferencesViewModel.Instance.StatsParameters.QueuesForDashboard?.FirstOrDefault(u => u.OwnersStats.Any(v => v.Guid == phone.Guid));
 
 						// If no saved entry matches this queue's Guid, the queue falls back to a
 						// default CStatsDatasExt's dates and time indicator.
