@@ -56,13 +56,13 @@ namespace BelteVel.StatsViews
                 sb.AppendLine("NAME;LABEL;VALUE");
                 foreach (CStatsDatasByOwner statsDatasByOwner in chart.StatsDatas.StatsDatasByOwner)
                 {
-                    // Every column series is written under every owner name, so two owners and two
-                    // series give four blocks of rows.
+                    // Each owner is written with the column series of its name, the one the chart
+                    // draws for it, so two owners and two series give two blocks of rows.
                     foreach (var series in chart.Series)
                     {
                         ColumnSeries serie = series as ColumnSeries;
 
-                        if (serie != null)
+                        if (serie != null && serie.Title == statsDatasByOwner.OwnerName)
                         {
                             // The cast assumes each column series holds ChartValues<int>; other
                             // value types throw and end the export.
