@@ -43,7 +43,7 @@ namespace CefSharp.MinimalExample.Wpf.Converter
             else switch (conditionType)
                 {
                     case "System.String":
-                        if (String.IsNullOrEmpty((string)value))
+                        if (String.IsNullOrEmpty(value.ToString()))
                             result = false;
                         break;
                     case "System.Int32":
