@@ -181,6 +181,12 @@ namespace CefSharp.MinimalExample.Wpf
             {
                 ListOfServername.Remove(DeleteServername.ToLower());
             }
+            if (Servername != null && Servername.ToLower() == DeleteServername.ToLower())
+            {
+                _servername = ListOfServername.FirstOrDefault() ?? "localhost";
+                RaisePropertyChanged("Servername");
+                RaisePropertyChanged("SelectedServername");
+            }
             Save();
         }
 
