@@ -80,7 +80,7 @@ namespace Impersonation
 
                 // 2 requests an interactive logon with the default provider. A nonzero result
                 // means success and fills _originalToken.
-                int returnValue = LogonUser(DomainName, UserName, incomePassword, 2, 0, ref _originalToken);
+                int returnValue = LogonUser(UserName, DomainName, incomePassword, 2, 0, ref _originalToken);
 
                 // Level 2 asks for an impersonation-level token, which is what Impersonate needs
                 // instead of the primary logon token.
