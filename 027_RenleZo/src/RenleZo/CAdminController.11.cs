@@ -22,15 +22,15 @@ namespace RenleZo
       {
         list = CContext.Database.Queryable<CAdminUser>().ToArray();
 
-        // Users with null CompaniesGuids are skipped here, but the loop below still calls Contains
-        // on them.
+        // Users with null CompaniesGuids are skipped here, and the loop below gives them an empty
+        // list.
         string[] customerGuids = list.Where(adminUser => adminUser.CompaniesGuids != null).SelectMany(adminUser => adminUser.CompaniesGuids).Distinct().ToArray();
         // A single lookup for the distinct customer guids of all users replaces one query per
         // user.
         CMiniData[] customers = GetMiniData(EGuidType.Customer, customerGuids);
         foreach (CAdminUser adminUser in list)
         {
-          adminUser.CompaniesList = customers.Where(customer => adminUser.CompaniesGuids.Contains(customer.Guid)).ToList();
+          adminUser.CompaniesList = customers.Where(customer => adminUser.CompaniesGuids != null && adminUser.CompaniesGuids.Contains(customer.Guid)).ToList();
         }
 
       }
