@@ -332,7 +332,7 @@ namespace TWS_AdminWebSvc
             try
             {
                 DoPs(guidDomain);
-                return (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == guidDomain && t.IsUser == true && (t.Devices[0].PbxLinkGuid == guidPbxLink)).ToArray();
+                return (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == guidDomain && t.IsUser == true && t.Devices.Any(d => d.PbxLinkGuid == guidPbxLink)).ToArray();
             }
             catch (Exception e)
             {
@@ -2372,8 +2372,8 @@ namespace TWS_AdminWebSvc
             try
             {
                 CSearchResult result = new CSearchResult();
-                result.Count = (CContext.Database.Queryable<CContact>()).Count(t => t.DomainGuid == domainGuid && t.IsUser == true && (t.Devices[0].PbxLinkGuid == pbxLinkGuid));
-                IQueryable<CContact> queryable = (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == domainGuid && t.IsUser == true && (t.Devices[0].PbxLinkGuid == pbxLinkGuid));
+                result.Count = (CContext.Database.Queryable<CContact>()).Count(t => t.DomainGuid == domainGuid && t.IsUser == true && t.Devices.Any(d => d.PbxLinkGuid == pbxLinkGuid));
+                IQueryable<CContact> queryable = (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == domainGuid && t.IsUser == true && t.Devices.Any(d => d.PbxLinkGuid == pbxLinkGuid));
                 if (!string.IsNullOrWhiteSpace(search))
                 {
                     result = CContext.Controllers.Contacts.SearchUsersForAdmin(domainGuid, search);
@@ -2464,9 +2464,9 @@ namespace TWS_AdminWebSvc
 
                 CSearchResult result = new CSearchResult();
                 result.Count =
-                    (CContext.Database.Queryable<CContact>()).Count(t => t.DomainGuid == domainGuid && t.IsUser == true && guidsPbxLink.Contains(t.Devices[0].PbxLinkGuid));
+                    (CContext.Database.Queryable<CContact>()).Count(t => t.DomainGuid == domainGuid && t.IsUser == true && t.Devices.Any(d => guidsPbxLink.Contains(d.PbxLinkGuid)));
                 IQueryable<CContact> queryable =
-                    (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == domainGuid && t.IsUser == true && guidsPbxLink.Contains(t.Devices[0].PbxLinkGuid));
+                    (CContext.Database.Queryable<CContact>()).Where(t => t.DomainGuid == domainGuid && t.IsUser == true && t.Devices.Any(d => guidsPbxLink.Contains(d.PbxLinkGuid)));
                 if (!string.IsNullOrWhiteSpace(search))
                 {
                     result = CContext.Controllers.Contacts.SearchUsersForAdmin(domainGuid, search);

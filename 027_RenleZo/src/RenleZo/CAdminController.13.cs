@@ -254,10 +254,9 @@ namespace RenleZo
 
             try
             {
-                // Only a contact's first device is checked, so a user whose link is on a later
-                // device is not listed. A user with no devices is expected to make this query
-                // fail; any exception ends up in ErrorMessage.
-                result.Result = CContext.Database.Queryable<CContact>().Where(o => o.IsUser == true && o.Devices[0].PbxLinkGuid == guidPbxLink).Select(o => o.UserInfos.Username).ToArray();
+                // Every device of a contact is checked, so a user is listed when any of its
+                // devices uses the link. Any exception ends up in ErrorMessage.
+                result.Result = CContext.Database.Queryable<CContact>().Where(o => o.IsUser == true && o.Devices.Any(d => d.PbxLinkGuid == guidPbxLink)).Select(o => o.UserInfos.Username).ToArray();
                 result.ThrowIfError();
             }
             catch (Exception ex)
