@@ -309,9 +309,8 @@ namespace RenleZo
                             device.SipConfiguration.MediaTransport = EMediaTransport.SRTP;
                             device.SipConfiguration.SipTransport = ESipTransport.TLS;
 
-                            // The 5061 set here is overwritten a few lines down by
-                            // int.Parse(config.PortProxySip), so the parsed value is what ends up
-                            // in ProxyPort.
+                            // The 5061 set here is kept, because the int.Parse of
+                            // config.PortProxySip a few lines down is skipped for this value.
                             if (config.PortProxySip == Resources.StringTable.dIUvisJocY(814))
                             {
                                 device.SipConfiguration.ProxyPort = 5061;
@@ -330,7 +329,10 @@ namespace RenleZo
                         // int.Parse throws on null, empty or non-numeric input, and on values
                         // outside the int range. The softphone setup then fails through the catch,
                         // after the company, domain, dialing plan and links are already saved.
-                        device.SipConfiguration.ProxyPort = int.Parse(config.PortProxySip);
+                        if (config.UseTLS != true || config.PortProxySip != Resources.StringTable.dIUvisJocY(814))
+                        {
+                            device.SipConfiguration.ProxyPort = int.Parse(config.PortProxySip);
+                        }
 
                         device.SipConfiguration.Realm = config.Realm;
 
