@@ -2322,7 +2322,7 @@ namespace TWS_AdminWebSvc
                         propertyExpression = System.Linq.Expressions.Expression.Property(propertyExpression, propertyInfo);
                     }
 
-                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(propertyExpression, itemParam);
+                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(Expression.Convert(propertyExpression, typeof(object)), itemParam);
 
                     if (!string.IsNullOrWhiteSpace(sortDirection) && sortDirection.ToLower() == "desc")
                     {
@@ -2404,7 +2404,7 @@ namespace TWS_AdminWebSvc
                         propertyExpression = System.Linq.Expressions.Expression.Property(propertyExpression, propertyInfo);
                     }
 
-                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(propertyExpression, itemParam);
+                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(Expression.Convert(propertyExpression, typeof(object)), itemParam);
 
                     if (!string.IsNullOrWhiteSpace(sortDirection) && sortDirection.ToLower() == "desc")
                     {
@@ -2496,7 +2496,7 @@ namespace TWS_AdminWebSvc
                         propertyExpression = System.Linq.Expressions.Expression.Property(propertyExpression, propertyInfo);
                     }
 
-                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(propertyExpression, itemParam);
+                    Expression<Func<CContact, object>> expression = Expression.Lambda<Func<CContact, object>>(Expression.Convert(propertyExpression, typeof(object)), itemParam);
 
                     if (!string.IsNullOrWhiteSpace(sortDirection) && sortDirection.ToLower() == "desc")
                     {
