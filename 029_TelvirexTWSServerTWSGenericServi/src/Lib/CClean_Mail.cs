@@ -70,7 +70,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                             // Looks up the document in the already loaded array, so no further
                             // query runs on the background thread.
                             item = nsentEmails.FirstOrDefault(d => d.Guid == guid);
-                            if (item != null && item.MediaFile != null && !string.IsNullOrEmpty(item.MediaFile.Path))
+                            if (deleteMediaFiles && item != null && item.MediaFile != null && !string.IsNullOrEmpty(item.MediaFile.Path))
                             {
                                 string ext = "";
 
