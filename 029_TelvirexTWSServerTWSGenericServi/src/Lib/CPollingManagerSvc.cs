@@ -25,6 +25,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
         private Dictionary<String, Int32> m_lastsTriggers = new Dictionary<String, Int32>();
         static DateTime g_dLastCheckingIntegrity = DateTime.Now.AddDays(-1);
         static DateTime g_dLastCheckingCleaning = DateTime.Now;
+        static volatile Thread g_oPollingThread = null;
 
         public CPollingManagerSvc()
         {
@@ -67,6 +68,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
 
             try
             {
+                g_oPollingThread = Thread.CurrentThread;
                 Started = true;
 
                 ClTrace.WriteLine("POLLING: Polling thread started");
@@ -120,9 +122,12 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
             {
                 ClTrace.WriteLine("POLLING: Polling thread stopped");
                 Started = false;
-                // This interrupts the thread that calls Stop, not necessarily the thread blocked
-                // in Start's sleep.
-                Thread.CurrentThread.Interrupt();
+                // This interrupts the thread running Start's polling loop.
+                Thread oPollingThread = g_oPollingThread;
+                if (oPollingThread != null)
+                {
+                    oPollingThread.Interrupt();
+                }
             }
             catch (Exception oException)
             {
