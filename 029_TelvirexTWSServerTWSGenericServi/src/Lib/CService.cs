@@ -104,7 +104,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         // act.
                         if (uninstall)
                         {
-                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\\"), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
+                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
                             Thread.Sleep(2000);
                             ProcessStart(svcFile, param + " " + allow, svcFile, uninstall);
                         }
@@ -112,7 +112,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         {
                             ProcessStart(svcFile, param + " " + allow, svcFile, uninstall);
                             Thread.Sleep(2000);
-                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\\"), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
+                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
                         }
                     }
                     else
@@ -166,9 +166,9 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         }
                         else
                         {
-                            // The sc.exe syntax needs "binPath=" joined to the quoted path with no
-                            // space.
-                            args = uninstall ? "delete " + allow : "create " + allow + " binPath=\"" + svcFile + "\"";
+                            // The sc.exe syntax needs "binPath=" followed by a space before the
+                            // quoted path.
+                            args = uninstall ? "delete " + allow : "create " + allow + " binPath= \"" + svcFile + "\"";
                         }
                         ProcessStart(program, args, svcFile, uninstall);
                     }
@@ -323,10 +323,11 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                     Thread.Sleep(500);
                     CService s = GetServiceByName(name, false);
                     CLogger.Info("Service {0} {2}installed : {1}", name, svcFile, s != null ? "" : "not ");
+                    if (s != null)
+                        return s;
                 }
             }
-            // This returns null even when the install above found the service, so the caller sees
-            // no service on this pass.
+            // Null is returned when no service was found or installed on this pass.
             return null;
         }
 
