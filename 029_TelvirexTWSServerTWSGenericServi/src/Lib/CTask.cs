@@ -92,15 +92,14 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
             IQueryable<T> query = null;
             try
             {
-                var page = 0;
+                var page = ((select?.Count() ?? 0) + take - 1) / take - 1;
                 int count = 0;
 
-                do
+                while (page >= 0)
                 {
                     string[] Ids = null;
-                    // Paging uses Skip over the same query. If Clean removes rows that the select
-                    // still matches, later pages skip past records that have not been processed
-                    // yet.
+                    // Paging uses Skip over the same query, from the last page back to the first,
+                    // so rows that Clean removes never shift the pages still to be processed.
                     query = select?.Skip(take * page).Take(take);
                     count = query?.Count() ?? 0;
 
@@ -115,9 +114,8 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         Clean(Ids, userGuid);
                     }
 
-                    page++;
+                    page--;
                 }
-                while (count == take);
 
             }
             catch (Exception e)
