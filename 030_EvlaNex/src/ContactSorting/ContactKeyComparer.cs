@@ -22,9 +22,11 @@ namespace ContactSorting
         }
         public int Compare(CContactInfo x, CContactInfo y)
         {
-            if (x == null || string.IsNullOrWhiteSpace(x.Key) || y == null || string.IsNullOrWhiteSpace(y.Key))
+            bool blankX = x == null || string.IsNullOrWhiteSpace(x.Key);
+            bool blankY = y == null || string.IsNullOrWhiteSpace(y.Key);
+            if (blankX || blankY)
             {
-                return 0;
+                return blankY.CompareTo(blankX);
             }
             // The same substitutions run on both keys, in this order. Each Replace sees the output
             // of the one before it, so reordering them can change the result.
