@@ -141,7 +141,7 @@ namespace EvlaNex
             {
                 // Only the top folder and its direct subfolders are read; deeper folders are
                 // skipped.
-                foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in contactsFolder.Items)
+                foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in contactsFolder.Items.OfType<Microsoft.Office.Interop.Outlook.ContactItem>())
                 {
                     CContactOutlook c = contactItemToContactOutlook(contactItem);
                     if (c != null)
@@ -154,7 +154,7 @@ namespace EvlaNex
                 // can appear twice.
                 foreach (var contactLists in contactsFolder.Folders)
                 {
-                    foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in ((Microsoft.Office.Interop.Outlook.Folder)contactLists).Items)
+                    foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in ((Microsoft.Office.Interop.Outlook.Folder)contactLists).Items.OfType<Microsoft.Office.Interop.Outlook.ContactItem>())
                     {
                         CContactOutlook c = contactItemToContactOutlook(contactItem);
                         if (c != null)

@@ -127,7 +127,7 @@ namespace ContactSync.Outlook
              // only non-null entries of that list are used.
              if (SourceContacts == null)
              {
-                 foreach (ContactItem contactItem in contactsFolder.Items)
+                 foreach (ContactItem contactItem in contactsFolder.Items.OfType<ContactItem>())
                  {
                      CContactOutlook cContactOutlook = ConvertContact(contactItem);
                      if (cContactOutlook != null)
@@ -139,7 +139,7 @@ namespace ContactSync.Outlook
                  // subfolders are not visited.
                  foreach (Folder folder in contactsFolder.Folders)
                  {
-                     foreach (ContactItem contactItem2 in folder.Items)
+                     foreach (ContactItem contactItem2 in folder.Items.OfType<ContactItem>())
                      {
                          CContactOutlook cContactOutlook2 = ConvertContact(contactItem2);
                          if (cContactOutlook2 != null)
@@ -345,35 +345,35 @@ namespace ContactSync.Outlook
                 });
                 cDirectory.Fields.Addresses.Add(new CContactInfo
                 {
-                    Key = "MobileTelephoneNumber",
+                    Key = "HomeAddress",
                     Label = "Privat",
                     Type = EContactInfoType.Address,
                     Value = "Adresse Private"
                 });
                 cDirectory.Fields.Addresses.Add(new CContactInfo
                 {
-                    Key = "Business2TelephoneNumber",
+                    Key = "BusinessAddress",
                     Label = "Work",
                     Type = EContactInfoType.Address,
                     Value = "Adresse Work"
                 });
                 cDirectory.Fields.Addresses.Add(new CContactInfo
                 {
-                    Key = "CompanyMainTelephoneNumber",
+                    Key = "OtherAddress",
                     Label = "Sonstige",
                     Type = EContactInfoType.Address,
                     Value = "Adresse CompanyMainTelephoneNumber"
                 });
                 cDirectory.Fields.Urls.Add(new CContactInfo
                 {
-                    Key = "MobileTelephoneNumber",
+                    Key = "PersonalHomePage",
                     Label = "Privat",
                     Type = EContactInfoType.URL,
                     Value = "privat.de"
                 });
                 cDirectory.Fields.Urls.Add(new CContactInfo
                 {
-                    Key = "Business2TelephoneNumber",
+                    Key = "WebPage",
                     Label = "Work",
                     Type = EContactInfoType.URL,
                     Value = "work.de"
@@ -381,7 +381,7 @@ namespace ContactSync.Outlook
                 // ExternalKey and InternalKeys name source properties used to match contacts
                 // between runs and against existing entries.
                 cDirectory.Fields.DirectoryInfos = new CDirectoryInfos();
-                cDirectory.Fields.DirectoryInfos.ExternalKey = "MobileTelephoneNumber";
+                cDirectory.Fields.DirectoryInfos.ExternalKey = "ExternalKey";
                 cDirectory.Fields.DirectoryInfos.InternalKeys = new List<string>(new string[]
                 {
                     "Email1Address",
