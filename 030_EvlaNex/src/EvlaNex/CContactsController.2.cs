@@ -177,7 +177,7 @@ namespace EvlaNex
                 {
                     var existList = CContext.Database.Queryable<CContact>().Where(w => w.DirectoryInfos.InternalKeys.Contains(item) && w.Guid != contact.Guid);
                     if (!settingFlagOne) existList = existList.Where(w => w.DomainGuid == contact.DomainGuid);
-                    exist.AddRange(existList.Select(_s => new CContact() { PersonGuid = _s.PersonGuid, CreatedOn = _s.CreatedOn }));
+                    exist.AddRange(existList.Select(_s => new CContact() { Guid = _s.Guid, PersonGuid = _s.PersonGuid, CreatedOn = _s.CreatedOn }));
                 }
                 if (exist.Count > 0)
                 {
@@ -194,7 +194,7 @@ namespace EvlaNex
                         {
                             sqllog += " AttachToExisting";
                             exist.Add(contact);
-                            contact.PersonGuid = exist.OrderByDescending(w => w.PersonGuid.Contains("U_")).ThenBy(w => w.CreatedOn).Select(w => w.PersonGuid).FirstOrDefault();
+                            contact.PersonGuid = exist.OrderByDescending(w => w.PersonGuid != null && w.PersonGuid.Contains("U_")).ThenBy(w => w.CreatedOn).Select(w => w.PersonGuid).FirstOrDefault();
                         }
                     }
                     else
@@ -258,7 +258,7 @@ namespace EvlaNex
                     foreach (var info in contact.Customs.Where(w => String.IsNullOrWhiteSpace(w.Key) == false && String.IsNullOrWhiteSpace(w.Value) == false))
                     {
                         if (info != null && info.Value == "SECONDPHONE") info.Type = EContactInfoType.ePassword;
-                        else info.Type = EContactInfoType.eString;
+                        else if (cus == null || info.Key != cus.Key) info.Type = EContactInfoType.eString;
                     }
                 }
 
@@ -279,7 +279,7 @@ namespace EvlaNex
                         }
                         else if ((prevContact.Devices != null && prevContact.Devices.Count > 0) && (contact.Devices != null && contact.Devices.Count > 0))
                         {
-                            if ((contact.Devices[0].Number != prevContact.Devices[0].Number) || (contact.Devices[0].PbxLinkGuid != prevContact.Devices[0].PbxLinkGuid) || (contact.Devices[0].Protocole != prevContact.Devices[0].Protocole) || (contact.UserInfos.Enabled != prevContact.UserInfos.Enabled)) devicesNumberChanged = true;
+                            if ((contact.Devices[0].Number != prevContact.Devices[0].Number) || (contact.Devices[0].PbxLinkGuid != prevContact.Devices[0].PbxLinkGuid) || (contact.Devices[0].Protocole != prevContact.Devices[0].Protocole) || (contact.UserInfos?.Enabled != prevContact.UserInfos?.Enabled)) devicesNumberChanged = true;
                         }
                     }
                 }
