@@ -90,6 +90,7 @@ namespace EvlaNex
                         foreach (var p in itemc.Phones)
                         {
                             var index = -1;
+                            CContactInfo removed = null;
                             // A mobile takes the slot of the first phone that is neither mobile
                             // nor fax. That phone is removed, and the mobile is inserted at its
                             // index further down.
@@ -100,6 +101,7 @@ namespace EvlaNex
                                 {
                                     index = c.Phones.IndexOf(cp);
                                     c.Phones.RemoveAt(index);
+                                    removed = cp;
                                 }
                             }
 
@@ -135,6 +137,8 @@ namespace EvlaNex
                                 else
                                     c.Phones.Insert(index, p);
                             }
+                            else if (removed != null)
+                                c.Phones.Insert(index, removed);
                         }
                     }
                     if (itemc.Emails != null)
@@ -243,7 +247,10 @@ namespace EvlaNex
                             {
                                 foreach (var p in itemc.Phones)
                                 {
+                                    if (p.RedList == "true" && p.Value == "***RED LIST***")
+                                        p.Value = p.RawValue;
                                     var index = -1;
+                                    CContactInfo removed = null;
                                     if (p.Type == EContactInfoType.Mobile)
                                     {
                                         var cp = c.Phones.FirstOrDefault(c1 => c1.Type != EContactInfoType.Mobile && c1.Type != EContactInfoType.Fax && c1.Type != EContactInfoType.Fax2);
@@ -251,6 +258,7 @@ namespace EvlaNex
                                         {
                                             index = c.Phones.IndexOf(cp);
                                             c.Phones.RemoveAt(index);
+                                            removed = cp;
                                         }
                                     }
 
@@ -279,6 +287,8 @@ namespace EvlaNex
                                         else
                                             c.Phones.Insert(index, p);
                                     }
+                                    else if (removed != null)
+                                        c.Phones.Insert(index, removed);
                                 }
                             }
                         }
