@@ -37,10 +37,11 @@ namespace EvlaNex
                 }
                 if (lCollaboration.LastSync.Successful == false)
                 {
-                    // AddHours(4) is in the future, so any past DateEnd passes and a failed result
-                    // is returned with its error details intact. Example: a failure ending at
-                    // 09:00, read at 12:00, compares 09:00 < 16:00 and is kept.
-                    if (lCollaboration.LastSync.DateEnd < DateTime.Now.AddHours(4))
+                    // A failed result that ended within the last four hours is returned with its
+                    // error details intact. DateEnd is written in UTC, so it is compared with
+                    // UtcNow. Example: a failure ending at 09:00, read at 12:00, compares
+                    // 09:00 > 08:00 and is kept.
+                    if (lCollaboration.LastSync.DateEnd > DateTime.UtcNow.AddHours(-4))
                     {
                         return lCollaboration;
                     }
