@@ -34,7 +34,7 @@ namespace EvlaNex
 
                 template.Fields = new CContact();
                 template.Fields.Firstname = "givenName";
-                template.Fields.Lastname = "displayName";
+                template.Fields.Lastname = "sn";
                 template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Emails = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 template.Fields.Emails.Add(new CContactInfo() { Key = "Email", Label = "Email", Value = "Email", Type = EContactInfoType.EMail });
