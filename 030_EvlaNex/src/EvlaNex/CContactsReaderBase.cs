@@ -249,7 +249,7 @@ namespace EvlaNex
 							contactInfoType = EContactInfoType.Address;
 							break;
 						case 'L':
-							if (fieldOption.ToLower().StartsWith("et:") && label)
+							if (fieldOption.ToLower().StartsWith("l:") && label)
 								fieldValue = fieldOption.Substring(2);
 							break;
 						case 'h':
@@ -341,6 +341,8 @@ namespace EvlaNex
 			object lOject = obj;
 			foreach (String prop in props)
 			{
+				if (lOject == null)
+					return null;
 				var property = lOject.GetType().GetProperty(prop);
 				if (property != null)
 					lOject = property.GetValue(lOject, null);
@@ -355,6 +357,8 @@ namespace EvlaNex
 			object lOject = obj;
 			foreach (String prop in props)
 			{
+				if (lOject == null)
+					return null;
 				var property = lOject.GetType().GetField(prop);
 				if (property != null)
 					lOject = property.GetValue(lOject);
