@@ -63,12 +63,17 @@ namespace EvlaNex
                                                          where (c.UserGuid == user.Guid) && (c.ServerType == EServerType.DAV)
                                                          select c).FirstOrDefault<CCollaborationInfos>();
                             // A user's own CardDav collaboration account replaces the directory
-                            // account. The replacement is never reset, so a later user without
-                            // their own account logs on with the previous user's credentials.
+                            // account. A user without their own account logs on with the
+                            // directory account.
                             if (infos != null)
                             {
                                 username = infos.Username;
                                 password = CHelps.Uncrypt(infos.Password, null);
+                            }
+                            else
+                            {
+                                username = base._directory.Username;
+                                password = CHelps.Uncrypt(base._directory.Password, null);
                             }
                             string connectionString = base._directory.ConnectionString;
                             // The macro names are shared with the Exchange reader, so one
@@ -114,11 +119,21 @@ namespace EvlaNex
                                 foreach (AddressBookElement element in response.AddressBooks)
                                 {
                                     CLogger.InfoLog(base.filename, user.UserInfos.Username + " - AddressBook url " + element.Url.ToString(), new string[0]);
-                                    // The client is pointed at each address book in turn. The
-                                    // cards fetched under it always come from response.Cards, the
-                                    // list returned by the first Get, not from that book.
+                                    // The client is pointed at each address book in turn, and
+                                    // that book's cards are read with a fresh Get. A book whose Get fails
+                                    // is logged and skipped.
                                     client.SetServer(element.Url.ToString());
-                                    foreach (CardElement element2 in response.Cards)
+                                    CardDavResponse bookResponse = null;
+                                    try
+                                    {
+                                        bookResponse = client.Get();
+                                    }
+                                    catch (Exception exception)
+                                    {
+                                        CLogger.ErrorLog(base.filename, user.UserInfos.Username + " - GetAllContacts error " + exception.Message, new string[0]);
+                                        continue;
+                                    }
+                                    foreach (CardElement element2 in bookResponse.Cards)
                                     {
                                         CContact currentContact = null;
                                         try
