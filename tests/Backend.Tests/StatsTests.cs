@@ -25,5 +25,18 @@ namespace Backend.Tests
             stats.SetDates(new DateTime(2022, 1, 1), new DateTime(2024, 1, 1), CStatsDatasExt.ETimeIndicators.NONE);
             Assert.Equal(SGroupBy.YEAR, stats.GetIdealGroup());
         }
+
+        [Fact]
+        public void ThisYearAndLastYearCoverTheWholeCalendarYear()
+        {
+            int year = DateTime.Now.Year;
+            var thisYear = new CStatsDatasExt(CStatsDatasExt.ETimeIndicators.THISYEAR);
+            Assert.Equal(new DateTime(year, 1, 1), thisYear.DateFrom);
+            Assert.Equal(new DateTime(year, 12, 31, 23, 59, 59), thisYear.DateTo);
+
+            var lastYear = new CStatsDatasExt(CStatsDatasExt.ETimeIndicators.LASTYEAR);
+            Assert.Equal(new DateTime(year - 1, 1, 1), lastYear.DateFrom);
+            Assert.Equal(new DateTime(year - 1, 12, 31, 23, 59, 59), lastYear.DateTo);
+        }
     }
 }
