@@ -97,5 +97,24 @@ namespace Backend.Tests
 
             Assert.Equal("OFFHOOK,ONHOOK", string.Join(",", events));
         }
+
+        [Fact]
+        public void AnInvitationOnOneFutureDayKeepsItsDayWhenTheStartHourPassesTheEndHour()
+        {
+            DateTime day = DateTime.Today.AddDays(3);
+            DaldaLia.ViewModels.Conversation.CPrattleManageInvitation invitation = new DaldaLia.ViewModels.Conversation.CPrattleManageInvitation();
+            invitation.SendInvitDateEndDay = day.AddDays(1);
+            invitation.SendInvitDateEndHour = "10:00";
+            invitation.SendInvitDateStartDay = day;
+            invitation.SendInvitDateStartHour = "09:00";
+            invitation.SendInvitDateEndDay = day;
+
+            invitation.SendInvitDateStartHour = "11:00";
+
+            Assert.Equal(day, invitation.SendInvitDateStartDay.Date);
+            Assert.Equal(day, invitation.SendInvitDateEndDay.Date);
+            Assert.Equal("11:00", invitation.SendInvitDateStartHour);
+            Assert.Equal("12:00", invitation.SendInvitDateEndHour);
+        }
     }
 }
