@@ -116,5 +116,48 @@ namespace Backend.Tests
             Assert.Equal("11:00", invitation.SendInvitDateStartHour);
             Assert.Equal("12:00", invitation.SendInvitDateEndHour);
         }
+
+        [Fact]
+        public void ALocalDatabaseThatCannotBeOpenedIsKeptOnDisk()
+        {
+            if (!SimpleIoc.Default.IsRegistered<IDispatcherHelper>())
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "clientcore-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                IDispatcherHelper helper = Fake<IDispatcherHelper>.Create(call =>
+                    call.MethodName == "GetUserFolder" ? folder : call.MethodName == "GetMyIp" ? "127.0.0.1" : (object)EApplication.TWS_CALLER);
+                SimpleIoc.Default.Register(() => helper);
+            }
+
+            // A database written under another machine name has another password.
+            string name = "renamed-" + Guid.NewGuid().ToString("N") + ".db";
+            string file = Path.Combine(CLocalDatabaseManager.UserFolder, name);
+            using (var other = new LiteDB.LiteDatabase(new LiteDB.ConnectionString(file) { Password = "other-machine" }))
+            {
+                other.GetCollection<CSettings>().Upsert(new CSettings { LastServerUsed = "tws.local" });
+            }
+
+            CLocalDatabaseManager manager = new CLocalDatabaseManager();
+            manager.Init(name);
+
+            Assert.Null(manager.GetAll<CSettings>());
+            Assert.True(File.Exists(file));
+        }
+
+        [Fact]
+        public void AnOutgoingCallKeepsItsDeliveredStateWhenAddedAgainWithoutOne()
+        {
+            try
+            {
+                CBlacklist.Add("c-1", "0123456789", "delivered", "outgoing");
+                CBlacklist.Add("c-1", "0123456789", "", "");
+
+                Assert.True(CBlacklist.ContainsDeliveredOut());
+            }
+            finally
+            {
+                CBlacklist.Clear();
+            }
+        }
     }
 }

@@ -47,5 +47,16 @@ namespace Backend.Tests
             Assert.Equal(EError.serverException, EErrorParser.Parse("no such error"));
             Assert.Equal(EError.serverException, EErrorParser.Parse(null));
         }
+
+        [Fact]
+        public void ARecursiveCopyGetsItsOwnArrayWithTheSameItems()
+        {
+            var token = new DorsaLix.CToken { Guid = "t-1", Devices = new[] { "201", "202" } };
+
+            var copy = CTools.CopyRecursive<DorsaLix.CToken, DorsaLix.CToken>(token);
+
+            Assert.NotSame(token.Devices, copy.Devices);
+            Assert.Equal(new[] { "201", "202" }, copy.Devices);
+        }
     }
 }
