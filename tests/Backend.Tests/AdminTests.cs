@@ -203,5 +203,23 @@ namespace Backend.Tests
             Assert.Equal(new[] { a }, Admin.GetUsersGuidsByGroup(group.Result.Guid));
             Assert.Equal(new[] { group.Result.Guid }, Admin.GetGroupsGuidsByUser(a));
         }
+
+        [Fact]
+        public void UsernamesOfAPbxLinkNameTheUsersWithAnyDeviceOnIt()
+        {
+            string domain = NewGuid(), link = NewGuid();
+            var user = new CContact
+            {
+                Guid = NewGuid(), DomainGuid = domain, IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid() },
+                Devices = new ObservableCollection<CDevice> { new CDevice { Number = "201", PbxLinkGuid = NewGuid() }, new CDevice { Number = "202", PbxLinkGuid = link } }
+            };
+            Assert.True(CContext.Database.Save(user).Ok);
+            Assert.True(CContext.Database.Save(new CContact { Guid = NewGuid(), DomainGuid = domain, IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid() } }).Ok);
+
+            CResult<string[]> usernames = Admin.GetUsernamesUsedPbxLink(link);
+
+            Assert.True(usernames.Ok, usernames.ErrorMessage);
+            Assert.Equal(new[] { user.UserInfos.Username }, usernames.Result);
+        }
     }
 }

@@ -396,5 +396,43 @@ namespace Backend.Tests
 
             public void Dispose() => _listener.Stop();
         }
+
+        [Fact]
+        public void ContactWithTheEmailOfAnotherContactJoinsItsPerson()
+        {
+            var directory = NewDirectory(NewDomain(), EDirectoryServerType.eContacts);
+            string email = "p" + NewGuid().Substring(0, 8) + "@example.com";
+            CContact WithEmail(CContact contact)
+            {
+                contact.Emails = new ObservableCollection<CContactInfo> { new CContactInfo { Key = "EMAIL", Value = email, Type = EContactInfoType.Email } };
+                return contact;
+            }
+            var first = Contacts.Save(WithEmail(NewContact(directory, "Ida", "Known", "0033611112222")), false);
+            Assert.True(first.Ok, first.ErrorMessage);
+
+            var second = Contacts.Save(WithEmail(NewContact(directory, "Ida", "Known", "0033633334444")), false);
+
+            Assert.True(second.Ok, second.ErrorMessage);
+            string personOf(string guid) => CContext.Database.Queryable<CContact>().First(c => c.Guid == guid).PersonGuid;
+            Assert.Equal(personOf(first.Result.Guid), personOf(second.Result.Guid));
+        }
+
+        [Fact]
+        public void AFailedCollaborationSyncIsReportedForFourHoursOnly()
+        {
+            string user = NewGuid();
+            CCollaborationInfos Failed(EServerType type, DateTime end) => new CCollaborationInfos
+            {
+                Guid = NewGuid(), UserGuid = user, ServerType = type,
+                LastSync = new CSyncResult { Successful = false, ErrorMessage = "failed", DateEnd = end }
+            };
+            Assert.True(CContext.Database.Save(Failed(EServerType.DAV, DateTime.UtcNow.AddDays(-2))).Ok);
+            Assert.True(CContext.Database.Save(Failed(EServerType.ZIMBRA, DateTime.UtcNow.AddHours(-1))).Ok);
+
+            CSyncResult old = Contacts.GetCollaborationInfo(user, EServerType.DAV).LastSync;
+            Assert.Equal(true, old.Successful);
+            Assert.Null(old.ErrorMessage);
+            Assert.Equal("failed", Contacts.GetCollaborationInfo(user, EServerType.ZIMBRA).LastSync.ErrorMessage);
+        }
     }
 }

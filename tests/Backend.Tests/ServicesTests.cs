@@ -396,5 +396,23 @@ namespace Backend.Tests
             "EjNwJwQuGUK/v+8yJs98GRyDztQl4xBcbaMnsfuohlGjaPLz6Cb6bUQxJTAjBgkqhkiG9w0BCRUxFgQU4SUlzj3n665ztYQ7YB6y" +
             "Fvgikb4wMTAhMAkGBSsOAwIaBQAEFH4X64w/UUe1q3OLClW8+4UgYlPSBAi3vDuQ1y+IxAICCAA=";
         }
+
+        [Fact]
+        public void MailCleaningLeavesTheMediaFilesOnDiskWhenTheirDeletionIsOff()
+        {
+            string user = User();
+            for (int i = 0; i < 5; i++) Doc(user, EActionType.TWSVOICEMAIL, 1 + i);
+            string path = Path.Combine(Path.GetTempPath(), "mail-" + System.Guid.NewGuid() + ".wav");
+            File.WriteAllText(path, "x");
+            var old = new CDocument { OwnerGuid = user, ActionType = EActionType.TWSVOICEMAIL, CreateOn = DateTime.Now.AddDays(-400), MediaFile = new CMediaFile { Path = path } };
+            Assert.True(CContext.Database.Save(old).Ok);
+
+            new CClean_Mail().Clean();
+
+            // The record goes; its file stays, as the media-files setting is off by default.
+            Assert.DoesNotContain(old.Guid, Left(user));
+            Assert.False(System.Threading.SpinWait.SpinUntil(() => !File.Exists(path), 1000));
+            File.Delete(path);
+        }
     }
 }

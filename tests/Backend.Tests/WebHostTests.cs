@@ -316,5 +316,29 @@ namespace Backend.Tests
                 Assert.Equal(ESMSDirectionType.IN, received.Sms.direction);
             }
         }
+
+        [Fact]
+        public void UsersOfAPbxTypeAreSortedByTheirCreationDate()
+        {
+            string domain = NewGuid(), link = NewGuid();
+            Assert.True(CContext.Database.Save(new CPbxLink { Guid = link, DomainGuid = domain, PbxType = EPbxType.ASCOTEL }).Ok);
+            CContact User(double daysAgo)
+            {
+                var user = new CContact
+                {
+                    Guid = NewGuid(), DomainGuid = domain, IsUser = true, CreatedOn = DateTime.UtcNow.AddDays(-daysAgo),
+                    UserInfos = new CUserInfos { Username = "u" + NewGuid(), Enabled = true },
+                    Devices = new System.Collections.ObjectModel.ObservableCollection<CDevice> { new CDevice { Number = "201", PbxLinkGuid = link } }
+                };
+                Assert.True(CContext.Database.Save(user).Ok);
+                return user;
+            }
+            CContact newer = User(1), older = User(2);
+
+            CSearchResult result = Admin().TWS_GetUsersByPbxType(domain, EPbxType.ASCOTEL, 1, 10, "CreatedOn", "asc", null);
+
+            Assert.NotNull(result);
+            Assert.Equal(new[] { older.Guid, newer.Guid }, result.Results.Select(u => u.Guid));
+        }
     }
 }
