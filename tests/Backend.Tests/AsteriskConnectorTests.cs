@@ -336,5 +336,43 @@ namespace Backend.Tests
             Assert.Same(monitor.Provider("ast-f-link1"), monitor.Provider("ast-f-link1").m_astProvider.providers[domain.Guid]);
             Assert.Equal(0, new CAstMonitor().Init(ref events, domain, new CPbxLink[0]));
         }
+
+        [Fact]
+        public void QueueDivertOfTheFirstOfTwoCallsContinuesItInTheContextOfItsOwnStasisArgument()
+        {
+            Device queueDevice;
+            var monitor = StartDomain("ast-g", "650", out queueDevice);
+            Ari.Push("http", StasisStart("http", "chan-g1", "650", "0655555551", "11", "ast-g-queue"));
+            Assert.NotNull(WaitConnection(queueDevice, "chan-g1", EConnectionState.Delivered));
+            Ari.Push("http", StasisStart("http", "chan-g2", "650", "0655555552", "12", "ast-g-queue"));
+            Assert.NotNull(WaitConnection(queueDevice, "chan-g2", EConnectionState.Delivered));
+
+            ((IGenericMonitor)monitor).DivertCallFromQueue("chan-g1", "650", "202");
+
+            Assert.Equal("POST /ari/channels/chan-g1/continue?context=from-internal-mk-11&extension=202", Ari.Next("POST /ari/channels/chan-g1/continue"));
+        }
+
+        [Fact]
+        public void QueueDivertThatTheAsteriskTakesIsReportedAsDone()
+        {
+            Device queueDevice;
+            var monitor = StartDomain("ast-h", "660", out queueDevice);
+            Ari.Push("http", StasisStart("http", "chan-h1", "660", "0666666666", "7", "ast-h-queue"));
+            Assert.NotNull(WaitConnection(queueDevice, "chan-h1", EConnectionState.Delivered));
+
+            Assert.Equal(EError.Success, ((IGenericMonitor)monitor).DivertCallFromQueue("chan-h1", "660", "203"));
+        }
+
+        [Fact]
+        public void VoicemailCallWithNoDefaultCompanyIsStillSentBackToTheDialplan()
+        {
+            Device queueDevice;
+            StartDomain("ast-i", "670", out queueDevice);
+            Assert.True(Ari.WaitForApp("voicemail"));
+
+            Ari.Push("voicemail", StasisStart("voicemail", "chan-i1", "670", "0677777777"));
+
+            Assert.Equal("POST /ari/channels/chan-i1/continue", Ari.Next("POST /ari/channels/chan-i1/continue"));
+        }
     }
 }

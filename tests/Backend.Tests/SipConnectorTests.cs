@@ -374,5 +374,31 @@ namespace Backend.Tests
             {
             }
         }
+
+        [Fact]
+        public void ResponseThatComesBeforeTheWaitEndsTheWaitAsSucceeded()
+        {
+            CMonitor monitor = new CMonitor(EMonitorType.HiPath);
+            monitor.m_domain = new DorsaLix.CDomain { Name = "sip-domain" };
+            monitor.addDeviceRequest(44, null, true);
+            monitor.removeDeviceRequest(44, "answer");
+
+            Assert.Equal(EError.SUCCESS, monitor.waitResponseEvent(44));
+        }
+
+        [Fact]
+        public void AnsweredInboundCallIsEstablishedAndOffersReleaseAndHold()
+        {
+            var events = QueueAccount("5004");
+            int callId = Ring("5004", "call-5004", "");
+            Assert.True(Until(() => !events.IsEmpty));
+
+            PJSIPService.Instance.OnAnswerCall(null, new AnswerCall { AccountId = "5004", Cid = callId.ToString() });
+
+            Assert.True(Until(() => events.Any(e => e.m_currentState == EConnectionState.Established && e.m_callAction.Release)));
+            CGenericConnection gc = events.Last();
+            Assert.True(gc.m_callAction.Hold);
+            Assert.False(gc.m_callAction.Answer);
+        }
     }
 }
