@@ -157,5 +157,14 @@ namespace Backend.Tests
             Assert.Equal(user, joined.UserGuid);
             Assert.Equal(1, CContext.Database.Queryable<CCallHistory>().Single(h => h.CallId == queueDoc.Call.Guid).Success);
         }
+
+        [Fact]
+        public void ConnectedSlotIsTheActiveOneWhileTheOtherSlotIsRinging()
+        {
+            var cco = new CGenericCCo { m_ccoId = "cco-1" };
+            cco.m_Connections[0] = new CGenericConnection { m_connectionId = "conn-1", m_currentState = EConnectionState.Connected };
+            cco.m_Connections[1] = new CGenericConnection { m_connectionId = "conn-2", m_currentState = EConnectionState.Alerting };
+            Assert.Equal("conn-1", CGenericCCo.GetActiveConnectionId(cco));
+        }
     }
 }
