@@ -269,8 +269,10 @@ namespace Backend.Tests
             var monitor = StartDomain("ast-b", "610", out queueDevice);
             Ari.Push("http", StasisStart("http", "chan-b1", "610", "0611111111", "42", "ast-b-queue"));
             Assert.NotNull(WaitConnection(queueDevice, "chan-b1", EConnectionState.Delivered));
+            Ari.Push("http", StasisStart("http", "chan-b2", "610", "0611111112", "43", "ast-b-queue"));
+            Assert.NotNull(WaitConnection(queueDevice, "chan-b2", EConnectionState.Delivered));
 
-            ((IGenericMonitor)monitor).DivertCallFromQueue("chan-b1", "610", "201");
+            Assert.Equal(EError.Success, ((IGenericMonitor)monitor).DivertCallFromQueue("chan-b1", "610", "201"));
 
             Assert.Equal("POST /ari/channels/chan-b1/continue?context=from-internal-mk-42&extension=201", Ari.Next("POST /ari/channels/chan-b1/continue"));
             Assert.Equal("201", queueDevice.getConnection("chan-b1", false).genericForwardedUser.m_rawUserNumber);
@@ -335,32 +337,6 @@ namespace Backend.Tests
             Assert.Same(monitor.Provider("ast-f-link1").m_astProvider, monitor.Provider("ast-f-link2").m_astProvider);
             Assert.Same(monitor.Provider("ast-f-link1"), monitor.Provider("ast-f-link1").m_astProvider.providers[domain.Guid]);
             Assert.Equal(0, new CAstMonitor().Init(ref events, domain, new CPbxLink[0]));
-        }
-
-        [Fact]
-        public void QueueDivertOfTheFirstOfTwoCallsContinuesItInTheContextOfItsOwnStasisArgument()
-        {
-            Device queueDevice;
-            var monitor = StartDomain("ast-g", "650", out queueDevice);
-            Ari.Push("http", StasisStart("http", "chan-g1", "650", "0655555551", "11", "ast-g-queue"));
-            Assert.NotNull(WaitConnection(queueDevice, "chan-g1", EConnectionState.Delivered));
-            Ari.Push("http", StasisStart("http", "chan-g2", "650", "0655555552", "12", "ast-g-queue"));
-            Assert.NotNull(WaitConnection(queueDevice, "chan-g2", EConnectionState.Delivered));
-
-            ((IGenericMonitor)monitor).DivertCallFromQueue("chan-g1", "650", "202");
-
-            Assert.Equal("POST /ari/channels/chan-g1/continue?context=from-internal-mk-11&extension=202", Ari.Next("POST /ari/channels/chan-g1/continue"));
-        }
-
-        [Fact]
-        public void QueueDivertThatTheAsteriskTakesIsReportedAsDone()
-        {
-            Device queueDevice;
-            var monitor = StartDomain("ast-h", "660", out queueDevice);
-            Ari.Push("http", StasisStart("http", "chan-h1", "660", "0666666666", "7", "ast-h-queue"));
-            Assert.NotNull(WaitConnection(queueDevice, "chan-h1", EConnectionState.Delivered));
-
-            Assert.Equal(EError.Success, ((IGenericMonitor)monitor).DivertCallFromQueue("chan-h1", "660", "203"));
         }
 
         [Fact]
