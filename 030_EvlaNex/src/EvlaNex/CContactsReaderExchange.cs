@@ -132,13 +132,13 @@ namespace EvlaNex
             {
                 users = CContext.Database.Queryable<CContact>()
                                 .Where(u => u.IsUser && u.Emails != null && u.DomainGuid == _directory.DomainGuid)
-                                .Select(u => new CContact() { Guid = u.Guid, Emails = u.Emails }).ToArray();
+                                .Select(u => new CContact() { Guid = u.Guid, Emails = u.Emails, UserInfos = u.UserInfos }).ToArray();
             }
             else
             {
                 users = CContext.Database.Queryable<CContact>()
                                 .Where(u => u.Guid == SourceContactsOwnerGuid)
-                                .Select(u => new CContact() { Guid = u.Guid, Emails = u.Emails }).ToArray();
+                                .Select(u => new CContact() { Guid = u.Guid, Emails = u.Emails, UserInfos = u.UserInfos }).ToArray();
             }
 
             foreach (CContact user in users)
