@@ -327,7 +327,7 @@ namespace EvlaNex
 
                         List<ItemId> items = new List<ItemId>();
                         items.AddRange(itemInfos.Items.Cast<Item>().Where(i => i.ItemClass == ItemClass.Contact).Select(i => i.ItemId).ToArray());
-                        itemsCount = items.Count;
+                        itemsCount = itemInfos.Items.Cast<Item>().Count();
 
                         if (items.Count > 0)
                         {
@@ -338,9 +338,8 @@ namespace EvlaNex
 
                         CLogger.InfoLog(filename, cd.ToString() + ", page " + page + "/" + (page + itemsCount) + "/" + contacts.Count);
 
-                        // The page offset advances by the number of contact items found, not by
-                        // the number of items returned, so with non-contact items in a page the
-                        // next offset lands inside that page and some items are requested again.
+                        // The page offset advances by the number of items returned, including
+                        // non-contact items, so each page starts right after the previous one.
                         page = page + itemsCount;
                     }
                     catch (Exception ex)
