@@ -56,7 +56,7 @@ namespace EvlaNex
             {
                 if (!string.IsNullOrWhiteSpace(cl) && cl.ToLower().StartsWith("file://") && cl.ToLower().EndsWith(".dll"))
                 {
-                    filePath = cl;
+                    filePath = cl.Substring("file://".Length);
                     break;
                 }
             }
