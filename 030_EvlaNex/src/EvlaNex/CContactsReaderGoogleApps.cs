@@ -201,7 +201,7 @@ namespace EvlaNex
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "HomePhone", Label = "Home", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "MobilePhone", Label = "Mobile", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "PagerPhone", Label = "Pager", Value = "email1", Type = EContactInfoType.Phone });
-                directory.Fields.Phones.Add(new CContactInfo() { Key = "Work1Phone", Label = "Work1", Value = "email1", Type = EContactInfoType.Fax });
+                directory.Fields.Phones.Add(new CContactInfo() { Key = "Work1Phone", Label = "Work1", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Phones.Add(new CContactInfo() { Key = "Work2Phone", Label = "Work2", Value = "email1", Type = EContactInfoType.Phone });
                 directory.Fields.Emails.Add(new CContactInfo() { Key = "Work1Email", Label = "Work", Value = "email1", Type = EContactInfoType.Email });
                 directory.Fields.Emails.Add(new CContactInfo() { Key = "Work2Email", Label = "Work", Value = "email1", Type = EContactInfoType.Email });
