@@ -434,5 +434,47 @@ namespace Backend.Tests
             Assert.Null(old.ErrorMessage);
             Assert.Equal("failed", Contacts.GetCollaborationInfo(user, EServerType.ZIMBRA).LastSync.ErrorMessage);
         }
+
+        [Fact]
+        public void AUserSyncThatCannotLoadItsResultEndsWithAnErrorInsteadOfThrowing()
+        {
+            // An LDAP directory has no collaboration server type, so loading a user run's result
+            // fails; the run must still end, or the company's worker drops its pending syncs.
+            var directory = NewDirectory(NewDomain(), EDirectoryServerType.LDAP);
+            var sync = new CContactsSync(directory, NewGuid(), null);
+
+            Exception thrown = Record.Exception(() => sync.RunSync());
+
+            Assert.Null(thrown);
+        }
+
+        [Fact]
+        public void LdapFieldWithAnIndexReadsThatValueOfTheAttribute()
+        {
+            var entries = new List<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { ["cn"] = "cy", ["givenName"] = "Cy", ["sn"] = "Cole", ["telephoneNumber"] = "0033698765432" },
+            };
+            using (var ldap = new CTinyLdapServer(entries))
+            {
+                var directory = NewDirectory(NewDomain(), EDirectoryServerType.LDAP);
+                directory.Host = "127.0.0.1";
+                directory.Port = ldap.Port;
+                directory.Username = "cn=reader,dc=example,dc=org";
+                directory.Password = CHelps.Crypt("secret", null);
+                directory.ConnectionString = "ou=people,dc=example,dc=org";
+                directory.Fields = new CContact
+                {
+                    Firstname = "givenName", Lastname = "sn",
+                    Phones = new ObservableCollection<CContactInfo> { new CContactInfo { Key = "PHONE_W", Value = "telephoneNumber[0]" } },
+                    DirectoryInfos = new CDirectoryInfos { ExternalKey = "cn" }
+                };
+                Assert.True(CContext.Database.Save(directory).Ok);
+
+                new CContactsSync(directory, null, null).RunSync();
+
+                Assert.Equal("Cole", Contacts.GetByPhoneNumber("+33698765432", directory.DomainGuid).Single().Lastname);
+            }
+        }
     }
 }

@@ -143,7 +143,7 @@ namespace EvlaNex
         }
         private AttributeReference ReadLdapFullAttribute(string fieldName)
         {
-            string patternSplit = @"\[(\d*?)\]";
+            string patternSplit = @"(.*?)\[(\d*?)\]";
             AttributeReference result = new AttributeReference();
             result.SetIndex(0);
             result.Name = fieldName;
@@ -233,7 +233,7 @@ namespace EvlaNex
                     fieldName = fieldName.Split('.')[1];
                     AttributeReference attrFullMemeber = ReadLdapFullAttribute(memberName);
                     // This runs a full paged search for every such field of every contact.
-                    List<LdapEntry> members = getFullIDAPListe(currentEntry.Dn, "(memberOf=CN=" + attrFullMemeber.Name);
+                    List<LdapEntry> members = getFullIDAPListe(currentEntry.Dn, "(memberOf=CN=" + attrFullMemeber.Name + ")");
                     if (members != null && members.Count > attrFullMemeber.GetIndex())
                         value = GetFieldRawValue(members[attrFullMemeber.GetIndex()], fieldName, fieldMap, currentContact);
                 }
@@ -281,7 +281,7 @@ namespace EvlaNex
         public CContactsReaderLdap()
             : base()
         {
-            SortControleID = "1.2.840.113556.1.4.473"; //https://ldapwiki.com/wiki/Wiki.jsp?page=Server-Side%20Sorting
+            SortControleID = "1.2.840.113556.1.4.319"; // Simple paged results control (RFC 2696)
             PageSize = 1000;
         }
     }
