@@ -109,7 +109,7 @@ namespace EvlaNex
 
                 // Falls back to a fixed data path when the directory has no name.
                 string staticFileName = dbDirectory.getName() ?? "C:\\Domino\\Data\\";
-                Database dbAddressBook = domSess.getDatabase(staticFileName, "pernames.nsf", false);
+                Database dbAddressBook = domSess.getDatabase(staticFileName, "names.nsf", false);
 
                 if (dbAddressBook != null && dbAddressBook.isOpen())
                 {
