@@ -114,8 +114,10 @@ namespace EvlaNex
         public void Disconnect()
         {
             // The reader is closed before its connection.
-            _dbReader.Close();
-            _connection.Close();
+            if (_dbReader != null)
+                _dbReader.Close();
+            if (_connection != null)
+                _connection.Close();
         }
 
         public CDirectory Template

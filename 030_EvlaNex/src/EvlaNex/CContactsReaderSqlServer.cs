@@ -75,9 +75,11 @@ namespace EvlaNex
 
 		public void Disconnect()
 		{
-			// Throws if GetContacts was never enumerated, because the reader is only created then.
-			_dataReader.Close();
-			_connection.Close();
+			// The reader is only created when GetContacts is enumerated, so it may still be null.
+			if (_dataReader != null)
+				_dataReader.Close();
+			if (_connection != null)
+				_connection.Close();
 		}
 
         public CDirectory Template
