@@ -171,7 +171,7 @@ namespace EvlaNex
                         CLogger.InfoLog(filename, "Try Synchro user {0}", owner.UserInfos.Username);
                         // The first e-mail of the owner is used as the mailbox name.
                         lContactZimbraTemp = getZimbraContacts(this._directory.Host, owner.Emails[0].Value, getCredential(owner.Guid), owner.Guid);
-                        if (lContactZimbra == null)
+                        if (lContactZimbraTemp == null || lContactZimbraTemp.Count == 0)
                         {
                             if (owner.Emails != null && owner.Emails.Count > 0)
                             {
@@ -273,8 +273,8 @@ namespace EvlaNex
                 template.Password = string.Empty;
                 template.Fields = new CContact();
 
-                template.Fields.Firstname = "LastName";
-                template.Fields.Lastname = "FirstName";
+                template.Fields.Firstname = "FirstName";
+                template.Fields.Lastname = "LastName";
                 template.Fields.Company = "CompanyName";
 
                 template.Fields.Phones = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
@@ -286,7 +286,7 @@ namespace EvlaNex
                 template.Fields.Phones.Add(new CContactInfo() { Key = "assistant0", Label = "[Assistant]", Value = "AssistantTelephoneNumber", Type = EContactInfoType.eWork });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "standard0", Label = "[Standard]", Value = "CompanyMainTelephoneNumber", Type = EContactInfoType.eWork });
                 template.Fields.Phones.Add(new CContactInfo() { Key = "mobile0", Label = "[Mobile]", Value = "MobileTelephoneNumber", Type = EContactInfoType.eMobile });
-                template.Fields.Phones.Add(new CContactInfo() { Key = "home0", Label = "[Home]", Value = "HomeTelephoneNumber ", Type = EContactInfoType.eWork });
+                template.Fields.Phones.Add(new CContactInfo() { Key = "home0", Label = "[Home]", Value = "HomeTelephoneNumber", Type = EContactInfoType.eWork });
 
                 template.Fields.Emails.Add(new CContactInfo() { Key = "email0", Label = "[Email]", Value = "Email1Address", Type = EContactInfoType.eEmail });
                 template.Fields.Emails.Add(new CContactInfo() { Key = "email1", Label = "[Email]", Value = "Email2Address", Type = EContactInfoType.eEmail });
