@@ -43,18 +43,41 @@ namespace EvlaNex
             Queue<CContactsSync> syncs = (Queue<CContactsSync>)a;
             try
             {
-                while (syncs.Count > 0)
+                while (true)
                 {
-                    syncs.Peek().RunSync();
+                    CContactsSync current;
+                    lock (CContactsSync._LOCK)
+                    {
+                        if (syncs.Count == 0)
+                        {
+                            foreach (CSync s in dsyncs.Values.Where(s => s.Syncs == syncs))
+                            {
+                                s.SyncThread = null;
+                            }
+                            break;
+                        }
+                        current = syncs.Peek();
+                    }
+                    current.RunSync();
                     // Waits 25 seconds between two syncs of the same company before moving on.
                     System.Threading.Thread.Sleep(25000);
-                    syncs.Dequeue();
+                    lock (CContactsSync._LOCK)
+                    {
+                        syncs.Dequeue();
+                    }
                 }
             }
             catch (Exception ex)
             {
                 CLogger.Error(ex);
-                syncs.Clear();
+                lock (CContactsSync._LOCK)
+                {
+                    syncs.Clear();
+                    foreach (CSync s in dsyncs.Values.Where(s => s.Syncs == syncs))
+                    {
+                        s.SyncThread = null;
+                    }
+                }
             }
         }
         public string OwnerGuid
@@ -488,6 +511,10 @@ namespace EvlaNex
             catch (Exception ex)
             {
                 CLogger.Error(ex);
+                if (sync == null)
+                {
+                    sync = new CSyncResult();
+                }
                 sync.ErrorMessage = ex.Message;
                 sync.DateEnd = DateTime.UtcNow;
                 sync.Status = EDirectoryUpdateStatus.Error;
