@@ -31,9 +31,9 @@ namespace EvlaNex
         public void Connect()
         {
             CLogger.InfoLog(filename, string.Empty);
-            // The URL is lowercased, so placeholders in the configuration are matched as typed
-            // only if they are already uppercase text after ToLower; "%USERNAME%" and "%EMAIL%"
-            // checks use uppercase.
+            // The URL is lowercased, so placeholders in the configuration are matched whatever
+            // case they are typed in; "%username%" and "%email%"
+            // checks use lowercase.
             _url = _collaborationServer.ServerName.ToLower();
             _username = _collaborationServer.Login;
             _domain = _collaborationServer.MsDomain;
@@ -221,13 +221,13 @@ namespace EvlaNex
             // always falls back to the account username appended to the URL.
             if (email != null && !string.IsNullOrEmpty(email))
             {
-                if (_url.Contains("%USERNAME%"))
+                if (_url.Contains("%username%"))
                 {
-                    returnString = _url.Replace("%USERNAME%", contact.UserInfos.Username);
+                    returnString = _url.Replace("%username%", contact.UserInfos.Username);
                 }
-                else if (_url.Contains("%EMAIL%"))
+                else if (_url.Contains("%email%"))
                 {
-                    returnString = _url.Replace("%EMAIL%", email);
+                    returnString = _url.Replace("%email%", email);
                 }
                 else
                 {
