@@ -123,11 +123,10 @@ namespace EvlaNex
                                 }));
 
                                 //verify user
-                                var allUser = client.Users.Request().GetAsync().Result;
-
                                 List<string> existingUser = new List<string>();
                                 foreach (var u in users)
                                 {
+                                    var allUser = client.Users.Request().Filter($"mail eq '{u.Replace("'", "''")}'").GetAsync().Result;
                                     // The match ignores case, and directory users with no Mail
                                     // value never match.
                                     if (allUser.Where(user => user.Mail != null).Where(user => user.Mail.ToLower() == u.ToLower()).Count() > 0)
@@ -222,9 +221,9 @@ namespace EvlaNex
                 var start_date = DateTime.SpecifyKind(nowTime, DateTimeKind.Unspecified).ToString("yyyy-M-d");
 
                 // The seconds are zeroed. For example, 14:37:52 gives "…T14:37:00.0000000Z", while
-                // actualTime gives "14:37:00.0000000".
+                // actualTime keeps them and gives "…T14:37:52.0000000Z".
                 string nowAsString = nowTime.ToString("yyyy-MM-ddTHH:mm:00.0000000Z");
-                var actualTime = nowTime.ToString("HH:mm:00.0000000");
+                var actualTime = nowTime.ToString("yyyy-MM-ddTHH:mm:ss.0000000Z");
 
                 List<Option> queryOptions = new List<Option>()
                 {
@@ -246,6 +245,16 @@ namespace EvlaNex
                     }
 
                     var events = client.Users[user].CalendarView.Delta().Request(queryOptions).GetAsync().Result;
+                    var earlierEvents = new List<graph.Event>();
+                    while (events.NextPageRequest != null)
+                    {
+                        earlierEvents.AddRange(events.CurrentPage);
+                        events = events.NextPageRequest.GetAsync().Result;
+                    }
+                    foreach (var earlierEvent in earlierEvents)
+                    {
+                        events.CurrentPage.Add(earlierEvent);
+                    }
 
                     string newToken;
                     // The cache key is the server name with the mailbox address appended directly,
@@ -548,24 +557,26 @@ namespace EvlaNex
         }
 
         /// <summary>
-        /// Weights are busy 0, tentative 1, oof 2, workingElsewhere 3. The switch compares exact,
-        /// case-sensitive strings, and any other value falls back to 0.
+        /// Weights are busy 0, tentative 1, oof 2, workingElsewhere 3. The status is read as a
+        /// calendar state under any of its names, and any other value falls back to 0.
         /// </summary>
         private int GetPresenceWeightExchange2010(CPresenceInfo presence)
         {
             int weight = 0;
-            switch (presence.StatusBusy)
+            ECalendarState state;
+            Enum.TryParse(presence.StatusBusy, true, out state);
+            switch (state)
             {
-                case "busy":
+                case ECalendarState.Busy:
                     weight = 0;
                     break;
-                case "tentative":
+                case ECalendarState.Tentative:
                     weight = 1;
                     break;
-                case "oof":
+                case ECalendarState.Oof:
                     weight = 2;
                     break;
-                case "workingElsewhere":
+                case ECalendarState.WorkingElsewhere:
                     weight = 3;
                     break;
             }

@@ -148,6 +148,12 @@ namespace Microsoft.Graph
             return this;
         }
 
+        public CollectionRequest<T> Filter(string value)
+        {
+            _queryOptions.Add(new QueryOption("$filter", value));
+            return this;
+        }
+
         /// <summary>
         /// One page: its items, and the request of the next page when there is one.
         /// </summary>
