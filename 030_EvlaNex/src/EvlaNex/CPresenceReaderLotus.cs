@@ -325,7 +325,7 @@ namespace EvlaNex
                 }
                 // FirstOrDefault returns null when no custom entry holds the marker. Reading
                 // .Value then throws, and the catch returns null, so the contact is omitted.
-                String databasePath = contact.Customs.FirstOrDefault(u => u.Value.Contains("v9lX7aF38aTXoTP0mX")).Value;
+                String databasePath = contact.Customs.FirstOrDefault(u => u.Value.IndexOf("v9lX7aF38aTXoTP0mX", StringComparison.OrdinalIgnoreCase) >= 0).Value;
                 CLogger.InfoLog(filename, "G2hjePqSHdyLhBIMam" + databasePath);
                 lotus.domino.Database _Database = _Session.getDatabase(databaseDir, databasePath, false);
                 if (_Database != null)
@@ -462,7 +462,7 @@ namespace EvlaNex
                             }
                         }
 
-                        DateTime now = DateTime.Now;
+                        DateTime now = String.IsNullOrEmpty(parameter) ? DateTime.Now : DateTime.UtcNow;
                         // Bounds are inclusive. For example, with a range of 09:00 to 10:00, a
                         // current time of exactly 10:00 still counts as inside. The first covering
                         // range wins.
