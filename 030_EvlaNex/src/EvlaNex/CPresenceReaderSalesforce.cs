@@ -171,12 +171,12 @@ namespace EvlaNex
                 DateTime startTime = DateTime.Parse(dr["StartDateTime"] as string);
                 DateTime endTime = DateTime.Parse(dr["EndDateTime"] as string);
 
-                // An all-day event covers the local day of its start, for example a start of 14:30
-                // on the 3rd gives the 3rd 00:00 to the 4th 00:00.
+                // An all-day event covers the local days from its start to its end, for example a
+                // start of 14:30 on the 3rd ending on the 3rd gives the 3rd 00:00 to the 4th 00:00.
                 if (bool.Parse(dr["IsAllDayEvent"] as string))
                 {
                     startTime = new DateTime(startTime.Year, startTime.Month, startTime.Day, 0, 0, 0);
-                    endTime = startTime.AddDays(1);
+                    endTime = new DateTime(endTime.Year, endTime.Month, endTime.Day, 0, 0, 0).AddDays(1);
                 }
                 
                 // Getting Presence Informations
