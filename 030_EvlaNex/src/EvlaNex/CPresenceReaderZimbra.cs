@@ -33,9 +33,7 @@ namespace EvlaNex
         public void Connect()
         {
             CLogger.InfoLog(filename, "");
-            // The certificate policy is process-wide through ServicePointManager, so it applies to
-            // every later WebRequest in the process and not only to this reader.
-            ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
+            // Server certificates are checked by the default validation of ServicePointManager.
         }
 
         public void OpenDatabase()
@@ -253,7 +251,7 @@ namespace EvlaNex
                 String yearD = d2.Year.ToString();
                 String monthD = d2.Month.ToString();
                 String dayD = d2.Day.ToString();
-                string url = exchangeServiceUrl + "/home/" + email + "/calendar?fmt=json&start=" + yearS + "/home/" + monthS + "/home/" + dayS + "&end=" + yearD + "/home/" + monthD + "/home/" + dayD;
+                string url = exchangeServiceUrl + "/home/" + email + "/calendar?fmt=json&start=" + yearS + "/" + monthS + "/" + dayS + "&end=" + yearD + "/" + monthD + "/" + dayD;
              
                 CLogger.InfoLog(filename, "Calendar URL " + url);
 
