@@ -48,9 +48,9 @@ namespace EvlaNex
             string[] fmts = format.Split(';');
             foreach (var fm in fmts)
             {
-                string[] values = fm.Split(':');
+                string[] values = (fm.IndexOf(":\\") == fm.IndexOf(':')) ? new[] { fm } : fm.Split(new[] { ':' }, 2);
 
-                if(values.Length == 1)
+                if(values.Length == 1 && !string.IsNullOrEmpty(values[0]))
                 {
                     val = values[0];
                 }
