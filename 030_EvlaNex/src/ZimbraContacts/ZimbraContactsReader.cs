@@ -274,12 +274,12 @@ namespace ZimbraContacts
                 ret.Fields.Addresses = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
                 ret.Fields.Urls = new System.Collections.ObjectModel.ObservableCollection<CContactInfo>();
 
-                ret.Fields.Phones.Add(new CContactInfo() { Key = "PhysicalOfficeItem01", Label = "Office", Value = "WorkPhone", Type = EContactInfoType.PHONE });
+                ret.Fields.Phones.Add(new CContactInfo() { Key = "PhysicalOfficeItem01", Label = "Office", Value = "BusinessTelephoneNumber", Type = EContactInfoType.PHONE });
                 ret.Fields.Phones.Add(new CContactInfo() { Key = "Business2TelephoneNumber", Label = "2. Business", Value = "WorkPhone2", Type = EContactInfoType.PHONE });
                 ret.Fields.Phones.Add(new CContactInfo() { Key = "Business3TelephoneNumber", Label = "3. Business", Value = "WorkPhone3", Type = EContactInfoType.PHONE });
-                ret.Fields.Phones.Add(new CContactInfo() { Key = "HomeTelephoneNumber", Label = "Home", Value = "HomePhone", Type = EContactInfoType.HOME });
+                ret.Fields.Phones.Add(new CContactInfo() { Key = "HomeTelephoneNumber", Label = "Home", Value = "HomeTelephoneNumber", Type = EContactInfoType.HOME });
                 ret.Fields.Phones.Add(new CContactInfo() { Key = "Home2TelephoneNumber", Label = "2. Home", Value = "HomePhone2", Type = EContactInfoType.PHONE });
-                ret.Fields.Phones.Add(new CContactInfo() { Key = "MobileTelephoneNumber", Label = "Mobile", Value = "MobilePhone", Type = EContactInfoType.PHONE });
+                ret.Fields.Phones.Add(new CContactInfo() { Key = "MobileTelephoneNumber", Label = "Mobile", Value = "MobileTelephoneNumber", Type = EContactInfoType.PHONE });
                 ret.Fields.Emails.Add(new CContactInfo() { Key = "Email1Address", Label = "EMail 1", Value = "Email1Address", Type = EContactInfoType.EMAIL });
                 ret.Fields.Emails.Add(new CContactInfo() { Key = "Email2Address", Label = "EMail 1", Value = "Email2Address", Type = EContactInfoType.EMAIL });
 
