@@ -141,10 +141,10 @@ namespace TWS_Context.Tasks
                     CountOffDeltaEvents = MTasks.Count(t => t != null && t.Task != null && t.IsWorkingDo);
                     CLogger.Debug($"{Log}UserTasks = {CountOffDeltaEvents} (queue={queueCount} count={count} seq={CountOffDeltaEventsSequentially}");
                     // Grows or shrinks the pool only once every TimeDeltaCreateTasks calls. With
-                    // the default of 5, a sixth worker is added on the fifth Enqueue, and only if
-                    // more than 5 items are waiting at that moment.
+                    // the default of 5, a sixth worker is added on the fifth Enqueue, or on the
+                    // first later one at which more than 5 items are waiting.
                     if ((queueCount > TimeDeltaCreateTasks) && 
-                        (count == TimeDeltaCreateTasks))
+                        (count >= TimeDeltaCreateTasks))
                     {
                         CountOffDeltaEventsSequentially = CountEvents = 0;
                         CountOffDeltaEvents = MTasks.Count(t => t != null && t.Task != null && t.IsWorkingDo);
