@@ -38,17 +38,17 @@ namespace DorsaLix
         }
 
         /// <summary>
-        /// TwsUserGuid and EntityGuid also carry BsonId, the same as Guid. Any change to these
-        /// attributes changes which member the driver maps as the document id.
+        /// TwsUserGuid and EntityGuid are stored as plain elements; only Guid carries BsonId. Any
+        /// change to these attributes changes which member the driver maps as the document id.
         /// </summary>
-        [BsonId(IdGenerator = typeof(CGuidGenerator))]
+        [BsonElement]
         public string TwsUserGuid
         {
             get { return _twsUserGuid; }
             set { _twsUserGuid = value; }
         }
 
-        [BsonId(IdGenerator = typeof(CGuidGenerator))]
+        [BsonElement]
         public string EntityGuid
         {
             get { return _entityGuid; }
