@@ -35,8 +35,8 @@ namespace DorsaLix
             {
                 if (search.IndexOf("EQ") > 0)
                 {
-                    string[] searchTerms = search.Split("EQ".ToCharArray());
-                    var filterAux = Builders<CDocument>.Filter.Eq(searchTerms[0].Trim(), searchTerms[2].Trim());
+                    string[] searchTerms = search.Split(new string[] { "EQ" }, 2, StringSplitOptions.None);
+                    var filterAux = Builders<CDocument>.Filter.Eq(searchTerms[0].Trim(), searchTerms[1].Trim());
                     filter = Builders<CDocument>.Filter.And(filter, filterAux);
                 }
             }
@@ -177,8 +177,11 @@ namespace DorsaLix
                     break;
             }
 
+            if ((search == EActionType.CALL || search == EActionType.CALL_MADE || search == EActionType.CALL_RECEIVED || search == EActionType.CALL_MISSED_MADE))
+                queryAcls = queryAcls == null ? Builders<CDocument>.Filter.Eq("OwnerGuid", ownerGuid) : Builders<CDocument>.Filter.And(queryAcls, Builders<CDocument>.Filter.Eq("OwnerGuid", ownerGuid));
+
              query = 
-                        collection.Find(queryAcls).
+                        collection.Find(queryAcls ?? Builders<CDocument>.Filter.Empty).
                                             SortByDescending(d => d.CreateOn).
                                             Skip((pageNumber - 1) * pagelength).
                                             Limit(pagelength).ToList();
@@ -257,7 +260,7 @@ namespace DorsaLix
             {
                 setQueryActionType(ref queryAcls, search);
 
-                FilterDefinition<CDocument> query = Builders<CDocument>.Filter.Eq("ToPhone",new BsonArray(number));
+                FilterDefinition<CDocument> query = Builders<CDocument>.Filter.Eq("ToPhone", number);
 
                 queryAcls = Builders<CDocument>.Filter.And(queryAcls, query);
 
@@ -393,7 +396,10 @@ namespace DorsaLix
 
             var dateFilter = direction == ESortDateDirection.Descending ? Builders<CDocument>.Filter.Lt("CreateOn", referenceDate) : Builders<CDocument>.Filter.Gt("CreateOn", referenceDate);
 
-            queryAcls = Builders<CDocument>.Filter.And(queryAcls, dateFilter);
+            queryAcls = queryAcls == null ? dateFilter : Builders<CDocument>.Filter.And(queryAcls, dateFilter);
+
+            if ((type == EActionType.CALL || type == EActionType.CALL_MADE || type == EActionType.CALL_RECEIVED || type == EActionType.CALL_MISSED_MADE))
+                queryAcls = Builders<CDocument>.Filter.And(queryAcls, Builders<CDocument>.Filter.Eq("OwnerGuid", ownerGuid));
 
             var docs = direction == ESortDateDirection.Descending ? collection.Find(queryAcls).
                                                 SortByDescending(d => d.CreateOn).
@@ -458,7 +464,9 @@ namespace DorsaLix
         public string GetCurrentConversationIdByPersonGuids(string[] personGuids)
         {
             var collection = _databaseMongo.getCollection<CCurrentConversation>();
-            var query = Builders<CCurrentConversation>.Filter.In("PersonGuids", new BsonArray(personGuids));
+            var query = Builders<CCurrentConversation>.Filter.And(
+                Builders<CCurrentConversation>.Filter.All("PersonGuids", personGuids),
+                Builders<CCurrentConversation>.Filter.Size("PersonGuids", personGuids.Length));
             
             var cursor = collection.Find(query).FirstOrDefault();
 
@@ -488,8 +496,8 @@ namespace DorsaLix
                     {
                         if (searchTerm.IndexOf("EQ") > 0)
                         {
-                            string[] searchTerms1 = searchTerm.Split("EQ".ToCharArray());
-                            query = Builders<CDocument>.Filter.And(query, Builders<CDocument>.Filter.Eq(searchTerms1[0], searchTerms1[2]));
+                            string[] searchTerms1 = searchTerm.Split(new string[] { "EQ" }, 2, StringSplitOptions.None);
+                            query = Builders<CDocument>.Filter.And(query, Builders<CDocument>.Filter.Eq(searchTerms1[0], searchTerms1[1]));
                         }
                         else
                         {

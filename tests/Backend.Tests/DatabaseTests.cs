@@ -136,5 +136,16 @@ namespace Backend.Tests
             Assert.Equal(new[] { newer.Guid, older.Guid }, page1.Select(d => d.Guid).ToArray());
             Assert.Equal(new[] { older.Guid }, page2.Select(d => d.Guid).ToArray());
         }
+
+        [Fact]
+        public void ConversationIdIsTheOneOfExactlyTheGivenPersons()
+        {
+            string a = System.Guid.NewGuid().ToString(), b = System.Guid.NewGuid().ToString(), c = System.Guid.NewGuid().ToString();
+            string ab = _db.GetCurrentConversationIdByPersonGuids(new[] { a, b });
+            string ac = _db.GetCurrentConversationIdByPersonGuids(new[] { a, c });
+
+            Assert.NotEqual(ab, ac);
+            Assert.Equal(ab, _db.GetCurrentConversationIdByPersonGuids(new[] { b, a }));
+        }
     }
 }
