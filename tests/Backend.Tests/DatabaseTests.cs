@@ -147,5 +147,14 @@ namespace Backend.Tests
             Assert.NotEqual(ab, ac);
             Assert.Equal(ab, _db.GetCurrentConversationIdByPersonGuids(new[] { b, a }));
         }
+
+        [Fact]
+        public void CloudCompanyWithoutEmailIsReadBack()
+        {
+            var company = new DorsaLix.Cloud.CCloudCompany { Name = "no email" };
+            Assert.True(_db.Save(company).Ok);
+
+            Assert.Equal("no email", _db.Queryable<DorsaLix.Cloud.CCloudCompany>().First(c => c.Guid == company.Guid).Name);
+        }
     }
 }

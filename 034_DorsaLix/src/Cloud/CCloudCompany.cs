@@ -38,7 +38,7 @@ namespace DorsaLix.Cloud
         [DataMember] public string Email
         {
             get => _email;
-            set => _email = value.ToLower();
+            set => _email = value?.ToLower();
         }
 
         public CCloudCompany()
