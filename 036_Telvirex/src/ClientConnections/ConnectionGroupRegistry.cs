@@ -106,15 +106,18 @@ namespace ClientConnections
 			{
 				// Duplicates are detected by List.Contains, so one socket instance joins a key at
 				// most once.
-				if (!this.connectionsByGroup[key].Contains(socket))
+				lock (this.connectionsByGroup[key])
 				{
-					// The shared List is not thread-safe, and this add can run while SendToGroup
-					// or RemoveConnection touches the same list.
-					this.connectionsByGroup[key].Add(socket);
-				}
-				else
-				{
-					added = false;
+					if (!this.connectionsByGroup[key].Contains(socket))
+					{
+						// The shared List is not thread-safe, so every access to it holds the
+						// list's lock.
+						this.connectionsByGroup[key].Add(socket);
+					}
+					else
+					{
+						added = false;
+					}
 				}
 			}
 			else
@@ -131,9 +134,12 @@ namespace ClientConnections
 				if (isForBroadcast)
 				{
 					// - Registra la conexión como conector para difusión
-					if (!this.pinnedConnectionIds.Contains(socket.ConnectionId))
+					lock (this.pinnedConnectionIds)
 					{
-						this.pinnedConnectionIds.Add(socket.ConnectionId);
+						if (!this.pinnedConnectionIds.Contains(socket.ConnectionId))
+						{
+							this.pinnedConnectionIds.Add(socket.ConnectionId);
+						}
 					}
 				}
 			}
@@ -157,7 +163,11 @@ namespace ClientConnections
 
 			// Removes every entry in the group with this connection id, not only this instance, so
 			// copies under the same id go too.
-			List<ISocketConnection> items = this.connectionsByGroup[sendKey].FindAll(x => x.ConnectionId == socket.ConnectionId);
+			List<ISocketConnection> items;
+			lock (this.connectionsByGroup[sendKey])
+			{
+				items = this.connectionsByGroup[sendKey].FindAll(x => x.ConnectionId == socket.ConnectionId);
+			}
 
 			CLogger.Info("CSocketConnectionManager::RemoveSocket :: Eliminado socket - Numero de sockets registrados para la key {0} - {1} ", sendKey, socket.ConnectionId, items.Count);
 
@@ -168,7 +178,10 @@ namespace ClientConnections
 				foreach (ISocketConnection item in items)
 				{
 					// Quita el socket de la lista de sockets asociada a la key
-					this.connectionsByGroup[sendKey].Remove(item);
+					lock (this.connectionsByGroup[sendKey])
+					{
+						this.connectionsByGroup[sendKey].Remove(item);
+					}
 
 					//Determina si existe la key y la clave de la conexión y si es el caso quita esta clave de conexión del diccionario de claves de conexión
 					if (this.groupByConnectionId.ContainsKey(socket.ConnectionId))
@@ -179,11 +192,23 @@ namespace ClientConnections
 					}
 
 					//Determina si es un conector para difusión y si es el caso quita la clave de conexión de la lista de conectores para difusión
-					if (this.pinnedConnectionIds.Contains(socket.ConnectionId))
+					lock (this.pinnedConnectionIds)
 					{
-						CLogger.Info("CSocketConnectionManager::RemoveSocket :: Eliminado conector para difusión - Key de  {0} - Clave de conexion: {1}", sendKey, socket.ConnectionId);
-						this.pinnedConnectionIds.Remove(socket.ConnectionId);
+						if (this.pinnedConnectionIds.Contains(socket.ConnectionId))
+						{
+							CLogger.Info("CSocketConnectionManager::RemoveSocket :: Eliminado conector para difusión - Key de  {0} - Clave de conexion: {1}", sendKey, socket.ConnectionId);
+							this.pinnedConnectionIds.Remove(socket.ConnectionId);
+						}
 					}
+				}
+			}
+
+			// Quita también el socket de cualquier otra key en la que se hubiera añadido
+			foreach (List<ISocketConnection> group in this.connectionsByGroup.Values)
+			{
+				lock (group)
+				{
+					group.RemoveAll(x => x.ConnectionId == socket.ConnectionId);
 				}
 			}
 		}
@@ -196,7 +221,10 @@ namespace ClientConnections
 		{
 			// Linear search over the pinned list; a connection id is only pinned while its socket
 			// is registered.
-			return this.pinnedConnectionIds.Contains(socketId);
+			lock (this.pinnedConnectionIds)
+			{
+				return this.pinnedConnectionIds.Contains(socketId);
+			}
 		}
 
 		/// <summary>
@@ -206,7 +234,11 @@ namespace ClientConnections
 		public string SendToGroup(string key, CEventMessage eventMessage, bool onlyBroadcastConnections = false, long connectionId = -1)
 		{
 			string result = string.Empty;
-			List<ISocketConnection> lisSockets = this.connectionsByGroup[key];
+			List<ISocketConnection> lisSockets;
+			lock (this.connectionsByGroup[key])
+			{
+				lisSockets = this.connectionsByGroup[key].ToList();
+			}
 
 			// - recorre los sockets asociados a la key
 			for (int idx = 0; idx < lisSockets.Count; idx++)
