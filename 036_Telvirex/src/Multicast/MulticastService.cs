@@ -161,6 +161,8 @@ namespace Multicast
             {
                 if (args != null && args.Connection != null)
                 {
+                    try
+                    {
                     // Empty buffers and the two audit buffers (bare, or followed by a delimiter)
                     // are compared by content and neither reported nor forwarded.
                     if (args.Buffer != null && args.Buffer.Length > 0 &&
@@ -183,9 +185,13 @@ namespace Multicast
                             senderSocket.Send(args.Buffer);
                         }
                     }
+                    }
+                    finally
+                    {
                     // Posted for every non-null connection, including skipped audit buffers, so
                     // the read loop never stalls.
                     args.Connection.BeginReceive();
+                    }
                 }
             }
             catch (Exception ex)
@@ -267,10 +273,10 @@ namespace Multicast
                     buffer.Append(CEventMessage.GetSocketEventName(9486));
                     if (args.Connection != null)
                     {
-                        // Unlike the disconnect path, this reads RemoteEndPoint without a null
-                        // check.
+                        // Unlike the disconnect path, the separator is kept even when
+                        // RemoteEndPoint is null.
                         buffer.Append(CEventMessage.GetSocketEventName(9592) + args.Connection.ConnectionId.ToString() +
-                                     CEventMessage.GetSocketEventName(9442) + args.Connection.RemoteEndPoint.ToString() +
+                                     CEventMessage.GetSocketEventName(9442) + Convert.ToString(args.Connection.RemoteEndPoint) +
                                      CEventMessage.GetSocketEventName(9652));
                     }
                     if (args.Exception != null)
