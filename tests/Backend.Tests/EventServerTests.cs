@@ -99,6 +99,24 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ClientWithAnEventTypeFilterReceivesOnlyEventsOfThatType()
+        {
+            using (var client = Connect(EPortsName.EventAllPort))
+            using (var connector = Connect(EPortsName.EventSupPort))
+            {
+                var filter = new CGenericEvent("", "", "", new CGenericMessageEvent("NonvPOConection", "TWS", "CGEtatEvent"));
+                filter.eventType = "CLintercomMessageEvent";
+                Send(client, filter);
+                System.Threading.Thread.Sleep(300);
+
+                Send(connector, Event("CGCallEvent", "user-7"));
+                Send(connector, Event("CGEtatEvent", "user-7"));
+
+                Assert.Equal("CGEtatEvent", Receive(client).eventType);
+            }
+        }
+
+        [Fact]
         public void EventMessageReadsAnEventFromItsBytesButNotAnArgumentList()
         {
             var bytes = Serializer.serializeGenericEventFromObject(new CGenericEvent("CGCallEvent", "user-3", "object-3", "name", (string)null));

@@ -539,7 +539,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 if (string.IsNullOrEmpty(text) && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.eventType == "CLintercomMessageEvent")
                 {
                     CGenericMessageEvent genericMessageEvent = tCEventMessage.EventMessageGeneric.genericMessageEvent;
-                    if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("POConection") >= 0)
+                    if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("Nonv") < 0)
                     {
                         string[] value = null;
                         if (!string.IsNullOrEmpty(genericMessageEvent.Message))
@@ -565,7 +565,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             return;
                         }
                     }
-                    else if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("NonvPOConection") >= 0)
+                    else if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("Nonv") >= 0)
                     {
                         string[] value2 = null;
                         if (!string.IsNullOrEmpty(genericMessageEvent.Message))
@@ -618,11 +618,14 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         text2 = this.GetUserGuidByToken(text);
                         if (!string.IsNullOrEmpty(text2) && tSocketConnection != null)
                         {
-                            if (!CEventAppPool2.poConnections.ContainsKey(tSocketConnection.ConnectionId))
+                            lock (CEventAppPool2.poConnections)
                             {
-                                CEventAppPool2.poConnections.Add(tSocketConnection.ConnectionId, tSocketConnection);
+                                if (!CEventAppPool2.poConnections.ContainsKey(tSocketConnection.ConnectionId))
+                                {
+                                    CEventAppPool2.poConnections.Add(tSocketConnection.ConnectionId, tSocketConnection);
+                                }
+                                CEventAppPool2.poConnections[tSocketConnection.ConnectionId] = tSocketConnection;
                             }
-                            CEventAppPool2.poConnections[tSocketConnection.ConnectionId] = tSocketConnection;
                             lock (CEventAppPool2.evtAllConnections)
                             {
                                 if (CEventAppPool2.evtAllConnections.ContainsKey(tSocketConnection.ConnectionId))
@@ -662,6 +665,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     long[] array = this.GetTargetConnectionIds(tCEventMessage);
                     if (array != null && array.Length >= 0)
                     {
+                        lock (CEventAppPool2.poConnections)
+                        {
                             Dictionary<long, ISocketConnection>.ValueCollection.Enumerator enumerator = CEventAppPool2.poConnections.Values.GetEnumerator();
                             while (enumerator.MoveNext())
                             {
@@ -686,6 +691,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 }
                             }
                             return;
+                        }
                     }
                 }
             }
@@ -939,7 +945,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 {
                     tCEventMessage.EventType,
                     " Forward to (",
-                    array.Length.ToString(),
+                    (array?.Length ?? 0).ToString(),
                     ") in ",
                     t.ToString("hh:mm:ss:fff"),
                     " end at  ",
@@ -1191,17 +1197,26 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 CEventAppPool2.scriptConnections.Remove(tSocketConnection.ConnectionId);
                             }
                         }
-                        if (CEventAppPool2.poConnections.ContainsKey(tSocketConnection.ConnectionId))
+                        lock (CEventAppPool2.poConnections)
                         {
-                            CEventAppPool2.poConnections.Remove(tSocketConnection.ConnectionId);
+                            if (CEventAppPool2.poConnections.ContainsKey(tSocketConnection.ConnectionId))
+                            {
+                                CEventAppPool2.poConnections.Remove(tSocketConnection.ConnectionId);
+                            }
                         }
-                        if (CEventAppPool2.connectionUserFilters.ContainsKey(tSocketConnection.ConnectionId))
+                        lock (CEventAppPool2.connectionUserFilters)
                         {
-                            CEventAppPool2.connectionUserFilters.Remove(tSocketConnection.ConnectionId);
+                            if (CEventAppPool2.connectionUserFilters.ContainsKey(tSocketConnection.ConnectionId))
+                            {
+                                CEventAppPool2.connectionUserFilters.Remove(tSocketConnection.ConnectionId);
+                            }
                         }
-                        if (CEventAppPool2.connectionEventFilters.ContainsKey(tSocketConnection.ConnectionId))
+                        lock (CEventAppPool2.connectionEventFilters)
                         {
-                            CEventAppPool2.connectionEventFilters.Remove(tSocketConnection.ConnectionId);
+                            if (CEventAppPool2.connectionEventFilters.ContainsKey(tSocketConnection.ConnectionId))
+                            {
+                                CEventAppPool2.connectionEventFilters.Remove(tSocketConnection.ConnectionId);
+                            }
                         }
                     }
                     else if (serverType == ESocketServerType.SocketMessageOnlySvrAnyRmt && actionType == ESocketEventActionType.Disconnected)
@@ -1606,15 +1621,18 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         }
                         if (array2 != null && array2.Length != 0)
                         {
-                            foreach (long current in CEventAppPool2.poConnections.Keys)
+                            lock (CEventAppPool2.poConnections)
                             {
-                                if (!string.IsNullOrEmpty(array2.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(current) && CEventAppPool2.connectionUserFilters[current] != null && CEventAppPool2.connectionUserFilters[current].Contains(u))))
+                                foreach (long current in CEventAppPool2.poConnections.Keys)
                                 {
-                                    if (list == null)
+                                    if (!string.IsNullOrEmpty(array2.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(current) && CEventAppPool2.connectionUserFilters[current] != null && CEventAppPool2.connectionUserFilters[current].Contains(u))))
                                     {
-                                        list = new List<long>();
+                                        if (list == null)
+                                        {
+                                            list = new List<long>();
+                                        }
+                                        list.Add(current);
                                     }
-                                    list.Add(current);
                                 }
                             }
                         }
@@ -1664,23 +1682,26 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (!string.IsNullOrEmpty(domainGuid))
                             {
-                                foreach (long current2 in CEventAppPool2.poConnections.Keys)
+                                lock (CEventAppPool2.poConnections)
                                 {
-                                    if (CEventAppPool2.connectionUserFilters.ContainsKey(current2) && CEventAppPool2.connectionUserFilters[current2] != null)
+                                    foreach (long current2 in CEventAppPool2.poConnections.Keys)
                                     {
-                                        foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
+                                        if (CEventAppPool2.connectionUserFilters.ContainsKey(current2) && CEventAppPool2.connectionUserFilters[current2] != null)
                                         {
-                                            CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
-                                            if (domainGuid == iContact2.DomainGuid)
+                                            foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
                                             {
-                                                if (list == null)
+                                                CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
+                                                if (iContact2 != null && domainGuid == iContact2.DomainGuid)
                                                 {
-                                                    list = new List<long>();
-                                                }
-                                                list.Add(current2);
-                                                if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(current3, tCEventMessage.UserGuid))
-                                                {
-                                                    list = null;
+                                                    if (list == null)
+                                                    {
+                                                        list = new List<long>();
+                                                    }
+                                                    list.Add(current2);
+                                                    if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(current3, tCEventMessage.UserGuid))
+                                                    {
+                                                        list.Remove(current2);
+                                                    }
                                                 }
                                             }
                                         }
