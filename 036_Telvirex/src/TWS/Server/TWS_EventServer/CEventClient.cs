@@ -184,7 +184,14 @@ namespace ClientEventService
                         // Create data event message generator
                         CEventMessage cEventData = new CEventMessage(e.Buffer, this.miESocketServerTypeDedicated, ESocketEventActionType.CONN_DATA_RECEIVED, e.Connection);
 
-                        OnEventClientHandlerStatus(e.Connection, cEventData);
+                        try
+                        {
+                            OnEventClientHandlerStatus(e.Connection, cEventData);
+                        }
+                        catch (Exception ex)
+                        {
+                            CLogger.Error(ex, true);
+                        }
                     }
                     // Start receiving data
                     e.Connection.BeginReceive();
