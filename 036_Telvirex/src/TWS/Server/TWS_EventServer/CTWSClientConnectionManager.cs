@@ -174,7 +174,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 						// presence tracker counts at least one connection for them.
 						if ((guid == "ALL" || CTWSConnection.GetPresenceTracker().GetConnectionCount(guid) > 0))
 						{
-							SendEvents(refererId, guid, eventMessage, isEvtMsgInBytes);
+							SendEvents(refererId, userGuidList[i], eventMessage, isEvtMsgInBytes);
 						}
 					}
 				}
