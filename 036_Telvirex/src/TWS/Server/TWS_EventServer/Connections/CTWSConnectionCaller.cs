@@ -182,6 +182,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Connections
 										}
 									}
 
+									lock (UserAndQueueList)
+									{
 									foreach (var cgq in UserAndQueueList)
 									{
 										if (cgq.Value != null && cgq.Value.Contains(queue.Guid))
@@ -191,6 +193,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Connections
 									}
 
 									QueueForwardConcernedUserStatusList.TryRemove(queue.Guid, out oldForwardUsers);
+									}
 								}
 							}
 						}
