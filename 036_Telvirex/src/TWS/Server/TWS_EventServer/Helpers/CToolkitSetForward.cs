@@ -185,8 +185,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                                     .Toolkit(domainGuid)
                                     .TWS_SetForwardOffByDevice(this.get_SUPER_TOKEN(userGuid), deviceFrom, Convert.ToInt16(GetCondition(condition[i], false))) == 0)
                             {
-                                // Only conditions the device call accepted with 0 are marked, so
-                                // rejected ones are left out of the final check.
+                                // Only conditions the device call accepted with 0 are marked; a
+                                // rejected one makes the result ValuesDoesntMatch.
                                 switch (condition[i])
                                 {
                                     case 2: 
@@ -230,6 +230,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                                         forward.PersonnalNumber = "AAAA";
                                     } break;
                                 }
+                            }
+                            else
+                            {
+                                res = EError.ValuesDoesntMatch;
                             }
                         }
                     }
@@ -507,8 +511,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                                     .Toolkit(domainGuid)
                                     .TWS_SetForwardOnByDevice(this.get_SUPER_TOKEN(userGuid), deviceFrom, to[i], Convert.ToInt16(GetCondition(condition[i], true))) == 0)
                             {
-                                // Only conditions the device accepted with 0 are recorded, so the
-                                // final check covers just those.
+                                // Only conditions the device accepted with 0 are recorded; a
+                                // rejected one makes the result ValuesDoesntMatch.
                                 switch (condition[i])
                                 {
                                     case 2:
@@ -552,6 +556,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                                         forward.PersonnalNumber = to[i];
                                     } break;
                                 }
+                            }
+                            else
+                            {
+                                res = EError.ValuesDoesntMatch;
                             }
                         }
                     }
