@@ -122,11 +122,11 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
             // CreateSupEvent returns null when the message has no call supervision part; the null
             // entry is stored and ProcessTask skips it.
             var supEvt = CCallSipSupEventDetails.CreateSupEvent(eventMessage, twsConn);
-            var connDict = new ConcurrentDictionary<string, CCallSipSupEventDetails>();
+            var connDict = UserEvents.GetOrAdd(userGuid, key => new ConcurrentDictionary<string, CCallSipSupEventDetails>());
             connDict.AddOrUpdate(twsConn.ConnectionId, supEvt, (key, oldEvt) => supEvt);
-            // The per-user map is replaced wholesale, so only the newest event of a user survives
-            // until its task runs; events queued for that user's other connections are dropped.
-            UserEvents.AddOrUpdate(userGuid, connDict, (key, oldEvts) => connDict);
+            // The per-user map is kept, so events of the user's other connections stay available
+            // to the duplicate filtering; only the entry of this connection is replaced.
+            UserEvents.AddOrUpdate(userGuid, connDict, (key, oldEvts) => oldEvts ?? connDict);
             CLogger.Debug(strings.EnqueueSupEvt + eventMessage?.EventMessageString);
             // The queue runs ProcessTask with the user guid, so processing is per user rather than
             // per event.
@@ -141,8 +141,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 var dict = new ConcurrentDictionary<string, CCallSipSupEventDetails>();
                 if (UserEvents.TryGetValue(id, out dict) && dict != null)
                 {
-                    // The lock serialises passes over the same user map; a map swapped in by a
-                    // concurrent Enqueue is a different object and is not covered by it.
+                    // The lock serialises passes over the same user map; a concurrent Enqueue
+                    // adds to this same map without taking the lock.
                     lock (dict)
                     {
                         // An event is handled once: only events still in None are taken, and each
