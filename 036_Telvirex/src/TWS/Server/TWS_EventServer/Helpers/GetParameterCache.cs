@@ -32,13 +32,13 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
 
         /// <summary>
         /// Each closed type T has its own singleton but all share MemoryCache.Default, and
-        /// application is not in the key, so the same parameter and guid under two types or
-        /// applications share one entry.
+        /// T is not in the key, so the same parameter, guid and application under two types
+        /// share one entry.
         /// </summary>
         public T Get(string parameter, T defaultValue, string whichGuid, string application = "")
         {
             T retVal = default(T);
-            string key = "getParameterCache" + parameter + "-" + whichGuid;
+            string key = "getParameterCache" + parameter + "-" + whichGuid + "|" + application;
             if (_cache.Contains(key))
             {
                 object obj = _cache.Get(key);
