@@ -48,19 +48,22 @@ namespace ConnectionRegistry
 
             if (this.ContainsKey(channelName))
             {
-                // Cleared first so the flag only reflects this call.
-                this[channelName].IsZeroTo1 = false;
+                lock (this[channelName])
+                {
+                    // Cleared first so the flag only reflects this call.
+                    this[channelName].IsZeroTo1 = false;
 
-                if (!this[channelName].Contains(connectionId))
-                {
-                    this[channelName].Add(connectionId);
-                    // True only when the channel was empty before this add, e.g. after its last
-                    // connection was removed.
-                    this[channelName].IsZeroTo1 = this[channelName].Count == 1;
-                }
-                else
-                {
-                    sucessAdded = false;
+                    if (!this[channelName].Contains(connectionId))
+                    {
+                        this[channelName].Add(connectionId);
+                        // True only when the channel was empty before this add, e.g. after its last
+                        // connection was removed.
+                        this[channelName].IsZeroTo1 = this[channelName].Count == 1;
+                    }
+                    else
+                    {
+                        sucessAdded = false;
+                    }
                 }
             }
             else
@@ -88,9 +91,12 @@ namespace ConnectionRegistry
             {
                 this[channelName].IsZeroTo1 = false;
 
-                if (this.GetConnectionCount(channelName) > 0)
+                lock (this[channelName])
                 {
-                    sucessDeleted = this[channelName].Remove(connectionId);
+                    if (this.GetConnectionCount(channelName) > 0)
+                    {
+                        sucessDeleted = this[channelName].Remove(connectionId);
+                    }
                 }
             }
 
@@ -116,7 +122,13 @@ namespace ConnectionRegistry
             string resultStr = string.Empty;
             if (this.ContainsKey(userGuid))
             {
-                foreach (var id in this[userGuid].ToArray())
+                string[] ids;
+                lock (this[userGuid])
+                {
+                    ids = this[userGuid].ToArray();
+                }
+
+                foreach (var id in ids)
                 {
                     CTWSConnection connection;
                     if (id != connectionId && CTWSConnection.DicTWSConn.TryGetValue(id, out connection))
@@ -156,9 +168,13 @@ namespace ConnectionRegistry
         public string SendToConnections(string channelName, CEventMessage buffer, string connectionId = "", bool exceptConnectionId = false)
         {
             string resultStr = string.Empty;
-            var connIdList = this[channelName];
+            string[] connIdList;
+            lock (this[channelName])
+            {
+                connIdList = this[channelName].ToArray();
+            }
 
-            for (var i = 0; i < connIdList.Count; i++)
+            for (var i = 0; i < connIdList.Length; i++)
             {
                 bool isToSend = false;
                 var connection = CTWSConnection.DicTWSConn[connIdList[i]];
