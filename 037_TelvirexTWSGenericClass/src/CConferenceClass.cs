@@ -560,12 +560,12 @@ namespace Telvirex.TWS.GenericClass
             {
                 return _isConnected;
             }
-            // CanCall reads IsConnected, so it is notified here. CanInvite also reads IsConnected
-            // but is not notified from this setter.
+            // CanCall and CanInvite read IsConnected, so they are notified here.
             set
             {
                 _isConnected = value;
                 RaisePropertyChanged("IsConnected");
+                RaisePropertyChanged("CanInvite");
                 RaisePropertyChanged("CanCall");
             }
         }
