@@ -108,7 +108,7 @@ namespace Telvirex.TWS.GenericClass
                                         // number.
                                         if (genericConnexion.p_genericSpeakers[0].m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericSpeakers[0].m_publicUserNumber = "";
@@ -228,7 +228,7 @@ namespace Telvirex.TWS.GenericClass
                                         DorsaLix.CContactInfo contactInfo = new DorsaLix.CContactInfo();
                                         if (genericConnexion.p_genericSpeakers[1].m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericSpeakers[1].m_publicUserNumber = "";
@@ -296,7 +296,7 @@ namespace Telvirex.TWS.GenericClass
                                         DorsaLix.CContactInfo contactInfo = new DorsaLix.CContactInfo();
                                         if (genericConnexion.p_genericLastRedirectedSpeaker.m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericLastRedirectedSpeaker.m_publicUserNumber = "";
@@ -357,7 +357,7 @@ namespace Telvirex.TWS.GenericClass
                                         DorsaLix.CContactInfo contactInfo = new DorsaLix.CContactInfo();
                                         if (genericConnexion.p_genericCalledSpeakerCallLog.m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericCalledSpeakerCallLog.m_publicUserNumber = "";
@@ -416,7 +416,7 @@ namespace Telvirex.TWS.GenericClass
                                         DorsaLix.CContactInfo contactInfo = new DorsaLix.CContactInfo();
                                         if (genericConnexion.p_genericForwardedSpeaker.m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericForwardedSpeaker.m_publicUserNumber = "";
@@ -473,7 +473,7 @@ namespace Telvirex.TWS.GenericClass
                                         DorsaLix.CContactInfo contactInfo = new DorsaLix.CContactInfo();
                                         if (genericConnexion.p_genericCalledSpeaker.m_IsRedList)
                                         {
-                                            contactInfo.RedList = "False";
+                                            contactInfo.RedList = "True";
                                             contactInfo.Value = "";
                                             contactInfo.RawValue = "";
                                             genericConnexion.p_genericCalledSpeaker.m_publicUserNumber = "";
