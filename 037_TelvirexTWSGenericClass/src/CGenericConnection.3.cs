@@ -58,15 +58,18 @@ namespace Telvirex.TWS.GenericClass
                         ClTrace.WriteLine(StringTable.Get(3102), genericConnexion.m_deviceNumber,
                                                             genericConnexion.p_genericQueueSpeakers[0].m_rawUserNumber);
 
-                        // found may be null here when there are no generic speakers, yet the
-                        // Resolve call still indexes p_genericSpeakers[0] directly.
+                        // found may be null here when there are no generic speakers, in which
+                        // case the Resolve call is skipped.
                         CContact found = genericConnexion.p_genericSpeakers != null && genericConnexion.p_genericSpeakers.Length != 0 ? genericConnexion.p_genericSpeakers[0] : null;
 
 
                         // Resolve takes found by ref and may replace it with a directory contact
                         // or set it to null, so the checks below test found again instead of the
                         // speaker.
-                        CContext.Controllers.Contacts.Resolve(ref found, genericConnexion.p_genericSpeakers[0].m_publicUserNumber, genericConnexion.m_userGuid, genericConnexion.m_domainGuid);
+                        if (found != null)
+                        {
+                            CContext.Controllers.Contacts.Resolve(ref found, genericConnexion.p_genericSpeakers[0].m_publicUserNumber, genericConnexion.m_userGuid, genericConnexion.m_domainGuid);
+                        }
                         if (found != null)
                         {
                             // A null PersonGuid means the number is not in the directory. A
@@ -231,9 +234,8 @@ namespace Telvirex.TWS.GenericClass
                                                             genericConnexion.p_genericLastRedirectedSpeaker.m_UserInfoName ?? "");
 
                     }
-                    // The forwarder follows the same placeholder rules as the queue caller. Unlike
-                    // the other branches, found is not null-checked after Resolve, so a null
-                    // result throws into the catch.
+                    // The forwarder follows the same placeholder rules as the queue caller. A null
+                    // result from Resolve skips the placeholder step.
                     if (genericConnexion.p_genericForwardedSpeaker != null)
                     {
                         if (genericConnexion.p_genericForwardedSpeaker.m_needUpdate && !string.IsNullOrEmpty(genericConnexion.p_genericForwardedSpeaker.m_rawUserNumber))
@@ -244,7 +246,7 @@ namespace Telvirex.TWS.GenericClass
 
                             CContext.Controllers.Contacts.Resolve(ref found, genericConnexion.p_genericForwardedSpeaker.m_publicUserNumber, genericConnexion.m_userGuid, genericConnexion.m_domainGuid);
 
-                            if (found.PersonGuid == null)
+                            if (found != null && found.PersonGuid == null)
                             {
                                 found.PersonGuid = Guid.NewGuid().ToString();
                                 found.Guid = found.PersonGuid;
