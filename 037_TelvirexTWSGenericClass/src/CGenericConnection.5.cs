@@ -70,6 +70,7 @@ namespace Telvirex.TWS.GenericClass
             lock (genericConnexion)
             {
                 CCall call = null;
+                var wasClosed = false;
 
                 // This is set before any of the early returns below, so the connection counts as
                 // saved even when nothing is written.
@@ -196,6 +197,7 @@ namespace Telvirex.TWS.GenericClass
                     {
                         // A second save of an existing document closes it. Only a closed document
                         // gets history, export and missed-call handling.
+                        wasClosed = !genericConnexion.m_doc.IsOpen;
                         genericConnexion.m_doc.IsOpen = false;
                     }
 
@@ -217,7 +219,7 @@ namespace Telvirex.TWS.GenericClass
 
                 // A document that is already closed was handled by an earlier save, unless this is
                 // a Messaging save.
-                if ((genericConnexion.m_doc.IsOpen == false) && (genericConnexion.m_currentState != EConnectionState.Messaging))
+                if (wasClosed && (genericConnexion.m_currentState != EConnectionState.Messaging))
                 {
                     return;
                 }

@@ -105,11 +105,7 @@ namespace Backend.Tests
             Assert.Equal("person-1", doc.Call.Speakers.Single().PersonGuid);
             Assert.False(CContext.Database.Queryable<CCallHistory>().Any(h => h.CallId == doc.Guid));
 
-            // A later save of the same connection does not close the log; the "new" Messaging
-            // connection of the user does, and writes the history.
-            CGenericConnection.save(connection, false);
-            Assert.True(CContext.Database.Queryable<CDocument>().First(d => d.Guid == doc.Guid).IsOpen);
-
+            // The "new" Messaging connection of the user closes the log and writes the history.
             var closing = new CGenericConnection { m_connectionId = "new", m_userGuid = user, m_domainGuid = "domain-1", m_currentState = EConnectionState.Messaging };
             closing.setSpeaker(0, "domain-1", EConnectionDirection.Incoming, "201");
             closing.m_timeEnd = start.AddSeconds(192);
@@ -128,6 +124,29 @@ namespace Backend.Tests
             Assert.Equal("0612345678", history.ContactPhoneNumber);
             // A contact number longer than nine digits marks the call internal.
             Assert.Equal((int)ECallInternal.CALLINTERNAL, history.InternalCall);
+        }
+
+        [Fact]
+        public void SecondSaveOfTheConnectionClosesTheCallLogAndWritesItsHistory()
+        {
+            string user = "user-" + Guid.NewGuid();
+            var start = DateTime.Now.AddMinutes(-5);
+            var connection = new CGenericConnection { m_connectionId = "conn-1", m_userGuid = user, m_domainGuid = "domain-1", m_deviceNumber = "201", m_connectionDirection = EConnectionDirection.Incoming };
+            connection.setSpeaker(0, "domain-1", EConnectionDirection.Incoming, "0612345678").PersonGuid = "person-1";
+            connection.m_timeStart = start;
+            connection.m_timeStart1 = start.AddSeconds(12);
+            CGenericConnection.save(connection, false);
+            Assert.True(CContext.Database.Queryable<CDocument>().First(d => d.Guid == connection.m_callLogId).IsOpen);
+
+            // The call ends: the next save of the same connection closes the log.
+            connection.m_timeEnd = start.AddSeconds(192);
+            CGenericConnection.save(connection, false);
+
+            CDocument doc = CContext.Database.Queryable<CDocument>().First(d => d.Guid == connection.m_callLogId);
+            Assert.False(doc.IsOpen);
+            CCallHistory history = CContext.Database.Queryable<CCallHistory>().Single(h => h.CallId == doc.Guid);
+            Assert.Equal(user, history.UserGuid);
+            Assert.Equal(180, history.TimeSpeaking);
         }
 
         [Fact]
