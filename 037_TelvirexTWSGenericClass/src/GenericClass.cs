@@ -106,6 +106,7 @@ namespace Telvirex.TWS.GenericClass
         /// <summary>
         /// Indication du contact du téléphone quand dépendant s'il est celui qui appel ou appeler
         /// </summary>
+        [DataMember]
         public string contact
         {
             get
@@ -914,6 +915,8 @@ namespace Telvirex.TWS.GenericClass
                         // reuse the same controller and the same plugin instance.
                         if (!portfolio.ContainsKey(dllname))
                         {
+                            try
+                            {
                             CLogger.Info("Try to load " + dllname);
                             // The controller is created in the current AppDomain, so the plugin
                             // assembly is loaded into this process's own domain.
@@ -923,6 +926,12 @@ namespace Telvirex.TWS.GenericClass
 
                             portfolio.Add(dllname, appDomain);
                             CLogger.Info("the assembly : " + dllname + " has been load successfully");
+                            }
+                            catch (Exception loadEx)
+                            {
+                                CLogger.Error(loadEx);
+                                continue;
+                            }
                         }
 
                         // This only queues the export. The call returns before the plugin has
