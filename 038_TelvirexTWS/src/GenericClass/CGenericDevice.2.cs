@@ -165,7 +165,7 @@ namespace Telvirex.TWS.GenericClass
                                         genericcco.m_Connections[0].m_callAction.Swaphold = true;
                                         genericcco.m_Connections[0].m_callAction.Conference = true;
                                     }
-                                    else if (genericcco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.CO_STATE_FAIL)
+                                    else if (genericcco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.CO_STATE_FAIL)
                                     {
                                         genericcco.m_Connections[0].m_callAction.Release = true;
                                     }
