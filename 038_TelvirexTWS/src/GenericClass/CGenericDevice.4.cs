@@ -617,13 +617,18 @@ namespace Telvirex.TWS.GenericClass
             break;
           case EConnectionState.CONNECTED:
 
-            // The second leg gets actions when CONNECTED only if the first leg is held. If the
-            // first leg is not held, it has no controls at all, not even Release.
+            // The second leg offers Release and Transfer when CONNECTED while the first leg is
+            // held. Otherwise it offers Hold and Release, like the first leg.
             if (genericcco.m_Connections[0].m_currentState == EConnectionState.HELD)
             {
 
               genericcco.m_Connections[1].m_callAction.Release = true;
               genericcco.m_Connections[1].m_callAction.Transfer = true;
+            }
+            else
+            {
+              genericcco.m_Connections[1].m_callAction.Hold = true;
+              genericcco.m_Connections[1].m_callAction.Release = true;
             }
             break;
           case EConnectionState.FAILED:
