@@ -17,13 +17,12 @@ namespace Telvirex.TWS.GenericClass
             CLogger.Info("Device n°" + this.m_countId + " : getMyProperties with deviceGuid = {0}", deviceGuid);
 
             // The contact query is materialised with ToList before flattening, so SelectMany and
-            // FirstOrDefault run in memory over every device of the matching contacts. The first
-            // device taken is the first one in that flattened list, not necessarily the one whose
-            // Guid equals deviceGuid.
+            // FirstOrDefault run in memory over every device of the matching contacts. The
+            // device taken is the one in that flattened list whose Guid equals deviceGuid.
             CDevice td = CContext.Database.Queryable<CContact>().Where(contact => contact.Devices.Any(device => device.Guid == deviceGuid))
                 .Select(contact => contact.Devices).ToList()
                 .SelectMany(devices => devices)
-                .FirstOrDefault();
+                .FirstOrDefault(device => device.Guid == deviceGuid);
             if (td != null)
             {
                 m_CDevice = td;
@@ -101,12 +100,12 @@ namespace Telvirex.TWS.GenericClass
                 }
                 else
                 {
-                    // As with contacts, the first device of the flattened group list is used,
-                    // which need not be the device with this Guid.
+                    // As with contacts, the device with this Guid is taken from the flattened
+                    // group list.
                     CDevice targetDevice = CContext.Database.Queryable<CIntercomGroup>().Where(intercomgroup => intercomgroup.Devices.Any(device => device.Guid == deviceGuid))
                            .Select(intercomgroup => intercomgroup.Devices).ToList()
                            .SelectMany(devices => devices)
-                           .FirstOrDefault();
+                           .FirstOrDefault(device => device.Guid == deviceGuid);
                     if (targetDevice != null)
                     {
                         m_CDevice = targetDevice;
