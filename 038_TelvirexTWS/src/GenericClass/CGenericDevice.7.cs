@@ -183,7 +183,7 @@ namespace Telvirex.TWS.GenericClass
                     }
                     else
                     {
-                        ClTrace.WriteLine(this.m_CDevice.Number+" REGISTER (expire = 0 - {0} response received)", requestResponse.Response.StatusCode.ToString());
+                        ClTrace.WriteLine(this.m_CDevice.Number+" REGISTER (expire = 0 - {0} response received)", requestResponse.Response != null ? requestResponse.Response.StatusCode.ToString() : "no");
                     }
                 }
                 // Setting sipClient to null makes later renewals and repeated unregister calls
@@ -212,12 +212,12 @@ namespace Telvirex.TWS.GenericClass
                     int i = cont.IndexOf(";expires=");
 
                     // When no comma follows the expires parameter it belongs to the last (or only)
-                    // contact, so the text after the last ">" is taken; otherwise the text between
-                    // the next ">" and the next "," is taken.
+                    // contact, so the value after it up to the end is taken; otherwise the value
+                    // between it and the next "," is taken, in both cases up to any following ";".
                     if (cont.LastIndexOf(",") <= i)
-                        expAttr = cont.Substring(cont.LastIndexOf(">")+1, cont.Length-cont.LastIndexOf(">")-1);
+                        expAttr = cont.Substring(i + ";expires=".Length).Split(';')[0].Trim();
                     else
-                        expAttr = cont.Substring(cont.IndexOf(">", i) + 1, cont.IndexOf(",", i) - cont.IndexOf(">", i) - 1);
+                        expAttr = cont.Substring(i + ";expires=".Length, cont.IndexOf(",", i) - i - ";expires=".Length).Split(';')[0].Trim();
 
                     // Text that is not a plain integer throws here and the method returns 0, so
                     // the caller keeps its current timeout.
