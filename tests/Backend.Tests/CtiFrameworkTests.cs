@@ -6,6 +6,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using DorsaLix;
 using TWS_Context;
 using RaldaNo;
@@ -110,6 +111,19 @@ namespace Backend.Tests
             {
                 pbx.Stop();
             }
+        }
+
+        [Fact]
+        public void SupervisionEventIsWellFormedXmlNamingTheDeviceAndTheCaller()
+        {
+            var supervised = new CGenericConnectionSupervision { m_deviceNumber = "201", m_currentState = EConnectionState.Connected };
+            supervised.m_Users[0] = new CGenericUser { m_publicUserNumber = "0612345678" };
+
+            string xml = new CGenericDevice().getXMLSupervisionEvent(ref supervised, "CAL");
+
+            XElement body = XDocument.Parse(xml).Descendants("Body").Single();
+            Assert.Equal("Device_201", (string)body.Attribute("EventName"));
+            Assert.Equal("0612345678", (string)body.Attribute("Caller"));
         }
 
         static string Md5(string text) =>

@@ -32,7 +32,7 @@ namespace Telvirex.TWS.GenericClass
                         xml += @"AppRcv=""" + App + @""" ";
                         xml += @"Mode=""Event"" ";
                         xml += @"Device=""" + m_Device + @""" >";
-                        xml += @"<Body EventType=""ReceiveMessage"" EventName=""Device_""" + m_Device + @""" Standard=""TAPI"" Version=""1.0"" ";
+                        xml += @"<Body EventType=""ReceiveMessage"" EventName=""Device_" + m_Device + @""" Standard=""TAPI"" Version=""1.0"" ";
                         // Sender and message come from users and can hold quotes, '<' or '&'. They
                         // are escaped so the attribute values stay well formed.
                         xml += @"Sender=""" + SecurityElement.Escape(szSender) + @""" ";
@@ -71,7 +71,7 @@ namespace Telvirex.TWS.GenericClass
         {
             return @"<Envelope xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xmlns:xsd=""http://www.w3.org/2001/XMLSchema"">"
                        + @"<Header App=""" + wc.m_App + @""" AppRcv=""" + m_domainName + @""" Mode=""Event"" Device=""" + m_Device + @""" >"
-                       + @"<Body EventType=""AgentEvent"" EventName=""Device_""" + m_Device + @""" Standard=""TAPI"" Version=""1.0"" "
+                       + @"<Body EventType=""AgentEvent"" EventName=""Device_" + m_Device + @""" Standard=""TAPI"" Version=""1.0"" "
                        + @"Login=""" + m_agentState + @"""></Body></Header></Envelope>";
         }
 
@@ -128,18 +128,18 @@ namespace Telvirex.TWS.GenericClass
                 connectionXML += @"Device=""" + connection.m_deviceNumber + @""" >";
                 connectionXML += @"<Body ";
                 connectionXML += @"EventType=""ConnectionEvent"" ";
-                connectionXML += @"EventName=""Device_""" + connection.m_deviceNumber + @""" ";
+                connectionXML += @"EventName=""Device_" + connection.m_deviceNumber + @""" ";
                 connectionXML += @"Standard=""TAPI"" ";
                 connectionXML += @"Version=""1.0"" ";
-                // The first user of the supervised connection must not be null, or building the
-                // event throws.
-                connectionXML += @"Caller=""" + connection.m_Users[0].m_UserDisplay + @""" ";
-                connectionXML += @"State=""" + connection.m_currentState.ToString() + @""" >";
-                connectionXML += @"</Body></Header></Envelope>";
 
-                // Only '&' is escaped, and it is done after the whole string is built. The
+                // Only '&' is escaped in the part built so far, before the caller is added. The
                 // template itself holds no '&', so only the inserted values are changed.
                 connectionXML = connectionXML.Replace("&", "&amp;");
+                // The first user of the supervised connection must not be null, or building the
+                // event throws. The caller name is escaped on its own.
+                connectionXML += @"Caller=""" + SecurityElement.Escape(connection.m_Users[0].m_UserDisplay) + @""" ";
+                connectionXML += @"State=""" + connection.m_currentState.ToString() + @""" >";
+                connectionXML += @"</Body></Header></Envelope>";
             }
 
             return connectionXML;
@@ -536,7 +536,7 @@ namespace Telvirex.TWS.GenericClass
                 }
                 else
                 {
-                    if (genericConnexion.m_Users[0].m_publicUserNumber == "3200000000000")
+                    if (genericConnexion.m_Users[0]?.m_publicUserNumber == "3200000000000")
                     {
                         CLogger.Info("");
                     }
