@@ -329,6 +329,17 @@ namespace Telvirex.TWS.GenericClass
             {
                 CLogger.Error(ex);
 
+                // Keep receiving after a failed event so the connection stays usable.
+                try
+                {
+                    if (e != null && e.Connection != null)
+                        e.Connection.BeginReceive();
+                }
+                catch (Exception exReceive)
+                {
+                    CLogger.Error(exReceive);
+                }
+
                 // The raw buffer is logged only when deserialization itself failed. If the failure
                 // came from the event delegate, genericEvent is already set and nothing extra is
                 // logged.
@@ -456,14 +467,15 @@ namespace Telvirex.TWS.GenericClass
                     }
                 }
 
-                if (m_connection != null && bytes != null)
-                    m_connection.BeginSend(bytes);
+                var connection = m_connection;
+                if (connection != null && bytes != null)
+                    connection.BeginSend(bytes);
 
                 if (waitEventsSync)
                 {
-                    if (m_connection != null)
-                        CLogger.Info("Begin wait sending {0} ...{1}, Port:{2} ", m_connection.ConnectionId, m_connection.LocalEndPoint.Address.ToString(),
-                            m_connection.LocalEndPoint.Port.ToString());
+                    if (connection != null)
+                        CLogger.Info("Begin wait sending {0} ...{1}, Port:{2} ", connection.ConnectionId, connection.LocalEndPoint.Address.ToString(),
+                            connection.LocalEndPoint.Port.ToString());
                     // MSendingEvent is auto-reset and shared by every send. A Set left over from
                     // an earlier send can satisfy this wait before the current send has finished.
                     this.MSendingEvent.WaitOne(3000);
@@ -800,7 +812,8 @@ namespace Telvirex.TWS.GenericClass
                     }
                     #endregion
 
-                    if (m_connection != null)
+                    var connection = m_connection;
+                    if (connection != null)
                     {
                         Byte[] bytes = null;
 
@@ -874,12 +887,12 @@ namespace Telvirex.TWS.GenericClass
                             length = bytes.Length;
 
                             CLogger.Debug("OnSendGenericEvent{0}  EP={1}:{2} Size={3} ",
-                                            m_connection.ConnectionId,
-                                            m_connection.LocalEndPoint.Address.ToString(),
-                                            m_connection.LocalEndPoint.Port.ToString(),
+                                            connection.ConnectionId,
+                                            connection.LocalEndPoint.Address.ToString(),
+                                            connection.LocalEndPoint.Port.ToString(),
                                             length);
 
-                            m_connection.BeginSend(bytes);
+                            connection.BeginSend(bytes);
                         }
                     }
 
@@ -892,10 +905,10 @@ namespace Telvirex.TWS.GenericClass
                     // trigger MSendingEvent.
                     if (waitEventsSync && bruleEventSupervisionResolver)
                     {
-                        if (m_connection != null)
+                        if (connection != null)
                             CLogger.Info("Begin wait sending {0} ...{1}, Port:{2} Size={3}",
-                                        m_connection.ConnectionId, m_connection.LocalEndPoint.Address.ToString(),
-                                        m_connection.LocalEndPoint.Port.ToString(), length);
+                                        connection.ConnectionId, connection.LocalEndPoint.Address.ToString(),
+                                        connection.LocalEndPoint.Port.ToString(), length);
 
                         this.MSendingEvent.WaitOne(3000);
                         CLogger.Info("End wait sending");
