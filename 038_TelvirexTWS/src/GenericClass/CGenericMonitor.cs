@@ -552,9 +552,9 @@ namespace Telvirex.TWS.GenericClass
         {
             // The queues are created before the m_Init check, so they exist whatever happens to
             // the rest of the setup.
-            m_callLogQueue = new Queue();
-            m_speakerUpdateQueue = new Queue();
-            m_queueSpeakerUpdateQueue = new Queue();
+            m_callLogQueue = Queue.Synchronized(new Queue());
+            m_speakerUpdateQueue = Queue.Synchronized(new Queue());
+            m_queueSpeakerUpdateQueue = Queue.Synchronized(new Queue());
 
             if (m_Init == false)
             {
@@ -1250,7 +1250,7 @@ namespace Telvirex.TWS.GenericClass
                             gd.m_genericApplication.m_genericEventProvider.sendGenericEvent(new CGenericEvent(EEventType.VoiceMailMessage, gd.m_UserGuid, gd.m_DeviceGuid, gd.m_Device, gd.m_vmNumberOfMessage.ToString() + " nouveaux messages vocaux"),true);
                         }
                     }
-                    return EError.EInvalidOperation;
+                    return EError.ENoError;
                 }
                 catch (Exception ex)
                 {
@@ -1365,13 +1365,13 @@ namespace Telvirex.TWS.GenericClass
                 return EError.ECTINoSuchDevice;
             }
 
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice user: {0}", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice user: {0}", user.UserInfos?.Username);
 
             try
             {
                 bool bVirtualSip = false;
 
-                TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice std get Device user: {0}", user.UserInfos.Username);
+                TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice std get Device user: {0}", user.UserInfos?.Username);
 
                 // A number still in virtualSipDevice has a virtual SIP registration in place. It
                 // is taken off the list here and unregistered further down, before real monitoring
@@ -1385,18 +1385,18 @@ namespace Telvirex.TWS.GenericClass
                 IGenericDevice gd = (IGenericDevice)Devices[device.Number];
                 if (gd == null)
                 {
-                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice  new CGenericApplication  user: {0}", user.UserInfos.Username);
+                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice  new CGenericApplication  user: {0}", user.UserInfos?.Username);
                     CGenericApplication application = new CGenericApplication((IGenericMonitor)this, m_genericEventProvider);
                     gd = Devices.createDevice(user, device, m_domain, ref application);
                     bStart = true;
                 }
                 else
                 {
-                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice use existing device to user: {0}", user.UserInfos.Username);
+                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice use existing device to user: {0}", user.UserInfos?.Username);
                     gd.getMyProperties();
                 }
 
-                TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice set object CGenericDevice of userStart user: {0}", user.UserInfos.Username);
+                TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice set object CGenericDevice of userStart user: {0}", user.UserInfos?.Username);
                 if (m_autoResetConnection == true)
                 {
                     gd.ResetConnections();
@@ -1411,13 +1411,13 @@ namespace Telvirex.TWS.GenericClass
 
                 if (bStart == true || m_bAutoResetMonitor == true || gd.m_ProtocolType== EProtocol.BRIGHTELL_CSTA || gd.m_LastError != EServerError.ENoError)
                 {
-                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice Need start Monitor user: {0}", user.UserInfos.Username);
+                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice Need start Monitor user: {0}", user.UserInfos?.Username);
                     currentStartMonitor = gd.m_Device;
                     ((IGenericMonitor)this).StartMonitor(gd);
                 }
                 else
                 {
-                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice do not need start  Monitor user: {0}", user.UserInfos.Username);
+                    TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice do not need start  Monitor user: {0}", user.UserInfos?.Username);
                     gf.WebClientSendServerErrorEvent(gf.m_LastError);
 
                     if (gd.m_LastError == EServerError.ENoError)
@@ -1472,7 +1472,7 @@ namespace Telvirex.TWS.GenericClass
                 writeException(ex, "CGenericMonitor.WebStartCTIMonitorUserOneDevice ", device.Number);
                 return EError.EException;
             }
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice user: {0}  end", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStartCTIMonitorUserOneDevice user: {0}  end", user.UserInfos?.Username);
             return EError.ENoError;
         }
 
@@ -1512,6 +1512,7 @@ namespace Telvirex.TWS.GenericClass
             catch (Exception ex)
             {
                 writeException(ex, "CGenericMonitor.WebStartCTIMonitorByToken ", tokenGuid);
+                if (lockTaken) Monitor.Exit(this); // release lock
                 return EError.EException;
             }
             // The lock is released only when TryEnter managed to take it.
@@ -1601,7 +1602,7 @@ namespace Telvirex.TWS.GenericClass
                 return EError.ECTINoSuchDevice;
             }
 
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStopCTIMonitorUserOneDevice user: {0} start", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStopCTIMonitorUserOneDevice user: {0} start", user.UserInfos?.Username);
 
             try
             {
@@ -1612,7 +1613,7 @@ namespace Telvirex.TWS.GenericClass
                 writeException(ex, "CGenericMonitor.WebStopCTIMonitorUserOneDevice ", device.Number);
                 ret = EError.EException;
             }
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStopCTIMonitorUserOneDevice user: {0} end ", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebStopCTIMonitorUserOneDevice user: {0} end ", user.UserInfos?.Username);
             return ret;
         }
 
@@ -1646,6 +1647,7 @@ namespace Telvirex.TWS.GenericClass
             catch (Exception ex)
             {
                 writeException(ex, "CGenericMonitor.WebStopCTIMonitorByToken ", tokenGuid);
+                if (lockTaken) Monitor.Exit(this); // release lock
                 return EError.EException;
 
             }
@@ -1708,7 +1710,7 @@ namespace Telvirex.TWS.GenericClass
                 return EError.ECTINoSuchDevice;
             }
 
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebResetCTIMonitorUserOneDevice user: {0} begin ", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebResetCTIMonitorUserOneDevice user: {0} begin ", user.UserInfos?.Username);
 
             try
             {
@@ -1721,7 +1723,7 @@ namespace Telvirex.TWS.GenericClass
                 ret = EError.EException;
 
             }
-            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebResetCTIMonitorUserOneDevice user: {0} end ", user.UserInfos.Username);
+            TWS_Logger.ClTrace.WriteLine("CGenericMonitor::WebResetCTIMonitorUserOneDevice user: {0} end ", user.UserInfos?.Username);
             return ret;
         }
 
@@ -1755,6 +1757,7 @@ namespace Telvirex.TWS.GenericClass
             catch (Exception ex)
             {
                 writeException(ex, "CGenericMonitor.WebResetCTIMonitorByToken ", tokenGuid);
+                if (lockTaken) Monitor.Exit(this); // release lock
                 return EError.EException;
 
             }
@@ -3603,10 +3606,9 @@ namespace Telvirex.TWS.GenericClass
             IGenericDevice gd = (IGenericDevice)Devices[szDevice];
             if (gd != null)
             {
-                gd.CallbackConnection(szCall);
+                return gd.CallbackConnection(szCall);
             }
-            // The method returns ECTINoSuchDevice even after the callback has been sent to the
-            // device.
+            // The method returns ECTINoSuchDevice only when the device is not monitored.
             return EError.ECTINoSuchDevice;
         }
 
@@ -3616,7 +3618,7 @@ namespace Telvirex.TWS.GenericClass
             IGenericDevice gd = (IGenericDevice)Devices[szDevice];
             if (gd != null)
             {
-                gd.CallbackConnectionActive();
+                return gd.CallbackConnectionActive();
             }
             return EError.ECTINoSuchDevice;
         }
