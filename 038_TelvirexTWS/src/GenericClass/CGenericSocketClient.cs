@@ -12,7 +12,7 @@ using TWS_Logger;
 namespace Telvirex.TWS.GenericClass
 {
     //------------------------------------------------------------------------
-    public class CGenericSocketClient
+    public class CGenericSocketClient : IDisposable
     //------------------------------------------------------------------------
     {
         CGenericEventProvider _pgenericEventProvider;
@@ -107,6 +107,18 @@ namespace Telvirex.TWS.GenericClass
                 _sc.Stop();
                 _sc.Dispose();
             }
+        }
+        //--------------------------------------
+        public void Dispose()
+        //--------------------------------------
+        {
+            if (_sc != null)
+            {
+                _sc.Stop();
+                _sc.Dispose();
+                _sc = null;
+            }
+            GC.SuppressFinalize(this);
         }
         //--------------------------------------
         public CGenericSocketClient(string nameToken = "", OnEventDelegate eventDelegate = null, bool doPolling = false, bool sendOnConnected = true, ESocketServerType socketServerType = ESocketServerType.Trading, IPEndPoint remoteEndPoint = null, int tosValue = 0)
