@@ -359,7 +359,7 @@ namespace Telvirex.TWS.Server
                     CLogger.Info("Fail to Parse host[" + pbxLink.Ip + "] ip -> count resolve [" + (ah != null ? ah.Length : 0) + "] and first: [" + (ah != null && ah.Length > 0 ? ah[0].ToString() : "") + "]");
                     // An empty result throws IndexOutOfRangeException here, which the outer catch
                     // only logs, so host and m_endPoint stay unset.
-                    host = ah[0];
+                    host = Array.Find(ah, a => a.AddressFamily == AddressFamily.InterNetwork) ?? ah[0];
                 }
                 // ----------------------------------------------------
                 m_endPoint = new IPEndPoint(host, pbxLink.Port);
@@ -420,7 +420,7 @@ namespace Telvirex.TWS.Server
                 // lookup or an empty result propagates to the caller.
                 IPAddress[] ah = Dns.GetHostAddresses(pbxLink.Ip);
                 CLogger.Info("Fail to Parse host[" + pbxLink.Ip + "] ip -> count resolve [" + (ah != null ? ah.Length : 0) + "] and first: [" + (ah != null && ah.Length > 0 ? ah[0].ToString() : "") + "]");
-                host = ah[0];
+                host = Array.Find(ah, a => a.AddressFamily == AddressFamily.InterNetwork) ?? ah[0];
             }
             m_endPoint = new IPEndPoint(host, pbxLink.Port);
             return retourDeconnexion;
