@@ -62,7 +62,7 @@ namespace TWS_Interfaces
         [OperationContract]
         CDevice GetDeviceByNumber(string deviceNumber, string guidDomain);
 
-        [OperationContract]
+        [OperationContract(Name = "GetDeviceByNumberAndParent")]
         CDevice GetDeviceByNumber(string deviceNumber, string guidDomain, EGuidType deviceParent);
 
         [OperationContract]
@@ -123,7 +123,7 @@ namespace TWS_Interfaces
         [OperationContract]
         CResult<CDomain> SaveDomain(CDomain domain);
 
-        [OperationContract]
+        [OperationContract(Name = "SaveDomainWithDialingPlan")]
         CResult<CDomain> SaveDomain(CDomain domain, int dialingPlanInternalLength, string dialingPlanLocalCountryPrefix, string dialingPlanExternalPrefix, string dialingPlanInternationalPrefix);
 
         [OperationContract]
