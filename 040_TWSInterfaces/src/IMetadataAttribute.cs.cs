@@ -40,19 +40,24 @@ public class RequiredParametersBehaviorAttribute : Attribute, IContractBehavior,
             // message.
             MessageDescription msg = op.Messages.Where(m => m.Direction == MessageDirection.Input).First();
             ParameterInfo[] pars = op.SyncMethod.GetParameters();
+            int part = 0;
             for (int i = 0; i < pars.Length; i++)
             {
-                // Parameter i is matched to body part i by position, so this relies on the body
-                // parts following the method's parameter order one to one.
+                // Out parameters have no body part in the request message.
+                if (pars[i].IsOut)
+                    continue;
+                // The remaining parameters are matched to body parts by position, so this relies
+                // on the body parts following their order one to one.
                 if (pars[i].GetCustomAttributes(typeof(OptionalAttribute), false).Length == 0)
                 {
                     requiredParameters.Add(new RequiredParameter()
                     {
-                        Namespace = msg.Body.Parts[i].Namespace,
+                        Namespace = msg.Body.Parts[part].Namespace,
                         OperationName = op.Name,
-                        ParameterName = msg.Body.Parts[i].Name
+                        ParameterName = msg.Body.Parts[part].Name
                     });
                 }
+                part++;
             }
         }
     }
