@@ -134,6 +134,8 @@ namespace TWS_Manager
                 if (_tcpIsConnected)
                 {
                     // already connected!
+                    sendToEventServices(_port == 9002 ? string.Format(_connection_message, _genericApplicationEvent.TokenGuid, _application) : JsonConvert.SerializeObject(new CGenericEvent { genericApplicationEvent = _genericApplicationEvent }));
+                    sendNewEventToApp("SERVER_EVENT_CONNECTED");
                     return;
                 }
 
@@ -149,12 +151,16 @@ namespace TWS_Manager
                     if (_receiverTask != null)
                     {
                         _tokenSource = new CancellationTokenSource();
+                        _buffer = new byte[_messageBufferSize];
+                        _dataOffset = 0;
+                        _nextEvent = string.Empty;
                     }
                     _receiverTask = Task.Factory.StartNew(() => { receiveFromEventServices(); }, _tokenSource.Token);
 
                     // envoi des requetes d'initialisation aprés ouverture de la connexion.
                     foreach (string id in _tokenGuid_Keeper)
                     {
+                        _genericApplicationEvent.TokenGuid = id;
                         CGenericEvent et = new CGenericEvent
                         {
                             genericApplicationEvent = _genericApplicationEvent
@@ -192,6 +198,8 @@ namespace TWS_Manager
                     _tcpIsConnected = false;
 
                     _tokenSource.Cancel();
+                    _sslStream?.Close();
+                    _tcpClient?.Close();
                 }
 
                 // important event app
@@ -276,7 +284,12 @@ namespace TWS_Manager
                 {
                     if (_port == 9002)
                     {
-                        int byteReceivedCount = _tcpClient.Receive(_buffer, _messageBufferSize, SocketFlags.None);
+                        int byteReceivedCount = _tcpClient.Receive(_buffer, _dataOffset, _buffer.Length - _dataOffset, SocketFlags.None);
+
+                        if (byteReceivedCount == 0)
+                        {
+                            break;
+                        }
 
                         if (byteReceivedCount == 0 && ++n_error % 10000 == 0)
                         {
@@ -443,6 +456,7 @@ namespace TWS_Manager
             catch (Exception e)
             {
                 CLogger.Error(e);
+                throw;
             }
         }
 

@@ -95,6 +95,54 @@ namespace Backend.Tests
         }
 
         /// <summary>
+        /// On the V4 port a frame (delimiter, 3-byte size, body) that reaches the client in two
+        /// reads is put together and given to the client as one event.
+        /// </summary>
+        [Fact]
+        public void EventControllerOnTheV4PortJoinsAFrameThatComesInTwoReads()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 9002);
+            server.Start();
+            var received = new BlockingCollection<string>();
+            var controller = new CEventController();
+            controller.OnEvent += received.Add;
+            controller.Init("127.0.0.1", 9002, EApplication.TWS_CALLER);
+            controller.Connect("token-v4-split");
+
+            // The client starts reading before it sends its connection message, which names its
+            // token (a client left by another test may connect too).
+            var buffer = new byte[4096];
+            TcpClient client = null;
+            while (client == null)
+            {
+                var accepting = server.AcceptTcpClientAsync();
+                Assert.True(accepting.Wait(15000));
+                int read = accepting.Result.GetStream().Read(buffer, 0, buffer.Length);
+                if (Encoding.UTF8.GetString(buffer, 0, read).Contains("token-v4-split"))
+                    client = accepting.Result;
+            }
+            server.Stop();
+            // Left open to the end of the run, so the client does not try to connect again.
+            V4Clients.Add(client);
+
+            byte[] body = Encoding.UTF8.GetBytes("<event>split in two reads</event>");
+            byte[] delimiter = Encoding.UTF8.GetBytes("82E51812-45C9-4733");
+            int size = delimiter.Length + 3 + body.Length;
+            byte[] frame = delimiter.Concat(new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }).Concat(body).ToArray();
+            client.GetStream().Write(frame, 0, 30);
+            Thread.Sleep(500);
+            client.GetStream().Write(frame, 30, frame.Length - 30);
+
+            string message = null;
+            while (message != "<event>split in two reads</event>" && received.TryTake(out message, 5000))
+            {
+            }
+            Assert.Equal("<event>split in two reads</event>", message);
+        }
+
+        static readonly ConcurrentBag<TcpClient> V4Clients = new ConcurrentBag<TcpClient>();
+
+        /// <summary>
         /// On the JSON port the event manager's client ends its messages with "\0" and names itself
         /// by its application event (TWS_CALLER); a connector's call event for its user reaches the
         /// manager's call channel of that user.
