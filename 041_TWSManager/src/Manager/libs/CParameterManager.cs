@@ -79,13 +79,15 @@ namespace TWS_Manager.Manager.libs {
                     CLogger.Error( e );
                 }
 
-                // These collections are appended to, not cleared, so calling this twice keeps the
-                // entries from both calls.
+                // These collections are cleared before filling, so only the entries from the
+                // latest call are kept.
+                CParameters.Instance.QueueForwardNumbers.Clear();
                 foreach (CMiniParameter miniParameter in miniParameters.Where( u => u.Name.StartsWith( "QueueForwardNumber" ) ) ) {
                     CParameters.Instance.QueueForwardNumbers.Add(new CMiniParameterExt<string>( miniParameter, miniParameter.Value ) );
                         CLogger.Info( $"Set Parameter {miniParameter.Name} = {miniParameter.Value}" );
                 }
                 
+                CParameters.Instance.QueueOptions.Clear();
                 foreach (CMiniParameter miniParameter in miniParameters.Where( u => u.Name.StartsWith( "QueueOptions" ) ) ) {
                     CParameters.Instance.QueueOptions.Add( new CMiniParameterExt<string>( miniParameter, miniParameter.Value ) );
                     CLogger.Info( $"Set Parameter {miniParameter.Name} = {miniParameter.Value}" );
