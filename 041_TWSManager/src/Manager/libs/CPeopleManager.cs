@@ -327,12 +327,11 @@ namespace TWS_Manager.Manager.libs
             var res = await CWebServicesManager.Instance.User.TWS_SaveContactAsync(_myUser.Token.Guid, contact);
             if (res.Ok)
             {
-                // The person is fetched by the Guid the server returned, but the local row is
-                // matched on the incoming contact's PersonGuid. For a new contact that value may
-                // not match, and a second row is then created.
+                // The person is fetched, and the local row is matched, by the PersonGuid the
+                // server returned.
                 var newPerson = await GetPersonAsync(res.Result.PersonGuid);
 
-                var newContactDb = CTwsManager.DbLiteManager.GetOne<CContactDb>(u => u.Contact.PersonGuid == contact.PersonGuid);
+                var newContactDb = CTwsManager.DbLiteManager.GetOne<CContactDb>(u => u.Contact.PersonGuid == res.Result.PersonGuid);
                 newContactDb = newContactDb == null ? new CContactDb() : newContactDb;
                 newContactDb.Contact = newPerson.Contact;
                 CTwsManager.DbLiteManager.Save(newContactDb);
@@ -533,7 +532,8 @@ namespace TWS_Manager.Manager.libs
         /// <summary>
         /// Builds a map from PersonGuid to the full list-Guid set that person should end up in.
         /// Only people whose set actually changes get an entry, plus people for whom no list was
-        /// selected, who get an empty set so they are removed from every list.
+        /// selected and who are in no public list, who get an empty set so they are removed from
+        /// every list.
         /// </summary>
         private Dictionary<string, ObservableCollection<string>> makeListsDico(IEnumerable<CContactsListExt> contactsLists, IEnumerable<CContactExt> SelectedPeopleForSeletectorLists, Func<CContactsListExt, bool> predicate, bool verifyUncheck)
         {
@@ -547,7 +547,8 @@ namespace TWS_Manager.Manager.libs
                 var checkedGuids = contactsLists.Where(predicate).Select(u => u.Guid).ToObservableCollection();
                 var uncheckedGuids = verifyUncheck ? contactsLists.Where(u => !u.CanAddContacts.HasValue).Select(u => u.Guid).ToObservableCollection() : new ObservableCollection<string>();
 
-                if (checkedGuids.Count == 0 && uncheckedGuids.Count == 0)
+                if (checkedGuids.Count == 0 && uncheckedGuids.Count == 0
+                    && !contact.Contact.PersonalInfos.ContactsListsGuids.Intersect(GetAllPublicLists().Select(u => u.ContactsList.Guid)).Any())
                 {
                     empties.Add(contact.Contact.PersonGuid);
                     continue;
@@ -698,11 +699,10 @@ namespace TWS_Manager.Manager.libs
                     newListsDb.Add(new CContactsListDb() { ContactsList = contactsList });
                 }
 
-                // Lists whose PublicIdentifier appears on only one side of the refresh (new versus
-                // saved): the symmetric difference. A list that appeared or disappeared since the
-                // last refresh both raise the same deleted-list popup, one per differing
-                // identifier.
-                var supp = newListsDb.Select(l => l.ContactsList.PublicIdentifier).Except(savedLists.Select(l => l.ContactsList.PublicIdentifier)).Union(savedLists.Select(l => l.ContactsList.PublicIdentifier).Except(newListsDb.Select(l => l.ContactsList.PublicIdentifier)));
+                // Lists whose PublicIdentifier appears in the saved set but not in the new one. A
+                // list that disappeared since the last refresh raises a deleted-list popup, one
+                // per missing identifier.
+                var supp = savedLists.Select(l => l.ContactsList.PublicIdentifier).Except(newListsDb.Select(l => l.ContactsList.PublicIdentifier));
                 if (supp.Count() > 0)
                 {
                     foreach (var guid in supp)
