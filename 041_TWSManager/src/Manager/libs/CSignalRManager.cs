@@ -92,7 +92,7 @@ namespace TWS_Manager.Manager.libs
                 CLogger.Error(ex);
 
                 disposeConnectionHub();
-                buildConnection(false);
+                buildConnection(CTwsManager.Ports.UseSSL);
 
                 await connect();
             }
