@@ -190,12 +190,9 @@ namespace TWS_Manager.Manager.libs
             CResult<CToken> result = new CResult<CToken>() { ErrorMessage = "No logged" };
             try
             {
-                // A typed username that differs from the lower-cased session name turns off single
-                // sign-on for this manager instance from then on, not only for this call. The
-                // comparison is case-sensitive, so a mixed-case entry of the same name also turns
-                // it off.
-                if (!string.IsNullOrWhiteSpace(username) && username != envUsername)
-                    _canUseWindowsSecurity = false;
+                // A typed username that differs from the session name, ignoring case, turns off
+                // single sign-on for this call only.
+                bool canUseWindowsSecurity = _canUseWindowsSecurity && (string.IsNullOrWhiteSpace(username) || username.ToLower() == envUsername);
                 string _apiKey = null;
 
                 if (application == RaldaNo.EApplication.MOBILE)
@@ -212,7 +209,7 @@ namespace TWS_Manager.Manager.libs
 
                 // An exact WINDOWSSECURITY value means Windows single sign-on is the only method,
                 // so its result is returned straight away with no fallback.
-                if (authMethods == __windows__security__ && _canUseWindowsSecurity && autoConnectionInfos.IsUser)
+                if (authMethods == __windows__security__ && canUseWindowsSecurity && autoConnectionInfos.IsUser)
                 {
                     CLogger.Info("Authentication by NTLM (Windows Security)");
                     result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
@@ -222,7 +219,7 @@ namespace TWS_Manager.Manager.libs
 
                 // Values that only begin with WINDOWSSECURITY allow other methods too. Single
                 // sign-on is tried first, and a failure falls through to the attempts below.
-                if (authMethods.StartsWith(__windows__security__) && _canUseWindowsSecurity && autoConnectionInfos.IsUser)
+                if (authMethods.StartsWith(__windows__security__) && canUseWindowsSecurity && autoConnectionInfos.IsUser)
                 {
                     CLogger.Info("Try authentication by NTLM (Windows Security)");
                     result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
@@ -231,13 +228,13 @@ namespace TWS_Manager.Manager.libs
 
                 if (!result.Ok)
                 {
-                    // The Windows credential attempt always sends the session username, not the
-                    // typed one. It is skipped when the methods start with WINDOWSSECURITY,
+                    // The Windows credential attempt sends the typed username, or the session
+                    // username when none is typed. It is skipped when the methods start with WINDOWSSECURITY,
                     // because that case was handled by single sign-on above.
                     if (authMethods.StartsWith(__Windows__) && !authMethods.StartsWith(__windows__security__) && autoConnectionInfos.IsUser)
                     {
                         CLogger.Info("Try authentication Windows");
-                        result = await CWebServicesManager.Instance.User.TWS_GetMyToken2Async(_apiKey, envUsername, password);
+                        result = await CWebServicesManager.Instance.User.TWS_GetMyToken2Async(_apiKey, string.IsNullOrWhiteSpace(username) ? envUsername : username, password);
                         CLogger.Info(string.Format("Authentication Windows : {0}", result.Ok));
                     }
 
@@ -254,11 +251,11 @@ namespace TWS_Manager.Manager.libs
                         if (!result.Ok)
                         {
                             // Last attempt: single sign-on is retried whenever any Windows method
-                            // is allowed. It still depends on the flag, which may have been
-                            // cleared earlier when the usernames differed.
+                            // is allowed. It still depends on the local flag, which is false
+                            // when the usernames differ.
                             if (authMethods.Contains(__windows__security__) || authMethods.Contains(__Windows__))
                             {
-                                if (_canUseWindowsSecurity)
+                                if (canUseWindowsSecurity)
                                 {
                                     CLogger.Info("Try authentication by NTLM (Windows Security)");
                                     result = await CWebServicesManager.Instance.UserAuth.TWS_GetMyToken2Async(_apiKey, null, null);
