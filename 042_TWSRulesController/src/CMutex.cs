@@ -29,7 +29,7 @@ namespace TWS_RulesController
                     //first, try opening existing mutex first
                     mutex = Mutex.OpenExisting(name,
                                                MutexRights.ChangePermissions | MutexRights.ReadPermissions |
-                                               MutexRights.Synchronize);
+                                               MutexRights.Synchronize | MutexRights.Modify);
                 }
                 catch (WaitHandleCannotBeOpenedException ex)
                 {
