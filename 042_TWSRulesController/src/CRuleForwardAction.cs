@@ -117,6 +117,11 @@ namespace TWS_RulesController
                     number = fwdContact.Phones.Where(phone => phone.Key == fwdPhoneType)
                                               .Select(phone => phone.Value)
                                               .FirstOrDefault();
+
+                    if (!string.IsNullOrEmpty(number))
+                    {
+                        newFwdNumber = number;
+                    }
                 }
 
                 // the fwdContact does exist in contact list,
