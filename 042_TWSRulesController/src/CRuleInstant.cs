@@ -66,7 +66,7 @@ namespace TWS_RulesController
 
             m_instantType = pType;
             // A negative pSType yields an empty sub-state string, which later makes Equals return
-            // false.
+            // false for Calendar and TWS instants.
             m_strEnum = CRuleInstant.GetInstantSubPres(pType, pSType);
             m_strCustom = pCustom;
 
@@ -118,12 +118,13 @@ namespace TWS_RulesController
             // then throws NullReferenceException.
             CLogger.Debug("My RuleInstant: Presence {0} | Enum {2} | Custom {4}|{6} - Other RuleInstant: Presence {1} | Enum {3} | Custom {5}|{7}", new object[] { this.PresenceType, otherRuleInstant.PresenceType, m_strEnum, otherRuleInstant.m_strEnum, m_forceCustomsCheck, otherRuleInstant.m_forceCustomsCheck, m_strCustom, otherRuleInstant.m_strCustom });
                 
-            // An empty sub-state on this side never equals anything, not even an identical
-            // instant. Sub-states compare case-insensitively, while custom names compare
+            // An empty sub-state on this side only equals another empty sub-state of a Passive or
+            // Plugin instant. Sub-states compare case-insensitively, while custom names compare
             // case-sensitively.
             return (this.PresenceType == otherRuleInstant.PresenceType &&
-                !String.IsNullOrEmpty(m_strEnum) &&
-                m_strEnum.ToLower() == otherRuleInstant.m_strEnum.ToLower() &&
+                (String.IsNullOrEmpty(m_strEnum) ?
+                    ((this.PresenceType == EPresenceType.Passive || this.PresenceType == EPresenceType.Plugin) && String.IsNullOrEmpty(otherRuleInstant.m_strEnum)) :
+                    m_strEnum.ToLower() == otherRuleInstant.m_strEnum.ToLower()) &&
                 (
                     (otherRuleInstant.PresenceType != EPresenceType.TWS) ||
                     (
