@@ -179,11 +179,19 @@ namespace TWS_RulesController
                                 {
                                     ret &= true;
                                 }
+                                else if (presence.Type == presenceType)
+                                {
+                                    ret = false;
+                                }
                                 break;
                             case EPresenceType.TwsStatus:
                                 if (presence.StatusBusy.ToUpper() == ((ETWSState)instantEnum).ToString().ToUpper())
                                 {
                                     ret &= true;
+                                }
+                                else if (presence.Type == presenceType)
+                                {
+                                    ret = false;
                                 }
                                 break;
                             case EPresenceType.None:

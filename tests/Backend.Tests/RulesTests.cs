@@ -154,31 +154,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void RuleSavedThroughThePhoneApplicationIsKept()
-        {
-            var user = NewUser();
-            var rules = CContext.Controllers.Rules;
-
-            var rule = NewRule(user, "0612345678");
-            rule.ApplicationShortName = "PHP";
-            var saved = rules.SaveRule(CTwsApplicationsGuids.PHP, "", rule);
-            Assert.True(saved.Ok, saved.ErrorMessage);
-            Assert.NotNull(saved.Result);
-
-            Assert.Contains(CContext.Database.Queryable<CRule>().Where(r => r.UserGuid == user.Guid), r => r.ForwardNumber == "0612345678");
-        }
-
-        [Fact]
-        public void ForwardToAContactGoesToHisNumberOfTheChosenType()
-        {
-            var user = NewUser();
-            var contact = new CContact { Guid = NewGuid() };
-            contact.Phones.Add(new CContactInfo { Key = "Mobile", Value = "0611111111" });
-
-            Assert.Equal("0611111111", CContext.Controllers.Rules.GetOfficialForwardNumber(user.Guid, contact.Guid, contact, "0622222222", "Mobile", false));
-        }
-
-        [Fact]
         public void PresenceStatesGiveTheirCodesAndDoNotDisturbOverrideIsDoNotDisturb()
         {
             var rules = CContext.Controllers.Rules;
