@@ -45,6 +45,8 @@ namespace TWS_RulesController
 
                 try
                 {
+                    lock (m_dicGenericRuleEvents)
+                    {
                     if (m_dicGenericRuleEvents.ContainsKey(sId) == false)
                     {
                         CGenericRuleEvent oGenericRuleEvent = new CGenericRuleEvent();
@@ -56,6 +58,7 @@ namespace TWS_RulesController
                     else if (m_dicGenericRuleEvents[sId].TimerSendEvents != null)
                     {
                         m_dicGenericRuleEvents[sId].TimerSendEvents.Change(5000, 5000);
+                    }
                     }
                 }
                 catch (Exception ex)
@@ -202,6 +205,8 @@ namespace TWS_RulesController
 
                         // The timer is stopped before disposal so no further callback is queued.
                         // The entry is then removed, so a new Register starts a fresh batch.
+                        lock (m_dicGenericRuleEvents)
+                        {
                         if (m_dicGenericRuleEvents[sId].TimerSendEvents != null)
                         {
                             m_dicGenericRuleEvents[sId].TimerSendEvents.Change(Timeout.Infinite, Timeout.Infinite);
@@ -209,6 +214,7 @@ namespace TWS_RulesController
                         }
 
                         m_dicGenericRuleEvents.Remove(sId);
+                        }
                     }
                 }
                 catch (Exception ex)
