@@ -280,13 +280,13 @@ namespace TWS_RulesController
                                     // The cached profile list is only changed after the user
                                     // controller confirms the removal, so cache and store stay in
                                     // step.
-                                    if (er == EError.NONE && rules.ProfileActive.RulesGuids != null && rules.ProfileActive.RulesGuids.Contains(guidRule))
+                                    if (er == EError.NONE && profileIsActive && rules.ProfileActive.RulesGuids != null && rules.ProfileActive.RulesGuids.Contains(guidRule))
                                         rules.ProfileActive.RulesGuids.Remove(guidRule);
                                 } 
                                 else if (!string.IsNullOrWhiteSpace(guidProfile) && state > ERuleActivationState.DISABLED)
                                 {
                                     EError er = CContext.Controllers.User.AddRuleToProfile(guidUser, guidProfile, guidRule);
-                                    if (er == EError.NONE)
+                                    if (er == EError.NONE && profileIsActive)
                                     {
                                         if (rules.ProfileActive.RulesGuids == null)
                                             rules.ProfileActive.RulesGuids = new List<string>();
