@@ -15,7 +15,7 @@ namespace TWS_RulesController
             if (rules != null && rules.Count > 0)
             {
                 // remplir les rules avec leurs contacts
-                rules.ForEach(x => x.RuleContacts = new List<CRuleContact>());
+                rules.ForEach(x => x.RuleContacts = x.RuleContacts ?? new List<CRuleContact>());
                 // Contact ids are compared as strings because PersonGuid is a string; Distinct
                 // keeps each id once so the database filter does not repeat values.
                 var vContactsIds = rules.Where(x => x.RuleContact != null && x.RuleContact.ElementGuid != Guid.Empty).Select(x => x.RuleContact.ElementGuid.ToString()).Union(rules.Where(x => x.RuleContact != null && x.RuleContact.ElementGuid == Guid.Empty && !string.IsNullOrWhiteSpace(x.RuleContact.Value)).SelectMany(x => x.RuleContacts, (x1, x2) => new { x1, x2 }).Where(x => x.x2.ElementGuid != Guid.Empty).Select(x => x.x2.ElementGuid.ToString())).Union(rules.Where(x => x.RuleContact != null && x.RuleContact.ElementGuid == Guid.Empty && string.IsNullOrWhiteSpace(x.RuleContact.Value)).SelectMany(x => x.RuleContacts, (x1, x2) => new { x1, x2 }).Where(x => x.x2.ElementGuid != Guid.Empty).Select(x => x.x2.ElementGuid.ToString())).Distinct();
