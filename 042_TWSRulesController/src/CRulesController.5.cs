@@ -256,6 +256,8 @@ namespace TWS_RulesController
                             {
                                 // avoid to take all ressources and start update with false flag only if list existing
                                 CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates = true;
+                                try
+                                {
                                 // get other rules
                                 IEnumerable<CRule> otherRules = res.Where(it => !it.IdentifiedForAdminUpdate);
 
@@ -321,9 +323,13 @@ namespace TWS_RulesController
                                     CRulesCache.Instance[id] = res;
                                 }
 
+                                }
+                                finally
+                                {
                                 // Clearing the keep flag lets later calls rebuild this user's set
-                                // again. An exception before this line would leave the flag set.
+                                // again, also when the merge throws.
                                 CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates = false;
+                                }
                             }
                         }
                     }
@@ -363,8 +369,14 @@ namespace TWS_RulesController
                         if (res.IsTimeToUpdateCauseNewAdminRule || (!hasNoChangeInAdminRole && !CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates))
                         {
                             CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates = true;
-                            res = BuildRules(userGuid, res, adminRules); // update here adminRules and save in db
-                            CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates = false;
+                            try
+                            {
+                                res = BuildRules(userGuid, res, adminRules); // update here adminRules and save in db
+                            }
+                            finally
+                            {
+                                CRulesCache.Instance[id].KeepRulesInCacheWhileAdminUpdateOrMultiUpdates = false;
+                            }
                             res?.Sort(RuleComparer);
                         }
                     }
