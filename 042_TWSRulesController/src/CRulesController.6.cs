@@ -64,10 +64,9 @@ namespace TWS_RulesController
 					else
 						rule.ForwardMediaFileGuid = string.Empty;
 
-					// Only CAL loads the cached rules here; for other applications rules stays
-					// null, and a user rule reaching GetRuleByGuid or rules.Add below would throw
-					// and be caught.
-					if (appGuid == CTwsApplicationsGuids.CAL)
+					// CAL and user rules load the cached rules here; for other admin rules rules
+					// stays null until the save below.
+					if (appGuid == CTwsApplicationsGuids.CAL || rule.RuleType == ERuleType.User)
 						rules = GetCachedRules(appGuid, rule.UserGuid, ERuleType.User, false);
 
 					// A CAL rule flagged as date filtered but with no range, hour or day filter is
