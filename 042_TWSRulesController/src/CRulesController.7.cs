@@ -39,7 +39,7 @@ namespace TWS_RulesController
                 {
                     // This merges into the shared list instead of replacing it, so users gathered
                     // earlier in the same pass are kept. Callers hold the lock on this list.
-                    UserGuidsToSignalForAdminRuleUpdate = UserGuidsToSignalForAdminRuleUpdate.Union(usersGuids).ToList();
+                    UserGuidsToSignalForAdminRuleUpdate.AddRange(usersGuids.Except(UserGuidsToSignalForAdminRuleUpdate).ToList());
                 }
             }
             else
