@@ -34,7 +34,7 @@ namespace TWS_RulesController
                         {
                             // An activated rule is disabled before it is flagged; if disabling
                             // fails, the rule is not flagged and the method returns with no result
-                            // and no error message.
+                            // and the error message.
                             if (rule.ActivationState == ERuleActivationState.Activated)
                             {
                                 error = SetRuleActivation(appGuid, rule, ERuleActivationState.Disabled, true);
@@ -46,6 +46,7 @@ namespace TWS_RulesController
                             if (error != EError.NoError)
                             {
                                 CLogger.Info(NativeBridge.DecodeResourceString(5634), error.ToString());
+                                result.ErrorMessage = error.ToString();
                                 return result;
                             }
                             else if (!deleteAllCase)
