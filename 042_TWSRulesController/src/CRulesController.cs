@@ -945,8 +945,8 @@ namespace TWS_RulesController
                         // (noForward false). The inactivity flag is passed through to each call.
                         presenceRules.ToList().ForEach(rule => SetRuleActivation(CTwsApplicationsGuids.CAL, rule, ERuleActivationState.RULE_ACTIVATION_ON, false, isInactivityUpdate));
                         
-                        // This save needs an active profile, because its guid is read here.
-                        SaveUserRules(CTwsApplicationsGuids.CAL, allProfileRulesPHP.ProfileActive.Guid, userGuid, false);
+                        // The active profile's guid is used when there is one, else an empty guid.
+                        SaveUserRules(CTwsApplicationsGuids.CAL, allProfileRulesPHP.ProfileActive != null ? allProfileRulesPHP.ProfileActive.Guid : string.Empty, userGuid, false);
                     }
                     else
                     {
