@@ -209,7 +209,7 @@ namespace TWS_RulesController
                 if (x.LastTimeModified > y.LastTimeModified) { 
                     iPriX += 32;
                 }           
-                else
+                else if (y.LastTimeModified > x.LastTimeModified)
                 {
                     iPriY += 32;
                 }
