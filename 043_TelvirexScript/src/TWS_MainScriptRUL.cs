@@ -665,11 +665,10 @@ namespace Telvirex.Script
 										{
 											foreach (Telvirex.TWS.GenericClass.CGenericConnection connection in ccos[l].m_Connections)
 											{
-												// This call's connection keeps the wait going only
-												// while it is in one of the listed states. Any other
-												// state sets callEnded and stops the wait without
-												// forwarding.
-												if (connection.m_connectionId == ConnectionId && connection.m_currentState != RaldaNo.EConnectionState.E_CC_DISCONNECTED && connection.m_currentState != RaldaNo.EConnectionState.CONNECTED && connection.m_currentState != RaldaNo.EConnectionState.E_CC_WAITING_RECONNECT && connection.m_currentState != RaldaNo.EConnectionState.E_CC_WAITING_TRANSFER && connection.m_currentState != RaldaNo.EConnectionState.E_CC_TRANSFERRED && connection.m_currentState != RaldaNo.EConnectionState.E_CC_NETWORK_REACHED)
+												// This call's connection in one of the listed states
+												// sets callEnded and stops the wait without
+												// forwarding. Any other state keeps the wait going.
+												if (connection.m_connectionId == ConnectionId && (connection.m_currentState == RaldaNo.EConnectionState.E_CC_DISCONNECTED || connection.m_currentState == RaldaNo.EConnectionState.CONNECTED || connection.m_currentState == RaldaNo.EConnectionState.E_CC_WAITING_RECONNECT || connection.m_currentState == RaldaNo.EConnectionState.E_CC_WAITING_TRANSFER || connection.m_currentState == RaldaNo.EConnectionState.E_CC_TRANSFERRED || connection.m_currentState == RaldaNo.EConnectionState.E_CC_NETWORK_REACHED))
 												{
 													callEnded = true;
 													TWS_Logger.ClTrace.WriteLine(M5RwKdFlHXAdiM9Mxi.TOovBP6olanpwxMTA5.OtCeBCm8XN(840) + _device + M5RwKdFlHXAdiM9Mxi.TOovBP6olanpwxMTA5.OtCeBCm8XN(858) + _callerNber + M5RwKdFlHXAdiM9Mxi.TOovBP6olanpwxMTA5.OtCeBCm8XN(3240));
@@ -933,6 +932,7 @@ namespace Telvirex.Script
 							if (voiceEvents != null && voiceEvents.Length != 0 && !voiceEvents[0]._success && voiceEvents[0]._eventType == RaldaNo.EGenericMediaDeviceEventType.EGenericMediaDeviceEventType_Timer)
 							{
 								voiceEvents = null;
+								lastEvent = DateTime.Now;
 							}
 							else if (voiceEvents == null || voiceEvents.Length == 0 || !voiceEvents[0]._success)
 							{
@@ -991,7 +991,7 @@ namespace Telvirex.Script
 										announcementResult.ErrorMessage
 									});
 								}
-								if (rule.ForwardMediaFile.Guid != defaultAnnouncement.Guid)
+								if (defaultAnnouncement == null || rule.ForwardMediaFile.Guid != defaultAnnouncement.Guid)
 								{
 									System.Threading.Thread.Sleep(500);
 									DorsaLix.CMediaFile userAnnouncement = null;
@@ -1405,7 +1405,7 @@ namespace Telvirex.Script
 								{
 									found = true;
 								}
-								else if ((cco.m_Connections.Length >= 2 && result == -28 && cco.m_Connections[index].m_currentState == RaldaNo.EConnectionState.DELIVERED && index == 1 && cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.CONNECTED) || (index == 0 && cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.CONNECTED) || (cco.m_Connections.Length == 2 && cco.m_Connections[index].m_currentState == RaldaNo.EConnectionState.DELIVERED && ((index == 0 && cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_IDLE) || (index == 1 && (cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.E_CC_ALERTING || cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.E_CC_HELD)) || (index == 0 && (cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_ALERTING || cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_HELD)))))
+								else if ((cco.m_Connections.Length >= 2 && result == -28 && cco.m_Connections[index].m_currentState == RaldaNo.EConnectionState.DELIVERED && index == 1 && cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.CONNECTED) || (index == 0 && cco.m_Connections.Length >= 2 && cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.CONNECTED) || (cco.m_Connections.Length == 2 && cco.m_Connections[index].m_currentState == RaldaNo.EConnectionState.DELIVERED && ((index == 0 && cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_IDLE) || (index == 1 && (cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.E_CC_ALERTING || cco.m_Connections[0].m_currentState == RaldaNo.EConnectionState.E_CC_HELD)) || (index == 0 && (cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_ALERTING || cco.m_Connections[1].m_currentState == RaldaNo.EConnectionState.E_CC_HELD)))))
 								{
 									found = true;
 								}
