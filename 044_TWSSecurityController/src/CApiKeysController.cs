@@ -36,7 +36,7 @@ namespace TWS_SecurityController
 
         public CApiKey CreatePublic(string app ="TWS-SRV")
         {
-            return Create(EApiKeyType.Public, EApiKeyScope.All, "all", "", "", app);
+            return Create(EApiKeyType.Public, EApiKeyScope.All, "all", CHelps.GetServerName(false), "", app);
         }
 
         public CApiKey Create(EApiKeyType type, EApiKeyScope scope, string guidCompany, string serverName, string guidCreator=null, string app=null)
@@ -63,7 +63,7 @@ namespace TWS_SecurityController
                 var adminUser = new CAdminUser
                 {
                     Username = CTools.GeneratePassword(8),
-                    Password = "notasecret",
+                    Password = CTools.GeneratePassword(8),
                     CompaniesGuids = new List<string> { guidCompany },
                     IsSuperUser = false,
                 };
@@ -198,6 +198,12 @@ namespace TWS_SecurityController
                     {
                         if (apiKey.IsValid)
                         {
+                            var savedKeyString = apiKey.Key.Replace("+", _plusReplacer);
+                            var savedCountKey = CContext.Database.Queryable<CApiKey>().FirstOrDefault(a => a.Key == savedKeyString);
+                            if (savedCountKey != null)
+                            {
+                                apiKey.CountRequest = savedCountKey.CountRequest;
+                            }
                             apiKey.CountRequest++;
                             TaskCountSave(apiKey);
                         }
