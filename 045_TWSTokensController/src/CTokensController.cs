@@ -227,7 +227,7 @@ namespace TWS_TokensController
                             continue;
                         case "OPENLDAP":
                             CLogger.Info("User " + user.UserInfos.Username + " is checked with openLDAP");
-                            result = this.GetOrCreateTokenResult(user, clientIPAddress);
+                            result = this.GetTokenResultByLdap(user, password, clientIPAddress);
                             continue;
                         case "ODBC":
                             CLogger.Info("User " + user.UserInfos.Username + " is checked with ODBC");
@@ -470,7 +470,10 @@ namespace TWS_TokensController
 
                     }
                 }
-                AddUserToCache(foundUser);
+                lock (lockObject)
+                {
+                    AddUserToCache(foundUser);
+                }
                 return foundUser;
             }
             catch (Exception ex)

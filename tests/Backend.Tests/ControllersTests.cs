@@ -98,6 +98,20 @@ namespace Backend.Tests
             Assert.StartsWith(NotAuthorized(user), tokens.GetMyToken2(apiKey, user.UserInfos.Username, CHelps.Crypt("dir-pass", CConstantes.Key)).ErrorMessage);
         }
 
+        [Fact]
+        public void OpenLdapMethodRefusesAPasswordTheDirectoryRefuses()
+        {
+            var user = NewUser();
+            var parameters = CContext.Controllers.Parameters;
+            parameters.SetValueForDomain("AuthMethods", user.DomainGuid, "OPENLDAP");
+            parameters.SetValueForDomain("AuthLdapServerName", user.DomainGuid, "127.0.0.1");
+            parameters.SetValueForDomain("AuthLdapServerPort", user.DomainGuid, StartDirectory(user.UserInfos.Username, "dir-pass"));
+
+            var refused = CContext.Controllers.Tokens.GetMyToken2(NewLoginKey(user), user.UserInfos.Username, CHelps.Crypt("bad-pass", CConstantes.Key));
+            Assert.False(refused.Ok);
+            Assert.DoesNotContain(NotAuthorized(user), refused.ErrorMessage);
+        }
+
         /// <summary>
         /// A directory on a free local port that answers LDAP simple binds: success for this name
         /// and password, invalidCredentials (49) else.
