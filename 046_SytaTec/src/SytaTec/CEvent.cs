@@ -163,7 +163,7 @@ namespace SytaTec
 		{
 			ClTrace.WriteLine("START");
 			//Connexion au serveur d'évènements
-			_genericRecvEventProvider = new CGenericSocketClient(  "",   new OnEventDelegate(onGenericCallEvent),   true, true, RaldaNo.ESocketServerType.SOCKET_STREAM, null, 0);
+			_genericRecvEventProvider = new CGenericSocketClient(  "",   new OnEventDelegate(onGenericCallEvent),   true, true, RaldaNo.ESocketServerType.SOCKET_STREAM, new System.Net.IPEndPoint(System.Net.IPAddress.Parse(ip), TWS_Context.CContext.Ports[TWS_Context.EPortsName.TradingPort.ToString()]), 0);
 
 			//objet qui deserialize en CGenericEvent
 			serializer = new CGenericEventSerializer();
@@ -195,9 +195,16 @@ namespace SytaTec
 					{
 						//ajout dans la liste utilisateur
 						string userGuid= evt.userGuid;
-						if (userEventList.ContainsKey( userGuid ))
+						CUserEvent user = null;
+						lock(userEventList)
 						{
-							CUserEvent user = userEventList[ userGuid];
+							if (userEventList.ContainsKey( userGuid ))
+							{
+								user = userEventList[ userGuid];
+							}
+						}
+						if (user != null)
+						{
 							if (evt.genericCallEvent!=null)
 							{
 								CGenericCCo[] ccos=  evt.genericCallEvent;
@@ -304,7 +311,10 @@ namespace SytaTec
 					{
 						usrEv.clientList[ eventTokenGuid ].evtEvent.Set();
 					}
-					usrEv.RemoveClient( eventTokenGuid );
+					lock(usrEv.clientList)
+					{
+						usrEv.clientList.Remove( eventTokenGuid );
+					}
 					if (usrEv.clientList.Count==0)
 					{
 						//plus d'event à cacher on peut detruire le userevnet
@@ -329,31 +339,48 @@ namespace SytaTec
 			}
 			string eventTokenGuid = evtGuids[0];
 			string userGuid = evtGuids[1];
-			if (userEventList.ContainsKey(userGuid ))
+			CUserEvent usrEvt = null;
+			lock(userEventList)
 			{
-				CUserEvent usrEvt =userEventList[userGuid];
-				CClient cl =  usrEvt.AddClient( eventTokenGuid );
-				if (cl.evtlist.Count>0)
+				if (userEventList.ContainsKey(userGuid ))
 				{
-					//le client a eu le temps de recuperer avant qu'on ecrit lui dans la liste
-					evt = cl.evtlist.Dequeue( );
-				}else
+					usrEvt =userEventList[userGuid];
+				}
+			}
+			if (usrEvt != null)
+			{
+				CClient cl =  usrEvt.AddClient( eventTokenGuid );
+				lock(usrEvt.clientList)
+				{
+					if (cl.evtlist.Count>0)
+					{
+						//le client a eu le temps de recuperer avant qu'on ecrit lui dans la liste
+						evt = cl.evtlist.Dequeue( );
+					}
+				}
+				if (evt == null)
 				{
 					//OK attend iqu'autre thread envoi le signal
 					if (cl.evtEvent.WaitOne( 30000, true )) 
 					{
-						if ( cl.evtlist.Count > 0)
+						lock(usrEvt.clientList)
 						{
-							//ok le event !!
-							evt = cl.evtlist.Dequeue( );
+							if ( cl.evtlist.Count > 0)
+							{
+								//ok le event !!
+								evt = cl.evtlist.Dequeue( );
+							}
 						}
                     }
 				}
 						
-				if (cl.evtlist.Count==0)
+				lock(usrEvt.clientList)
 				{
-					//on peut fermer l'evnt pour ce client
-					usrEvt.RemoveClient( cl.eventTokenGuid );
+					if (cl.evtlist.Count==0)
+					{
+						//on peut fermer l'evnt pour ce client
+						usrEvt.RemoveClient( cl.eventTokenGuid );
+					}
 				}
 			}
 			return evt;
