@@ -118,6 +118,8 @@ namespace SytaTec
 
         public string TWS_ResolveNumberByUserGuid(string tokenGuid, string userGuid, string szTo)
         {
+            if (tokenGuid != TWS_Context.CContext.Controllers.Tokens.MAGIC_TOKEN && !InitContext(tokenGuid, true, EWhereToExecute.None).Ok)
+                return String.Empty;
             InitContextByUserGuid(userGuid);
             return TWS_ResolveNumber(szTo);
         }
