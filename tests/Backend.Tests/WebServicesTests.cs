@@ -162,6 +162,21 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// A user whose device protocol has no contact monitor (PJSIP) is answered an error code for a
+        /// device query.
+        /// </summary>
+        [Fact]
+        public void ToolkitAnswersADeviceQueryWithNoContactMonitorWithAnError()
+        {
+            var user = NewUser();
+            user.Devices.Add(new CDevice { Guid = NewGuid(), Number = "721", Protocole = EProtocol.PJSIP });
+            Assert.True(CContext.Database.Save(user).Ok);
+            var toolkit = Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
+
+            Assert.Equal(-1, toolkit.TWS_QueryDevice(ServerStart.StoreToken(user), user.Guid, 0));
+        }
+
         [Fact]
         public void ToolkitRefusesToSetAForwardWithAnUnknownToken()
         {

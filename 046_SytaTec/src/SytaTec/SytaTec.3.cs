@@ -541,6 +541,8 @@ namespace SytaTec
                 return 0;
 
             UpdateContactMonitor();
+            if (ContactMonitor == null)
+                return nRes;
             Int64 requestID;
             nRes = (int)ContactMonitor.QueryDevice(defaultDevice, mode, out requestID);
             if (nRes > 0)
