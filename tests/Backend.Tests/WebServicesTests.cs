@@ -149,9 +149,10 @@ namespace Backend.Tests
                 client.GetStream().Write(packet, 0, packet.Length);
                 var received = new StringBuilder();
                 string text = "text-" + NewGuid();
+                string token = ServerStart.StoreToken(user);
                 for (int i = 0; i < 40 && !received.ToString().Contains(text); i++)
                 {
-                    toolkit.TWS_SendMessageEvent(NewGuid(), user.Guid, "SyncMyUI", "TWS-CAL", text);
+                    toolkit.TWS_SendMessageEvent(token, user.Guid, "SyncMyUI", "TWS-CAL", text);
                     Thread.Sleep(250);
                     byte[] buffer = new byte[65536];
                     while (client.Available > 0)

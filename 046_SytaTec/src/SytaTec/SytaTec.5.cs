@@ -192,6 +192,10 @@ namespace SytaTec
         /// <param name="_xmlEvent"></param>
         public void TWS_SendMessageEvent(string tokenGuid, string _userGuid, string _class, string _application, string _xmlEvent)
         {
+            if (!TWS_Context.CContext.Controllers.Tokens.CheckToken(tokenGuid).Ok)
+            {
+                return;
+            }
             var polymorphicEvent = new CGenericMessageEvent(_class, _application, _xmlEvent);
             var ev = new CGenericEvent(_userGuid, string.Empty, string.Empty, polymorphicEvent);
             EventProvider.sendGenericEvent(ev, false);
@@ -691,6 +695,14 @@ namespace SytaTec
                 {
                     return Convert.ToInt32(EErrorParser.Parse(deviceResult.ErrorMessage));
                 }
+            }
+            if (!IsPhoneAuthorized(tokenGuid, szDevice, false))
+            {
+                return Convert.ToInt32(EError.InvalidDeviceError);
+            }
+            if (!IsMyDevice(szDevice))
+            {
+                return Convert.ToInt32(EError.InvalidDeviceError);
             }
             return Convert.ToInt32(this.CurrentMonitor.AgentLogin(szDevice, agentDevice, agentID, agentGroup, password));
         }
