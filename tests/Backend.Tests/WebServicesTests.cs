@@ -130,6 +130,20 @@ namespace Backend.Tests
             Assert.Equal("Busy", away.PresenceLabel);
         }
 
+        /// <summary>A user whose phone presence is Busy is busy, as an IM presence other than Available is.</summary>
+        [Fact]
+        public void ToolkitGivesAUserBusyOnHisPhoneAsBusy()
+        {
+            var user = NewUser();
+            user.Presences.Add(new CPresenceInfo { Type = EPresenceType.Phone, StatusBusy = "Busy" });
+            Assert.True(CContext.Database.Save(user).Ok);
+            var toolkit = Host<SytaTec.IToolkitWebSvc>(typeof(SytaTec.SytaTec), "/tws/SytaTec/SytaTec.svc");
+
+            CMiniPresence presence = toolkit.TWS_GetUserPresence(user.UserInfos.Username);
+            Assert.Equal(1, Assert.Single(presence.AllPresences).PresenceValue);
+            Assert.Equal("Busy", presence.PresenceLabel);
+        }
+
         /// <summary>
         /// The user's client waits for his events on the event server's V4 port (as SipConnectorTests'
         /// SipUser); a message event the toolkit sends for him reaches it. The toolkit's first events

@@ -60,7 +60,7 @@ namespace SytaTec
                             if (item.Type == EPresenceType.Phone)
                             {
                                 mp.PresenceType = EPresenceType.Phone;
-                                if (item.StatusBusy == "Busy")
+                                if (item.StatusBusy != "Busy")
                                 {
                                     mp.PresenceValue = 0;
                                 }
