@@ -69,7 +69,7 @@ namespace SytaTec
 				return sIpAddress;
 			}
 
-			string strHostName = Dns.GetHostName();
+			string strHostName = ipAddress;
 			IPAddress[] hostAddr2 = Dns.GetHostAddresses(strHostName);
 			foreach (IPAddress addr in hostAddr2)
 			{
@@ -79,7 +79,7 @@ namespace SytaTec
 					break;
 				}
 			}
-			return sIpAddress;
+			return sIpAddress != string.Empty ? sIpAddress : ipAddress;
 		}
 
 		private bool IsOutboundAllowed(string sUserGuid)
@@ -402,8 +402,6 @@ namespace SytaTec
 		/// <returns></returns>
 		public bool IsMyDevice(string Device)
 		{
-			if (GetClientIpAddress() == "172.26.200.247") return true;
-			if (TrustedAddress == "3b169484-f716-43e2-acd4-b300319b25de") return true;
 			if (Device == defaultDevice || (contact != null && contact.Devices[0].Number == "CTI") || AllowAllDevices) return true;
 			ClTraceEvt.WriteEvt("11080", EventLogEntryType.FailureAudit, SessionGuid, defaultDevice, Device);
 			return false;
