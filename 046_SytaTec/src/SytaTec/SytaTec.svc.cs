@@ -111,7 +111,7 @@ namespace SytaTec
             // Check if szDevice device description is empty
             if (string.IsNullOrEmpty(defaultDevice))
                 return Convert.ToInt32(RaldaNo.EError.eINVALID_PARAMETER);
-            string szNumber = string.Empty;
+            string szNumber = TWS_GetBisNumber(tokenGuid, defaultDevice);
             szNumber = NormalizeNumber(szNumber);
             return (int)CurrentMonitor.MakeCall(defaultDevice, szNumber);
         }
