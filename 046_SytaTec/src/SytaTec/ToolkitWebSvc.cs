@@ -479,7 +479,7 @@ namespace SytaTec
                                     break;
 
                                 case EProtocol.SIP:
-                                    CurrentMonitor = Protocol4Monitors.getControl(contact.DomainGuid);
+                                    CurrentMonitor = QuaternaryMonitors.getControl(contact.DomainGuid);
                                     break;
 
                                 case EProtocol.PJSIP:
@@ -572,11 +572,11 @@ namespace SytaTec
 
                             if (useCastari)
                             {
-                                this.CurrentMonitor = AlternatePbxMonitors.getControl(this.contact.DomainGuid);
+                                this.CurrentMonitor = AlternatePbxMonitors.getControl(domainGuid);
                             }
                             else
                             {
-                                this.CurrentMonitor = DefaultMonitors.getControl(this.contact.DomainGuid);
+                                this.CurrentMonitor = DefaultMonitors.getControl(domainGuid);
                             }
                             break;
 
@@ -585,7 +585,7 @@ namespace SytaTec
                             break;
 
                         case EProtocol.SIP:
-                            this.CurrentMonitor = Protocol4Monitors.getControl(domainGuid);
+                            this.CurrentMonitor = QuaternaryMonitors.getControl(domainGuid);
                             break;
 
                         case EProtocol.TAPI32:
