@@ -111,6 +111,8 @@ namespace TorroVia
             try
             {
                 CContact user = getCurrentUser();
+                if (user.Guid != groupGuid && !isMember(user, groupGuid))
+                    throw new Exception("Group not found");
                 await Groups.Add(Context.ConnectionId, groupGuid);
                 Console.WriteLine("JoinRoom Id=" + Context.ConnectionId + "/" + groupGuid);
             }
@@ -228,6 +230,8 @@ namespace TorroVia
             try
             {
                 CContact connected = getCurrentUser();
+                if (!isMember(connected, groupGuid))
+                    throw new Exception("Group not found");
                 if (contactGuidsAdded != null && contactGuidsAdded.Any())
                 {
                     CContext.Controllers.GroupCollab.AddParticipants(groupGuid, contactGuidsAdded);
@@ -422,6 +426,8 @@ namespace TorroVia
             }
             else
             {
+                if (!isMember(connected, groupGuid))
+                    return;
                 CDocument document = new CDocument()
                 {
                     CreateOn = DateTime.Now,
@@ -446,6 +452,8 @@ namespace TorroVia
         public void SendMessage2(string groupGuid, string message)
         {
             CContact connected = getCurrentUser();
+            if (!isMember(connected, groupGuid))
+                return;
             JObject data = JObject.Parse(message);
             CDocument document = new CDocument()
             {
@@ -473,6 +481,8 @@ namespace TorroVia
         public void SendFile(string groupGuid, string message, List<CFile> files)
         {
             CContact connected = getCurrentUser();
+            if (!isMember(connected, groupGuid))
+                return;
             CDocument document = new CDocument()
             {
                 CreateOn = DateTime.Now,
@@ -566,7 +576,7 @@ namespace TorroVia
                 List<CDocument> ret = null;
                 if (group != null)
                 {
-                    if (group.IsGroup || user.Guid == groupGuid)
+                    if ((group.IsGroup && isMember(user, groupGuid)) || user.Guid == groupGuid)
                     {
                         string[] acls; string[] guids;
                         if (group.Type == EContactType.Duo)
@@ -610,6 +620,8 @@ namespace TorroVia
             try
             {
                 CContact user = getCurrentUser();
+                if (user.Guid != groupGuid && !isMember(user, groupGuid))
+                    throw new Exception("Group not found");
                 result = CContext.Controllers.IndexerController.GetIndexerOf<CDocument>().Search(search, groupGuid, (int)actionType);
             }
             catch (Exception ex)
@@ -626,7 +638,10 @@ namespace TorroVia
         /// <param name="doc"></param>
         public void RefreshMessage(CDocument doc)
         {
-            Clients.All.RefreshMessage(doc);
+            CContact user = getCurrentUser();
+            if (doc == null || !isMember(user, doc.ToGuid))
+                return;
+            Clients.Group(doc.ToGuid).RefreshMessage(doc);
         }
 
         /// <summary>
@@ -636,6 +651,9 @@ namespace TorroVia
         /// <param name="start"></param>
         public void NotificationConference(string groupGuid, bool start)
         {
+            CContact connected = getCurrentUser();
+            if (!isMember(connected, groupGuid))
+                return;
             CContact group = CContext.Database.Queryable<CContact>().FirstOrDefault(u => u.Guid == groupGuid);
 
             CPresenceInfo presence = new CPresenceInfo();
@@ -786,8 +804,16 @@ namespace TorroVia
 
             if (group.Type == EContactType.Duo)
             {
-                CContact connected = getCurrentUser();
-                fillDuoGroup(connected.Guid, group);
+                foreach (string guid in usersGuids)
+                {
+                    CContact member = _connections.GetBy("Guid", guid);
+                    if (member != null)
+                    {
+                        fillDuoGroup(guid, group);
+                        await Clients.Clients(_connections.GetConnections(member).ToArray()).UpdateGroup(group);
+                    }
+                }
+                return;
             }
 
             await Clients.Clients(connections).UpdateGroup(group);
@@ -963,6 +989,12 @@ namespace TorroVia
         private CContact getGroup(string groupGuid)
         {
             return CContext.Database.Queryable<CContact>().FirstOrDefault(u => u.Guid == groupGuid && u.GroupCollab != null);
+        }
+
+        private bool isMember(CContact user, string groupGuid)
+        {
+            CContact group = getGroup(groupGuid);
+            return group != null && group.GroupCollab.Userguids != null && group.GroupCollab.Userguids.Contains(user.Guid);
         }
         #endregion
     }

@@ -163,6 +163,18 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void DuoStartedByAMessageIsNamedForEachMemberAfterTheOtherOne()
+        {
+            CContact alice = NewUser("alice"), bob = NewUser("bob");
+            CClient aliceClient = Connect(alice), bobClient = Connect(bob);
+
+            aliceClient.Hub.Invoke("SendMessage", bob.Guid, "hello bob", null).Wait();
+
+            Assert.Equal("alice", bobClient.Next("UpdateGroup")[0].ToObject<CContact>().Firstname);
+            Assert.Equal("bob", aliceClient.Next("UpdateGroup")[0].ToObject<CContact>().Firstname);
+        }
+
+        [Fact]
         public void CallsOfAClientWithoutAValidTokenFailWithUserNotFound()
         {
             CClient stranger = Connect(null, false);
