@@ -57,9 +57,9 @@ namespace TorroVia
             }
             catch (Exception e)
             {
-                // The exception is only logged, so OnStart returns normally and the service still
-                // counts as started.
+                // The exception is logged and rethrown, so the service does not count as started.
                 CLogger.Error(e);
+                throw;
             }
         }
 
