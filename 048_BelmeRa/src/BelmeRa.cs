@@ -303,6 +303,12 @@ namespace BelmeRa
             CResult result = new CResult();
             try
             {
+                var guid = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
+                if (String.IsNullOrEmpty(guid))
+                {
+                    result.ErrorMessage = EError.e_error_user_get.ToString();
+                    return result;
+                }
                 result = CContext.Controllers.Notifications.SendNotification(notification, includeOwner);
             }
             catch (Exception ex)
@@ -593,11 +599,11 @@ namespace BelmeRa
 
             if (CContext.Controllers.Parameters.GetValue<Boolean>(CConstants2.c_paramInverseNameDisplayCulture, true, userGuid, RaldaNo.CConstants.c_defaultDomainGuid))
             {
-                contName = m_defaultFormatDisplayName.Replace("{Firstname} Empty", lastname).Replace("Empty {Lastname}", firstname); // Last Name - First Name Form
+                contName = m_defaultFormatDisplayName.Replace("{Firstname} {Lastname}", lastname + " " + firstname).Replace("{Firstname} Empty", lastname).Replace("Empty {Lastname}", firstname); // Last Name - First Name Form
             }
             else
             {
-                contName = m_defaultFormatDisplayName.Replace("{Firstname} Empty", firstname).Replace("Empty {Lastname}", lastname); // First Name - Last Name Form
+                contName = m_defaultFormatDisplayName.Replace("{Firstname} {Lastname}", firstname + " " + lastname).Replace("{Firstname} Empty", firstname).Replace("Empty {Lastname}", lastname); // First Name - Last Name Form
             }
             return contName;
         }
@@ -1169,7 +1175,7 @@ namespace BelmeRa
             try
             {
                 var guid = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
-                if (guidToken != null && userPresence != null)
+                if (!String.IsNullOrEmpty(guid) && userPresence != null)
                 {
                     userPresence.UserGuid = guid;
                     result = CContext.Controllers.User.SaveUserPresence(userPresence);
@@ -1188,7 +1194,14 @@ namespace BelmeRa
             CResult result = new CResult();
             try
             {
-                result = CContext.Controllers.User.DeleteUserPresences(guidsUserPresences);
+                var guid = CContext.Controllers.Tokens.GetUserGuidByToken(guidToken);
+                if (String.IsNullOrEmpty(guid))
+                {
+                    result.ErrorMessage = EError.e_error_user_get.ToString();
+                    return result;
+                }
+                var ownGuids = (CContext.Controllers.User.GetUserPresences(guid) ?? new CUserPresence[0]).Select(p => p.Guid).ToList();
+                result = CContext.Controllers.User.DeleteUserPresences(guidsUserPresences?.Where(g => ownGuids.Contains(g)).ToArray());
             }
             catch (Exception ex)
             {

@@ -104,6 +104,15 @@ namespace Backend.Tests
             Assert.Equal("NONE", infos.AuthMethods);
             Assert.False(service.TWS_GetAutoConnectInfos("nobody" + NewGuid()).IsUser);
         }
+
+        /// <summary>The name an e-mail of the user is sent under holds his names, last name first by default.</summary>
+        [Fact]
+        public void SenderNameOfTheUsersEmailIsHisLastNameThenFirstName()
+        {
+            var user = NewUser();
+
+            Assert.Equal("Martin Claire", new BelmeRa.BelmeRa().FormatContactName(user.Guid, "Claire", "Martin"));
+        }
         #endregion
 
         #region SytaTec
