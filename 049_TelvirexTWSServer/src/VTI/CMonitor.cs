@@ -1118,8 +1118,8 @@ namespace Telvirex.TWS.Server.VTI
                             dev.m_Site == site &&
                             dev.m_cpNumber == providerId)
                         {
-                            dev.WebClientSendServerErrorEvent(EServerError.ERROR_START_MONITOR);
-                            dev.m_LastError = EServerError.ERROR_START_MONITOR;
+                            dev.WebClientSendServerErrorEvent(EServerError.ERROR_SITE_OUT_OF_SERVICE);
+                            dev.m_LastError = EServerError.ERROR_SITE_OUT_OF_SERVICE;
                             dev.ResetConnections();
                             // The pause spaces out error events and resets; the device list stays
                             // locked during the whole pass.
