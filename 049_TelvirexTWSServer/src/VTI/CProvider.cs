@@ -88,12 +88,16 @@ namespace Telvirex.TWS.Server.VTI
 
         /// <summary>
         /// Appends the wrapped sites of pbxLink to the current list; earlier entries are kept, not
-        /// replaced. Unlike the constructor, a null SiteGrappe is not defaulted here.
+        /// replaced. As in the constructor, a null SiteGrappe is replaced by the default.
         /// </summary>
         public override bool updateProperties(CPbxLink pbxLink)
         {
             bool result = false;
             result = base.updateProperties(pbxLink);
+            if (pbxLink.SiteGrappe == null)
+            {
+                pbxLink.SiteGrappe = global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21556);
+            }
             string[] array = pbxLink.SiteGrappe.Split(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21566).ToCharArray());
             for (int i = 0; i < array.Length; i++)
             {
@@ -136,10 +140,10 @@ namespace Telvirex.TWS.Server.VTI
             if (this.m_szSiteGrappe.IndexOf(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(22116)) >= 0)
             {
                 // If the separator is absent num is -1 and text3 becomes the empty string, which
-                // IndexOf always finds at 0.
+                // IndexOf always finds at 0, so that case is not treated as a match.
                 int num = text2.IndexOf(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406));
                 string text3 = text2.Substring(0, num + 1);
-                if (this.m_szSiteGrappe.IndexOf(text3) >= 0)
+                if (num >= 0 && this.m_szSiteGrappe.IndexOf(text3) >= 0)
                 {
                     return true;
                 }
@@ -204,9 +208,9 @@ namespace Telvirex.TWS.Server.VTI
                     CLogger.Error(exception, true);
                     this.m_InvokeID = 0;
                 }
+                // After a failure the counter is 0, so this returns -1.
+                return (long)(this.m_InvokeID - 1);
             }
-            // After a failure the counter is 0, so this returns -1.
-            return (long)(this.m_InvokeID - 1);
         }
 
         /// <summary>
@@ -237,8 +241,8 @@ namespace Telvirex.TWS.Server.VTI
                     CLogger.Error(exception, true);
                     this.m_InvokeID = 0;
                 }
+                return (long)(this.m_InvokeID - 1);
             }
-            return (long)(this.m_InvokeID - 1);
         }
 
         /// <summary>
