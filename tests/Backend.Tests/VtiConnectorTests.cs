@@ -461,6 +461,26 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>The single step transfer joins the active leg (the call) to the held one, whatever their order.</summary>
+        [Fact]
+        public void SingleStepTransferGivesTheActiveLegAsTheCallAndTheHeldLegAsTheHeldCall()
+        {
+            var device = new CTransferringDevice(new CGenericCCo
+            {
+                m_ccoId = "40",
+                m_Connections = new[]
+                {
+                    new CGenericConnection { m_connectionId = "c140", m_currentState = EConnectionState.eConnectionStateInAction },
+                    new CGenericConnection { m_connectionId = "c240", m_currentState = EConnectionState.eConnectionStateWaitingPlaceOnHold }
+                }
+            });
+
+            new CSingleStepTransfer(device, "3003").MakeSingleStepTransfer();
+
+            Assert.Equal("c140", device.Call);
+            Assert.Equal("c240", device.HeldCall);
+        }
+
         [Fact]
         public void ALinkThatIsNotConnectedSendsNothing()
         {

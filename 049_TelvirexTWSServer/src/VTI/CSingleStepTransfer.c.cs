@@ -82,8 +82,8 @@ namespace Telvirex.TWS.Server.VTI
                             ccos[0].m_Connections[0].m_currentState == EConnectionState.eConnectionStateInAction)
                         {
                             m_GenericDevice.TransferCall(
-                                ccos[0].m_Connections[1].m_connectionId,
-                                ccos[0].m_Connections[0].m_connectionId);
+                                ccos[0].m_Connections[0].m_connectionId,
+                                ccos[0].m_Connections[1].m_connectionId);
                             m_Script = string.Empty;
                             m_GenericDevice.OnDeviceEvent = null;
                         }
