@@ -29,7 +29,7 @@ namespace Telvirex.TWS.Server.VTI
                 CGenericConnection genericCnx = null;
                 CGenericConnection genericCnx2 = null;
 
-                if ((telCom.telComStatus().IntValue != ((int)ETelComStatus.t5_Progress) || telCom.telComStatus().IntValue != ((int)ETelComStatus.t0_Connected)) &&
+                if ((telCom.telComStatus().IntValue != ((int)ETelComStatus.t5_Progress) && telCom.telComStatus().IntValue != ((int)ETelComStatus.t0_Connected)) &&
                     (m_lastDeviceAction == EDeviceAction.da_dial || m_lastDeviceAction == EDeviceAction.da_mute) )
                 {
                     // we do not allow ENS to change connection status while dialing occurs
@@ -287,10 +287,10 @@ namespace Telvirex.TWS.Server.VTI
                             // Dans le cas d'un 3pcc
                             // On met le callAction du remote dans le Local
                             // C'est la premiere connection qui detient les event à envoyer au client
-                            if (genericCnx.m_lastState == EConnectionState.er_MustBeAnswered)
+                            if (genericCnx2 == null || genericCnx.m_lastState == EConnectionState.er_MustBeAnswered)
                             {
                                 updateConnectionCallAction(genericCnx, telCom);
-                                genericCnx2.m_callAction = new CCallAction(); // clean
+                                if (genericCnx2 != null) genericCnx2.m_callAction = new CCallAction(); // clean
                             }
                             else
                             {
@@ -320,11 +320,11 @@ namespace Telvirex.TWS.Server.VTI
                             {
 
                                 genericCnx.m_currentState = EConnectionState.er_IdleCall;
-                                genericCnx2.m_currentState = EConnectionState.er_IdleCall;
+                                if (genericCnx2 != null) genericCnx2.m_currentState = EConnectionState.er_IdleCall;
 
                                 // on simplifie l'état sortant a sortie des events on les recrée normalement comme ça l'enregistrement
                                 genericCnx.m_callAction = new CCallAction();
-                                genericCnx2.m_callAction = new CCallAction();
+                                if (genericCnx2 != null) genericCnx2.m_callAction = new CCallAction();
 
                                 updateCCoConnections(ref genericCco);
 
@@ -333,7 +333,7 @@ namespace Telvirex.TWS.Server.VTI
                                 if(isNameServiceEnable)
                                 {
                                     CGenericConnection.save(genericCnx, false, EApplication.Tws, null);
-                                    CGenericConnection.save(genericCnx2, false, EApplication.Tws, null);
+                                    if (genericCnx2 != null) CGenericConnection.save(genericCnx2, false, EApplication.Tws, null);
                                 }
 
                                 if (m_sendOnlyOneCCo == false)
@@ -354,7 +354,7 @@ namespace Telvirex.TWS.Server.VTI
                             // Both connections are forced to must-be-answered before the call
                             // action is computed for the release.
                             genericCnx.m_currentState = EConnectionState.er_MustBeAnswered;
-                            genericCnx2.m_currentState = EConnectionState.er_MustBeAnswered;
+                            if (genericCnx2 != null) genericCnx2.m_currentState = EConnectionState.er_MustBeAnswered;
 
                             
                             updateConnectionCallAction(genericCnx, telCom);
@@ -512,8 +512,8 @@ namespace Telvirex.TWS.Server.VTI
                         genericFactelCnx.m_connectionDirection = EConnectionDirection.d_In;
 
                         genericFactelCco.m_Connections = new CGenericConnection[] { genericFactelCnx };
-                        // Add throws if an FA_ entry with this id already exists.
-                        p_genericCCos.Add(genericFactelCco.m_ccoId, genericFactelCco);
+                        // An existing FA_ entry with this id is replaced.
+                        p_genericCCos[genericFactelCco.m_ccoId] = genericFactelCco;
                     }
                 }
                 else if (p_genericCCos.ContainsKey("FA_" + genericCco.m_ccoId))
@@ -641,7 +641,7 @@ namespace Telvirex.TWS.Server.VTI
                         m_lastCalledNumber = genericCnx2.m_Users[0].m_rawUserNumber;
                     }
 
-                    if (genericCnx.m_currentState == EConnectionState.er_IdleCall && genericCnx2.m_currentState != EConnectionState.er_IdleCall)
+                    if (genericCnx != null && genericCnx.m_currentState == EConnectionState.er_IdleCall && genericCnx2.m_currentState != EConnectionState.er_IdleCall)
                     {
                         // When the first connection has gone idle but the second is still live,
                         // the second is re-keyed under the first connection's id, so later events
