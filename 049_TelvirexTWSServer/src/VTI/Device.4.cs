@@ -36,11 +36,10 @@ namespace Telvirex.TWS.Server.VTI
             if (queueGuid != null)
             {
                 string noAnsTmp = CContext.Controllers.Parameters.GetValue<string>(Configuration.PARAM_CC_NO_ANS + m_Device, "", m_domainGuid, "PV_");
-                if (!String.IsNullOrWhiteSpace(noAnsTmp))
+                if (!String.IsNullOrWhiteSpace(noAnsTmp) && m_forwardInfo != null)
                 {
                     // This assignment runs before the null check on m_forwardInfo further down, so
-                    // a queued line with a configured no-answer target relies on m_forwardInfo
-                    // being non-null here.
+                    // it is made only when m_forwardInfo is held.
                     m_forwardInfo.NoAns = noAnsTmp;
                     noAnswerDelay = CContext.Controllers.Parameters.GetValue<int>(Configuration.PARAM_CC_NO_ANS_DELAY + m_Device, 15, m_domainGuid, "PV_");
                     // The stored delay is scaled by 100, so the default of 15 gives 1500, the same
@@ -578,16 +577,16 @@ namespace Telvirex.TWS.Server.VTI
                 // Fill the temp list 
                 // c1
                 tmpList[0] = (CGenericConnection)p_genericConnections[EConnectionNumber.c1.ToString() + cco.m_ccoId];
-                // A released c1 is not counted. Because the count, not a slot index, decides what
-                // is copied, c2 lands in slot 1 but is copied only when the count reaches 2.
+                // A released c1 is not counted, and c2 then takes the first slot not held by a
+                // live c1, since the count decides what is copied.
                 if (tmpList[0] != null)
                     if (tmpList[0].m_currentState != EConnectionState.E_CONNECT_RELEASE)
                         arrayCount++;
                 //c2 is a priori optional
                 if (p_genericConnections.ContainsKey(EConnectionNumber.c2.ToString() + cco.m_ccoId))
                 {
-                    tmpList[1] = (CGenericConnection)p_genericConnections[EConnectionNumber.c2.ToString() + cco.m_ccoId];
-                    if (tmpList[1] != null)
+                    tmpList[arrayCount] = (CGenericConnection)p_genericConnections[EConnectionNumber.c2.ToString() + cco.m_ccoId];
+                    if (tmpList[arrayCount] != null)
                         arrayCount++;
                 }
 
