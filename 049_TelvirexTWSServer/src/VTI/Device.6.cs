@@ -154,11 +154,11 @@ namespace Telvirex.TWS.Server.VTI
             if (telCom != null)
             {
                 ActionCallList actionCallList;
-                // Each char in the input gets one byte slot. A char that StringToDTMF ignores
-                // leaves its slot at 0, which is the same code as the digit 0. So "1,2" is sent as
-                // 1, 0, 2.
-                Byte[] Dtmf = new Byte[szDTMF.Length];
-                StringToDTMF(szDTMF, ref Dtmf);
+                // Only the chars that StringToDTMF converts are kept, and each of them gets one
+                // byte slot. So "1,2" is sent as 1, 2.
+                String szTones = new String(Array.FindAll(szDTMF.ToCharArray(), ch => "0123456789ABCD#*".IndexOf(ch) >= 0));
+                Byte[] Dtmf = new Byte[szTones.Length];
+                StringToDTMF(szTones, ref Dtmf);
 
                 // This is a copy of the current action list, taken before ResetType clears it, so
                 // that it can be restored at the end.
