@@ -314,10 +314,10 @@ namespace Telvirex.TWS.GenericClass
 							num2 = i;
 							num++;
 						}
-						// Flag stays true only while every slot checked so far is none after a
-						// connected one was seen, so a connected slot that is not followed only by
+						// Flag stays true only while every slot checked so far is the connected one
+						// itself or none after it, so a connected slot that is not followed only by
 						// none-state slots clears it.
-						flag &= (num > 0 && cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState == EConnectionState.none);
+						flag &= (num2 == i || (num > 0 && cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState == EConnectionState.none));
 					}
 					if (flag && num2 != -1 && result == -1)
 					{

@@ -185,5 +185,15 @@ namespace Backend.Tests
             cco.m_Connections[1] = new CGenericConnection { m_connectionId = "conn-2", m_currentState = EConnectionState.Alerting };
             Assert.Equal("conn-1", CGenericCCo.GetActiveConnectionId(cco));
         }
+
+        [Fact]
+        public void ConnectedSlotIsTheLikelyHeldOneWhenTheOtherSlotIsIdle()
+        {
+            var cco = new CGenericCCo { m_ccoId = "cco-1" };
+            cco.m_Connections[0] = new CGenericConnection { m_connectionId = "conn-1", m_currentState = EConnectionState.Connected };
+            cco.m_Connections[1] = new CGenericConnection { m_connectionId = "conn-2", m_currentState = EConnectionState.none };
+            Assert.True(CGenericCCo.IsOnLikelyHeldState(cco));
+            Assert.Equal(0, CGenericCCo.GetIndexOfLikelyHeldConnection(cco));
+        }
     }
 }

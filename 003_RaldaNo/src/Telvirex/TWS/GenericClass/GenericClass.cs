@@ -957,7 +957,7 @@ namespace Telvirex.TWS.GenericClass
                             idx_likely = i;
                             nbucc++;
                         }
-                        if (cco.m_Connections.Length > 1 && (cco.m_Connections[i] != null) && (cco.m_Connections[i].m_currentState == EConnectionState.cleared) && nbucc > 0)
+                        if (idx_likely == i || (cco.m_Connections.Length > 1 && (cco.m_Connections[i] != null) && (cco.m_Connections[i].m_currentState == EConnectionState.cleared) && nbucc > 0))
                         {
                             alwaysCleared = alwaysCleared && true; //Do nothing keep the current state
                         }
