@@ -448,5 +448,33 @@ namespace Backend.Tests
             Assert.Null(thrown);
         }
 
+        [Fact]
+        public void LdapFieldWithAnIndexReadsThatValueOfTheAttribute()
+        {
+            var entries = new List<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { ["cn"] = "cy", ["givenName"] = "Cy", ["sn"] = "Cole", ["telephoneNumber"] = "0033698765432" },
+            };
+            using (var ldap = new CTinyLdapServer(entries))
+            {
+                var directory = NewDirectory(NewDomain(), EDirectoryServerType.LDAP);
+                directory.Host = "127.0.0.1";
+                directory.Port = ldap.Port;
+                directory.Username = "cn=reader,dc=example,dc=org";
+                directory.Password = CHelps.Crypt("secret", null);
+                directory.ConnectionString = "ou=people,dc=example,dc=org";
+                directory.Fields = new CContact
+                {
+                    Firstname = "givenName", Lastname = "sn",
+                    Phones = new ObservableCollection<CContactInfo> { new CContactInfo { Key = "PHONE_W", Value = "telephoneNumber[0]" } },
+                    DirectoryInfos = new CDirectoryInfos { ExternalKey = "cn" }
+                };
+                Assert.True(CContext.Database.Save(directory).Ok);
+
+                new CContactsSync(directory, null, null).RunSync();
+
+                Assert.Equal("Cole", Contacts.GetByPhoneNumber("+33698765432", directory.DomainGuid).Single().Lastname);
+            }
+        }
     }
 }

@@ -170,6 +170,33 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ForwardToAContactGoesToHisNumberOfTheChosenType()
+        {
+            var user = NewUser();
+            var contact = new CContact { Guid = NewGuid() };
+            contact.Phones.Add(new CContactInfo { Key = "Mobile", Value = "0611111111" });
+
+            Assert.Equal("0611111111", CContext.Controllers.Rules.GetOfficialForwardNumber(user.Guid, contact.Guid, contact, "0622222222", "Mobile", false));
+        }
+
+        [Fact]
+        public void RuleKeepsTheContactsOfItsList()
+        {
+            var user = NewUser();
+            var contact = new CContact { Guid = NewGuid(), PersonGuid = NewGuid(), DomainGuid = user.DomainGuid };
+            Assert.True(CContext.Database.Save(contact).Ok);
+            // A rule for a list of contacts: its own contact id is empty.
+            var rule = NewRule(user, "0612345678");
+            rule.RuleContact = new CRuleContact { ElementGuid = Guid.Empty, Value = "list" };
+            rule.RuleContacts = new List<CRuleContact> { new CRuleContact { ElementGuid = new Guid(contact.PersonGuid) } };
+            Save(rule);
+
+            var found = CContext.Controllers.Rules.FindTheRuleForService(user.Guid, "0298765432", "").Result;
+            Assert.Equal(rule.Guid, found?.Guid);
+            Assert.Equal(contact.PersonGuid, Assert.Single(found.RuleContacts).RuleContact?.PersonGuid);
+        }
+
+        [Fact]
         public void PresenceStatesGiveTheirCodesAndDoNotDisturbOverrideIsDoNotDisturb()
         {
             var rules = CContext.Controllers.Rules;

@@ -390,6 +390,97 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// The PBX reports the site of a device out of service, then back in service: the device is
+        /// started again, its ServiceCx goes to the PBX once more.
+        /// </summary>
+        [Fact]
+        public void ADeviceOfASiteBackInServiceIsStartedAgain()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti8", new CEventServerEnd(), out serviceCx);
+                try
+                {
+                    Device device = monitor.GetDevice("1001");
+                    // The PBX confirms the device on site 1, cluster 1 (the link's "1/1").
+                    var confirm = new ServiceCxArgument();
+                    confirm.directoryNumber().SetValue(Number("1001"));
+                    confirm.signallingAddress().site().site().SetValue(1);
+                    confirm.signallingAddress().site().cluster().SetValue(1);
+                    ROS pdu = Pdu(serviceCxValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(confirm);
+                    pbx.Send(pdu);
+                    WaitFor(() => device.m_Site == 1);
+
+                    Func<bool, ROS> siteAudit = inService =>
+                    {
+                        var audit = new ServiceAuditArgument();
+                        audit.auditValue().SetValue(0);
+                        audit.directoryNumber().SetValue(Number(""));
+                        CSSite site = inService ? audit.serviceMsg().siteInService() : audit.serviceMsg().siteOutofService();
+                        site.site().SetValue(1);
+                        site.cluster().SetValue(1);
+                        ROS auditPdu = Pdu(serviceAuditValue_object.operationCode);
+                        auditPdu.Invoke.argument().SetValue(audit);
+                        return auditPdu;
+                    };
+                    // The outage pass gives the device an error of its own; then the site is back.
+                    EServerError before = device.m_LastError;
+                    pbx.Send(siteAudit(false));
+                    WaitFor(() => device.m_LastError != before);
+                    pbx.Send(siteAudit(true));
+
+                    ServiceCxArgument again = Assert.IsType<ServiceCxArgument>(pbx.Receive(PopcOperations.ServiceCx).Invoke.argument().GetTypeValue());
+                    Assert.Equal("1001", Text(again.directoryNumber()));
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        /// <summary>A device whose call group lists the active leg first and the held leg second.</summary>
+        class CTransferringDevice : CGenericDevice
+        {
+            public string Call, HeldCall;
+
+            public CTransferringDevice(CGenericCCo cco)
+            {
+                m_ProtocolType = EProtocol.PROTOCOL_VTI;
+                p_genericCCos = new System.Collections.Hashtable { { cco.m_ccoId, cco } };
+            }
+
+            public override EError TransferCall(string szCall, string szHeldCall)
+            {
+                Call = szCall;
+                HeldCall = szHeldCall;
+                return EError.Success;
+            }
+        }
+
+        /// <summary>The single step transfer joins the active leg (the call) to the held one, whatever their order.</summary>
+        [Fact]
+        public void SingleStepTransferGivesTheActiveLegAsTheCallAndTheHeldLegAsTheHeldCall()
+        {
+            var device = new CTransferringDevice(new CGenericCCo
+            {
+                m_ccoId = "40",
+                m_Connections = new[]
+                {
+                    new CGenericConnection { m_connectionId = "c140", m_currentState = EConnectionState.eConnectionStateInAction },
+                    new CGenericConnection { m_connectionId = "c240", m_currentState = EConnectionState.eConnectionStateWaitingPlaceOnHold }
+                }
+            });
+
+            new CSingleStepTransfer(device, "3003").MakeSingleStepTransfer();
+
+            Assert.Equal("c140", device.Call);
+            Assert.Equal("c240", device.HeldCall);
+        }
+
         [Fact]
         public void ALinkThatIsNotConnectedSendsNothing()
         {
