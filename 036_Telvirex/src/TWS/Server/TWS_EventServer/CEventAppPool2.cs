@@ -655,6 +655,18 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             }
         }
 
+        /// <summary>
+        /// The PO connections, copied under their lock, so that callers can go through them while
+        /// connections come and go, without holding the lock over sends or database reads.
+        /// </summary>
+        static ISocketConnection[] PoConnectionsCopy()
+        {
+            lock (CEventAppPool2.poConnections)
+            {
+                return CEventAppPool2.poConnections.Values.ToArray();
+            }
+        }
+
         private void SendToPoConnections(string tOriginalUserGuid, string[] tUsers, CEventMessage tCEventMessage, bool bTracing, bool onlyConnexionTrue = true)
         {
             try
@@ -665,12 +677,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     long[] array = this.GetTargetConnectionIds(tCEventMessage);
                     if (array != null && array.Length >= 0)
                     {
-                        lock (CEventAppPool2.poConnections)
-                        {
-                            Dictionary<long, ISocketConnection>.ValueCollection.Enumerator enumerator = CEventAppPool2.poConnections.Values.GetEnumerator();
-                            while (enumerator.MoveNext())
+                            foreach (ISocketConnection connection in CEventAppPool2.PoConnectionsCopy())
                             {
-                                ISocketConnection connection = enumerator.Current;
                                 if (array.Length == 1 && array[0] == 0L || array.FirstOrDefault<long>((long id) => id == connection.ConnectionId) > 0L)
                                 {
                                     if (onlyConnexionTrue)
@@ -691,7 +699,6 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 }
                             }
                             return;
-                        }
                     }
                 }
             }
@@ -1621,18 +1628,15 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         }
                         if (array2 != null && array2.Length != 0)
                         {
-                            lock (CEventAppPool2.poConnections)
+                            foreach (long current in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
                             {
-                                foreach (long current in CEventAppPool2.poConnections.Keys)
+                                if (!string.IsNullOrEmpty(array2.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(current) && CEventAppPool2.connectionUserFilters[current] != null && CEventAppPool2.connectionUserFilters[current].Contains(u))))
                                 {
-                                    if (!string.IsNullOrEmpty(array2.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(current) && CEventAppPool2.connectionUserFilters[current] != null && CEventAppPool2.connectionUserFilters[current].Contains(u))))
+                                    if (list == null)
                                     {
-                                        if (list == null)
-                                        {
-                                            list = new List<long>();
-                                        }
-                                        list.Add(current);
+                                        list = new List<long>();
                                     }
+                                    list.Add(current);
                                 }
                             }
                         }
@@ -1682,26 +1686,23 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (!string.IsNullOrEmpty(domainGuid))
                             {
-                                lock (CEventAppPool2.poConnections)
+                                foreach (long current2 in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
                                 {
-                                    foreach (long current2 in CEventAppPool2.poConnections.Keys)
+                                    if (CEventAppPool2.connectionUserFilters.ContainsKey(current2) && CEventAppPool2.connectionUserFilters[current2] != null)
                                     {
-                                        if (CEventAppPool2.connectionUserFilters.ContainsKey(current2) && CEventAppPool2.connectionUserFilters[current2] != null)
+                                        foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
                                         {
-                                            foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
+                                            CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
+                                            if (iContact2 != null && domainGuid == iContact2.DomainGuid)
                                             {
-                                                CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
-                                                if (iContact2 != null && domainGuid == iContact2.DomainGuid)
+                                                if (list == null)
                                                 {
-                                                    if (list == null)
-                                                    {
-                                                        list = new List<long>();
-                                                    }
-                                                    list.Add(current2);
-                                                    if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(current3, tCEventMessage.UserGuid))
-                                                    {
-                                                        list.Remove(current2);
-                                                    }
+                                                    list = new List<long>();
+                                                }
+                                                list.Add(current2);
+                                                if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(current3, tCEventMessage.UserGuid))
+                                                {
+                                                    list.Remove(current2);
                                                 }
                                             }
                                         }
