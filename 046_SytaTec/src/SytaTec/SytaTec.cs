@@ -64,21 +64,6 @@ namespace SytaTec
 					break;
 				}
 			}
-			if (sIpAddress != string.Empty)
-			{
-				return sIpAddress;
-			}
-
-			string strHostName = ipAddress;
-			IPAddress[] hostAddr2 = Dns.GetHostAddresses(strHostName);
-			foreach (IPAddress addr in hostAddr2)
-			{
-				if (addr.AddressFamily.ToString() == "InterNetwork")
-				{
-					sIpAddress = addr.ToString();
-					break;
-				}
-			}
 			return sIpAddress != string.Empty ? sIpAddress : ipAddress;
 		}
 
