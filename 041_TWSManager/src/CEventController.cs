@@ -291,11 +291,6 @@ namespace TWS_Manager
                             break;
                         }
 
-                        if (byteReceivedCount == 0 && ++n_error % 10000 == 0)
-                        {
-                            break;
-                        }
-
                         _dataOffset += byteReceivedCount;
 
                         getPacketToReceiveTo9002();
