@@ -125,7 +125,7 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = "";
+				string dateInfo = "";
 				if (base.IsDateFiltered)
 				{
 					if (IsCheckDayFiltered)
@@ -134,57 +134,57 @@ namespace ZenvoTec
 						// instead of a day list.
 						if (base.Days.Count == 7)
 						{
-							text += Language.AllDays;
+							dateInfo += Language.AllDays;
 						}
 						else if (base.Days.Count == 2 && SaturdayFilter && SundayFilter)
 						{
-							text += Language.AllWeekEnds;
+							dateInfo += Language.AllWeekEnds;
 						}
 						else
 						{
-							text = text + Language.All + " ";
+							dateInfo = dateInfo + Language.All + " ";
 							if (MondayFilter)
 							{
-								text = text + Language.Monday + ", ";
+								dateInfo = dateInfo + Language.Monday + ", ";
 							}
 							if (TuesdayFilter)
 							{
-								text = text + Language.Tuesday + ", ";
+								dateInfo = dateInfo + Language.Tuesday + ", ";
 							}
 							if (WednesdayFilter)
 							{
-								text = text + Language.Wednesday + ", ";
+								dateInfo = dateInfo + Language.Wednesday + ", ";
 							}
 							if (ThursdayFilter)
 							{
-								text = text + Language.Thursday + ", ";
+								dateInfo = dateInfo + Language.Thursday + ", ";
 							}
 							if (FridayFilter)
 							{
-								text = text + Language.Friday + ", ";
+								dateInfo = dateInfo + Language.Friday + ", ";
 							}
 							if (SaturdayFilter)
 							{
-								text = text + Language.Saturday + ", ";
+								dateInfo = dateInfo + Language.Saturday + ", ";
 							}
 							if (SundayFilter)
 							{
-								text = text + Language.Sunday + ", ";
+								dateInfo = dateInfo + Language.Sunday + ", ";
 							}
 						}
 						// Removes the trailing ", " left by the last day in the list.
-						if (text.Contains(", "))
+						if (dateInfo.Contains(", "))
 						{
-							text = text.Substring(0, text.Length - 2);
+							dateInfo = dateInfo.Substring(0, dateInfo.Length - 2);
 						}
 					}
 					if (base.IsHourFiltered)
 					{
 						if (IsCheckDayFiltered)
 						{
-							text += " - ";
+							dateInfo += " - ";
 						}
-						text = text + Language.Between + " " + convertDateTimeToHourMinString(base.TimeStartDate) + " " + Language.And + " " + convertDateTimeToHourMinString(base.TimeEndDate, isStartDate: false);
+						dateInfo = dateInfo + Language.Between + " " + convertDateTimeToHourMinString(base.TimeStartDate) + " " + Language.And + " " + convertDateTimeToHourMinString(base.TimeEndDate, isStartDate: false);
 					}
 					if (base.IsRangeDateFiltered)
 					{
@@ -193,20 +193,20 @@ namespace ZenvoTec
 						// ".
 						if (base.IsHourFiltered || base.IsDayFiltered)
 						{
-							text += " - ";
+							dateInfo += " - ";
 						}
 						DateTime dateStart = base.DateStart;
 						// The range ends are shown in local time, with both date and time.
 						string arg = dateStart.ToLocalTime().ToShortDateString() + " " + dateStart.ToLocalTime().ToShortTimeString();
 						dateStart = base.DateEnd;
-						text = text + arg + " " + Language.At + " " + dateStart.ToLocalTime().ToShortDateString() + " " + dateStart.ToLocalTime().ToShortTimeString();
+						dateInfo = dateInfo + arg + " " + Language.At + " " + dateStart.ToLocalTime().ToShortDateString() + " " + dateStart.ToLocalTime().ToShortTimeString();
 					}
-					if (text == "")
+					if (dateInfo == "")
 					{
-						text += Language.AllDays;
+						dateInfo += Language.AllDays;
 					}
 				}
-				return text;
+				return dateInfo;
 			}
 		}
 
@@ -214,46 +214,46 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text2 = Language.Filtering + " : ";
-				bool flag = false;
-				bool flag2 = false;
+				string filteringInfo = Language.Filtering + " : ";
+				bool noIncludeFilter = false;
+				bool noExcludeFilter = false;
 				if (base.RuleFiltersInclude != null && base.RuleFiltersInclude.Count > 0)
 				{
 					if (base.RuleFiltersInclude.Count > 1)
 					{
-						text2 = text2 + base.RuleFiltersInclude.Count + " " + Language.Includes + " ";
+						filteringInfo = filteringInfo + base.RuleFiltersInclude.Count + " " + Language.Includes + " ";
 					}
 					else if (base.RuleFiltersInclude.Count == 1)
 					{
-						text2 = text2 + base.RuleFiltersInclude.Count + " " + Language.Include + " ";
+						filteringInfo = filteringInfo + base.RuleFiltersInclude.Count + " " + Language.Include + " ";
 					}
 				}
 				else
 				{
-					flag = true;
+					noIncludeFilter = true;
 				}
 				if (base.RuleFiltersExclude != null && base.RuleFiltersExclude.Count > 0)
 				{
 					if (base.RuleFiltersExclude.Count > 1)
 					{
-						text2 = text2 + base.RuleFiltersExclude.Count + " " + Language.Excludes;
+						filteringInfo = filteringInfo + base.RuleFiltersExclude.Count + " " + Language.Excludes;
 					}
 					else if (base.RuleFiltersExclude.Count == 1)
 					{
-						text2 = text2 + base.RuleFiltersExclude.Count + " " + Language.Exclude;
+						filteringInfo = filteringInfo + base.RuleFiltersExclude.Count + " " + Language.Exclude;
 					}
 				}
 				else
 				{
-					flag2 = true;
+					noExcludeFilter = true;
 				}
 				// When both lists are empty, the whole "Filtering :" prefix is replaced by the
 				// no-filter text.
-				if (flag2 && flag)
+				if (noExcludeFilter && noIncludeFilter)
 				{
-					text2 = Language.ForwardNoFilters;
+					filteringInfo = Language.ForwardNoFilters;
 				}
-				return text2;
+				return filteringInfo;
 			}
 		}
 
@@ -277,14 +277,14 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = LangHelper.GetString("allUserLineNumber");
+				string lineInfo = LangHelper.GetString("allUserLineNumber");
 				// A line number equal to the localized "all lines" text is treated as no specific
 				// line.
 				if (!string.IsNullOrWhiteSpace(base.UserLineNumber) && base.UserLineNumber != LangHelper.GetString("allUserLineNumber"))
 				{
-					text = Language.MailContent_Device + " " + base.UserLineNumber;
+					lineInfo = Language.MailContent_Device + " " + base.UserLineNumber;
 				}
-				return text;
+				return lineInfo;
 			}
 		}
 
@@ -304,23 +304,23 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = string.Empty;
+				string displayName = string.Empty;
 				if (base.ForwardPerson != null)
 				{
 					if (!string.IsNullOrEmpty(base.ForwardPerson.Firstname))
 					{
-						text += base.ForwardPerson.Firstname;
+						displayName += base.ForwardPerson.Firstname;
 					}
 					if (!string.IsNullOrEmpty(base.ForwardPerson.Lastname))
 					{
-						if (text != string.Empty)
+						if (displayName != string.Empty)
 						{
-							text += " ";
+							displayName += " ";
 						}
-						text += base.ForwardPerson.Lastname;
+						displayName += base.ForwardPerson.Lastname;
 					}
 				}
-				return text;
+				return displayName;
 			}
 		}
 
@@ -343,25 +343,25 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = Language.None;
+				string presenceLabel = Language.None;
 				if (base.InstantType.ToString() == EPresenceType.TWS_Calendar.ToString())
 				{
 					switch ((ECalendarState)base.InstantEnum)
 					{
 					case ECalendarState.Busy:
-						text = Language.Calendar_Busy;
+						presenceLabel = Language.Calendar_Busy;
 						break;
 					case ECalendarState.Away:
-						text = Language.Calendar_OutOfOffice;
+						presenceLabel = Language.Calendar_OutOfOffice;
 						break;
 					case ECalendarState.Free:
-						text = Language.Calendar_Free;
+						presenceLabel = Language.Calendar_Free;
 						break;
 					case ECalendarState.Tentative:
-						text = Language.Calendar_Tentative;
+						presenceLabel = Language.Calendar_Tentative;
 						break;
 					case ECalendarState.WorkingElsewhere:
-						text = Language.Calendar_WorkingElsewhere;
+						presenceLabel = Language.Calendar_WorkingElsewhere;
 						break;
 					}
 				}
@@ -371,32 +371,32 @@ namespace ZenvoTec
 					{
 						// A custom presence returns here and skips the standard switch. If no item
 						// has that guid, the text stays Language.None.
-						text = RulesPresencesItems.FirstOrDefault((CMenuItem u) => u.CustomGuid == base.InstantCustom)?.Text ?? text;
-						return text;
+						presenceLabel = RulesPresencesItems.FirstOrDefault((CMenuItem u) => u.CustomGuid == base.InstantCustom)?.Text ?? presenceLabel;
+						return presenceLabel;
 					}
 					switch ((ETWSState)base.InstantEnum)
 					{
 					case ETWSState.DoNotDisturb:
-						text = Language.Presence_Absent;
+						presenceLabel = Language.Presence_Absent;
 						break;
 					case ETWSState.Busy:
-						text = Language.Presence_Busy;
+						presenceLabel = Language.Presence_Busy;
 						break;
 					case ETWSState.Autoaway:
-						text = Language.MyCurrentDevice;
+						presenceLabel = Language.MyCurrentDevice;
 						break;
 					case ETWSState.Offline:
-						text = Language.Presence_Offline;
+						presenceLabel = Language.Presence_Offline;
 						break;
 					case ETWSState.Online:
-						text = Language.Presence_Online;
+						presenceLabel = Language.Presence_Online;
 						break;
 					case ETWSState.VOICEMAIL:
-						text = Language.Presence_VoiceMail;
+						presenceLabel = Language.Presence_VoiceMail;
 						break;
 					}
 				}
-				return text;
+				return presenceLabel;
 			}
 		}
 
@@ -412,17 +412,17 @@ namespace ZenvoTec
 			// throws at Split.
 			set
 			{
-				object[] array = converStringToPresenceObject(value);
-				if (array != null && array.Length != 0)
+				object[] typeAndState = converStringToPresenceObject(value);
+				if (typeAndState != null && typeAndState.Length != 0)
 				{
-					base.InstantType = (EPresenceType)array[0];
+					base.InstantType = (EPresenceType)typeAndState[0];
 					if (base.InstantType == EPresenceType.TWS_Presence)
 					{
-						base.InstantEnum = (int)(ETWSState)array[1];
+						base.InstantEnum = (int)(ETWSState)typeAndState[1];
 					}
 					else if (base.InstantType == EPresenceType.TWS_Calendar)
 					{
-						base.InstantEnum = (int)(ECalendarState)array[1];
+						base.InstantEnum = (int)(ECalendarState)typeAndState[1];
 					}
 					else
 					{
@@ -437,54 +437,54 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = "";
+				string forwardInfo = "";
 				if (base.ForwardTypeShort == EForwardTypeShort.Immediat && base.ForwardTypeOrigin == EForwardTypeOrigin.All)
 				{
-					text = Language.ForwardImmAll;
+					forwardInfo = Language.ForwardImmAll;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.Immediat && base.ForwardTypeOrigin == EForwardTypeOrigin.Internal)
 				{
-					text = Language.ForwardImmInt;
+					forwardInfo = Language.ForwardImmInt;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.Immediat && base.ForwardTypeOrigin == EForwardTypeOrigin.External)
 				{
-					text = Language.ForwardImmExt;
+					forwardInfo = Language.ForwardImmExt;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.Busy && base.ForwardTypeOrigin == EForwardTypeOrigin.All)
 				{
-					text = Language.ForwardBusyAll;
+					forwardInfo = Language.ForwardBusyAll;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.Busy && base.ForwardTypeOrigin == EForwardTypeOrigin.Internal)
 				{
-					text = Language.ForwardBusyInt;
+					forwardInfo = Language.ForwardBusyInt;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.Busy && base.ForwardTypeOrigin == EForwardTypeOrigin.External)
 				{
-					text = Language.ForwardBusyExt;
+					forwardInfo = Language.ForwardBusyExt;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.NoAnswer && base.ForwardTypeOrigin == EForwardTypeOrigin.All)
 				{
-					text = Language.ForwardNoAnswerAll;
+					forwardInfo = Language.ForwardNoAnswerAll;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.NoAnswer && base.ForwardTypeOrigin == EForwardTypeOrigin.Internal)
 				{
-					text = Language.ForwardNoAnswerInt;
+					forwardInfo = Language.ForwardNoAnswerInt;
 				}
 				else if (base.ForwardTypeShort == EForwardTypeShort.NoAnswer && base.ForwardTypeOrigin == EForwardTypeOrigin.External)
 				{
-					text = Language.ForwardNoAnswerExt;
+					forwardInfo = Language.ForwardNoAnswerExt;
 				}
 				// "{0}" in the template is filled with the contact's name, or with the raw number
 				// when no name is set. A combination not listed here leaves the text empty.
 				if (string.IsNullOrWhiteSpace(DisplayName))
 				{
-					text = text.Replace("{0}", base.ForwardNumber);
+					forwardInfo = forwardInfo.Replace("{0}", base.ForwardNumber);
 				}
 				else
 				{
-					text = text.Replace("{0}", DisplayName);
+					forwardInfo = forwardInfo.Replace("{0}", DisplayName);
 				}
-				return text;
+				return forwardInfo;
 			}
 		}
 
@@ -492,7 +492,7 @@ namespace ZenvoTec
 		{
 			get
 			{
-				string text = Language.RulesDisabled;
+				string disabledText = Language.RulesDisabled;
 				// Both pending states show the same waiting text, and any unlisted state shows as
 				// disabled.
 				switch (base.ActivationState)
@@ -506,7 +506,7 @@ namespace ZenvoTec
 				case ERuleActivationState.PendingTWS:
 					return Language.RuleStateWaiting;
 				default:
-					return text;
+					return disabledText;
 				}
 			}
 		}
@@ -536,54 +536,54 @@ namespace ZenvoTec
 		{
 			get
 			{
-				CMenuItem cMenuItem = null;
+				CMenuItem selectedItem = null;
 				if (this != null)
 				{
 					if (!string.IsNullOrWhiteSpace(base.InstantCustom))
 					{
-						cMenuItem = RulesPresencesItems.FirstOrDefault((CMenuItem u) => u.CustomGuid == base.InstantCustom);
+						selectedItem = RulesPresencesItems.FirstOrDefault((CMenuItem u) => u.CustomGuid == base.InstantCustom);
 					}
-					if (cMenuItem == null)
+					if (selectedItem == null)
 					{
-						foreach (CMenuItem items in RulesPresencesItems)
+						foreach (CMenuItem menuItem in RulesPresencesItems)
 						{
-							if (items.Parameter != null && items.Parameter is object[])
+							if (menuItem.Parameter != null && menuItem.Parameter is object[])
 							{
-								if ((EPresenceType)((object[])items.Parameter)[0] == base.InstantType && base.InstantType == EPresenceType.Disabled)
+								if ((EPresenceType)((object[])menuItem.Parameter)[0] == base.InstantType && base.InstantType == EPresenceType.Disabled)
 								{
-									cMenuItem = items;
+									selectedItem = menuItem;
 									break;
 								}
-								if ((EPresenceType)((object[])items.Parameter)[0] == base.InstantType && (int)((object[])items.Parameter)[1] == base.InstantEnum)
+								if ((EPresenceType)((object[])menuItem.Parameter)[0] == base.InstantType && (int)((object[])menuItem.Parameter)[1] == base.InstantEnum)
 								{
-									cMenuItem = items;
+									selectedItem = menuItem;
 									break;
 								}
 							}
 						}
 					}
 				}
-				if (cMenuItem == null && RulesPresencesItems.Count > 0)
+				if (selectedItem == null && RulesPresencesItems.Count > 0)
 				{
-					cMenuItem = RulesPresencesItems.First();
+					selectedItem = RulesPresencesItems.First();
 				}
-				return cMenuItem;
+				return selectedItem;
 			}
 			set
 			{
 				if (value != null && value.Parameter != null)
 				{
-					object[] array = (object[])value.Parameter;
-					if (array != null)
+					object[] typeAndState = (object[])value.Parameter;
+					if (typeAndState != null)
 					{
-						base.InstantType = (EPresenceType)array[0];
+						base.InstantType = (EPresenceType)typeAndState[0];
 						// The "all states" choice of either source is stored as Disabled rather
 						// than as a state value.
-						if (base.InstantType == EPresenceType.TWS_Presence && (ETWSState)array[1] == ETWSState.InActiveAll)
+						if (base.InstantType == EPresenceType.TWS_Presence && (ETWSState)typeAndState[1] == ETWSState.InActiveAll)
 						{
 							base.InstantType = EPresenceType.Disabled;
 						}
-						if (base.InstantType == EPresenceType.TWS_Calendar && (ECalendarState)array[1] == ECalendarState.All)
+						if (base.InstantType == EPresenceType.TWS_Calendar && (ECalendarState)typeAndState[1] == ECalendarState.All)
 						{
 							base.InstantType = EPresenceType.Disabled;
 						}
@@ -591,7 +591,7 @@ namespace ZenvoTec
 						// member.
 						if (base.InstantType != 0)
 						{
-							base.InstantEnum = (int)array[1];
+							base.InstantEnum = (int)typeAndState[1];
 						}
 					}
 					// The custom guid is always overwritten, with null for standard items, so a
@@ -731,19 +731,19 @@ namespace ZenvoTec
 					// Matches on guid, type, search type and number, and removes only the first
 					// match. Raising the Ext property makes its getter rebuild the copies from the
 					// base list.
-					CRuleFilter cRuleFilter = base.RuleFiltersExclude.FirstOrDefault((CRuleFilter u) => u.WhatGuid == ruleFilterExt.WhatGuid && u.WhatType == ruleFilterExt.WhatType && u.SearchType == ruleFilterExt.SearchType && u.PhoneNumber == ruleFilterExt.PhoneNumber);
-					if (cRuleFilter != null)
+					CRuleFilter excludedMatch = base.RuleFiltersExclude.FirstOrDefault((CRuleFilter u) => u.WhatGuid == ruleFilterExt.WhatGuid && u.WhatType == ruleFilterExt.WhatType && u.SearchType == ruleFilterExt.SearchType && u.PhoneNumber == ruleFilterExt.PhoneNumber);
+					if (excludedMatch != null)
 					{
-						base.RuleFiltersExclude.Remove(cRuleFilter);
+						base.RuleFiltersExclude.Remove(excludedMatch);
 						RaisePropertyChanged("RuleFiltersExcludeExt");
 					}
 				}
 				if (ruleFilterExt.IsInclude)
 				{
-					CRuleFilter cRuleFilter2 = base.RuleFiltersInclude.FirstOrDefault((CRuleFilter u) => u.WhatGuid == ruleFilterExt.WhatGuid && u.WhatType == ruleFilterExt.WhatType && u.SearchType == ruleFilterExt.SearchType && u.PhoneNumber == ruleFilterExt.PhoneNumber);
-					if (cRuleFilter2 != null)
+					CRuleFilter includedMatch = base.RuleFiltersInclude.FirstOrDefault((CRuleFilter u) => u.WhatGuid == ruleFilterExt.WhatGuid && u.WhatType == ruleFilterExt.WhatType && u.SearchType == ruleFilterExt.SearchType && u.PhoneNumber == ruleFilterExt.PhoneNumber);
+					if (includedMatch != null)
 					{
-						base.RuleFiltersInclude.Remove(cRuleFilter2);
+						base.RuleFiltersInclude.Remove(includedMatch);
 						RaisePropertyChanged("RuleFiltersIncludeExt");
 					}
 				}
@@ -773,27 +773,27 @@ namespace ZenvoTec
 					{
 						// Nonempty ObjectFilter fields override the values copied from the filter.
 						// Empty fields keep the copied values.
-						CRuleFilter cRuleFilter = CTools.CopyRecursive<CRuleFilter, CRuleFilterExt>(ruleFilterExt);
+						CRuleFilter newInclude = CTools.CopyRecursive<CRuleFilter, CRuleFilterExt>(ruleFilterExt);
 						if (ruleFilterExt.ObjectFilter != null)
 						{
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.Name))
 							{
-								cRuleFilter.PersonDisplay = ruleFilterExt.ObjectFilter.Name;
+								newInclude.PersonDisplay = ruleFilterExt.ObjectFilter.Name;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.PhoneType))
 							{
-								cRuleFilter.PersonPhoneType = ruleFilterExt.ObjectFilter.PhoneType;
+								newInclude.PersonPhoneType = ruleFilterExt.ObjectFilter.PhoneType;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.PhoneNumber))
 							{
-								cRuleFilter.PhoneNumber = ruleFilterExt.ObjectFilter.PhoneNumber;
+								newInclude.PhoneNumber = ruleFilterExt.ObjectFilter.PhoneNumber;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.Guid))
 							{
-								cRuleFilter.WhatGuid = ruleFilterExt.ObjectFilter.Guid;
+								newInclude.WhatGuid = ruleFilterExt.ObjectFilter.Guid;
 							}
 						}
-						base.RuleFiltersInclude.Add(cRuleFilter);
+						base.RuleFiltersInclude.Add(newInclude);
 					}
 					else
 					{
@@ -813,27 +813,27 @@ namespace ZenvoTec
 					// Language.All wildcard.
 					if (base.RuleFiltersExclude.FirstOrDefault((CRuleFilter u) => u.WhatGuid == ruleFilterExt.WhatGuid && u.SearchType == ruleFilterExt.SearchType && (u.PhoneNumber == ruleFilterExt.ObjectFilter.PhoneNumber || u.PhoneNumber == Language.All)) == null)
 					{
-						CRuleFilter cRuleFilter2 = CTools.CopyRecursive<CRuleFilter, CRuleFilterExt>(ruleFilterExt);
+						CRuleFilter newExclude = CTools.CopyRecursive<CRuleFilter, CRuleFilterExt>(ruleFilterExt);
 						if (ruleFilterExt.ObjectFilter != null)
 						{
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.Name))
 							{
-								cRuleFilter2.PersonDisplay = ruleFilterExt.ObjectFilter.Name;
+								newExclude.PersonDisplay = ruleFilterExt.ObjectFilter.Name;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.PhoneType))
 							{
-								cRuleFilter2.PersonPhoneType = ruleFilterExt.ObjectFilter.PhoneType;
+								newExclude.PersonPhoneType = ruleFilterExt.ObjectFilter.PhoneType;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.PhoneNumber))
 							{
-								cRuleFilter2.PhoneNumber = ruleFilterExt.ObjectFilter.PhoneNumber;
+								newExclude.PhoneNumber = ruleFilterExt.ObjectFilter.PhoneNumber;
 							}
 							if (!string.IsNullOrEmpty(ruleFilterExt.ObjectFilter.Guid))
 							{
-								cRuleFilter2.WhatGuid = ruleFilterExt.ObjectFilter.Guid;
+								newExclude.WhatGuid = ruleFilterExt.ObjectFilter.Guid;
 							}
 						}
-						base.RuleFiltersExclude.Add(cRuleFilter2);
+						base.RuleFiltersExclude.Add(newExclude);
 					}
 					else
 					{
@@ -883,28 +883,28 @@ namespace ZenvoTec
 			{
 				datetime = datetime.ToLocalTime();
 			}
-			string text = "00";
-			string text2 = "00";
-			int num = datetime.Hour;
+			string hourText = "00";
+			string zeroMinutes = "00";
+			int hour = datetime.Hour;
 			// Start times round down to the quarter hour and end times round up, so the shown
 			// window never looks shorter than the stored one. For example, a start of 09:50 shows
 			// as 09:45 and an end of 09:50 shows as 10:00. Only the end can round up to 60, which
 			// moves to the next hour, so an end of 23:50 shows as 24:00.
-			int num2 = isStartDate ? (datetime.Minute / 15) : Convert.ToInt32(Math.Ceiling((double)Convert.ToInt32(datetime.Minute) / 15.0));
-			num2 *= 15;
-			if (num2 == 60)
+			int minutes = isStartDate ? (datetime.Minute / 15) : Convert.ToInt32(Math.Ceiling((double)Convert.ToInt32(datetime.Minute) / 15.0));
+			minutes *= 15;
+			if (minutes == 60)
 			{
-				num++;
-				num2 = 0;
+				hour++;
+				minutes = 0;
 			}
 			// The hour is padded to two digits. The minutes need no padding, because a nonzero
 			// quarter is always 15, 30 or 45.
-			text = ((num >= 10) ? num.ToString() : ("0" + num));
-			if (num2 != 0)
+			hourText = ((hour >= 10) ? hour.ToString() : ("0" + hour));
+			if (minutes != 0)
 			{
-				return text + ":" + num2;
+				return hourText + ":" + minutes;
 			}
-			return text + ":" + text2;
+			return hourText + ":" + zeroMinutes;
 		}
 
 		/// <summary>
@@ -930,16 +930,16 @@ namespace ZenvoTec
 		/// </summary>
 		private string convertToStringPresenceObject(EPresenceType presenceType, object presenceEnum)
 		{
-			string text = EPresenceType.Disabled.ToString();
+			string presenceText = EPresenceType.Disabled.ToString();
 			if (presenceType.ToString() == EPresenceType.TWS_Presence.ToString())
 			{
-				text = presenceType.ToString() + ":" + ((ETWSState)(int)presenceEnum).ToString();
+				presenceText = presenceType.ToString() + ":" + ((ETWSState)(int)presenceEnum).ToString();
 			}
 			else if (presenceType.ToString() == EPresenceType.TWS_Calendar.ToString())
 			{
-				text = presenceType.ToString() + ":" + ((ECalendarState)(int)presenceEnum).ToString();
+				presenceText = presenceType.ToString() + ":" + ((ECalendarState)(int)presenceEnum).ToString();
 			}
-			return text;
+			return presenceText;
 		}
 
 		/// <summary>
@@ -948,26 +948,26 @@ namespace ZenvoTec
 		/// </summary>
 		private object[] converStringToPresenceObject(string displayPresence)
 		{
-			object[] array = new object[2]
+			object[] typeAndState = new object[2]
 			{
 				EPresenceType.Disabled,
 				null
 			};
-			string[] array2 = displayPresence.Split(':');
-			if (array2.Length > 1)
+			string[] parts = displayPresence.Split(':');
+			if (parts.Length > 1)
 			{
-				if (array2[0] == EPresenceType.TWS_Presence.ToString())
+				if (parts[0] == EPresenceType.TWS_Presence.ToString())
 				{
-					array[0] = EPresenceType.TWS_Presence;
-					array[1] = (ETWSState)Enum.Parse(typeof(ETWSState), array2[1], ignoreCase: true);
+					typeAndState[0] = EPresenceType.TWS_Presence;
+					typeAndState[1] = (ETWSState)Enum.Parse(typeof(ETWSState), parts[1], ignoreCase: true);
 				}
-				else if (array2[0] == EPresenceType.TWS_Calendar.ToString())
+				else if (parts[0] == EPresenceType.TWS_Calendar.ToString())
 				{
-					array[0] = EPresenceType.TWS_Calendar;
-					array[1] = (ECalendarState)Enum.Parse(typeof(ECalendarState), array2[1], ignoreCase: true);
+					typeAndState[0] = EPresenceType.TWS_Calendar;
+					typeAndState[1] = (ECalendarState)Enum.Parse(typeof(ECalendarState), parts[1], ignoreCase: true);
 				}
 			}
-			return array;
+			return typeAndState;
 		}
 
 		public void RaiseTimes()
@@ -986,7 +986,7 @@ namespace ZenvoTec
 
 		public void SetActivationRuleInfo(string info)
 		{
-			EError eError = EError.Unknown;
+			EError errorCode = EError.Unknown;
 			if (string.IsNullOrWhiteSpace(info))
 			{
 				RuleActivationInfo = null;
@@ -995,9 +995,9 @@ namespace ZenvoTec
 			{
 				// The code must name an EError member, ignoring case. Any other text makes
 				// Enum.Parse throw.
-				eError = (EError)Enum.Parse(typeof(EError), info, ignoreCase: true);
+				errorCode = (EError)Enum.Parse(typeof(EError), info, ignoreCase: true);
 				string ruleActivationInfo;
-				switch (eError)
+				switch (errorCode)
 				{
 				case EError.Unknown:
 				case EError.RuleAlreadyActive:
