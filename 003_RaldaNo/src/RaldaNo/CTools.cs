@@ -518,15 +518,15 @@ namespace RaldaNo
         /// </summary>
         public static byte[] GetBytesFromBinaryString(string binary)
         {
-            var list = new List<Byte>();
+            var bytes = new List<Byte>();
 
             for (int i = 0; i < binary.Length; i += 8)
             {
-                String t = binary.Substring(i, i + 8 > binary.Length ? binary.Length - i : 8);
+                String digitGroup = binary.Substring(i, i + 8 > binary.Length ? binary.Length - i : 8);
 
-                list.Add(Convert.ToByte(t, 2));
+                bytes.Add(Convert.ToByte(digitGroup, 2));
             }
-            return list.ToArray();
+            return bytes.ToArray();
         }
 
         public static byte[] ConvertToByteArray(string str, Encoding encoding)
