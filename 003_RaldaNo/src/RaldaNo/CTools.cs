@@ -406,8 +406,7 @@ namespace RaldaNo
                         // Four random bytes modulo 62 pick an index in the range 0 to 61. A length
                         // of zero or less gives an empty string.
                         int element = (int)(BitConverter.ToUInt32(buffer, 0) % (uint)chars.Length);
-                        char charac = chars[element];
-                        password += charac;
+                        password += chars[element];
                     }
                 }
                 #endregion
