@@ -149,7 +149,7 @@ namespace QuabeNor
             RowDefinitions.Clear();
             RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
             RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-            int num = 0;
+            int columnCount = 0;
             foreach (object child in Children)
             {
                 // The underline host is also a child. It is skipped so it gets no column, no width
@@ -161,19 +161,19 @@ namespace QuabeNor
                 if (child is FrameworkElement frameworkElement)
                 {
                     setChildProperties(frameworkElement);
-                    double value = 0.0;
+                    double width = 0.0;
                     if (frameworkElement.Visibility != Visibility.Collapsed)
                     {
                         // The offset includes margins. For example, items 80 and 60 wide with no
                         // margins put the third item's underline at x = 140.
-                        value = frameworkElement.ActualWidth + frameworkElement.Margin.Left + frameworkElement.Margin.Right;
+                        width = frameworkElement.ActualWidth + frameworkElement.Margin.Left + frameworkElement.Margin.Right;
                     }
-                    _elementWidths.Add(num, value);
+                    _elementWidths.Add(columnCount, width);
                 }
                 ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Auto) });
-                SetColumn((UIElement)child, num);
+                SetColumn((UIElement)child, columnCount);
                 SetRow((UIElement)child, 0);
-                num++;
+                columnCount++;
             }
             if (_selectedItem == null || _selectedItem.Visibility == Visibility.Collapsed)
             {
@@ -222,7 +222,7 @@ namespace QuabeNor
                 selectItem(_selectedItem);
             }
             SetRow(_scoutGrid, 1);
-            SetColumnSpan(_scoutGrid, num);
+            SetColumnSpan(_scoutGrid, columnCount);
             SetColumn(_scoutGrid, 0);
         }
 
@@ -307,31 +307,31 @@ namespace QuabeNor
             }
             // The key is the ItemName, then the element Name, then the child index as a string,
             // such as "2".
-            string text = GetItemName(_selectedItem);
-            if (string.IsNullOrWhiteSpace(text))
+            string itemKey = GetItemName(_selectedItem);
+            if (string.IsNullOrWhiteSpace(itemKey))
             {
-                text = _selectedItem.Name;
+                itemKey = _selectedItem.Name;
             }
-            if (string.IsNullOrWhiteSpace(text))
+            if (string.IsNullOrWhiteSpace(itemKey))
             {
-                text = Children.IndexOf(_selectedItem).ToString();
+                itemKey = Children.IndexOf(_selectedItem).ToString();
             }
-            this.Click?.Invoke(text, new RoutedEventArgs());
-            Command?.Execute(text);
-            SelectItem = text;
+            this.Click?.Invoke(itemKey, new RoutedEventArgs());
+            Command?.Execute(itemKey);
+            SelectItem = itemKey;
             moveParentBar();
             resizeSelectedBar();
         }
 
         private void moveParentBar()
         {
-            double num = getPositionOfElement(_selectedItem);
+            double itemOffset = getPositionOfElement(_selectedItem);
             // The animation starts from the bar's current rendered X, so a click during a running
             // slide continues from where the bar is.
             Point point = _parentBar.TransformToAncestor(this).Transform(new Point(0.0, 0.0));
             // The target adds the item's own left margin, so the bar sits under the content and
             // not under the margin. BackEase with 0.5 overshoots slightly on the way out.
-            DoubleAnimation dbAn = new DoubleAnimation(point.X, num + _selectedItem.Margin.Left, TimeSpan.FromMilliseconds(200.0))
+            DoubleAnimation dbAn = new DoubleAnimation(point.X, itemOffset + _selectedItem.Margin.Left, TimeSpan.FromMilliseconds(200.0))
             {
                 EasingFunction = new BackEase
                 {
@@ -346,13 +346,13 @@ namespace QuabeNor
         {
             // Sums the widths of all earlier children. The underline host is added last, so it
             // never falls before an item.
-            int num = Children.IndexOf(element);
-            double num2 = 0.0;
-            for (int i = 0; i < num; i++)
+            int index = Children.IndexOf(element);
+            double offset = 0.0;
+            for (int i = 0; i < index; i++)
             {
-                num2 += _elementWidths[i];
+                offset += _elementWidths[i];
             }
-            return num2;
+            return offset;
         }
 
         private void resizeSelectedBar()
