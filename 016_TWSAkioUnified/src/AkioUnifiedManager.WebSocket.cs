@@ -94,8 +94,8 @@ namespace TWS_AkioUnified{
 				// Frames are told apart by their first character: 'o' means the socket is open and
 				// 'a' carries an array of messages. Any other prefix is ignored. An empty frame
 				// throws here, and the catch below logs it, so the frame is dropped.
-				var c = e.Data[0];
-				switch (c)
+				var frameType = e.Data[0];
+				switch (frameType)
 				{
 					case 'o':
 						{
@@ -241,11 +241,11 @@ namespace TWS_AkioUnified{
 				{
 					Console.WriteLine("StartSendingPing.");
 					var ping = new WSPing();
-					var toBeSent = JsonConvert.SerializeObject(ping);
+					var pingJson = JsonConvert.SerializeObject(ping);
 					// Outgoing frames are wrapped the same way incoming ones are: a JSON array
 					// holding one JSON-encoded string. Example: ["{\"type\":\"ping\"}"].
-					var toBeSent1 = JsonConvert.SerializeObject(new string[1]{ toBeSent });
-					webSocket.Send(toBeSent1);
+					var pingFrame = JsonConvert.SerializeObject(new string[1]{ pingJson });
+					webSocket.Send(pingFrame);
 					await System.Threading.Tasks.Task.Delay(5000);
 				}
 			}
@@ -264,11 +264,11 @@ namespace TWS_AkioUnified{
 			{
 				Console.WriteLine("WebSocketManager->StartRegister()");
 				var login = new WSLogin(this.clientAkio);
-				var toBeSent = JsonConvert.SerializeObject(login);
+				var loginJson = JsonConvert.SerializeObject(login);
 				// The message uses the same one-element string-array wrapping as the ping.
-				var toBeSent1 = JsonConvert.SerializeObject(new string[1]{toBeSent});
-				Console.WriteLine("WebSocketManager->StartRegister()-> " + toBeSent1);
-				this.webSocket.Send(toBeSent1);
+				var loginFrame = JsonConvert.SerializeObject(new string[1]{loginJson});
+				Console.WriteLine("WebSocketManager->StartRegister()-> " + loginFrame);
+				this.webSocket.Send(loginFrame);
 			}
 			catch (Exception err)
 			{
