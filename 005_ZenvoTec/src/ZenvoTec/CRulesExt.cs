@@ -890,7 +890,7 @@ namespace ZenvoTec
 			// window never looks shorter than the stored one. For example, a start of 09:50 shows
 			// as 09:45 and an end of 09:50 shows as 10:00. Only the end can round up to 60, which
 			// moves to the next hour, so an end of 23:50 shows as 24:00.
-			int minutes = isStartDate ? (datetime.Minute / 15) : Convert.ToInt32(Math.Ceiling((double)Convert.ToInt32(datetime.Minute) / 15.0));
+			int minutes = isStartDate ? (datetime.Minute / 15) : Convert.ToInt32(Math.Ceiling(datetime.Minute / 15.0));
 			minutes *= 15;
 			if (minutes == 60)
 			{
