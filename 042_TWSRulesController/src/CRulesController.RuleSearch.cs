@@ -18,11 +18,11 @@ namespace TWS_RulesController
 		{
 			CResult<CRule> cResult = new CResult<CRule>();
 			CRules cRules = null;
-			IEnumerable<CRule> enumerable = null;
-			bool flag = true;
-			bool flag2 = true;
-			List<string> list = null;
-			List<EForwardType> list2 = null;
+			IEnumerable<CRule> candidates = null;
+			bool allRulesEligible = true;
+			bool noTypeFilter = true;
+			List<string> excludedGuids = null;
+			List<EForwardType> forwardTypes = null;
 			// The named mutex is per user, built from the same cache ID as the rules cache, so
 			// lookups for one user run one at a time across processes. It is released in the
 			// finally block even when the search throws.
@@ -38,85 +38,85 @@ namespace TWS_RulesController
 					{
 						// An active profile with no rule GUIDs means every rule is eligible.
 						// Otherwise only rules listed in the profile can match.
-						flag = (cRules.ProfileActive?.RulesGuids == null || cRules.ProfileActive.RulesGuids.Count == 0);
-						flag2 = (forwardTypesFilter == null);
+						allRulesEligible = (cRules.ProfileActive?.RulesGuids == null || cRules.ProfileActive.RulesGuids.Count == 0);
+						noTypeFilter = (forwardTypesFilter == null);
 						// Filtering by type stays off only when the caller passes no filter array.
 						// An empty array, by contrast, filters out every rule.
-						if (!flag2)
+						if (!noTypeFilter)
 						{
-							list2 = new List<EForwardType>(forwardTypesFilter);
+							forwardTypes = new List<EForwardType>(forwardTypesFilter);
 							// Each umbrella type also admits its audio and video variants. For
 							// example, a filter of {Messaging} becomes {Messaging, VmVideo,
 							// VmAudio}. The Contains checks keep the list free of duplicates.
-							if (list2.Contains(EForwardType.FaxToMail))
+							if (forwardTypes.Contains(EForwardType.FaxToMail))
 							{
-								if (!list2.Contains(EForwardType.FaxVideo))
+								if (!forwardTypes.Contains(EForwardType.FaxVideo))
 								{
-									list2.Add(EForwardType.FaxVideo);
+									forwardTypes.Add(EForwardType.FaxVideo);
 								}
-								if (!list2.Contains(EForwardType.FaxAudio))
+								if (!forwardTypes.Contains(EForwardType.FaxAudio))
 								{
-									list2.Add(EForwardType.FaxAudio);
+									forwardTypes.Add(EForwardType.FaxAudio);
 								}
 							}
-							if (list2.Contains(EForwardType.Messaging))
+							if (forwardTypes.Contains(EForwardType.Messaging))
 							{
-								if (!list2.Contains(EForwardType.VmVideo))
+								if (!forwardTypes.Contains(EForwardType.VmVideo))
 								{
-									list2.Add(EForwardType.VmVideo);
+									forwardTypes.Add(EForwardType.VmVideo);
 								}
-								if (!list2.Contains(EForwardType.VmAudio))
+								if (!forwardTypes.Contains(EForwardType.VmAudio))
 								{
-									list2.Add(EForwardType.VmAudio);
+									forwardTypes.Add(EForwardType.VmAudio);
 								}
 							}
-							if (list2.Contains(EForwardType.FaxPull))
+							if (forwardTypes.Contains(EForwardType.FaxPull))
 							{
-								if (!list2.Contains(EForwardType.FaxPullVideo))
+								if (!forwardTypes.Contains(EForwardType.FaxPullVideo))
 								{
-									list2.Add(EForwardType.FaxPullVideo);
+									forwardTypes.Add(EForwardType.FaxPullVideo);
 								}
-								if (!list2.Contains(EForwardType.FaxPullAudio))
+								if (!forwardTypes.Contains(EForwardType.FaxPullAudio))
 								{
-									list2.Add(EForwardType.FaxPullAudio);
+									forwardTypes.Add(EForwardType.FaxPullAudio);
 								}
 							}
 						}
 						CLogger.Debug("FindTheRuleForService() - variables voicemail", new object[0]);
-						enumerable = from x in cRules
-							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid)) && (flag2 || list2.Contains(x.ForwardType))
+						candidates = from x in cRules
+							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (allRulesEligible || cRules.ProfileActive.RulesGuids.Contains(x.Guid)) && (noTypeFilter || forwardTypes.Contains(x.ForwardType))
 							select x;
 					}
 					CLogger.Debug("FindTheRuleForService() - Query", new object[0]);
-					if (enumerable != null && enumerable.ToList().Count() > 0)
+					if (candidates != null && candidates.ToList().Count() > 0)
 					{
-						bool flag5 = false;
-						bool? flag4 = null;
-						if (list == null)
+						bool ruleIsFinal = false;
+						bool? voicemailAccepted = null;
+						if (excludedGuids == null)
 						{
-							list = new List<string>();
+							excludedGuids = new List<string>();
 						}
 						if (rulesToExclude != null && rulesToExclude.Length != 0)
 						{
-							list.AddRange(rulesToExclude);
+							excludedGuids.AddRange(rulesToExclude);
 						}
 						// Retry loop. A fax-type match is final. A voicemail-type match is final
 						// only when the device is busy. Otherwise its GUID is excluded and the
-						// search runs again on the remaining rules. Any other type leaves flag4
+						// search runs again on the remaining rules. Any other type leaves voicemailAccepted
 						// null, which ends the loop. Example: voicemail rule A ranks above forward
 						// rule B and the device is idle. The first pass picks A and excludes it,
 						// and the second pass returns B.
 						do
 						{
-							flag4 = null;
-							if (list.Count > 0)
+							voicemailAccepted = null;
+							if (excludedGuids.Count > 0)
 							{
 								// ToList snapshots the filtered rules, so GUIDs added to the list
 								// later only take effect on the next pass.
-								enumerable = enumerable.Where((CRule x) => !list.Contains(x.Guid)).ToList();
+								candidates = candidates.Where((CRule x) => !excludedGuids.Contains(x.Guid)).ToList();
 							}
 							CLogger.Debug("FindTheRuleForService() - Comparaison", new object[0]);
-							cRules = new CRules(guidUser, enumerable.ToList());
+							cRules = new CRules(guidUser, candidates.ToList());
 							// Sorting with RuleComparer sets which rule FindTheRule tries first,
 							// so the order matters.
 							cRules.Sort(RuleComparer);
@@ -132,9 +132,9 @@ namespace TWS_RulesController
 							{
 								break;
 							}
-							CRule result2 = cResult.Result;
-							CLogger.Debug(result2.ForwardType.ToString(), new object[0]);
-							switch (result2.ForwardType)
+							CRule foundRule = cResult.Result;
+							CLogger.Debug(foundRule.ForwardType.ToString(), new object[0]);
+							switch (foundRule.ForwardType)
 							{
 							case EForwardType.FaxToMail:
 							case EForwardType.FaxAudio:
@@ -142,20 +142,20 @@ namespace TWS_RulesController
 							case EForwardType.FaxPull:
 							case EForwardType.FaxPullAudio:
 							case EForwardType.FaxPullVideo:
-								flag5 = true;
+								ruleIsFinal = true;
 								break;
 							case EForwardType.Messaging:
 							case EForwardType.VmAudio:
 							case EForwardType.VmVideo:
-								flag4 = flag5 = isDeviceBusy;
-								if (!flag4.Value)
+								voicemailAccepted = ruleIsFinal = isDeviceBusy;
+								if (!voicemailAccepted.Value)
 								{
-									list.Add(result2.Guid);
+									excludedGuids.Add(foundRule.Guid);
 								}
 								break;
 							}
 						}
-						while (!flag5 && flag4.HasValue && !flag4.Value);
+						while (!ruleIsFinal && voicemailAccepted.HasValue && !voicemailAccepted.Value);
 						CLogger.Debug("FindTheRuleForService() - Fin de ForwardType", new object[0]);
 					}
 				}
@@ -184,9 +184,9 @@ namespace TWS_RulesController
 		{
 			CResult<CRule> cResult = new CResult<CRule>();
 			CRules cRules = null;
-			IEnumerable<CRule> enumerable = null;
-			List<string> list = null;
-			bool flag = true;
+			IEnumerable<CRule> candidates = null;
+			List<string> excludedGuids = null;
+			bool allRulesEligible = true;
 			using (Mutex cMutex = CMutex.CreateOpenMutex("LOCKRC" + CRulesCache.GetID(CTwsApplicationsGuids.CAL, guidUser)))
 			{
 				cMutex.WaitOne();
@@ -209,33 +209,33 @@ namespace TWS_RulesController
 					ERuleActivationState eRuleActivationState = ERuleActivationState.ActifPresence;
 					if (cRules != null)
 					{
-						flag = (cRules.ProfileActive?.RulesGuids == null || cRules.ProfileActive.RulesGuids.Count == 0);
-						enumerable = from x in cRules
-							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (flag || cRules.ProfileActive.RulesGuids.Contains(x.Guid))
+						allRulesEligible = (cRules.ProfileActive?.RulesGuids == null || cRules.ProfileActive.RulesGuids.Count == 0);
+						candidates = from x in cRules
+							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Active || x.ActivationState == eRuleActivationState) && (allRulesEligible || cRules.ProfileActive.RulesGuids.Contains(x.Guid))
 							select x;
 					}
-					if (enumerable != null && enumerable.ToList().Count() > 0)
+					if (candidates != null && candidates.ToList().Count() > 0)
 					{
-						bool flag3 = false;
-						bool? flag2 = null;
+						bool ruleIsFinal = false;
+						bool? voicemailAccepted = null;
 						do
 						{
-							flag2 = null;
+							voicemailAccepted = null;
 							// The exclusion list is built from rulesToExclude only once. Later
 							// passes reuse the same list, which includes the voicemail rules
 							// excluded so far.
 							if (rulesToExclude != null && rulesToExclude.Length != 0)
 							{
-								if (list == null)
+								if (excludedGuids == null)
 								{
-									list = new List<string>(rulesToExclude);
+									excludedGuids = new List<string>(rulesToExclude);
 								}
 							}
-							if (list != null)
+							if (excludedGuids != null)
 							{
-								enumerable = enumerable.Where((CRule x) => !list.Contains(x.Guid)).ToList();
+								candidates = candidates.Where((CRule x) => !excludedGuids.Contains(x.Guid)).ToList();
 							}
-							cRules = new CRules(guidUser, enumerable.ToList());
+							cRules = new CRules(guidUser, candidates.ToList());
 							cRules.Sort(RuleComparer);
 							cResult.Result = cRules.FindTheRule(guidUser, callDate, caller, caller2, numMap);
 							if (cResult.Result != null)
@@ -249,28 +249,28 @@ namespace TWS_RulesController
 								case EForwardType.FaxPull:
 								case EForwardType.FaxPullAudio:
 								case EForwardType.FaxPullVideo:
-									flag3 = true;
+									ruleIsFinal = true;
 									break;
 								case EForwardType.Messaging:
 								case EForwardType.VmAudio:
 								case EForwardType.VmVideo:
-									flag2 = flag3 = isDeviceBusy;
-									if (!flag2.Value)
+									voicemailAccepted = ruleIsFinal = isDeviceBusy;
+									if (!voicemailAccepted.Value)
 									{
-										if (list == null)
+										if (excludedGuids == null)
 										{
 											// If no exclusions were passed in, the list is first
 											// created here. It is seeded with rulesToExclude so
 											// those rules stay excluded on the next pass.
-											list = ((rulesToExclude == null || rulesToExclude.Length == 0) ? new List<string>() : new List<string>(rulesToExclude));
+											excludedGuids = ((rulesToExclude == null || rulesToExclude.Length == 0) ? new List<string>() : new List<string>(rulesToExclude));
 										}
-										list.Add(result.Guid);
+										excludedGuids.Add(result.Guid);
 									}
 									break;
 								}
 							}
 						}
-						while (!flag3 && flag2.HasValue && !flag2.Value);
+						while (!ruleIsFinal && voicemailAccepted.HasValue && !voicemailAccepted.Value);
 					}
 				}
 				catch (Exception ex)
@@ -294,23 +294,23 @@ namespace TWS_RulesController
 		/// </summary>
 		private string BuildForwardDescription(string guid, EForwardType eForward)
 		{
-			string text = string.Empty;
+			string description = string.Empty;
 			switch (eForward)
 			{
 			case EForwardType.Messaging:
 			case EForwardType.VmAudio:
 			case EForwardType.VmVideo:
-				text = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AS, CTwsClientConstants.CPS_RULE_AT, "") + "<P>";
+				description = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AS, CTwsClientConstants.CPS_RULE_AT, "") + "<P>";
 				break;
 			case EForwardType.FaxToMail:
 			case EForwardType.FaxAudio:
 			case EForwardType.FaxVideo:
-				text = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AU, CTwsClientConstants.CPS_RULE_AV, "") + "<P>";
+				description = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AU, CTwsClientConstants.CPS_RULE_AV, "") + "<P>";
 				break;
 			case EForwardType.FaxPull:
 			case EForwardType.FaxPullAudio:
 			case EForwardType.FaxPullVideo:
-				text = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AW, CTwsClientConstants.CPS_RULE_AX, "") + "<P>";
+				description = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AW, CTwsClientConstants.CPS_RULE_AX, "") + "<P>";
 				break;
 			}
 			switch (eForward)
@@ -318,26 +318,26 @@ namespace TWS_RulesController
 			case EForwardType.FaxToMail:
 			case EForwardType.Messaging:
 			case EForwardType.FaxPull:
-				text += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AY, CTwsClientConstants.CPS_RULE_AZ, "");
+				description += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_AY, CTwsClientConstants.CPS_RULE_AZ, "");
 				break;
 			case EForwardType.FaxVideo:
 			case EForwardType.VmVideo:
 			case EForwardType.FaxPullVideo:
-				text += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BA, CTwsClientConstants.CPS_RULE_BB, "");
+				description += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BA, CTwsClientConstants.CPS_RULE_BB, "");
 				break;
 			case EForwardType.FaxAudio:
 			case EForwardType.VmAudio:
 			case EForwardType.FaxPullAudio:
-				text += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BC, CTwsClientConstants.CPS_RULE_BD, "");
+				description += LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BC, CTwsClientConstants.CPS_RULE_BD, "");
 				break;
 			}
-			text = text + "<P>" + LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BE, CTwsClientConstants.CPS_RULE_BF, "");
+			description = description + "<P>" + LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BE, CTwsClientConstants.CPS_RULE_BF, "");
 			// QueueInvite replaces the whole description with its own single string.
 			if (eForward == EForwardType.QueueInvite)
 			{
-				text = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BG, CTwsClientConstants.CPS_RULE_BH, "");
+				description = LangHelper.GetString(guid, CTwsClientConstants.CPS_RULE_BG, CTwsClientConstants.CPS_RULE_BH, "");
 			}
-			return text;
+			return description;
 		}
 
 		private CRule CreateForwardRule(string user, string domainGuid, string phoneNumber, EForwardType forwardType, string userline = "")
@@ -390,7 +390,7 @@ namespace TWS_RulesController
 			CResult cResult = new CResult();
 			CLogger.Info("CreateDefaultVoiceMailRule called with parameters => Guid User: {0}, Domain Guid: {1}", guidUser, domainGuid);
 			CRule cRule = null;
-			string text = string.Empty;
+			string culture = string.Empty;
 			CContact cContact = null;
 			try
 			{
@@ -411,7 +411,7 @@ namespace TWS_RulesController
 					if (cContact != null)
 					{
 						// Without a contact the culture stays empty for the name lookup.
-						text = cContact.UserInfos.Culture;
+						culture = cContact.UserInfos.Culture;
 					}
 					cRule = new CRule();
 					cRule.ActivationState = ERuleActivationState.ActifPresence;
@@ -420,7 +420,7 @@ namespace TWS_RulesController
 					cRule.ForwardNumber = ETWSGlobalName.ETWSGlobalName_VoiceMailDirectAccessNumber.ToString();
 					cRule.ForwardTypeOrigin = EForwardTypeOrigin.Caller;
 					cRule.ForwardTypeShort = EForwardTypeShort.Busy;
-					cRule.Name = LangHelper.GetString(text, CTwsClientConstants.CPS_RULE_BI, CTwsClientConstants.CPS_RULE_BJ, "") + " - ";
+					cRule.Name = LangHelper.GetString(culture, CTwsClientConstants.CPS_RULE_BI, CTwsClientConstants.CPS_RULE_BJ, "") + " - ";
 					CResult<CMediaFile> userOnlineMedia = CContext.Controllers.MediaFiles.GetUserOnlineMedia(guidUser);
 					if (userOnlineMedia != null && userOnlineMedia.Result != null)
 					{
@@ -441,11 +441,11 @@ namespace TWS_RulesController
 
 		public CRule[] GetEnabledUserRuleBasedOnFwdInfo(string guidUser, string appGuid, string fwdNber, int fwdType)
 		{
-			CRule[] array = null;
+			CRule[] matchingRules = null;
 			CRules cRules = null;
-			IEnumerable<CRule> enumerable = null;
+			IEnumerable<CRule> candidates = null;
 			CRuleInstant iCurrentInstant = null;
-			CPresenceInfo[] array2 = null;
+			CPresenceInfo[] presences = null;
 			CLogger.Info("GetEnabledUserDivertRule() called with parameters => Guid User: {0}, FwdNber: {1}, FwdType: {2}", guidUser, fwdNber, fwdType);
 			try
 			{
@@ -457,51 +457,51 @@ namespace TWS_RulesController
 					CResult<CPresenceInfo[]> contactActualPresence = CContext.Controllers.Contacts.GetContactActualPresence(guidUser);
 					if (contactActualPresence != null && contactActualPresence.Ok)
 					{
-						array2 = contactActualPresence.Result;
+						presences = contactActualPresence.Result;
 					}
 					else if (contactActualPresence != null)
 					{
 						CLogger.Info("GetContactActualPresence() | User {0} has no presences | {1}", guidUser, contactActualPresence.ErrorMessage);
 					}
-					if (array2 != null && array2.Count() > 0)
+					if (presences != null && presences.Count() > 0)
 					{
 						// The first Phone presence is used. If there is none, index 0 falls back
 						// to the first presence of any type.
-						int num = 0;
-						for (int i = 0; i < array2.Length; i++)
+						int presenceIndex = 0;
+						for (int i = 0; i < presences.Length; i++)
 						{
-							if (array2[i].Type == EPresenceType.Phone)
+							if (presences[i].Type == EPresenceType.Phone)
 							{
-								num = i;
+								presenceIndex = i;
 								break;
 							}
 						}
-						iCurrentInstant = new CRuleInstant(array2[num].Type, array2[num].StatusBusy, array2[num].UserPresenceGuid);
+						iCurrentInstant = new CRuleInstant(presences[presenceIndex].Type, presences[presenceIndex].StatusBusy, presences[presenceIndex].UserPresenceGuid);
 					}
 					if (cRules != null)
 					{
 						// The Caller bit is masked out of ForwardType before comparing it with
 						// fwdType. Activation accepts Enabled or either the ActifActionTarget or
 						// ActifPresence flag. Results are ordered by PresenceState, highest first.
-						enumerable = from x in cRules
+						candidates = from x in cRules
 							where x.UserGuid == guidUser && x.IsEnabled && (x.ActivationState == ERuleActivationState.Enabled || (ushort)(x.ActivationState & ERuleActivationState.ActifActionTarget) == (ushort)ERuleActivationState.ActifActionTarget || (ushort)(x.ActivationState & ERuleActivationState.ActifPresence) == (ushort)ERuleActivationState.ActifPresence) && (ushort)(x.ForwardType & ~EForwardType.Caller) == fwdType && ((x.CallFilterType == ECallFilterType.All) || (x.CallFilterType == ECallFilterType.All && x.CallFilterExceptNberType == EPhoneNumberType.External && DalFunc.IsInternalNumber(DalFunc.GetInfos(fwdNber))) || (x.CallFilterType == ECallFilterType.Internal && x.CallFilterExceptNberType != EPhoneNumberType.Internal && DalFunc.IsInternalNumber(DalFunc.GetInfos(fwdNber))) || (x.CallFilterType == ECallFilterType.External && x.CallFilterExceptNberType != EPhoneNumberType.External && DalFunc.IsExternalNumber(DalFunc.GetInfos(fwdNber))) || (x.CallFilterType == ECallFilterType.List && ((x.CallFilterExceptType == ECallFilterExceptType.No && x.NberListFilters.Contains(fwdNber)) || (x.CallFilterExceptType == ECallFilterExceptType.Yes && !x.NberListFilters.Contains(fwdNber)))))
 							orderby x.PresenceState descending
 							select x;
 					}
 					// Null, not an empty array, is returned when nothing matches or when an
 					// exception is logged.
-					if (enumerable != null && enumerable.ToList().Count() > 0)
+					if (candidates != null && candidates.ToList().Count() > 0)
 					{
-						array = enumerable.ToList().ToArray();
+						matchingRules = candidates.ToList().ToArray();
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				CLogger.Error(ex);
-				array = null;
+				matchingRules = null;
 			}
-			return array;
+			return matchingRules;
 		}
 	}
 }
