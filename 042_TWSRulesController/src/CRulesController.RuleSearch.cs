@@ -452,7 +452,6 @@ namespace TWS_RulesController
 				// A blank forward number returns null without loading any rules.
 				if (!string.IsNullOrWhiteSpace(fwdNber))
 				{
-					_ = string.Empty;
 					cRules = GetCachedRules(CTwsApplicationsGuids.CAL, guidUser, ERuleType.User, false);
 					CResult<CPresenceInfo[]> contactActualPresence = CContext.Controllers.Contacts.GetContactActualPresence(guidUser);
 					if (contactActualPresence != null && contactActualPresence.Ok)
