@@ -225,8 +225,8 @@ namespace TWS_RulesController
         /// <returns></returns>
         internal static bool MatchesFilters(string domainGuid, string guidUser, List<CRuleFilter> ruleFilters, string numberOfUser, string numberOfUser2, string contactPhoneType, ERuleFilterType applyResult)
         {
-            bool result = false;
-            bool result2 = false;
+            bool fromSideMatch = false;
+            bool toSideMatch = false;
             IEnumerable<CRuleFilter> filters;
             CContact[] topContactsForNumber = null;
             CContact[] topContactsForNumber2 = null;
@@ -243,37 +243,37 @@ namespace TWS_RulesController
             {
                 // A side with no filters is neutral: it counts as a match for Inclusion and as no
                 // hit for Exclusion.
-                result = (applyResult == ERuleFilterType.Inclusion);
+                fromSideMatch = (applyResult == ERuleFilterType.Inclusion);
             }
             else
             {
                 // The four checks are alternatives joined by ||, so the first check that matches
                 // ends the evaluation.
-                result = CheckByContactPhoneNumber(domainGuid, guidUser, topContactsForNumber, numberOfUser, contactPhoneType, filters) ||
+                fromSideMatch = CheckByContactPhoneNumber(domainGuid, guidUser, topContactsForNumber, numberOfUser, contactPhoneType, filters) ||
                          CheckByContact(domainGuid, guidUser, topContactsForNumber, numberOfUser, filters) ||
                          CheckByContactGroup(domainGuid, guidUser, topContactsForNumber, numberOfUser, filters) ||
                          CheckByDirectory(domainGuid, guidUser, topContactsForNumber, numberOfUser, filters);
             }
             // Exit early once the From side has decided the outcome: any exclusion hit rejects,
             // and an inclusion miss fails.
-            if (result == true && applyResult == ERuleFilterType.Exclusion)
+            if (fromSideMatch == true && applyResult == ERuleFilterType.Exclusion)
             {
-                return !result;
+                return !fromSideMatch;
             }
-            else if (result == false && applyResult == ERuleFilterType.Inclusion)
+            else if (fromSideMatch == false && applyResult == ERuleFilterType.Inclusion)
             {
-                return result;
+                return fromSideMatch;
             }
 
             //continue with topContactGroupsForAll
             filters = ruleFilters.Where(ruleFilter => ruleFilter.SearchType == ERuleSearchType.ByNumberTo || ruleFilter.SearchType == ERuleSearchType.ByNumberFromTo);
             if (filters == null || filters.ToList().Count() == 0)
             {
-                result2 = (applyResult == ERuleFilterType.Inclusion);
+                toSideMatch = (applyResult == ERuleFilterType.Inclusion);
             }
             else
             {
-                result2 = CheckByContactPhoneNumber(domainGuid, guidUser, topContactsForNumber2, numberOfUser2, contactPhoneType, filters) ||
+                toSideMatch = CheckByContactPhoneNumber(domainGuid, guidUser, topContactsForNumber2, numberOfUser2, contactPhoneType, filters) ||
                           CheckByContact(domainGuid, guidUser, topContactsForNumber2, numberOfUser2, filters) ||
                           CheckByContactGroup(domainGuid, guidUser, topContactsForNumber2, numberOfUser2, filters) ||
                           CheckByDirectory(domainGuid, guidUser, topContactsForNumber2, numberOfUser2, filters);
@@ -281,11 +281,11 @@ namespace TWS_RulesController
             // Exclusion passes only if neither side hit. Inclusion needs both sides to match.
             if (applyResult == ERuleFilterType.Exclusion)
             {
-                return !(result || result2) ? true : false;
+                return !(fromSideMatch || toSideMatch) ? true : false;
             }
             else
             {
-                return (applyResult == ERuleFilterType.Inclusion) ? (result && result2) : false;
+                return (applyResult == ERuleFilterType.Inclusion) ? (fromSideMatch && toSideMatch) : false;
             }
 
         }
@@ -364,10 +364,10 @@ namespace TWS_RulesController
                                      select new { person, ruleFilter };
                 // Matches when a found contact's merged directories include the directory guid of
                 // a PhoneBook filter. Contacts without merged info are skipped.
-                var myList = inclusionRules.Where(a => (a.person.MergedInfos != null)
+                var directoryMatches = inclusionRules.Where(a => (a.person.MergedInfos != null)
                                     && (a.person.MergedInfos.DirectoriesGuids != null)
                                     && (a.person.MergedInfos.DirectoriesGuids.Contains(a.ruleFilter.WhatGuid)));
-                result = myList.Count() > 0;
+                result = directoryMatches.Count() > 0;
             }
             return result;
         }
