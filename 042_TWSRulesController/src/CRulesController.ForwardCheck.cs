@@ -293,14 +293,14 @@ namespace TWS_RulesController
         /// </summary>
         private void ActivateOrCreateForwardRule(string appGuid, string guidUser, string number, EForwardType type, string callId = "")
         {
-            string number2;
-            CRule rule1 = null;
+            string normalizedNumber;
+            CRule enabledRule = null;
             List<CRule> rules = null;
 
             // The PBX number is normalized to caller format first. The lookup and any new rule
-            // both use number2, while the log lines show the raw number.
-            number2 = TWS_Context.CContext.Controllers.DialingPlan.NormalizeNumberFromPbxToCaller(appGuid, number);
-            var ruleresult = GetEnabledUserRuleBasedOnFwdInfo(guidUser, CTwsApplicationsGuids.PHP, number2, (int)type);
+            // both use normalizedNumber, while the log lines show the raw number.
+            normalizedNumber = TWS_Context.CContext.Controllers.DialingPlan.NormalizeNumberFromPbxToCaller(appGuid, number);
+            var ruleresult = GetEnabledUserRuleBasedOnFwdInfo(guidUser, CTwsApplicationsGuids.PHP, normalizedNumber, (int)type);
             if (ruleresult != null)
             {
                 rules = ruleresult.ToList();
@@ -310,41 +310,41 @@ namespace TWS_RulesController
             //--------------------------------------------------------------------- 
             if (rules != null && rules.Count > 0)
             {
-                rule1 = rules[0];
+                enabledRule = rules[0];
             }
-            if (rule1 != null)
+            if (enabledRule != null)
             {
-                CLogger.Info("VerifyRuleBasedOnForwardToNumberPBX Rule ({0}) with Instant type ({1}) forwarding number ({2}) Type: ({3})", rule1.Guid, rule1.InstantType, number, rule1.ForwardType.ToString());
+                CLogger.Info("VerifyRuleBasedOnForwardToNumberPBX Rule ({0}) with Instant type ({1}) forwarding number ({2}) Type: ({3})", enabledRule.Guid, enabledRule.InstantType, number, enabledRule.ForwardType.ToString());
 
 
                 // A rule without an instant constraint is enabled directly and added to the user's
                 // profile.
-                if (rule1.InstantType == CInstantType.NoInstant)
+                if (enabledRule.InstantType == CInstantType.NoInstant)
                 {
-                    if (this.SetRuleActivation(CTwsApplicationsGuids.CAL, rule1, ERuleActivationState.Enabled, false, false, true, false, false, false) == EError.NoError)
+                    if (this.SetRuleActivation(CTwsApplicationsGuids.CAL, enabledRule, ERuleActivationState.Enabled, false, false, true, false, false, false) == EError.NoError)
                     {
-                        CContext.Controllers.User.AddRuleToProfile(guidUser, string.Empty, rule1.Guid);
+                        CContext.Controllers.User.AddRuleToProfile(guidUser, string.Empty, enabledRule.Guid);
                     }
                 }
-                else if (this.SetInstantActivationBasedOnRuleProfile(guidUser, rule1.Guid, rule1.ApplicationGuid, new CRuleInstant(rule1.InstantType, rule1.InstantEnum, rule1.InstantCustom), ERuleActivationState.Enabled, rule1.ForwardType, false, false, true) == ERuleActivationState.Enabled)
+                else if (this.SetInstantActivationBasedOnRuleProfile(guidUser, enabledRule.Guid, enabledRule.ApplicationGuid, new CRuleInstant(enabledRule.InstantType, enabledRule.InstantEnum, enabledRule.InstantCustom), ERuleActivationState.Enabled, enabledRule.ForwardType, false, false, true) == ERuleActivationState.Enabled)
                 {
-                    if (this.SetRuleActivation(CTwsApplicationsGuids.CAL, rule1, ERuleActivationState.Enabled, false, false, true, false, false, false) == EError.NoError)
+                    if (this.SetRuleActivation(CTwsApplicationsGuids.CAL, enabledRule, ERuleActivationState.Enabled, false, false, true, false, false, false) == EError.NoError)
                     {
-                        CContext.Controllers.User.AddRuleToProfile(guidUser, string.Empty, rule1.Guid);
+                        CContext.Controllers.User.AddRuleToProfile(guidUser, string.Empty, enabledRule.Guid);
                     }
                 }
                 else
                 {
                     CLogger.Info("VerifyRuleBasedOnForwardToNumberPBX Rule untreated for user ({0}) forwarding number ({1}) Type: ({2})", guidUser, number,type);
-                    CRule rule2 = CreateForwardRule(guidUser, appGuid, number2, type, callId);
-                    ApplyRuleWithActiveProfile(CTwsApplicationsGuids.CAL, rule2 ,true);
+                    CRule newRule = CreateForwardRule(guidUser, appGuid, normalizedNumber, type, callId);
+                    ApplyRuleWithActiveProfile(CTwsApplicationsGuids.CAL, newRule ,true);
                 }
             }
             else
             {
 
                 CLogger.Info("VerifyRuleBasedOnForwardToNumberPBX New rule for user ({0}) forwarding number ({1}) Type: ({2})", guidUser, number, type);
-                CRule rule = CreateForwardRule(guidUser, appGuid, number2, type, callId);
+                CRule rule = CreateForwardRule(guidUser, appGuid, normalizedNumber, type, callId);
                 ApplyRuleWithActiveProfile(CTwsApplicationsGuids.CAL, rule, true);
             }
         }
@@ -580,17 +580,17 @@ namespace TWS_RulesController
         /// </summary>
         public string ResolveVmAndOutNumber(string guidDomain, string guidUser,string number)
         {
-            string num = number;
+            string resolvedNumber = number;
             if (number == ETWSGlobalName.OUT.ToString())
             {
                 // return user settings
-                num = CContext.Controllers.User.GetActualOutNumber(guidUser);
+                resolvedNumber = CContext.Controllers.User.GetActualOutNumber(guidUser);
             }
             else if (number == ETWSGlobalName.VM.ToString() || number == ETWSGlobalName.UNAVAILABLE.ToString())
             {
-                num = CContext.Controllers.DialingPlan.ResolveVmNumber(guidDomain, guidUser, ETWSGlobalName.VM.ToString());
+                resolvedNumber = CContext.Controllers.DialingPlan.ResolveVmNumber(guidDomain, guidUser, ETWSGlobalName.VM.ToString());
             }
-            return num;
+            return resolvedNumber;
         }
 
         /// <summary>
