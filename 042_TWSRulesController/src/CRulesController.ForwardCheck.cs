@@ -305,8 +305,7 @@ namespace TWS_RulesController
             {
                 rules = ruleresult.ToList();
             }
-            string debugrules = "DebugRuleFOunded";
-            CLogger.Info(debugrules);
+            CLogger.Info("DebugRuleFOunded");
             //--------------------------------------------------------------------- 
             if (rules != null && rules.Count > 0)
             {
