@@ -17,18 +17,18 @@ namespace RenleZo
     #region AdminUser
     public CAdminUser[] GetAllAdminUsers()
     {
-      CAdminUser[] list = null;
+      CAdminUser[] adminUsers = null;
       try
       {
-        list = CContext.Database.Queryable<CAdminUser>().ToArray();
+        adminUsers = CContext.Database.Queryable<CAdminUser>().ToArray();
 
         // Users with null CompaniesGuids are skipped here, and the loop below gives them an empty
         // list.
-        string[] customerGuids = list.Where(adminUser => adminUser.CompaniesGuids != null).SelectMany(adminUser => adminUser.CompaniesGuids).Distinct().ToArray();
+        string[] customerGuids = adminUsers.Where(adminUser => adminUser.CompaniesGuids != null).SelectMany(adminUser => adminUser.CompaniesGuids).Distinct().ToArray();
         // A single lookup for the distinct customer guids of all users replaces one query per
         // user.
         CMiniData[] customers = GetMiniData(EGuidType.Customer, customerGuids);
-        foreach (CAdminUser adminUser in list)
+        foreach (CAdminUser adminUser in adminUsers)
         {
           adminUser.CompaniesList = customers.Where(customer => adminUser.CompaniesGuids != null && adminUser.CompaniesGuids.Contains(customer.Guid)).ToList();
         }
@@ -42,7 +42,7 @@ namespace RenleZo
         CLogger.Error(ex);
       }
 
-      return list;
+      return adminUsers;
     }
 
     public CResult<CAdminUser> SaveAdminUser(CAdminUser adminUser)
@@ -85,11 +85,11 @@ namespace RenleZo
 
     public CPhoneQueue[] GetPhoneQueuesByDomain(string guidDomain)
     {
-      CPhoneQueue[] list = null;
+      CPhoneQueue[] phoneQueues = null;
       try
       {
 
-        list = CContext.Database.Queryable<CPhoneQueue>().Where(p => p.DomainGuid == guidDomain).ToArray();
+        phoneQueues = CContext.Database.Queryable<CPhoneQueue>().Where(p => p.DomainGuid == guidDomain).ToArray();
 
 
       }
@@ -99,7 +99,7 @@ namespace RenleZo
       }
 
       // Returns null on failure and an empty array when the domain has no queues.
-      return list;
+      return phoneQueues;
     }
 
     public CResult<CPhoneQueue> SavePhoneQueue(CPhoneQueue phoneQueue)
@@ -184,43 +184,43 @@ namespace RenleZo
 
       // Reusing the Level 1 row keeps its Guid stable. The secret rows point to it through
       // BaseOnGuid.
-      CParameter pm = existing.FirstOrDefault(p => p.Level == 1) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
-      pm.Name = name;
-      pm.Category = "PhoneQueue";
-      pm.InstallType = EInstallType.Installation;
-      pm.ApplicationGuid = "Phone.Queue";
-      pm.Level = 1;
-      pm.Type = "STRING";
-      pm.ParameterType = EParameterType.ReadAndUse;
-      parameters.Add(pm);
+      CParameter queueParameter = existing.FirstOrDefault(p => p.Level == 1) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+      queueParameter.Name = name;
+      queueParameter.Category = "PhoneQueue";
+      queueParameter.InstallType = EInstallType.Installation;
+      queueParameter.ApplicationGuid = "Phone.Queue";
+      queueParameter.Level = 1;
+      queueParameter.Type = "STRING";
+      queueParameter.ParameterType = EParameterType.ReadAndUse;
+      parameters.Add(queueParameter);
 
       if (createSecretsParameter)
       {
         // When a secret row already exists it is updated in place. DefaultValue is reset to empty
         // on every save.
-        CParameter pm2 = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
-        pm2.ApplicationGuid = "Phone.Queue";
-        pm2.Category = "PhoneQueue";
-        pm2.Name = name + ".MusicIntercept";
-        pm2.Type = "STRING";
-        pm2.Level = 0;
-        pm2.DefaultValue = String.Empty;
-        pm2.InstallType = EInstallType.Installation;
-        pm2.BaseOnGuid = pm.Guid;
-        pm2.ParameterType = EParameterType.Secret;
-        parameters.Add(pm2);
+        CParameter musicInterceptParameter = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+        musicInterceptParameter.ApplicationGuid = "Phone.Queue";
+        musicInterceptParameter.Category = "PhoneQueue";
+        musicInterceptParameter.Name = name + ".MusicIntercept";
+        musicInterceptParameter.Type = "STRING";
+        musicInterceptParameter.Level = 0;
+        musicInterceptParameter.DefaultValue = String.Empty;
+        musicInterceptParameter.InstallType = EInstallType.Installation;
+        musicInterceptParameter.BaseOnGuid = queueParameter.Guid;
+        musicInterceptParameter.ParameterType = EParameterType.Secret;
+        parameters.Add(musicInterceptParameter);
 
-        CParameter pm3 = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret2) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
-        pm3.ApplicationGuid = "Phone.Queue";
-        pm3.Category = "PhoneQueue";
-        pm3.Name = name + ".MoxieRoutingDefinition";
-        pm3.Type = "STRING";
-        pm3.Level = 0;
-        pm3.DefaultValue = String.Empty;
-        pm3.InstallType = EInstallType.Installation;
-        pm3.BaseOnGuid = pm.Guid;
-        pm3.ParameterType = EParameterType.Secret2;
-        parameters.Add(pm3);
+        CParameter routingDefinitionParameter = existing.FirstOrDefault(p => p.Level == 0 && p.ParameterType == EParameterType.Secret2) ?? new CParameter() { Guid = Guid.NewGuid().ToString() };
+        routingDefinitionParameter.ApplicationGuid = "Phone.Queue";
+        routingDefinitionParameter.Category = "PhoneQueue";
+        routingDefinitionParameter.Name = name + ".MoxieRoutingDefinition";
+        routingDefinitionParameter.Type = "STRING";
+        routingDefinitionParameter.Level = 0;
+        routingDefinitionParameter.DefaultValue = String.Empty;
+        routingDefinitionParameter.InstallType = EInstallType.Installation;
+        routingDefinitionParameter.BaseOnGuid = queueParameter.Guid;
+        routingDefinitionParameter.ParameterType = EParameterType.Secret2;
+        parameters.Add(routingDefinitionParameter);
       }
       return parameters.ToArray();
     }
