@@ -18,55 +18,55 @@ namespace RenleZo
 		/// </summary>
 		public CDevice[] GetDevicesByDomain(string guidDomain)
 		{
-			CDevice[] aleph;
+			CDevice[] sortedDevices;
 			try
 			{
 				var devices = new List<CDevice>();
-				CDevice[] aleph_1 = CContext.Database.Queryable<CPhoneQueue>().Where(o_o => o_o.DomainGuid == guidDomain).Select(o_o => o_o.Device).ToArray();
-				var aleph_2 = CContext.Database.Queryable<CIntercomGroup>().Where(o_o => o_o.DomainGuid == guidDomain);
+				CDevice[] queueDevices = CContext.Database.Queryable<CPhoneQueue>().Where(row => row.DomainGuid == guidDomain).Select(row => row.Device).ToArray();
+				var intercomGroups = CContext.Database.Queryable<CIntercomGroup>().Where(row => row.DomainGuid == guidDomain);
 				// ToList runs the query before SelectMany, so the flattening of each group's
 				// device collection happens in memory.
-				CDevice[] aleph_3 = System.Linq.Enumerable.ToArray(aleph_2.Select(o_o => o_o.Devices).ToList().SelectMany(x_x => x_x));
-				var aleph_4 = CContext.Database.Queryable<CBotsGroup>().Where(o_o => o_o.DomainGuid == guidDomain);
-				CDevice[] aleph_5 = System.Linq.Enumerable.ToArray(aleph_4.Select(o_o => o_o.Devices).ToList().SelectMany(x_x => x_x));
-				var aleph_6 = CContext.Database.Queryable<CCallbackGroup>().Where(o_o => o_o.DomainGuid == guidDomain);
-				CDevice[] aleph_7 = System.Linq.Enumerable.ToArray(aleph_6.Select(o_o => o_o.Devices).ToList().SelectMany(x_x => x_x));
+				CDevice[] intercomDevices = System.Linq.Enumerable.ToArray(intercomGroups.Select(row => row.Devices).ToList().SelectMany(rowDevices => rowDevices));
+				var botsGroups = CContext.Database.Queryable<CBotsGroup>().Where(row => row.DomainGuid == guidDomain);
+				CDevice[] botsDevices = System.Linq.Enumerable.ToArray(botsGroups.Select(row => row.Devices).ToList().SelectMany(rowDevices => rowDevices));
+				var callbackGroups = CContext.Database.Queryable<CCallbackGroup>().Where(row => row.DomainGuid == guidDomain);
+				CDevice[] callbackDevices = System.Linq.Enumerable.ToArray(callbackGroups.Select(row => row.Devices).ToList().SelectMany(rowDevices => rowDevices));
 				// The arrays are reused rather than copied, so setting Parent here also tags the
 				// objects later added to the list.
-				var bleth = aleph_1;
-				for (var hexadecimal = 0; hexadecimal < bleth.Length; hexadecimal++)
+				var groupDevices = queueDevices;
+				for (var i = 0; i < groupDevices.Length; i++)
 				{
-					bleth[hexadecimal].Parent = EGuidType.PhoneQueue;
+					groupDevices[i].Parent = EGuidType.PhoneQueue;
 				}
-				bleth = aleph_3;
-				for (var hexadecimal = 0; hexadecimal < bleth.Length; hexadecimal++)
+				groupDevices = intercomDevices;
+				for (var i = 0; i < groupDevices.Length; i++)
 				{
-					bleth[hexadecimal].Parent = EGuidType.IntercomGroup;
+					groupDevices[i].Parent = EGuidType.IntercomGroup;
 				}
-				bleth = aleph_5;
-				for (var hexadecimal = 0; hexadecimal < bleth.Length; hexadecimal++)
+				groupDevices = botsDevices;
+				for (var i = 0; i < groupDevices.Length; i++)
 				{
-					bleth[hexadecimal].Parent = EGuidType.BotsGroup;
+					groupDevices[i].Parent = EGuidType.BotsGroup;
 				}
-				bleth = aleph_7;
-				for (var hexadecimal = 0; hexadecimal < bleth.Length; hexadecimal++)
+				groupDevices = callbackDevices;
+				for (var i = 0; i < groupDevices.Length; i++)
 				{
-					bleth[hexadecimal].Parent = EGuidType.CallbackGroup;
+					groupDevices[i].Parent = EGuidType.CallbackGroup;
 				}
-				devices.AddRange(aleph_1);
-				devices.AddRange(aleph_3);
-				devices.AddRange(aleph_5);
-				devices.AddRange(aleph_7);
+				devices.AddRange(queueDevices);
+				devices.AddRange(intercomDevices);
+				devices.AddRange(botsDevices);
+				devices.AddRange(callbackDevices);
 				// OrderBy is stable: devices sharing a Number keep their group order, queues
 				// first, callback groups last.
-				aleph = devices.OrderBy(i_i => i_i.Number).ToArray();
+				sortedDevices = devices.OrderBy(device => device.Number).ToArray();
 			}
 			catch (Exception exception)
 			{
 				CLogger.Error(exception);
-				aleph = null;
+				sortedDevices = null;
 			}
-			return aleph;
+			return sortedDevices;
 		}
 	}
 }
