@@ -43,7 +43,7 @@ namespace RenleZo
 		/// </summary>
 		public CMiniData[] GetMiniData(EGuidType type, ICollection<string> guids)
 		{
-			CMiniData[] array = null;
+			CMiniData[] miniData = null;
 			try
 			{
 				if (guids != null && guids.Count != 0)
@@ -55,7 +55,7 @@ namespace RenleZo
 							// CMiniData objects are built in memory rather than translated by the
 							// query provider. Unknown guids are left out, so the result can be
 							// shorter than the input.
-							array = CContext.Database.Queryable<CContact>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CContact>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.GetFullName()
@@ -64,7 +64,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Group:
-							array = CContext.Database.Queryable<CGroup>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CGroup>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -73,7 +73,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.PhoneQueue:
-							array = CContext.Database.Queryable<CPhoneQueue>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CPhoneQueue>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -82,7 +82,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Domain:
-							array = CContext.Database.Queryable<CDomain>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CDomain>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -91,7 +91,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Directory:
-							array = CContext.Database.Queryable<CDirectory>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CDirectory>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -100,7 +100,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Application:
-							array = CContext.Database.Queryable<CApplication>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CApplication>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -109,7 +109,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Intercom:
-							array = CContext.Database.Queryable<CIntercomGroup>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CIntercomGroup>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -118,7 +118,7 @@ namespace RenleZo
 							break;
 
 						case EGuidType.Company:
-							array = CContext.Database.Queryable<CCompany>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
+							miniData = CContext.Database.Queryable<CCompany>().Where(m => guids.Contains(m.Guid)).ToList().Select(m => new CMiniData
 							{
 								Guid = m.Guid,
 								Label = m.Name
@@ -136,7 +136,7 @@ namespace RenleZo
 			{
 				CLogger.Error(e);
 			}
-			return array;
+			return miniData;
 		}
 		/// <summary>
 		/// Reads the "Guid" property and then "Name", or "Label" if there is no Name. A missing
