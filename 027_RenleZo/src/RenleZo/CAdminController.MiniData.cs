@@ -161,8 +161,7 @@ namespace RenleZo
 		{
 			// AsEnumerable makes the reflection-based projection run in memory, after the filter
 			// has been applied by the query.
-			CMiniData[] array = CContext.Database.Queryable<T>().Where(where).AsEnumerable().Select(ToMiniData<T>).ToArray();
-			return array;
+			return CContext.Database.Queryable<T>().Where(where).AsEnumerable().Select(ToMiniData<T>).ToArray();
 		}
 	}
 }
