@@ -101,7 +101,7 @@ namespace TWS_RulesController
                     // The three add lists are parallel. An entry at index i in pbxsToAdd,
                     // platformsToAdd and userGuidToAdd belongs to one rule, so all three must
                     // always be added to or removed from together.
-                    if ((ERuleActivationState)tuple.Item1 == ERuleActivationState.eRTriggeredOnButEndDateTimePassed)
+                    if (tuple.Item1 == ERuleActivationState.eRTriggeredOnButEndDateTimePassed)
                     {
                         int idx = FindRuleIndex(tuple.Item2, tuple.Item3, tuple.Item4, pbxsToAdd, platformsToAdd, userGuidToAdd);
 
@@ -117,7 +117,7 @@ namespace TWS_RulesController
                             platformsToDelete.Add(tuple.Item3);
                         }
                     }
-                    else if ((ERuleActivationState)tuple.Item1 == ERuleActivationState.eRDisabledActive)
+                    else if (tuple.Item1 == ERuleActivationState.eRDisabledActive)
                     {
                         pbxsToAdd.Add(tuple.Item2);
                         platformsToAdd.Add(tuple.Item3);
