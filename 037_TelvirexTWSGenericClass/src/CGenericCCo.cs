@@ -26,18 +26,18 @@ namespace Telvirex.TWS.GenericClass
 		/// </summary>
 		public static int CountConnections(CGenericCCo cco)
 		{
-			int num = 0;
+			int count = 0;
 			if (cco != null && cco.m_Connections != null && cco.m_Connections.Length != 0)
 			{
 				for (int i = 0; i < cco.m_Connections.Length; i++)
 				{
 					if (cco.m_Connections[i] != null)
 					{
-						num++;
+						count++;
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 
 		/// <summary>
@@ -205,11 +205,11 @@ namespace Telvirex.TWS.GenericClass
 		/// </summary>
 		public static string GetActiveConnectionId(CGenericCCo cco)
 		{
-			int num = -1;
-			num = CGenericCCo.GetIndexOfActiveConnection(cco);
-			if (num > -1 && cco.m_Connections[num] != null)
+			int activeIndex = -1;
+			activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
+			if (activeIndex > -1 && cco.m_Connections[activeIndex] != null)
 			{
-				return cco.m_Connections[num].m_connectionId;
+				return cco.m_Connections[activeIndex].m_connectionId;
 			}
 			return string.Empty;
 		}
@@ -217,13 +217,13 @@ namespace Telvirex.TWS.GenericClass
 		public static EConnectionState GetActiveConnectionState(CGenericCCo cco)
 		{
 			EConnectionState result = EConnectionState.unknown;
-			int num = -1;
-			num = CGenericCCo.GetIndexOfActiveConnection(cco);
+			int activeIndex = -1;
+			activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
 			// Unlike the id getter, this does not check the slot for null, so a null active slot
 			// throws here.
-			if (num > -1)
+			if (activeIndex > -1)
 			{
-				result = cco.m_Connections[num].m_currentState;
+				result = cco.m_Connections[activeIndex].m_currentState;
 			}
 			return result;
 		}
@@ -286,14 +286,14 @@ namespace Telvirex.TWS.GenericClass
 
 		/// <summary>
 		/// Prefers the first held slot. Failing that, it falls back to a connected slot only when
-		/// flag survives the loop.
+		/// connectedFallbackAllowed survives the loop.
 		/// </summary>
 		public static int GetIndexOfLikelyHeldConnection(CGenericCCo cco)
 		{
 			int result = -1;
-			int num = 0;
-			int num2 = -1;
-			bool flag = true;
+			int connectedCount = 0;
+			int lastConnectedIndex = -1;
+			bool connectedFallbackAllowed = true;
 			if (cco != null && cco.m_Connections != null && cco.m_Connections.Length != 0)
 			{
 				if (cco.m_Connections.Length == 1)
@@ -311,17 +311,17 @@ namespace Telvirex.TWS.GenericClass
 						}
 						if (cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState == EConnectionState.connected)
 						{
-							num2 = i;
-							num++;
+							lastConnectedIndex = i;
+							connectedCount++;
 						}
-						// Flag stays true only while every slot checked so far is the connected one
+						// connectedFallbackAllowed stays true only while every slot checked so far is the connected one
 						// itself or none after it, so a connected slot that is not followed only by
 						// none-state slots clears it.
-						flag &= (num2 == i || (num > 0 && cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState == EConnectionState.none));
+						connectedFallbackAllowed &= (lastConnectedIndex == i || (connectedCount > 0 && cco.m_Connections[i] != null && cco.m_Connections[i].m_currentState == EConnectionState.none));
 					}
-					if (flag && num2 != -1 && result == -1)
+					if (connectedFallbackAllowed && lastConnectedIndex != -1 && result == -1)
 					{
-						result = num2;
+						result = lastConnectedIndex;
 					}
 				}
 			}
@@ -335,7 +335,7 @@ namespace Telvirex.TWS.GenericClass
 		public static bool IsOnLikelyHeldState(CGenericCCo cco)
 		{
 			bool result = true;
-			int num = 0;
+			int heldOrConnectedCount = 0;
 			if (cco != null && cco.m_Connections != null && cco.m_Connections.Length != 0)
 			{
 				for (int i = 0; i < cco.m_Connections.Length; i++)
@@ -348,9 +348,9 @@ namespace Telvirex.TWS.GenericClass
 					}
 					else
 					{
-						num++;
+						heldOrConnectedCount++;
 					}
-					result &= (num <= 1);
+					result &= (heldOrConnectedCount <= 1);
 				}
 			}
 			else
