@@ -205,8 +205,7 @@ namespace Telvirex.TWS.GenericClass
 		/// </summary>
 		public static string GetActiveConnectionId(CGenericCCo cco)
 		{
-			int activeIndex = -1;
-			activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
+			int activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
 			if (activeIndex > -1 && cco.m_Connections[activeIndex] != null)
 			{
 				return cco.m_Connections[activeIndex].m_connectionId;
@@ -217,8 +216,7 @@ namespace Telvirex.TWS.GenericClass
 		public static EConnectionState GetActiveConnectionState(CGenericCCo cco)
 		{
 			EConnectionState result = EConnectionState.unknown;
-			int activeIndex = -1;
-			activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
+			int activeIndex = CGenericCCo.GetIndexOfActiveConnection(cco);
 			// Unlike the id getter, this does not check the slot for null, so a null active slot
 			// throws here.
 			if (activeIndex > -1)
