@@ -30,12 +30,12 @@ namespace Telvirex.TWS.GenericClass
 				{
 					if (genericConnection.m_Users[i] != null)
 					{
-						string num = genericConnection.m_Users[i].m_rawUserNumber;
+						string userNumber = genericConnection.m_Users[i].m_rawUserNumber;
 						// The connection's domain is preferred; each user's own domain is used
 						// only when the connection's domain is null or empty.
-						string text = string.IsNullOrEmpty((genericConnection.m_domainGuid != null) ? genericConnection.m_domainGuid : null) ? genericConnection.m_Users[i].DomainGuid : genericConnection.m_domainGuid;
-						num = CContext.Controllers.DialingPlan.NormalizeNumberFromPbxToCaller(text, num);
-						this.m_Users[i] = new CGenericUser(text, genericConnection.m_Users[i].m_connectionDirection, num);
+						string domainGuid = string.IsNullOrEmpty((genericConnection.m_domainGuid != null) ? genericConnection.m_domainGuid : null) ? genericConnection.m_Users[i].DomainGuid : genericConnection.m_domainGuid;
+						userNumber = CContext.Controllers.DialingPlan.NormalizeNumberFromPbxToCaller(domainGuid, userNumber);
+						this.m_Users[i] = new CGenericUser(domainGuid, genericConnection.m_Users[i].m_connectionDirection, userNumber);
 					}
 				}
 				return;
@@ -69,18 +69,18 @@ namespace Telvirex.TWS.GenericClass
 		/// </summary>
 		public string GetCallSupFilterId(string customId)
 		{
-			string str = "";
-			string str2 = "";
-			string str3 = "";
-			string str4 = "";
-			str = this.m_connectionId;
-			str2 = this.m_currentState.ToString();
-			str3 = this.m_deviceNumber;
+			string connectionId = "";
+			string stateName = "";
+			string deviceNumber = "";
+			string firstUserNumber = "";
+			connectionId = this.m_connectionId;
+			stateName = this.m_currentState.ToString();
+			deviceNumber = this.m_deviceNumber;
 			if (this.m_Users != null && this.m_Users.Length != 0 && this.m_Users[0] != null && !string.IsNullOrEmpty(this.m_Users[0].m_publicUserNumber))
 			{
-				str4 = this.m_Users[0].m_publicUserNumber;
+				firstUserNumber = this.m_Users[0].m_publicUserNumber;
 			}
-			return "callsup-" + customId + "-" + str + "-" + str2 + "-" + str3 + "-" + str4;
+			return "callsup-" + customId + "-" + connectionId + "-" + stateName + "-" + deviceNumber + "-" + firstUserNumber;
 		}
 
 		/// <summary>
@@ -90,7 +90,7 @@ namespace Telvirex.TWS.GenericClass
 		/// </summary>
 		public bool CanISendCallSupervisionEventTo(string customId, bool trace = false)
 		{
-			bool flag = false;
+			bool canSend = false;
 			string callSupFilterId = this.GetCallSupFilterId(customId);
 			if (this.m_currentState == EConnectionState.none)
 			{
@@ -115,13 +115,13 @@ namespace Telvirex.TWS.GenericClass
 				// Absolute expiry of TIMERINTERVALL ms (2000 by default) from now. Add does
 				// nothing if another thread added the key first.
 				CGenericConnectionSupervision.Cache.Add(callSupFilterId, callSupFilterId, new DateTimeOffset(DateTime.Now.AddMilliseconds((double)CGenericConnectionSupervision.TIMERINTERVALL)), null);
-				flag = true;
+				canSend = true;
 			}
 			if (trace)
 			{
-				CLogger.Info(callSupFilterId + " - send: " + flag.ToString() + " - cache size: " + CGenericConnectionSupervision.Cache.GetCount(null), Array.Empty<object>());
+				CLogger.Info(callSupFilterId + " - send: " + canSend.ToString() + " - cache size: " + CGenericConnectionSupervision.Cache.GetCount(null), Array.Empty<object>());
 			}
-			return flag;
+			return canSend;
 		}
 
 		public string m_connectionId;
