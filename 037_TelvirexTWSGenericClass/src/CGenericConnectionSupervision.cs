@@ -114,7 +114,7 @@ namespace Telvirex.TWS.GenericClass
 			{
 				// Absolute expiry of TIMERINTERVALL ms (2000 by default) from now. Add does
 				// nothing if another thread added the key first.
-				CGenericConnectionSupervision.Cache.Add(callSupFilterId, callSupFilterId, new DateTimeOffset(DateTime.Now.AddMilliseconds((double)CGenericConnectionSupervision.TIMERINTERVALL)), null);
+				CGenericConnectionSupervision.Cache.Add(callSupFilterId, callSupFilterId, new DateTimeOffset(DateTime.Now.AddMilliseconds(CGenericConnectionSupervision.TIMERINTERVALL)), null);
 				canSend = true;
 			}
 			if (trace)
