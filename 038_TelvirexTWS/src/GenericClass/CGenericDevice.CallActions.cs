@@ -80,12 +80,12 @@ namespace Telvirex.TWS.GenericClass
                 else if (genericcco.m_ccoType == RaldaNo.ECCoType.C_CONSULT_INTERNAL)
                 {
                     // Internal consult calls get every connection cleared and no action offered.
-                    foreach (CGenericConnection temp1 in genericcco.m_Connections)
+                    foreach (CGenericConnection connection in genericcco.m_Connections)
                     {
-                        if (temp1 != null)
+                        if (connection != null)
                         {
-                            if (temp1.m_callAction == null) temp1.m_callAction = new CCallAction();
-                            temp1.m_callAction.reset();
+                            if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                            connection.m_callAction.reset();
                         }
                     }
                 }
@@ -178,33 +178,33 @@ namespace Telvirex.TWS.GenericClass
                 {
                     // All connection flags are cleared in a separate pass first, so the second
                     // pass sets flags on a clean slate for every participant.
-                    foreach (CGenericConnection temp in genericcco.m_Connections)
+                    foreach (CGenericConnection connection in genericcco.m_Connections)
                     {
-                        if (temp != null)
+                        if (connection != null)
                         {
-                            if (temp.m_callAction == null) temp.m_callAction = new CCallAction();
-                            temp.m_callAction.reset();
+                            if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                            connection.m_callAction.reset();
                         }
                     }
 
-                    foreach (CGenericConnection temp in genericcco.m_Connections)
+                    foreach (CGenericConnection connection in genericcco.m_Connections)
                     {
-                        if (temp != null)
+                        if (connection != null)
                         {
-                            switch (temp.m_currentState)
+                            switch (connection.m_currentState)
                             {
                                 // An established conference participant may be held, released or
                                 // recovered; a held one may only be unheld.
                                 case RaldaNo.EConnectionState.CO_STATE_ESTABLISHED:
                                     {
-                                        temp.m_callAction.Hold = true;
-                                        temp.m_callAction.Release = true;
-                                        temp.m_callAction.Recover = true;
+                                        connection.m_callAction.Hold = true;
+                                        connection.m_callAction.Release = true;
+                                        connection.m_callAction.Recover = true;
                                         break;
                                     }
                                 case RaldaNo.EConnectionState.CO_STATE_HELD:
                                     {
-                                        temp.m_callAction.UnHold = true;
+                                        connection.m_callAction.UnHold = true;
                                         break;
                                     }
                             }
@@ -365,10 +365,10 @@ namespace Telvirex.TWS.GenericClass
             } else if (genericcco.m_ccoType == RaldaNo.ECCoType.C_CONSULT_INTERNAL)
             {
                 
-                    foreach (CGenericConnection temp1 in genericcco.m_Connections)
+                    foreach (CGenericConnection connection in genericcco.m_Connections)
                     {
-                        if (temp1.m_callAction == null) temp1.m_callAction = new CCallAction();
-                        temp1.m_callAction.reset();
+                        if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                        connection.m_callAction.reset();
                     }
             }
             else if (genericcco.m_ccoType == RaldaNo.ECCoType.C_CONSULT_EXTERNAL)
@@ -550,31 +550,31 @@ namespace Telvirex.TWS.GenericClass
                 // The conference path clears all flags first and then sets them by state. Held
                 // participants may be unheld, and both idle and established participants may only
                 // be released.
-                foreach (CGenericConnection temp in genericcco.m_Connections)
+                foreach (CGenericConnection connection in genericcco.m_Connections)
                 {
 
-                    if (temp.m_callAction == null) temp.m_callAction = new CCallAction();
-                    temp.m_callAction.reset();
+                    if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                    connection.m_callAction.reset();
                 }
 
-                foreach (CGenericConnection temp in genericcco.m_Connections)
+                foreach (CGenericConnection connection in genericcco.m_Connections)
                 {
-                    switch (temp.m_currentState)
+                    switch (connection.m_currentState)
                     {                                               
 
                         case RaldaNo.EConnectionState.CO_STATE_IDLE:
                             {
-                                temp.m_callAction.Release = true;
+                                connection.m_callAction.Release = true;
                                 break;
                             }
                         case RaldaNo.EConnectionState.CO_STATE_HELD:
                             {
-                                temp.m_callAction.UnHold = true;                               
+                                connection.m_callAction.UnHold = true;                               
                                 break;
                             }
                         case RaldaNo.EConnectionState.CO_STATE_ESTABLISHED:
                             {
-                                temp.m_callAction.Release = true;
+                                connection.m_callAction.Release = true;
                                 break;
                             }
                     }
@@ -588,23 +588,23 @@ namespace Telvirex.TWS.GenericClass
         /// </summary>
         private CCallAction CopyCallAction(CCallAction ca)
         {
-            CCallAction temp1 = new CCallAction();
-            temp1.Answer = ca.Answer;
-            temp1.AnswerWithVideo = ca.AnswerWithVideo;
-            temp1.Callback = ca.Callback;
-            temp1.Conference = ca.Conference;
-            temp1.DivertCall = ca.DivertCall;
-            temp1.DropConference = ca.DropConference;
-            temp1.Hold = ca.Hold;
-            temp1.HoldConference = ca.HoldConference;
-            temp1.Recover = ca.Recover;
-            temp1.Release = ca.Release;
-            temp1.SingleStepTransfer = ca.SingleStepTransfer;
-            temp1.Swaphold = ca.Swaphold;
-            temp1.Transfer = ca.Transfer;
-            temp1.UnHold = ca.UnHold;
-            temp1.UnholdConference = ca.UnholdConference;
-            return temp1;
+            CCallAction copy = new CCallAction();
+            copy.Answer = ca.Answer;
+            copy.AnswerWithVideo = ca.AnswerWithVideo;
+            copy.Callback = ca.Callback;
+            copy.Conference = ca.Conference;
+            copy.DivertCall = ca.DivertCall;
+            copy.DropConference = ca.DropConference;
+            copy.Hold = ca.Hold;
+            copy.HoldConference = ca.HoldConference;
+            copy.Recover = ca.Recover;
+            copy.Release = ca.Release;
+            copy.SingleStepTransfer = ca.SingleStepTransfer;
+            copy.Swaphold = ca.Swaphold;
+            copy.Transfer = ca.Transfer;
+            copy.UnHold = ca.UnHold;
+            copy.UnholdConference = ca.UnholdConference;
+            return copy;
         }
 
         /// <summary>
@@ -707,10 +707,10 @@ namespace Telvirex.TWS.GenericClass
 
                     if (genericcco.m_Connections != null && genericcco.m_Connections.Length > 0)
                     {
-                        foreach (CGenericConnection temp1 in genericcco.m_Connections)
+                        foreach (CGenericConnection connection in genericcco.m_Connections)
                         {
-                            if (temp1.m_callAction == null) temp1.m_callAction = new CCallAction();
-                            temp1.m_callAction.reset();
+                            if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                            connection.m_callAction.reset();
 
                         }
                     }
@@ -926,47 +926,47 @@ namespace Telvirex.TWS.GenericClass
                     if (genericcco.m_Connections != null && genericcco.m_Connections.Length > 0)
                     {
 
-                        foreach (CGenericConnection temp in genericcco.m_Connections)
+                        foreach (CGenericConnection connection in genericcco.m_Connections)
                         {
 
-                            if (temp.m_callAction == null) temp.m_callAction = new CCallAction();
-                            temp.m_callAction.reset();
+                            if (connection.m_callAction == null) connection.m_callAction = new CCallAction();
+                            connection.m_callAction.reset();
                         }
 
                         // The passes are ordered: reset, then established and idle participants,
                         // then held participants. Each participant has only one state, so the
                         // passes do not override one another.
-                        foreach (CGenericConnection temp in genericcco.m_Connections)
+                        foreach (CGenericConnection connection in genericcco.m_Connections)
                         {
-                            switch (temp.m_currentState)
+                            switch (connection.m_currentState)
                             {
 
                                 case RaldaNo.EConnectionState.CO_STATE_ESTABLISHED:
                                     {
                                         // Hold is left out on ENGINE_SA800 and ENGINE_SA400.
                                         // Recover is also left out on ENGINE_CSTA_SNOM.
-                                        if (m_pbxType != RaldaNo.EPbxType.ENGINE_SA800 && m_pbxType != RaldaNo.EPbxType.ENGINE_SA400) temp.m_callAction.Hold = true;
-                                        temp.m_callAction.Release = true;
+                                        if (m_pbxType != RaldaNo.EPbxType.ENGINE_SA800 && m_pbxType != RaldaNo.EPbxType.ENGINE_SA400) connection.m_callAction.Hold = true;
+                                        connection.m_callAction.Release = true;
                                         if (m_pbxType != RaldaNo.EPbxType.ENGINE_CSTA_SNOM && m_pbxType != RaldaNo.EPbxType.ENGINE_SA800 && m_pbxType != RaldaNo.EPbxType.ENGINE_SA400)
-                                            temp.m_callAction.Recover = true;
+                                            connection.m_callAction.Recover = true;
                                         break;
                                     }
                                 case RaldaNo.EConnectionState.CO_STATE_IDLE:
                                     {
-                                        temp.m_callAction.Release = true;
+                                        connection.m_callAction.Release = true;
                                         break;
                                     }
                             }
                         }
 
-                        foreach (CGenericConnection temp in genericcco.m_Connections)
+                        foreach (CGenericConnection connection in genericcco.m_Connections)
                         {
-                            switch (temp.m_currentState)
+                            switch (connection.m_currentState)
                             {
 
                                 case RaldaNo.EConnectionState.CO_STATE_HELD:
                                     {
-                                        temp.m_callAction.UnHold = true;
+                                        connection.m_callAction.UnHold = true;
                                         break;
                                     }
                             }
@@ -984,7 +984,7 @@ namespace Telvirex.TWS.GenericClass
             /// </summary>
             private bool allowTransferForEstablished(CGenericCCo[] genericccos, int n)
         {
-            bool temp1 = false;
+            bool allowed = false;
             for (int i = 0; i < genericccos.Length; i++)
             {
                 if (i != n && genericccos[i].m_ccoType == RaldaNo.ECCoType.C_NORMAL)
@@ -993,11 +993,11 @@ namespace Telvirex.TWS.GenericClass
                         || (genericccos[i].m_Connections[0].m_currentState == RaldaNo.EConnectionState.CO_STATE_DELIVERED
                         && genericccos[i].m_Connections[0].m_connectionDirection == RaldaNo.EConnectionDirection.INBOUND))
                     {
-                        temp1 = true;
+                        allowed = true;
                     }
                 }
             }
-            return temp1;
+            return allowed;
         }
         /// <summary>
         /// Returns true only when another plain call is held. Unlike the established check, a
@@ -1005,18 +1005,18 @@ namespace Telvirex.TWS.GenericClass
         /// </summary>
         private bool allowTransferForDelivered(CGenericCCo[] genericccos, int n)
         {
-            bool temp1 = false;
+            bool allowed = false;
             for (int i = 0; i < genericccos.Length; i++)
             {
                 if (i != n && genericccos[i].m_ccoType == RaldaNo.ECCoType.C_NORMAL)
                 {
                     if (genericccos[i].m_Connections[0].m_currentState == RaldaNo.EConnectionState.CO_STATE_HELD)
                     {
-                        temp1 = true;
+                        allowed = true;
                     }
                 }
             }
-            return temp1;
+            return allowed;
         }
         /// <summary>
         /// Returns false as soon as any other call is a conference in the on-call state. The
@@ -1024,15 +1024,15 @@ namespace Telvirex.TWS.GenericClass
         /// </summary>
         private bool allowActionsForConference(CGenericCCo[] genericccos, int n)
         {
-            bool temp1 = true;
+            bool allowed = true;
             for (int i = 0; i < genericccos.Length; i++)
             {
                 if (i != n && genericccos[i].m_ccoType == RaldaNo.ECCoType.C_CONFERENCE && genericccos[i].m_ccoState == RaldaNo.ECCoState.C_STATE_ONCALL)
                 {
-                    temp1 = false;
+                    allowed = false;
                 }
             }
-            return temp1;
+            return allowed;
         }
     }
 }
