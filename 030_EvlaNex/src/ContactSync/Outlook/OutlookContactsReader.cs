@@ -105,11 +105,11 @@ namespace ContactSync.Outlook
              outlookContacts = new List<CContactOutlook>();
              // An explicit owner guid from the base class wins; the database lookup below only
              // runs when none is set.
-             string s = SourceContactsOwnerGuid;
-             if (s == null)
+             string ownerGuid = SourceContactsOwnerGuid;
+             if (ownerGuid == null)
              {
                  // Takes the first user contact in this directory's domain as owner. With no
-                 // match, s stays null and contacts are yielded without an owner.
+                 // match, ownerGuid stays null and contacts are yielded without an owner.
                  CContact[] cContacts = TWS_Context.CContext.Database.Queryable<CContact>()
                      .Where(c => c.IsUser && c.DomainGuid == _directory.DomainGuid)
                      .Select(c => new CContact
@@ -119,7 +119,7 @@ namespace ContactSync.Outlook
                      }).ToArray();
                  if (cContacts != null && cContacts.Length > 0)
                  {
-                     s = cContacts[0].Guid;
+                     ownerGuid = cContacts[0].Guid;
                  }
              }
                  
@@ -139,12 +139,12 @@ namespace ContactSync.Outlook
                  // subfolders are not visited.
                  foreach (Folder folder in contactsFolder.Folders)
                  {
-                     foreach (ContactItem contactItem2 in folder.Items.OfType<ContactItem>())
+                     foreach (ContactItem folderItem in folder.Items.OfType<ContactItem>())
                      {
-                         CContactOutlook cContactOutlook2 = ConvertContact(contactItem2);
-                         if (cContactOutlook2 != null)
+                         CContactOutlook folderContact = ConvertContact(folderItem);
+                         if (folderContact != null)
                          {
-                             outlookContacts.Add(cContactOutlook2);
+                             outlookContacts.Add(folderContact);
                          }
                      }
                  }
@@ -161,15 +161,15 @@ namespace ContactSync.Outlook
              }
              // The whole list is filled before the first yield, so a COM failure while reading
              // items surfaces on the first MoveNext rather than midway.
-             foreach (CContactOutlook contact2 in outlookContacts)
+             foreach (CContactOutlook outlookContact in outlookContacts)
              {
                  // getFieldRawValue reads from this field, so it must point at the contact being
                  // converted before getCurrentContact is called.
-                 currentOutlookContact = contact2;
+                 currentOutlookContact = outlookContact;
                  CContact currentContact = getCurrentContact(null);
                  // Every yielded contact gets the same owner guid, resolved once before
                  // enumeration, so all contacts from one run belong to one user.
-                 currentContact.DirectoryInfos.OwnerGuid = s;
+                 currentContact.DirectoryInfos.OwnerGuid = ownerGuid;
                  yield return currentContact;
              }
              yield break;
@@ -185,7 +185,7 @@ namespace ContactSync.Outlook
                 CContactOutlook cContactOutlook = new CContactOutlook();
                 // The external key is a hash of the item's EntryID, so it stays the same for one
                 // item across runs while its names and numbers change.
-                string b2 = CContactOutlook.getMd5Hash(contactItem.EntryID);
+                string externalKey = CContactOutlook.getMd5Hash(contactItem.EntryID);
                 cContactOutlook.LastName = contactItem.LastName;
                 cContactOutlook.FirstName = contactItem.FirstName;
                 cContactOutlook.CompanyName = contactItem.CompanyName;
@@ -204,7 +204,7 @@ namespace ContactSync.Outlook
                 cContactOutlook.OtherAddress = contactItem.OtherAddress;
                 cContactOutlook.WebPage = contactItem.WebPage;
                 cContactOutlook.PersonalHomePage = contactItem.PersonalHomePage;
-                cContactOutlook.ExternalKey = b2;
+                cContactOutlook.ExternalKey = externalKey;
                 return cContactOutlook;
             }
             catch (System.Exception e)
