@@ -83,9 +83,9 @@ namespace EvlaNex
                             // '@'; otherwise they stay unexpanded in the connection string.
                             if (((user.Emails != null) && (user.Emails.Count > 0)) && ((user.Emails[0] != null) && (!string.IsNullOrWhiteSpace(user.Emails[0].Value) && user.Emails[0].Value.Contains<char>('@'))))
                             {
-                                string str3 = user.Emails[0].Value;
-                                connectionString = connectionString.Replace(CDirectories.CContactsReaderExchange.CONNECTION_STRING_MACRO_EMAIL, str3);
-                                connectionString = connectionString.Replace(CDirectories.CContactsReaderExchange.CONNECTION_STRING_MACRO_EMAIL_USERNAME, str3.Remove(str3.IndexOf('@')));
+                                string email = user.Emails[0].Value;
+                                connectionString = connectionString.Replace(CDirectories.CContactsReaderExchange.CONNECTION_STRING_MACRO_EMAIL, email);
+                                connectionString = connectionString.Replace(CDirectories.CContactsReaderExchange.CONNECTION_STRING_MACRO_EMAIL_USERNAME, email.Remove(email.IndexOf('@')));
                             }
                             CardDavResponse response = null;
                             Client client = null;
@@ -133,12 +133,12 @@ namespace EvlaNex
                                         CLogger.ErrorLog(base.filename, user.UserInfos.Username + " - GetAllContacts error " + exception.Message, new string[0]);
                                         continue;
                                     }
-                                    foreach (CardElement element2 in bookResponse.Cards)
+                                    foreach (CardElement cardElement in bookResponse.Cards)
                                     {
                                         CContact currentContact = null;
                                         try
                                         {
-                                            vCard card = client.GetVCard(element2.Id);
+                                            vCard card = client.GetVCard(cardElement.Id);
                                             // getFieldRawValue reads from this field, so it has to
                                             // be set before getCurrentContact builds the contact
                                             // from the template fields.
@@ -210,19 +210,19 @@ namespace EvlaNex
                 }
                 else if (fieldMap.StartsWith("EMAIL") || fieldMap.StartsWith("IMADDRESS"))
                 {
-                    int num = -1;
-                    // A non-numeric fieldName makes TryParse set num to 0, so it returns the first
+                    int emailIndex = -1;
+                    // A non-numeric fieldName makes TryParse set emailIndex to 0, so it returns the first
                     // email rather than none. A negative or too-large index matches nothing and
                     // falls through to the base.
-                    int.TryParse(fieldName, out num);
-                    int num2 = 0;
-                    foreach (EmailAddress address2 in this.vcard.EmailAddresses)
+                    int.TryParse(fieldName, out emailIndex);
+                    int emailPosition = 0;
+                    foreach (EmailAddress emailAddress in this.vcard.EmailAddresses)
                     {
-                        if (num == num2)
+                        if (emailIndex == emailPosition)
                         {
-                            return address2.Email;
+                            return emailAddress.Email;
                         }
-                        num2++;
+                        emailPosition++;
                     }
                 }
                 else
