@@ -38,9 +38,9 @@ namespace EvlaNex
         /// Start appends to this queue instead of starting a second thread. Any exception escaping
         /// RunSync drops every pending sync of the company.
         /// </summary>
-        private static void SyncProcess(object a)
+        private static void SyncProcess(object syncQueue)
         {
-            Queue<CContactsSync> syncs = (Queue<CContactsSync>)a;
+            Queue<CContactsSync> syncs = (Queue<CContactsSync>)syncQueue;
             try
             {
                 while (true)
@@ -169,25 +169,25 @@ namespace EvlaNex
         /// Returns true to skip a contact. Any exception while checking is logged and the contact
         /// is kept, because the method falls through to false.
         /// </summary>
-        private bool ShouldBeIgnored(CContact a)
+        private bool ShouldBeIgnored(CContact contact)
         {
             try
             {
-                if (a == null)
+                if (contact == null)
                 {
                     return true;
                 }
                 // A contact needs at least one of first name, last name or company to be kept.
-                if (String.IsNullOrWhiteSpace(a.Firstname + a.Lastname + a.Company))
+                if (String.IsNullOrWhiteSpace(contact.Firstname + contact.Lastname + contact.Company))
                 {
-                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + (a.DirectoryInfos != null ? a.DirectoryInfos.ExternalKey : "NULL") + " no relevent name attribute");
+                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + (contact.DirectoryInfos != null ? contact.DirectoryInfos.ExternalKey : "NULL") + " no relevent name attribute");
                     return true;
                 }
-                if (a.IsUser && !String.IsNullOrWhiteSpace(a.UserInfos.Username))
+                if (contact.IsUser && !String.IsNullOrWhiteSpace(contact.UserInfos.Username))
                 {
                     // Users named "administrator" or "admin" are kept at once, without the
                     // duplicate check and without the mapping filters below.
-                    if (a.UserInfos.Username.ToLower() == "administrator" || a.UserInfos.Username.ToLower() == "admin")
+                    if (contact.UserInfos.Username.ToLower() == "administrator" || contact.UserInfos.Username.ToLower() == "admin")
                     {
                         return false;
                     }
@@ -195,7 +195,7 @@ namespace EvlaNex
                     {
                         // A username already held by a different contact elsewhere causes this one
                         // to be skipped. The owning domain's name is used only for the log.
-                        string anotheruserguid = CContext.Database.Queryable<CContact>().Where(u => u.IsUser && u.UserInfos.Username == a.UserInfos.Username && u.Guid != a.Guid).Select(u => u.DomainGuid).FirstOrDefault();
+                        string anotheruserguid = CContext.Database.Queryable<CContact>().Where(u => u.IsUser && u.UserInfos.Username == contact.UserInfos.Username && u.Guid != contact.Guid).Select(u => u.DomainGuid).FirstOrDefault();
                         if (anotheruserguid != null)
                         {
                             string anothercompany = "?";
@@ -204,16 +204,16 @@ namespace EvlaNex
                             {
                                 anothercompany = domain.Name;
                             }
-                            CLogger.Info("User " + a.UserInfos.Username + " already exist in company " + anothercompany + ". Ignored.");
+                            CLogger.Info("User " + contact.UserInfos.Username + " already exist in company " + anothercompany + ". Ignored.");
                             return true;
                         }
                     }
                 }
-                else if (a.Phones == null || a.Phones.All(p => String.IsNullOrWhiteSpace(p.Value)))
+                else if (contact.Phones == null || contact.Phones.All(p => String.IsNullOrWhiteSpace(p.Value)))
                 {
-                    if (a.Emails == null || a.Emails.All(e => String.IsNullOrWhiteSpace(e.Value)))
+                    if (contact.Emails == null || contact.Emails.All(e => String.IsNullOrWhiteSpace(e.Value)))
                     {
-                        CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + a.Firstname + " " + a.Lastname + " has no phone and no email");
+                        CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + contact.Firstname + " " + contact.Lastname + " has no phone and no email");
                         return true;
                     }
                 }
@@ -225,21 +225,21 @@ namespace EvlaNex
                     JObject mapping = JObject.Parse(_mapping);
                     foreach (var m in _directory.Fields.Customs)
                     {
-                        JToken o = mapping[m.Label];
-                        if (o != null)
+                        JToken fieldMapping = mapping[m.Label];
+                        if (fieldMapping != null)
                         {
-                            string filter = o.Value<string>("filter");
-                            bool ignored = o.Value<bool>("ignored");
+                            string filter = fieldMapping.Value<string>("filter");
+                            bool ignored = fieldMapping.Value<bool>("ignored");
                             CContactInfo existing = null;
-                            if (a.Customs != null)
+                            if (contact.Customs != null)
                             {
-                                existing = a.Customs.FirstOrDefault(u => u.Key == m.Key);
+                                existing = contact.Customs.FirstOrDefault(u => u.Key == m.Key);
                             }
                             if (existing != null)
                             {
                                 if ((ignored == true && filter != existing.Value) || (ignored == false && filter == existing.Value))
                                 {
-                                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + a.Firstname + " " + a.Lastname + " " + m.Label + " " + ignored + " " + filter);
+                                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + contact.Firstname + " " + contact.Lastname + " " + m.Label + " " + ignored + " " + filter);
                                     return true;
                                 }
                             }
@@ -247,7 +247,7 @@ namespace EvlaNex
                             {
                                 if (ignored == true)
                                 {
-                                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + a.Firstname + " " + a.Lastname + " " + m.Label + " " + ignored + " " + filter);
+                                    CLogger.Info("CContactsSync.ShouldBeIgnored Excluding:" + contact.Firstname + " " + contact.Lastname + " " + m.Label + " " + ignored + " " + filter);
                                     return true;
                                 }
                             }
@@ -522,12 +522,12 @@ namespace EvlaNex
             Completed(sync);
         }
         /// <summary>
-        /// Returns false only when the directory fields carry this specific directory guid and a
-        /// has reached b. Otherwise it returns true.
+        /// Returns false only when the directory fields carry this specific directory guid and
+        /// readCount has reached limit. Otherwise it returns true.
         /// </summary>
-        private bool NeedToUpdateTotal(int a, int b)
+        private bool NeedToUpdateTotal(int readCount, int limit)
         {
-            return this._directory.Fields == null || this._directory.Fields.DirectoryInfos == null || this._directory.Fields.DirectoryInfos.DirectoryGuid == null || this._directory.Fields.DirectoryInfos.DirectoryGuid.ToLower() != "8a68f81b-2956-451a-b475-347d08e026d5" || (this._directory.Fields.DirectoryInfos.DirectoryGuid.ToLower() == "8a68f81b-2956-451a-b475-347d08e026d5" && a < b);
+            return this._directory.Fields == null || this._directory.Fields.DirectoryInfos == null || this._directory.Fields.DirectoryInfos.DirectoryGuid == null || this._directory.Fields.DirectoryInfos.DirectoryGuid.ToLower() != "8a68f81b-2956-451a-b475-347d08e026d5" || (this._directory.Fields.DirectoryInfos.DirectoryGuid.ToLower() == "8a68f81b-2956-451a-b475-347d08e026d5" && readCount < limit);
         }
         /// <summary>
         /// Chooses where the result is stored. Global runs reuse the directory's LastSync. User
