@@ -466,13 +466,13 @@ namespace EvlaNex
                         // Bounds are inclusive. For example, with a range of 09:00 to 10:00, a
                         // current time of exactly 10:00 still counts as inside. The first covering
                         // range wins.
-                        var res1 = datesStart.FirstOrDefault(u => u.GetStartDate() <= now && u.GetEndDate() >= now);
+                        var coveringRange = datesStart.FirstOrDefault(u => u.GetStartDate() <= now && u.GetEndDate() >= now);
 
-                        if (res1 != null)
+                        if (coveringRange != null)
                         {
                             CLogger.InfoLog(filename, "hIxUtW9AVX6qdItu0c");
-                            tmpinfo.Start = res1.GetStartDate();
-                            tmpinfo.End = res1.GetEndDate();
+                            tmpinfo.Start = coveringRange.GetStartDate();
+                            tmpinfo.End = coveringRange.GetEndDate();
                             // The first matching document is returned. Later documents, even busy
                             // ones, are never examined.
                             return tmpinfo;
@@ -503,13 +503,13 @@ namespace EvlaNex
         /// <returns></returns>
         private DateTime? GetStartEndDates(lotus.domino.DateTime gmtTime, string parameter)
         {
-            DateTime result2;
+            DateTime parsedDate;
             // Without a culture, TryParse uses the current thread culture and leaves the Kind
             // unspecified unless the string carries an offset.
             if (String.IsNullOrEmpty(parameter))
             {
                 CLogger.InfoLog(filename, "sKN44AQJkinBjsFZos");
-                if (!DateTime.TryParse(gmtTime.getGMTTime(), out result2))
+                if (!DateTime.TryParse(gmtTime.getGMTTime(), out parsedDate))
                 {
                     CLogger.WarnLog(filename, "eAtrIH8H1cbD5Qnhe7" + gmtTime.getGMTTime());
                     return null;
@@ -525,13 +525,13 @@ namespace EvlaNex
                 // An unknown culture name throws here. The exception propagates to
                 // _GetPresencesInDatabase, which stops scanning.
                 var culture = new CultureInfo(parameter, true);
-                if (!DateTime.TryParse(gmtTime.getGMTTime(), culture, styles, out result2))
+                if (!DateTime.TryParse(gmtTime.getGMTTime(), culture, styles, out parsedDate))
                 {
                     CLogger.WarnLog(filename, "eAtrIH8H1cbD5Qnhe7" + gmtTime.getGMTTime());
                     return null;
                 }
             }
-            return (DateTime?)(result2);
+            return (DateTime?)(parsedDate);
         }
         #endregion
         #region Gmail
