@@ -531,7 +531,7 @@ namespace EvlaNex
                     return null;
                 }
             }
-            return (DateTime?)(parsedDate);
+            return parsedDate;
         }
         #endregion
         #region Gmail
