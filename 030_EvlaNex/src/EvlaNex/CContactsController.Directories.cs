@@ -44,15 +44,15 @@ namespace EvlaNex
                     // to true, which puts the last name first.
                     bool pbAsFirstName = Controllers.Parameters.GetValue<bool>("PROPERTY_CREDENTIAL_EMAIL", true, guidUser, "*DEFAULT");
 
-                    var prop = pbAsFirstName ? contact.Lastname : contact.Firstname;
-                    var prop2 = pbAsFirstName ? contact.Firstname : contact.Lastname;
-                    s = !String.IsNullOrWhiteSpace(prop) ? prop : String.Empty;
+                    var firstPart = pbAsFirstName ? contact.Lastname : contact.Firstname;
+                    var secondPart = pbAsFirstName ? contact.Firstname : contact.Lastname;
+                    s = !String.IsNullOrWhiteSpace(firstPart) ? firstPart : String.Empty;
 
                     // The space is added only when both parts are present, so no stray spaces
                     // appear. Example: "Smith" and "Ann" give "Smith Ann", and with format 1 and
                     // company "Acme" they give "Smith Ann - Acme".
-                    s += (!String.IsNullOrWhiteSpace(s) && !String.IsNullOrWhiteSpace(prop2)) ? " " : String.Empty;
-                    s += !String.IsNullOrWhiteSpace(prop2) ? prop2 : String.Empty;
+                    s += (!String.IsNullOrWhiteSpace(s) && !String.IsNullOrWhiteSpace(secondPart)) ? " " : String.Empty;
+                    s += !String.IsNullOrWhiteSpace(secondPart) ? secondPart : String.Empty;
                     switch (format)
 					{
 						case 1:
