@@ -155,12 +155,12 @@ namespace EvlaNex
 
                 // Merging runs before personal contacts are applied and before unauthorized
                 // presences are dropped, so both steps see one contact per person.
-                CContact[] ret2 = this.MergeContacts(ret);
+                CContact[] mergedContacts = this.MergeContacts(ret);
 
-                ret2 = this.ApplyPersonalContacts(guidUser, ret2, personalContacts);
+                mergedContacts = this.ApplyPersonalContacts(guidUser, mergedContacts, personalContacts);
 
-                CContext.Controllers.Authorizations.DropUnauthorizedPresences(guidUser, ret2);
-                return ret2;
+                CContext.Controllers.Authorizations.DropUnauthorizedPresences(guidUser, mergedContacts);
+                return mergedContacts;
             }
             catch (Exception e)
             {
