@@ -207,24 +207,24 @@ namespace EvlaNex
                         // was found.
                         if (groupguids != null && groupguids.Count() > 0)
                         {
-                            List<DorsaLix.CGroup> groupco = new List<DorsaLix.CGroup>();
+                            List<DorsaLix.CGroup> configuredGroups = new List<DorsaLix.CGroup>();
                             // supSetting is a comma-separated list of group names, compared
                             // case-insensitively; names are not trimmed, so "A, B" looks for " B".
                             var groups = supSetting.Split(",".ToCharArray());
                             for (int i = 0; i < groups.Length; i++)
                             {
-                                string str = groups[i];
-                                var groupco1 = TWS_Context.CContext.Database.Queryable<DorsaLix.CGroup>().Where(m => m.Name.ToUpper() == str.ToUpper());
-                                if (groupco1 != null && groupco1.Count() > 0)
+                                string groupName = groups[i];
+                                var matchingGroups = TWS_Context.CContext.Database.Queryable<DorsaLix.CGroup>().Where(m => m.Name.ToUpper() == groupName.ToUpper());
+                                if (matchingGroups != null && matchingGroups.Count() > 0)
                                 {
-                                    groupco.AddRange(groupco1);
+                                    configuredGroups.AddRange(matchingGroups);
                                 }
                             }
 
                             // Supervision is allowed only when at least one configured group is
                             // among the supervised user's groups; searchNumber is then resolved
                             // with the supervisor's own user and domain.
-                            if (groupco != null && groupco.Count() > 0 && groupco.Count(m=>groupguids.Contains(m.Guid))>0)
+                            if (configuredGroups != null && configuredGroups.Count() > 0 && configuredGroups.Count(m=>groupguids.Contains(m.Guid))>0)
                             {
                                 DorsaLix.CContact newresolvedResult = new DorsaLix.CContact();
                                 this.Resolve(ref newresolvedResult, searchNumber, useContact.Guid, useContact.DomainGuid);
