@@ -46,12 +46,12 @@ namespace Telvirex.TWS.Server.VTI
                 {
                     pbxLink.SiteGrappe = global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21556);
                 }
-                string[] array = pbxLink.SiteGrappe.Split(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21566).ToCharArray());
+                string[] sites = pbxLink.SiteGrappe.Split(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21566).ToCharArray());
                 // Each site is wrapped between two delimiters so IsMyProvider can search for a
                 // whole token instead of a substring of a longer site.
-                for (int j = 0; j < array.Length; j++)
+                for (int j = 0; j < sites.Length; j++)
                 {
-                    this.m_szSiteGrappe = this.m_szSiteGrappe + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + array[j] + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
+                    this.m_szSiteGrappe = this.m_szSiteGrappe + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + sites[j] + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
                 }
                 ClTrace.WriteLine(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21584), new object[]
 				{
@@ -98,10 +98,10 @@ namespace Telvirex.TWS.Server.VTI
             {
                 pbxLink.SiteGrappe = global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21556);
             }
-            string[] array = pbxLink.SiteGrappe.Split(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21566).ToCharArray());
-            for (int i = 0; i < array.Length; i++)
+            string[] sites = pbxLink.SiteGrappe.Split(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21566).ToCharArray());
+            for (int i = 0; i < sites.Length; i++)
             {
-                this.m_szSiteGrappe = this.m_szSiteGrappe + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + array[i] + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
+                this.m_szSiteGrappe = this.m_szSiteGrappe + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + sites[i] + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
             }
             ClTrace.WriteLine(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21912), new object[]
 			{
@@ -131,19 +131,19 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public override bool IsMyProvider(object providerKey)
         {
-            string text = providerKey as string;
-			string text2 = global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + text + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
-            if (this.m_szSiteGrappe.IndexOf(text2) >= 0)
+            string key = providerKey as string;
+			string wrappedKey = global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21572) + key + global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(21578);
+            if (this.m_szSiteGrappe.IndexOf(wrappedKey) >= 0)
             {
                 return true;
             }
             if (this.m_szSiteGrappe.IndexOf(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(22116)) >= 0)
             {
-                // If the separator is absent num is -1 and text3 becomes the empty string, which
-                // IndexOf always finds at 0, so that case is not treated as a match.
-                int num = text2.IndexOf(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406));
-                string text3 = text2.Substring(0, num + 1);
-                if (num >= 0 && this.m_szSiteGrappe.IndexOf(text3) >= 0)
+                // If the separator is absent separatorIndex is -1 and keyPrefix becomes the empty
+                // string, which IndexOf always finds at 0, so that case is not treated as a match.
+                int separatorIndex = wrappedKey.IndexOf(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406));
+                string keyPrefix = wrappedKey.Substring(0, separatorIndex + 1);
+                if (separatorIndex >= 0 && this.m_szSiteGrappe.IndexOf(keyPrefix) >= 0)
                 {
                     return true;
                 }
@@ -251,8 +251,8 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public override void ReceivePdu()
         {
-            int num = -1;
-            byte[] array = new byte[5];
+            int bytesRead = -1;
+            byte[] header = new byte[5];
             this.m_ResynchronizeNeeded = false;
             while (this.m_Status != EProviderStatus.eStop)
             {
@@ -267,53 +267,53 @@ namespace Telvirex.TWS.Server.VTI
                 }
                 try
                 {
-                    int num2 = 5;
-                    int num3 = 0;
-                    while (num2 > 0)
+                    int bytesLeft = 5;
+                    int offset = 0;
+                    while (bytesLeft > 0)
                     {
                         // Receive may return fewer bytes than asked, so the loop keeps reading
                         // until all 5 header bytes arrive; 0 means the peer closed.
-                        num = this.s.Receive(array, num3, num2, global::System.Net.Sockets.SocketFlags.None);
-                        if (num == 0)
+                        bytesRead = this.s.Receive(header, offset, bytesLeft, global::System.Net.Sockets.SocketFlags.None);
+                        if (bytesRead == 0)
                         {
                             throw new global::System.Net.Sockets.SocketException(10058);
                         }
-                        num2 -= num;
-                        num3 += num;
+                        bytesLeft -= bytesRead;
+                        offset += bytesRead;
                         this.m_ResynchronizeNeeded = false;
                     }
                     // Example: header bytes 2 and 3 = 0x01, 0x10 gives 272 - 5 = 267 body bytes.
-                    int num4 = (int)(array[3] + 256 * array[2] - 5);
+                    int bodyLength = (int)(header[3] + 256 * header[2] - 5);
                     // A length below the header size cannot be a valid frame, so it is treated as
                     // a lost connection.
-                    if (num4 < 0)
+                    if (bodyLength < 0)
                     {
                         throw new global::System.Net.Sockets.SocketException(10058);
                     }
-                    byte[] array2 = new byte[num4];
-                    num2 = num4;
-                    num3 = 0;
-                    while (num2 > 0 && !this.m_ResynchronizeNeeded)
+                    byte[] body = new byte[bodyLength];
+                    bytesLeft = bodyLength;
+                    offset = 0;
+                    while (bytesLeft > 0 && !this.m_ResynchronizeNeeded)
                     {
-                        num = this.s.Receive(array2, num3, num2, global::System.Net.Sockets.SocketFlags.None);
-                        if (num == 0)
+                        bytesRead = this.s.Receive(body, offset, bytesLeft, global::System.Net.Sockets.SocketFlags.None);
+                        if (bytesRead == 0)
                         {
                             throw new global::System.Net.Sockets.SocketException(10058);
                         }
-                        num2 -= num;
-                        num3 += num;
-                        if (num2 > 0)
+                        bytesLeft -= bytesRead;
+                        offset += bytesRead;
+                        if (bytesLeft > 0)
                         {
                             ClTrace.WriteLine(global::oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(22320), new object[]
 							{
-								num4,
-								num,
-								num3,
-								num2
+								bodyLength,
+								bytesRead,
+								offset,
+								bytesLeft
 							});
                         }
                     }
-                    ProviderEventArgs e = new ProviderEventArgs(this.m_Id, this.m_pbxType, this.m_pbxLink.Ip, array2, num4);
+                    ProviderEventArgs e = new ProviderEventArgs(this.m_Id, this.m_pbxType, this.m_pbxLink.Ip, body, bodyLength);
                     this.OnEvent(e);
                 }
                 catch (ThreadAbortException ex)
@@ -385,10 +385,10 @@ namespace Telvirex.TWS.Server.VTI
                 short value = IPAddress.HostToNetworkOrder((short)768);
                 // The length is cast to short, so bodies above 32762 bytes do not fit the length
                 // field.
-                short value2 = IPAddress.HostToNetworkOrder((short)(pduEnc.Length + 5));
+                short frameLength = IPAddress.HostToNetworkOrder((short)(pduEnc.Length + 5));
                 byte value3 = 232;
                 this.m_bwOut.Write(value);
-                this.m_bwOut.Write(value2);
+                this.m_bwOut.Write(frameLength);
                 this.m_bwOut.Write(value3);
                 this.m_bwOut.Write(pduEnc, 0, pduEnc.Length);
                 this.s.Send(this.m_PduOut, pduEnc.Length + 5, global::System.Net.Sockets.SocketFlags.None);
