@@ -209,7 +209,7 @@ namespace Telvirex.TWS.Server.VTI
                     this.m_InvokeID = 0;
                 }
                 // After a failure the counter is 0, so this returns -1.
-                return (long)(this.m_InvokeID - 1);
+                return this.m_InvokeID - 1;
             }
         }
 
@@ -241,7 +241,7 @@ namespace Telvirex.TWS.Server.VTI
                     CLogger.Error(exception, true);
                     this.m_InvokeID = 0;
                 }
-                return (long)(this.m_InvokeID - 1);
+                return this.m_InvokeID - 1;
             }
         }
 
@@ -283,7 +283,7 @@ namespace Telvirex.TWS.Server.VTI
                         this.m_ResynchronizeNeeded = false;
                     }
                     // Example: header bytes 2 and 3 = 0x01, 0x10 gives 272 - 5 = 267 body bytes.
-                    int bodyLength = (int)(header[3] + 256 * header[2] - 5);
+                    int bodyLength = header[3] + 256 * header[2] - 5;
                     // A length below the header size cannot be a valid frame, so it is treated as
                     // a lost connection.
                     if (bodyLength < 0)
@@ -392,7 +392,7 @@ namespace Telvirex.TWS.Server.VTI
                 this.m_bwOut.Write(value3);
                 this.m_bwOut.Write(pduEnc, 0, pduEnc.Length);
                 this.s.Send(this.m_PduOut, pduEnc.Length + 5, global::System.Net.Sockets.SocketFlags.None);
-                return (long)pduEnc.Length;
+                return pduEnc.Length;
             }
             catch (Exception e)
             {
