@@ -116,36 +116,36 @@ namespace Telvirex.TWS.Server.VTI
                             return;
                         }
 
-                        CGenericUser cgenericUser = connection.setSpeaker(0, m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser()));
+                        CGenericUser firstSpeaker = connection.setSpeaker(0, m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser()));
                         // The hidden-number flag is only ever set here, never cleared, so a user
                         // already flagged stays flagged.
                         if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).HasUnlisted() && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).Unlisted == 1)
                         {
-                            cgenericUser.m_IsRedList = true;
+                            firstSpeaker.m_IsRedList = true;
                         }
                         if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).HasSNameAscii())
                         {
                             // Names are read as ASCII bytes. When both parts exist the result is
                             // the first letter of the given name, a separator, then the surname.
                             // If the surname is blank the full given name is used instead.
-                            cgenericUser.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).SNameAscii);
+                            firstSpeaker.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).SNameAscii);
                             if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).HasGNameAscii())
                             {
                                 
-                                string gNames = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).GNameAscii);
-                                if (!string.IsNullOrWhiteSpace(gNames))
+                                string givenName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser).Identity).GNameAscii);
+                                if (!string.IsNullOrWhiteSpace(givenName))
                                 {
-                                    // Substring(0,1) is safe here because gNames was just checked
-                                    // to be non-blank, so it has at least one character.
-                                    cgenericUser.m_PbxName = string.IsNullOrWhiteSpace(cgenericUser.m_PbxName) ? (gNames) : (gNames.Substring(0,1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + cgenericUser.m_PbxName);
+                                    // Substring(0,1) is safe here because givenName was just
+                                    // checked to be non-blank, so it has at least one character.
+                                    firstSpeaker.m_PbxName = string.IsNullOrWhiteSpace(firstSpeaker.m_PbxName) ? (givenName) : (givenName.Substring(0,1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + firstSpeaker.m_PbxName);
                                 }
                             }
                         }
-                        else if(cgenericUser != null)
+                        else if(firstSpeaker != null)
                         {
                             // A user with no surname gets an empty name rather than keeping a name
                             // from an earlier update.
-                            cgenericUser.m_PbxName = string.Empty;
+                            firstSpeaker.m_PbxName = string.Empty;
                         }
 
                         // An incoming call whose speaker-0 public number contains m_fakeNumberSDA
@@ -161,12 +161,12 @@ namespace Telvirex.TWS.Server.VTI
                     TWS_Logger.CLogger.Debug(oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6412), ((MODULEPOPC.Call)com.comCall()).HasRemoteUser2());
                     if (((MODULEPOPC.Call)com.comCall()).HasRemoteUser2())
                     {
-                        int num = this.getRemoteUserType(((MODULEPOPC.Call)com.comCall()).remoteUser2());
-                        // Only remote user type 2 is handled; the num != 9 test adds nothing
-                        // because num == 2 already excludes 9.
-                        if (num != 9 && num == 2)
+                        int remoteUser2Type = this.getRemoteUserType(((MODULEPOPC.Call)com.comCall()).remoteUser2());
+                        // Only remote user type 2 is handled; the remoteUser2Type != 9 test adds
+                        // nothing because remoteUser2Type == 2 already excludes 9.
+                        if (remoteUser2Type != 9 && remoteUser2Type == 2)
                         {
-                            CGenericUser cgenericUser2 = null;
+                            CGenericUser redirectedUser = null;
                             if (!string.IsNullOrWhiteSpace(this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser2())))
                             {
                                 // The second remote user is stored as the last redirecting party
@@ -174,32 +174,32 @@ namespace Telvirex.TWS.Server.VTI
                                 // Nothing is stored when its number is blank.
                                 if (connection.m_connectionDirection == EConnectionDirection.In)
                                 {
-                                    cgenericUser2 = connection.setLastRedirectedSpeaker(m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser2()));
+                                    redirectedUser = connection.setLastRedirectedSpeaker(m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser2()));
                                 }
                                 else
                                 {
-                                    cgenericUser2 = connection.setForwardedSpeaker(m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser2()));
+                                    redirectedUser = connection.setForwardedSpeaker(m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com.comCall()).remoteUser2()));
                                 }
                             }
-                            if (cgenericUser2 != null && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).HasUnlisted() && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).Unlisted == 1)
+                            if (redirectedUser != null && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).HasUnlisted() && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).Unlisted == 1)
                             {
-                                cgenericUser2.m_IsRedList = true;
+                                redirectedUser.m_IsRedList = true;
                             }
-                            if (cgenericUser2 != null && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).HasSNameAscii())
+                            if (redirectedUser != null && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).HasSNameAscii())
                             {
-                                cgenericUser2.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).SNameAscii);
+                                redirectedUser.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).SNameAscii);
                                 if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).HasGNameAscii())
                                 {
-                                    string gNames2 = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).GNameAscii);
-                                    if (!string.IsNullOrWhiteSpace(gNames2))
+                                    string givenName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com.ComCall).RemoteUser2).Identity).GNameAscii);
+                                    if (!string.IsNullOrWhiteSpace(givenName))
                                     {
-                                        cgenericUser2.m_PbxName = string.IsNullOrWhiteSpace(cgenericUser2.m_PbxName) ? (gNames2) : (gNames2.Substring(0, 1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + cgenericUser2.m_PbxName);
+                                        redirectedUser.m_PbxName = string.IsNullOrWhiteSpace(redirectedUser.m_PbxName) ? (givenName) : (givenName.Substring(0, 1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + redirectedUser.m_PbxName);
                                     }
                                 }
                             }
-                            else if (cgenericUser2 != null)
+                            else if (redirectedUser != null)
                             {
-                                cgenericUser2.m_PbxName = string.Empty;
+                                redirectedUser.m_PbxName = string.Empty;
                             }
                         }
                     }
@@ -209,20 +209,20 @@ namespace Telvirex.TWS.Server.VTI
                     // consultation or second call shows up on the same connection.
                     if (com2 != null && com2.IsComCall() && ((MODULEPOPC.Call)com2.comCall()).RemoteUser != null)
                     {
-                        CGenericUser cgenericUser3 = connection.setSpeaker(1, this.m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com2.comCall()).remoteUser()));
+                        CGenericUser secondSpeaker = connection.setSpeaker(1, this.m_domainGuid, connection.m_connectionDirection, this.getRemoteUserNumber(((MODULEPOPC.Call)com2.comCall()).remoteUser()));
                         if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).HasUnlisted() && ((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).Unlisted == 1)
                         {
-                            cgenericUser3.m_IsRedList = true;
+                            secondSpeaker.m_IsRedList = true;
                         }
                         if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).HasSNameAscii())
                         {
-                            cgenericUser3.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).SNameAscii);
+                            secondSpeaker.m_PbxName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).SNameAscii);
                             if (((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).HasGNameAscii())
                             {
-                                string gNames3 = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).GNameAscii);
-                                if (!string.IsNullOrWhiteSpace(gNames3))
+                                string givenName = System.Text.Encoding.ASCII.GetString(((MODULEPOPC.Identity)((MODULEPOPC.RemoteUser)((MODULEPOPC.Call)com2.ComCall).RemoteUser).Identity).GNameAscii);
+                                if (!string.IsNullOrWhiteSpace(givenName))
                                 {
-                                    cgenericUser3.m_PbxName = string.IsNullOrWhiteSpace(cgenericUser3.m_PbxName) ? (gNames3) : (gNames3.Substring(0, 1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + cgenericUser3.m_PbxName);
+                                    secondSpeaker.m_PbxName = string.IsNullOrWhiteSpace(secondSpeaker.m_PbxName) ? (givenName) : (givenName.Substring(0, 1) + oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(6406) + secondSpeaker.m_PbxName);
                                     // This return ends the method; as it is the last statement in
                                     // the branch, leaving here has the same effect as falling
                                     // through.
@@ -230,9 +230,9 @@ namespace Telvirex.TWS.Server.VTI
                                 }
                             }
                         }
-                        else if (cgenericUser3 != null)
+                        else if (secondSpeaker != null)
                         {
-                            cgenericUser3.m_PbxName = string.Empty;
+                            secondSpeaker.m_PbxName = string.Empty;
                         }
                     }
                 }
@@ -246,7 +246,7 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         private bool IsDeviceUserSupervised(string deviceNumber)
         {
-            bool? flag = default(bool?);
+            bool? supervised = default(bool?);
             // A null result here means the device is unknown locally, not that it is unsupervised;
             // only then is the contact lookup done.
             if (DevicesList != null && DevicesList.Count > 0 && DevicesList.ContainsKey(deviceNumber))
@@ -254,17 +254,17 @@ namespace Telvirex.TWS.Server.VTI
                 Device device = (Device)DevicesList[deviceNumber];
                 if (device != null)
                 {
-                    flag = !string.IsNullOrEmpty(device.m_UserGuid) && device.m_LastError == EServerError.supervised;
+                    supervised = !string.IsNullOrEmpty(device.m_UserGuid) && device.m_LastError == EServerError.supervised;
                 }
             }
-            if (!flag.HasValue)
+            if (!supervised.HasValue)
             {               
                 CContact[] contactByNumber = TWS_Context.CContext.Controllers.Contacts.GetByPhoneNumber(deviceNumber, m_domainGuid, true, null);
                 // Only the first contact and its first device are examined; Devices[0] throws if
                 // the device array is empty.
-                flag = contactByNumber != null && contactByNumber.Length != 0 && contactByNumber[0] != null && contactByNumber[0].Devices != null && contactByNumber[0].Devices[0] != null && contactByNumber[0].Devices[0].Protocole != EProtocol.Sip;
+                supervised = contactByNumber != null && contactByNumber.Length != 0 && contactByNumber[0] != null && contactByNumber[0].Devices != null && contactByNumber[0].Devices[0] != null && contactByNumber[0].Devices[0].Protocole != EProtocol.Sip;
             }
-            return flag.Value;
+            return supervised.Value;
         }
         /// <summary>
         /// Builds a supervision connection for the device number in telCom. It returns null when
@@ -273,24 +273,24 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         private CGenericConnectionSupervision updateSupervisionConnection(string connectionId, MODULEPOPC.TelComArgument telCom)
         {
-            CGenericConnection CGenericConnection = null;
-            CGenericConnectionSupervision CGenericConnectionSupervision = null;
-            string text;
-            byte[] array = ((MODULEPOPC.DirectoryNumber)telCom.directoryNumber()).internalNumber().ByteArrayValue;
-            Telvirex.TWS.GenericClass.ToolsBox.ByteToString(out text, ref array);
-            if (!string.IsNullOrEmpty(text) && (!CGenericDevice.TelephonyPresenceEnabled || !this.IsDeviceUserSupervised(text)))
+            CGenericConnection connection = null;
+            CGenericConnectionSupervision supervisionConnection = null;
+            string deviceNumber;
+            byte[] numberBytes = ((MODULEPOPC.DirectoryNumber)telCom.directoryNumber()).internalNumber().ByteArrayValue;
+            Telvirex.TWS.GenericClass.ToolsBox.ByteToString(out deviceNumber, ref numberBytes);
+            if (!string.IsNullOrEmpty(deviceNumber) && (!CGenericDevice.TelephonyPresenceEnabled || !this.IsDeviceUserSupervised(deviceNumber)))
             {
-                CGenericConnection = new CGenericConnection(this.m_domainGuid, this.m_UserGuid, connectionId);
-                CGenericConnection.m_connectionId = connectionId;
-                CGenericConnection.m_deviceNumber = text;
-                CGenericConnection.m_domainGuid = this.m_domainGuid;
-                CGenericConnection.m_domainName = this.m_domainName;
+                connection = new CGenericConnection(this.m_domainGuid, this.m_UserGuid, connectionId);
+                connection.m_connectionId = connectionId;
+                connection.m_deviceNumber = deviceNumber;
+                connection.m_domainGuid = this.m_domainGuid;
+                connection.m_domainName = this.m_domainName;
                 // isSupervision is true so a supervision connection never enters this device's
                 // m_Delivered list. com2 is null, so no second speaker is set.
-                this.updateConnectionInfo(telCom.com1(), null, ref CGenericConnection, true);
-                CGenericConnectionSupervision = new CGenericConnectionSupervision(ref CGenericConnection);
+                this.updateConnectionInfo(telCom.com1(), null, ref connection, true);
+                supervisionConnection = new CGenericConnectionSupervision(ref connection);
             }
-            return CGenericConnectionSupervision;
+            return supervisionConnection;
         }
         /// <summary>
         /// Turns a remote user status code into a state reason. Codes 15 to 17 and any unknown code
@@ -454,9 +454,9 @@ namespace Telvirex.TWS.Server.VTI
                         if (CallID == 2 && pCom.HasCom2())
                         {
                             ((MODULEPOPC.Call)telComArgument.com2().comCall()).actionCallList().ResetType();
-                            MODULEPOPC.ActionChoice actionChoice2 = ((MODULEPOPC.ActionChoiceSeqOf3)actionCallList.action_SpecialKeys()).NewElement();
-                            actionChoice2.SetValue(Action);
-                            ((MODULEPOPC.ActionChoiceSeqOf3)actionCallList.action_SpecialKeys()).Add(actionChoice2);
+                            MODULEPOPC.ActionChoice actionChoice = ((MODULEPOPC.ActionChoiceSeqOf3)actionCallList.action_SpecialKeys()).NewElement();
+                            actionChoice.SetValue(Action);
+                            ((MODULEPOPC.ActionChoiceSeqOf3)actionCallList.action_SpecialKeys()).Add(actionChoice);
                             ((MODULEPOPC.ActionCallList)((MODULEPOPC.Call)telComArgument.com2().comCall()).actionCallList()).SetValue(actionCallList);
                         }
                         // m_pdu is one shared object reused for every send, so filling its opcode
@@ -465,9 +465,9 @@ namespace Telvirex.TWS.Server.VTI
                         {
                             this.m_pdu.Invoke.opcode().SetValue(MODULEPOPC.telComValue_object.operationCode);
                             this.m_pdu.Invoke.argument().SetValue(telComArgument);
-                            long num = this.m_provider.SendPDU(this.m_pdu);
+                            long sendResult = this.m_provider.SendPDU(this.m_pdu);
                             this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2762));
-                            if (num == -1L)
+                            if (sendResult == -1L)
                             {
                                 this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2772));
                             }
@@ -516,18 +516,18 @@ namespace Telvirex.TWS.Server.VTI
                         if (CallID == 2 && pCom.HasCom2())
                         {
                             ((MODULEPOPC.Call)telComArgument.com2().comCall()).actionCallList().ResetType();
-                            MODULEPOPC.ActionChoice actionChoice2 = ((MODULEPOPC.ActionChoiceSeqOf32)actionCallList.action_FacTel()).NewElement();
-                            actionChoice2.SetValue(Action);
-                            ((MODULEPOPC.ActionChoiceSeqOf32)actionCallList.action_FacTel()).Add(actionChoice2);
+                            MODULEPOPC.ActionChoice actionChoice = ((MODULEPOPC.ActionChoiceSeqOf32)actionCallList.action_FacTel()).NewElement();
+                            actionChoice.SetValue(Action);
+                            ((MODULEPOPC.ActionChoiceSeqOf32)actionCallList.action_FacTel()).Add(actionChoice);
                             ((MODULEPOPC.ActionCallList)((MODULEPOPC.Call)telComArgument.com2().comCall()).actionCallList()).SetValue(actionCallList);
                         }
                         lock (this.m_pdu)
                         {
                             this.m_pdu.Invoke.opcode().SetValue(MODULEPOPC.telComValue_object.operationCode);
                             this.m_pdu.Invoke.argument().SetValue(telComArgument);
-                            long num = this.m_provider.SendPDU(this.m_pdu);
+                            long sendResult = this.m_provider.SendPDU(this.m_pdu);
                             this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2762));
-                            if (num == -1L)
+                            if (sendResult == -1L)
                             {
                                 this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2772));
                             }
@@ -572,9 +572,9 @@ namespace Telvirex.TWS.Server.VTI
                         {
                             this.m_pdu.Invoke.opcode().SetValue(MODULEPOPC.telComValue_object.operationCode);
                             this.m_pdu.Invoke.argument().SetValue(telComArgument);
-                            long num = this.m_provider.SendPDU(this.m_pdu);
+                            long sendResult = this.m_provider.SendPDU(this.m_pdu);
                             this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2762));
-                            if (num == -1L)
+                            if (sendResult == -1L)
                             {
                                 this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2772));
                             }
@@ -625,9 +625,9 @@ namespace Telvirex.TWS.Server.VTI
                         {
                             this.m_pdu.Invoke.opcode().SetValue(MODULEPOPC.telComValue_object.operationCode);
                             this.m_pdu.Invoke.argument().SetValue(telComArgument);
-                            long num = this.m_provider.SendPDU(this.m_pdu);
+                            long sendResult = this.m_provider.SendPDU(this.m_pdu);
                             this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2762));
-                            if (num == -1L)
+                            if (sendResult == -1L)
                             {
                                 this.DevicePrintPdu(this.m_pdu, oq6VNPKDoOIfToNr6d.d2XUK31iyeSIxYMXgk.Xp9X0qJCFS(2772));
                             }
