@@ -74,9 +74,9 @@ namespace Telvirex.TWS.Server.VTI
 				var actionList = new PopcV3.MODULEPOPC.ActionNumList();
 				// The destination is converted to a byte array of the same length as the string,
 				// one byte per character.
-				byte[] tmp = new byte[szTo.Length];
-				ToolsBox.StringToByte(szTo, ref tmp);
-				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_MakeConsultCall()).returnValue()).SetValue(tmp);
+				byte[] toBytes = new byte[szTo.Length];
+				ToolsBox.StringToByte(szTo, ref toBytes);
+				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_MakeConsultCall()).returnValue()).SetValue(toBytes);
 				((Asn1IntegerType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_MakeConsultCall()).dialNormal()).SetValue(1);
 				// The last action is recorded before sending, so the repeat limit applies even if
 				// the send fails.
@@ -124,9 +124,9 @@ namespace Telvirex.TWS.Server.VTI
 					return RaldaNo.EError.NoPermission;
 				}
 				var actionList = new PopcV3.MODULEPOPC.ActionNumList();
-				byte[] tmp = new byte[szTo.Length];
-				ToolsBox.StringToByte(szTo, ref tmp);
-				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Redirect()).returnValue()).SetValue(tmp);
+				byte[] toBytes = new byte[szTo.Length];
+				ToolsBox.StringToByte(szTo, ref toBytes);
+				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Redirect()).returnValue()).SetValue(toBytes);
 				((Asn1IntegerType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Redirect()).dialNormal()).SetValue(1);
 				// A divert that was started from a queue keeps DA_DivertCallFromQueue as the last
 				// action, so a plain divert does not overwrite that marker.
@@ -313,8 +313,8 @@ namespace Telvirex.TWS.Server.VTI
 						return RaldaNo.EError.Failed;
 					if (preTelCom != null)
 					{
-						var tmp = new byte[szTo.Length];
-						ToolsBox.StringToByte(szTo, ref tmp);
+						var toBytes = new byte[szTo.Length];
+						ToolsBox.StringToByte(szTo, ref toBytes);
 						// The action choice is appended to the existing list in the pre-telcom
 						// rather than replacing it, so each call adds another element.
 						var actionCCO = ((PopcV3.MODULEPOPC.ActionChoiceSeqOf2)preTelCom.actionCCO()).NewElement();
@@ -323,7 +323,7 @@ namespace Telvirex.TWS.Server.VTI
 						((Asn1Type)((PopcV3.MODULEPOPC.Num)((PopcV3.MODULEPOPC.Com)preTelCom.com1()).comNum()).actionNumList()).ResetType();
 						var actionList = new PopcV3.MODULEPOPC.ActionNumList();
 						((Asn1IntegerType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Pickup()).dialNormal()).SetValue(1);
-						((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Pickup()).returnValue()).SetValue(tmp);
+						((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_Pickup()).returnValue()).SetValue(toBytes);
 						((PopcV3.MODULEPOPC.ActionNumList)((PopcV3.MODULEPOPC.Num)((PopcV3.MODULEPOPC.Com)preTelCom.com1()).comNum()).actionNumList()).SetValue(actionList);
 						this.m_lastDeviceAction = RaldaNo.EDeviceAction.DA_CallInterceptor;
 						// m_pdu is a single shared PDU, so the opcode and argument are set and
@@ -333,11 +333,11 @@ namespace Telvirex.TWS.Server.VTI
 						{
 							((PopcV3.Remote_Operations_Information_Objects.Code)this.m_pdu.Invoke.opcode()).SetValue((Asn1Type)PopcV3.MODULEPOPC.pretelComValue_object.operationCode);
 							((Asn1OpenType)this.m_pdu.Invoke.argument()).SetValue((Asn1Type)preTelCom);
-							long Candidate = this.m_provider.SendPDU(m_pdu);
+							long sendResult = this.m_provider.SendPDU(m_pdu);
 							this.DevicePrintPdu(this.m_pdu, "PR");
 							// SendPDU returns -1 on failure. That case is only logged with a
 							// second print, and the method still reports Success.
-							if (Candidate == -1)
+							if (sendResult == -1)
 								this.DevicePrintPdu(this.m_pdu, "PF");
 						}
 					}
@@ -389,22 +389,22 @@ namespace Telvirex.TWS.Server.VTI
 					var preTelCom = this.m_pretelCom;
 					if (preTelCom != null)
 					{
-						var tmp = new byte[szTo.Length];
-						ToolsBox.StringToByte(szTo, ref tmp);
+						var toBytes = new byte[szTo.Length];
+						ToolsBox.StringToByte(szTo, ref toBytes);
 						// The destination is written into the MakeCall action only if com1 already
 						// carries a number action list. Without one, the pre-telcom is sent as it
 						// stands.
 						if (((PopcV3.MODULEPOPC.Num)((PopcV3.MODULEPOPC.Com)preTelCom.com1()).comNum()).ActionNumList != null)
 						{
-							((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)((PopcV3.MODULEPOPC.ActionNumList)((PopcV3.MODULEPOPC.Num)((PopcV3.MODULEPOPC.Com)preTelCom.com1()).comNum()).actionNumList()).action_MakeCall()).returnValue()).SetValue(tmp);
+							((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)((PopcV3.MODULEPOPC.ActionNumList)((PopcV3.MODULEPOPC.Num)((PopcV3.MODULEPOPC.Com)preTelCom.com1()).comNum()).actionNumList()).action_MakeCall()).returnValue()).SetValue(toBytes);
 						}
 						lock (this.m_pdu)
 						{
 							((PopcV3.Remote_Operations_Information_Objects.Code)this.m_pdu.Invoke.opcode()).SetValue((Asn1Type)PopcV3.MODULEPOPC.pretelComValue_object.operationCode);
 							((Asn1OpenType)this.m_pdu.Invoke.argument()).SetValue((Asn1Type)preTelCom);
-							long Candidate = this.m_provider.SendPDU(m_pdu);
+							long sendResult = this.m_provider.SendPDU(m_pdu);
 							this.DevicePrintPdu(this.m_pdu, "PR");
-							if (Candidate == -1)
+							if (sendResult == -1)
 								this.DevicePrintPdu(this.m_pdu, "PF");
 						}
 					}
@@ -445,9 +445,9 @@ namespace Telvirex.TWS.Server.VTI
 					return RaldaNo.EError.NoPermission;
 				}
 				var actionList = new PopcV3.MODULEPOPC.ActionCallList();
-				var tmp = ((PopcV3.MODULEPOPC.ActionChoiceSeqOf32)actionList.action_FacTel()).NewElement();
-				((Asn1EnumeratedType)tmp).SetValue(0);
-				((PopcV3.MODULEPOPC.ActionChoiceSeqOf32)actionList.action_FacTel()).Add((PopcV3.MODULEPOPC.ActionChoiceSeqOf32._element_)(object)tmp);
+				var facTelAction = ((PopcV3.MODULEPOPC.ActionChoiceSeqOf32)actionList.action_FacTel()).NewElement();
+				((Asn1EnumeratedType)facTelAction).SetValue(0);
+				((PopcV3.MODULEPOPC.ActionChoiceSeqOf32)actionList.action_FacTel()).Add((PopcV3.MODULEPOPC.ActionChoiceSeqOf32._element_)(object)facTelAction);
 				return this.SendAction_CallList(ref telCom, 1, actionList);
 			}
 			return RaldaNo.EError.BadCondition;
@@ -555,9 +555,9 @@ namespace Telvirex.TWS.Server.VTI
 					return RaldaNo.EError.NoPermission;
 				}
 				var actionList = new PopcV3.MODULEPOPC.ActionNumList();
-				byte[] tmp = new byte[szTo.Length];
-				ToolsBox.StringToByte(szTo, ref tmp);
-				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_BlindTransfer()).returnValue()).SetValue(tmp);
+				byte[] toBytes = new byte[szTo.Length];
+				ToolsBox.StringToByte(szTo, ref toBytes);
+				((Asn1OctetStringType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_BlindTransfer()).returnValue()).SetValue(toBytes);
 				((Asn1IntegerType)((PopcV3.MODULEPOPC.NumToolbox)actionList.action_BlindTransfer()).dialNormal()).SetValue(1);
 				return this.SendAction_NumList(ref telCom, 2, actionList);
 			}
