@@ -288,28 +288,28 @@ namespace SytaTec
             return nRes;
         }
 
-        private bool HaveSameDeviceProtocol(DorsaLix.CContact dev1, DorsaLix.CContact dev2)
+        private bool HaveSameDeviceProtocol(DorsaLix.CContact firstContact, DorsaLix.CContact secondContact)
         {
             bool ok = false;
             try
             {
-                TWS_Logger.CLogger.Info("Device {0}, device {1} to check", dev1.Devices[0], dev2.Devices[0]);
+                TWS_Logger.CLogger.Info("Device {0}, device {1} to check", firstContact.Devices[0], secondContact.Devices[0]);
 
-                if (dev1 != null && dev1.Devices[0] != null && dev2 != null && dev2.Devices[0] != null)
+                if (firstContact != null && firstContact.Devices[0] != null && secondContact != null && secondContact.Devices[0] != null)
                 {
-                    DorsaLix.CDevice d1 = dev1.Devices[0];
-                    DorsaLix.CDevice d2 = dev2.Devices[0];
+                    DorsaLix.CDevice firstDevice = firstContact.Devices[0];
+                    DorsaLix.CDevice secondDevice = secondContact.Devices[0];
 
-                    if (string.IsNullOrWhiteSpace(d1.PbxLinkGuid) && string.IsNullOrWhiteSpace(d2.PbxLinkGuid))
+                    if (string.IsNullOrWhiteSpace(firstDevice.PbxLinkGuid) && string.IsNullOrWhiteSpace(secondDevice.PbxLinkGuid))
                     {
-                        ok = d1.Protocole == d2.Protocole;
+                        ok = firstDevice.Protocole == secondDevice.Protocole;
                     }
                     else
                     {
-                        ok = d1.Protocole == d2.Protocole && d1.PbxLinkGuid == d2.PbxLinkGuid;
+                        ok = firstDevice.Protocole == secondDevice.Protocole && firstDevice.PbxLinkGuid == secondDevice.PbxLinkGuid;
                     }
 
-                    TWS_Logger.CLogger.Info("Device {0} check with device {1} PbxLinkGuid {2} check with PbxLinkGuid {3} result {4}", d1.Protocole, d2.Protocole, d1.PbxLinkGuid, d2.PbxLinkGuid, ok.ToString());
+                    TWS_Logger.CLogger.Info("Device {0} check with device {1} PbxLinkGuid {2} check with PbxLinkGuid {3} result {4}", firstDevice.Protocole, secondDevice.Protocole, firstDevice.PbxLinkGuid, secondDevice.PbxLinkGuid, ok.ToString());
 
                 }
 
