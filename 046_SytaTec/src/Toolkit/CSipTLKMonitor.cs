@@ -27,15 +27,15 @@ namespace Telvirex.TWS.Toolkit
         public EError StartSIPMonitor(string szDevice, string szAlertType, string szUserName, string szIpClient, string szPort, string szUserGuid, string szDeviceGuid)
         {
             bool bStart = false;
-            IGenericDevice gd = CreateLCSDevice(szDevice, ref bStart);
-            if (gd == null)
+            IGenericDevice device = CreateLCSDevice(szDevice, ref bStart);
+            if (device == null)
             {
                 return EError.ECTINoSuchDevice;
             }
             TWS_Logger.ClTrace.WriteLine("CSipTLKMonitor::StartSIPMonitor {0} user {1} ({2}) device {3}", szDevice, szUserName, szUserGuid, szDeviceGuid);
             if (bStart)
             {
-                return ((IGenericMonitor)this).StartMonitorOnly(gd);
+                return ((IGenericMonitor)this).StartMonitorOnly(device);
             }
             return EError.ENoError;
         }
