@@ -641,10 +641,10 @@ namespace Telvirex.TWS.Server.VTI
         }
 
       
-        private void ExceptionDisplay(Exception e, String m)
+        private void ExceptionDisplay(Exception e, String methodName)
         {
-            ClTrace.WriteLine(@"VTI CMonitor::" + m + @"( system received a exception {0})", e.Message);
-            ClTraceEvt.WriteEvt(@"VTI CMonitor::" + m + @"( system received a exception",
+            ClTrace.WriteLine(@"VTI CMonitor::" + methodName + @"( system received a exception {0})", e.Message);
+            ClTraceEvt.WriteEvt(@"VTI CMonitor::" + methodName + @"( system received a exception",
                                 EventLogEntryType.Error,
                                 e.Message, e.Source, e.StackTrace);
         }
@@ -965,7 +965,7 @@ namespace Telvirex.TWS.Server.VTI
             return dev;
         }
 
-        void providerEvent(Object e, ProviderEventArgs m)
+        void providerEvent(Object sender, ProviderEventArgs args)
         {
             // The lock is only tried for one second. On timeout the PDU is still decoded and
             // dispatched without holding it, so a stalled holder cannot block the link's receive
@@ -983,21 +983,21 @@ namespace Telvirex.TWS.Server.VTI
 
                 try
                 {
-                    decoder.Decode(m.Pdu, m_pdu);
-                    dev = OnReceiveEvent(m.Id, ref m_pdu);
+                    decoder.Decode(args.Pdu, m_pdu);
+                    dev = OnReceiveEvent(args.Id, ref m_pdu);
                     // PDUs of exactly 15 bytes are never written to the trace file, and neither
                     // are PDUs that resolved to no known device.
-                    if (bPduTrace == true && m.lgPdu != 15 && dev != null)
-                        PrintPdu(dev.m_Device, m_pdu, "<==", m.Id);
+                    if (bPduTrace == true && args.lgPdu != 15 && dev != null)
+                        PrintPdu(dev.m_Device, m_pdu, "<==", args.Id);
                 }
                 catch (Exception ee)
                 {
                     ExceptionDisplay(ee, @"providerEvent");
                     ClTraceEvt.WriteEvt(@"CONNEXION EVENT RECEIVED/TRANSMIT DECODER EXCEPTION",
-                        EventLogEntryType.Error, iRawPduCounter, m.Pdu, m.lgPdu, 0, 0, 0, 0);
+                        EventLogEntryType.Error, iRawPduCounter, args.Pdu, args.lgPdu, 0, 0, 0, 0);
 
                     if (bRawPduTrace == true)
-                        WriteToFile(ref m.Pdu, m.lgPdu);
+                        WriteToFile(ref args.Pdu, args.lgPdu);
                 }
             }
             catch (Exception ee)
@@ -1005,7 +1005,7 @@ namespace Telvirex.TWS.Server.VTI
                 // m_pdu may still be the empty ROS created above if the failure came before
                 // decoding, so the trace can show an empty structure.
                 ExceptionDisplay(ee, @"providerEvent");
-                PrintPdu("", m_pdu, "!!!", m.Id);
+                PrintPdu("", m_pdu, "!!!", args.Id);
             }
             finally
             {
@@ -1016,9 +1016,9 @@ namespace Telvirex.TWS.Server.VTI
             }
         }
 
-        void processPDU(Object o)
+        void processPDU(Object state)
         {
-            ProviderEventArgs m = o as ProviderEventArgs;
+            ProviderEventArgs args = state as ProviderEventArgs;
             Device dev = null;
             ROS m_pdu = null;
             m_pdu = new ROS();
@@ -1029,7 +1029,7 @@ namespace Telvirex.TWS.Server.VTI
             {
                 // The pool-capacity trace is skipped for 15-byte PDUs, the same length the PDU
                 // trace skips, to keep the log readable.
-                if (m.lgPdu != 15)
+                if (args.lgPdu != 15)
                 {
                     Int32 nCompThreads, nIOThreads;
                     ThreadPool.GetAvailableThreads(out nCompThreads, out nIOThreads);
@@ -1037,26 +1037,26 @@ namespace Telvirex.TWS.Server.VTI
                 }
                 try
                 {
-                    decoder.Decode(m.Pdu, m_pdu);
+                    decoder.Decode(args.Pdu, m_pdu);
                 }
                 catch (Exception ee)
                 {
                     ExceptionDisplay(ee, @"providerEvent");
                     ClTraceEvt.WriteEvt(@"CONNEXION EVENT RECEIVED/TRANSMIT DECODER EXCEPTION",
-                        EventLogEntryType.Error, iRawPduCounter, m.Pdu, m.lgPdu, 0, 0, 0, 0);
+                        EventLogEntryType.Error, iRawPduCounter, args.Pdu, args.lgPdu, 0, 0, 0, 0);
 
                     if (bRawPduTrace == true)
-                        WriteToFile(ref m.Pdu, m.lgPdu);
+                        WriteToFile(ref args.Pdu, args.lgPdu);
                 }
             }
             // If decoding failed, m_pdu is an empty ROS. OnReceiveEvent then finds no invoke and
             // returns null, so nothing is dispatched.
-            dev = OnReceiveEvent(m.Id, ref m_pdu);
-            if (bPduTrace == true && m.lgPdu != 15 && dev != null)
-                PrintPdu(dev.m_Device, m_pdu, "<==", m.Id);
+            dev = OnReceiveEvent(args.Id, ref m_pdu);
+            if (bPduTrace == true && args.lgPdu != 15 && dev != null)
+                PrintPdu(dev.m_Device, m_pdu, "<==", args.Id);
         }
 
-        void newProcessPDU(Object e, ProviderEventArgs m)
+        void newProcessPDU(Object sender, ProviderEventArgs args)
         {
             // Each PDU is handed to the thread pool, so arrival order between PDUs is not
             // guaranteed once they are queued.
@@ -1064,7 +1064,7 @@ namespace Telvirex.TWS.Server.VTI
             int nCompThreads;
             int nIOThreads;
             ThreadPool.GetAvailableThreads(out nCompThreads, out nIOThreads);
-            ThreadPool.QueueUserWorkItem(callBack, m);
+            ThreadPool.QueueUserWorkItem(callBack, args);
         }
 
 
@@ -1282,24 +1282,24 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public string GetMyProvider(IGenericDevice genericDevice, bool bInit)
         {
-            Device genericDevicet = (Device)genericDevice;
-            if (genericDevicet.m_CDevice == null || String.IsNullOrWhiteSpace(genericDevicet.m_CDevice.PbxLinkGuid))
+            Device vtiDevice = (Device)genericDevice;
+            if (vtiDevice.m_CDevice == null || String.IsNullOrWhiteSpace(vtiDevice.m_CDevice.PbxLinkGuid))
             {
                 // The previous binding is saved first so a change of link can be detected below
                 // and the old link's device count released.
-                genericDevicet.m_cpNumberOld = genericDevicet.m_cpNumber;
-                genericDevicet.m_oldProvider = genericDevicet.m_provider;
-                if (genericDevicet.m_Site == -1)
+                vtiDevice.m_cpNumberOld = vtiDevice.m_cpNumber;
+                vtiDevice.m_oldProvider = vtiDevice.m_provider;
+                if (vtiDevice.m_Site == -1)
                 {
                     // Both fields get the same value, so a device with an unknown site never gets
                     // m_needToReconnect from this path.
-                    genericDevicet.m_cpNumber = genericDevicet.m_cpNumberOld = GetMyProvider11();
-                    if (genericDevicet.m_cpNumber != null)
+                    vtiDevice.m_cpNumber = vtiDevice.m_cpNumberOld = GetMyProvider11();
+                    if (vtiDevice.m_cpNumber != null)
                     {
-                        (genericProvider[genericDevicet.m_cpNumber] as CGenericProvider).AddDevice(genericDevicet.m_Device);
+                        (genericProvider[vtiDevice.m_cpNumber] as CGenericProvider).AddDevice(vtiDevice.m_Device);
                     }
 
-                    ClTrace.WriteLine("CMonitor.GetMyProvider ( for dev = {0} is  provider[{1}]", genericDevicet.m_Device, genericDevicet.m_cpNumber);
+                    ClTrace.WriteLine("CMonitor.GetMyProvider ( for dev = {0} is  provider[{1}]", vtiDevice.m_Device, vtiDevice.m_cpNumber);
                 }
                 else
                 {
@@ -1307,19 +1307,19 @@ namespace Telvirex.TWS.Server.VTI
 
                     // The key has the form "site/cluster", e.g. site 3 and cluster 1 give "3/1",
                     // and is matched by IsMyProvider.
-                    string ip = genericDevicet.m_Site.ToString() + "/" + genericDevicet.m_Cluster.ToString();
+                    string ip = vtiDevice.m_Site.ToString() + "/" + vtiDevice.m_Cluster.ToString();
                     // On a site update (bInit false), a link that still serves the key is kept
                     // without calling AddDevice again, so its device count is not incremented
                     // twice.
-                    if (!bInit && genericDevicet.m_cpNumber != null &&
-                        (genericProvider[genericDevicet.m_cpNumber] as CGenericProvider).IsMyProvider(ip))
+                    if (!bInit && vtiDevice.m_cpNumber != null &&
+                        (genericProvider[vtiDevice.m_cpNumber] as CGenericProvider).IsMyProvider(ip))
                     {
-                        genericDevicet.m_provider = (IGenericProvider)(genericProvider[genericDevicet.m_cpNumber] as IProvider);
-                        genericDevicet.m_pbxType = genericDevicet.m_provider.m_pbxType;
-                        genericDevicet.m_PbxVersion = genericDevicet.m_provider.m_PbxVersion;
-                        genericDevicet.m_ProtocolSubType = genericDevicet.m_provider.m_ProtocolSubType;
-                        genericDevicet.m_ProtocolType = genericDevicet.m_provider.m_ProtocolType;
-                        return genericDevicet.m_cpNumber;
+                        vtiDevice.m_provider = (IGenericProvider)(genericProvider[vtiDevice.m_cpNumber] as IProvider);
+                        vtiDevice.m_pbxType = vtiDevice.m_provider.m_pbxType;
+                        vtiDevice.m_PbxVersion = vtiDevice.m_provider.m_PbxVersion;
+                        vtiDevice.m_ProtocolSubType = vtiDevice.m_provider.m_ProtocolSubType;
+                        vtiDevice.m_ProtocolType = vtiDevice.m_provider.m_ProtocolType;
+                        return vtiDevice.m_cpNumber;
                     }
 
                     provider =  GetMyProvider22(ip);
@@ -1339,57 +1339,57 @@ namespace Telvirex.TWS.Server.VTI
                     } else
                         provider = GetMyProvider11();
                     
-                    genericDevicet.m_cpNumber = provider;
-                    if (genericDevicet.m_cpNumber != null)
+                    vtiDevice.m_cpNumber = provider;
+                    if (vtiDevice.m_cpNumber != null)
                     {
-                        (genericProvider[genericDevicet.m_cpNumber] as CGenericProvider).AddDevice(genericDevicet.m_Device);
+                        (genericProvider[vtiDevice.m_cpNumber] as CGenericProvider).AddDevice(vtiDevice.m_Device);
                     }
 
-                    ClTrace.WriteLine("CMonitor.GetMyProvider ( for dev = {0} is  provider[{1}] / {2}", genericDevicet.m_Device, genericDevicet.m_cpNumber, (genericDevicet.m_CDevice == null ? "" : (genericDevicet.m_CDevice.PbxLinkGuid ?? "")));
+                    ClTrace.WriteLine("CMonitor.GetMyProvider ( for dev = {0} is  provider[{1}] / {2}", vtiDevice.m_Device, vtiDevice.m_cpNumber, (vtiDevice.m_CDevice == null ? "" : (vtiDevice.m_CDevice.PbxLinkGuid ?? "")));
                 }
                 // On a change of link the device is flagged for reconnection and removed from the
                 // old link's count.
-                if (genericDevicet.m_cpNumberOld != genericDevicet.m_cpNumber && genericDevicet.m_cpNumberOld != null)
+                if (vtiDevice.m_cpNumberOld != vtiDevice.m_cpNumber && vtiDevice.m_cpNumberOld != null)
                 {
-                    genericDevicet.m_needToReconnect = true;
-                    (genericProvider[genericDevicet.m_cpNumberOld] as CGenericProvider).RemoveDevice(genericDevicet.m_Device);
+                    vtiDevice.m_needToReconnect = true;
+                    (genericProvider[vtiDevice.m_cpNumberOld] as CGenericProvider).RemoveDevice(vtiDevice.m_Device);
                 }
-                if (genericDevicet.m_cpNumber == null)
+                if (vtiDevice.m_cpNumber == null)
                 {
-                    genericDevicet.m_LastError = EServerError.ERROR_NO_PROVIDER_LEFT;
+                    vtiDevice.m_LastError = EServerError.ERROR_NO_PROVIDER_LEFT;
                 }
-                if (genericDevicet.m_cpNumber != null)
+                if (vtiDevice.m_cpNumber != null)
                 {
-                    genericDevicet.m_provider = (IGenericProvider)(genericProvider[genericDevicet.m_cpNumber] as IProvider);
-                    genericDevicet.m_pbxType = genericDevicet.m_provider.m_pbxType;
-                    genericDevicet.m_PbxVersion = genericDevicet.m_provider.m_PbxVersion;
-                    genericDevicet.m_ProtocolSubType = genericDevicet.m_provider.m_ProtocolSubType;
-                    genericDevicet.m_ProtocolType = genericDevicet.m_provider.m_ProtocolType;
+                    vtiDevice.m_provider = (IGenericProvider)(genericProvider[vtiDevice.m_cpNumber] as IProvider);
+                    vtiDevice.m_pbxType = vtiDevice.m_provider.m_pbxType;
+                    vtiDevice.m_PbxVersion = vtiDevice.m_provider.m_PbxVersion;
+                    vtiDevice.m_ProtocolSubType = vtiDevice.m_provider.m_ProtocolSubType;
+                    vtiDevice.m_ProtocolType = vtiDevice.m_provider.m_ProtocolType;
                 }
             }
             else
             {
                 // Only a connected link with that guid qualifies. AddDevice is called on every
                 // invocation of this branch.
-                var provider = GetMyProviderWithPbxLinkGuid(genericDevicet.m_CDevice.PbxLinkGuid);
+                var provider = GetMyProviderWithPbxLinkGuid(vtiDevice.m_CDevice.PbxLinkGuid);
                 if (provider == null)
                 {
-                    genericDevicet.m_LastError = EServerError.ERROR_NO_PROVIDER_LEFT;
+                    vtiDevice.m_LastError = EServerError.ERROR_NO_PROVIDER_LEFT;
                     return null;
                 }
-                provider.AddDevice(genericDevicet.m_Device);
+                provider.AddDevice(vtiDevice.m_Device);
 
                 if (provider != null)
                 {
-                    genericDevicet.m_cpNumber = provider.m_Id;
-                    genericDevicet.m_provider = (IGenericProvider)(provider as IProvider);
-                    genericDevicet.m_pbxType = genericDevicet.m_provider.m_pbxType;
-                    genericDevicet.m_PbxVersion = genericDevicet.m_provider.m_PbxVersion;
-                    genericDevicet.m_ProtocolSubType = genericDevicet.m_provider.m_ProtocolSubType;
-                    genericDevicet.m_ProtocolType = genericDevicet.m_provider.m_ProtocolType;
+                    vtiDevice.m_cpNumber = provider.m_Id;
+                    vtiDevice.m_provider = (IGenericProvider)(provider as IProvider);
+                    vtiDevice.m_pbxType = vtiDevice.m_provider.m_pbxType;
+                    vtiDevice.m_PbxVersion = vtiDevice.m_provider.m_PbxVersion;
+                    vtiDevice.m_ProtocolSubType = vtiDevice.m_provider.m_ProtocolSubType;
+                    vtiDevice.m_ProtocolType = vtiDevice.m_provider.m_ProtocolType;
                 }
             }
-            return genericDevicet.m_cpNumber;
+            return vtiDevice.m_cpNumber;
         }
 
         /// <summary>
@@ -1734,27 +1734,27 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public void RestoreMonitoredDevice_old()
         {
-            string fn = m_SerFileName;
-            string fs = m_SerSIPFileName;
-            ClTrace.WriteLine("VTI CMonitor::RestoreMonitoredDevice({0} for domain, {1}]", fn, m_domain.Name);
-            ClTrace.WriteLine("VTI CMonitor::RestoreMonitoredDevice({0} for domain, {1}]", fs, m_domain.Name);
-            if (File.Exists(fn))
+            string devicesFile = m_SerFileName;
+            string sipDevicesFile = m_SerSIPFileName;
+            ClTrace.WriteLine("VTI CMonitor::RestoreMonitoredDevice({0} for domain, {1}]", devicesFile, m_domain.Name);
+            ClTrace.WriteLine("VTI CMonitor::RestoreMonitoredDevice({0} for domain, {1}]", sipDevicesFile, m_domain.Name);
+            if (File.Exists(devicesFile))
             {
-                Stream fsstream = new FileStream(fn, FileMode.Open, FileAccess.Read);
+                Stream devicesStream = new FileStream(devicesFile, FileMode.Open, FileAccess.Read);
                 try
                 {
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} read device list...]", fn, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} read device list...]", devicesFile, m_domain.Name);
                     lock (this)
                     {
                         IFormatter formatter = new BinaryFormatter();
-                        Devices = (CDeviceList)formatter.Deserialize(fsstream);
-                        fsstream.Close();
+                        Devices = (CDeviceList)formatter.Deserialize(devicesStream);
+                        devicesStream.Close();
 
 
                     }
 
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} finish reading device list...]", fn, m_domain.Name);
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1}]", fn, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} finish reading device list...]", devicesFile, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1}]", devicesFile, m_domain.Name);
                     // Iterates backwards because entries are removed during the loop.
                     for (int i = Devices.Count - 1; i >= 0; i--)
                     {
@@ -1785,8 +1785,8 @@ namespace Telvirex.TWS.Server.VTI
                     } // end for
 
 
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} end read device]", fn, m_domain.Name);
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} reset all PDU and monitor]", fn, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} end read device]", devicesFile, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} reset all PDU and monitor]", devicesFile, m_domain.Name);
 
                     lock (Devices.SyncRoot)
                     {
@@ -1803,7 +1803,7 @@ namespace Telvirex.TWS.Server.VTI
                             dev.m_LastError = EServerError.ERROR_START_MONITOR;
                         }
                     }
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1}]", fn, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1}]", devicesFile, m_domain.Name);
                 }
                 catch (Exception e)
                 {
@@ -1812,22 +1812,22 @@ namespace Telvirex.TWS.Server.VTI
                 }
                 finally
                 {
-                    fsstream.Close();
+                    devicesStream.Close();
                 }
             }
 
             // restorestream virtual sip device
-            if (File.Exists(fs))
+            if (File.Exists(sipDevicesFile))
             {
-                Stream fsystream = new FileStream(fs, FileMode.Open, FileAccess.Read);
+                Stream sipDevicesStream = new FileStream(sipDevicesFile, FileMode.Open, FileAccess.Read);
                 try
                 {
-                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} read virtual sip device list...]", fs, m_domain.Name);
+                    ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice({0} for domain, {1} read virtual sip device list...]", sipDevicesFile, m_domain.Name);
                     lock (this)
                     {
                         IFormatter formatter = new BinaryFormatter();
-                        virtualSipDevice = (List<string>)formatter.Deserialize(fsystream);
-                        fsystream.Close();
+                        virtualSipDevice = (List<string>)formatter.Deserialize(sipDevicesStream);
+                        sipDevicesStream.Close();
                     }
 
                 }
@@ -1838,7 +1838,7 @@ namespace Telvirex.TWS.Server.VTI
                 }
                 finally
                 {
-                    fsystream.Close();
+                    sipDevicesStream.Close();
                 }
             }
 
@@ -1847,7 +1847,7 @@ namespace Telvirex.TWS.Server.VTI
             int nbMonitors = 0;
             try
             {
-                ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice( Starting monitors restored {0} for domain, {1})", fn, m_domain.Name);
+                ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice( Starting monitors restored {0} for domain, {1})", devicesFile, m_domain.Name);
                 lock (Devices.SyncRoot)
                 {
                     foreach (DictionaryEntry de in Devices)
@@ -1886,7 +1886,7 @@ namespace Telvirex.TWS.Server.VTI
                         }
                     }
                 }
-                ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice( Monitors started {0} for domain, {1})", fn, m_domain.Name);
+                ClTrace.WriteLine("CMonitor.RestoreMonitoredDevice( Monitors started {0} for domain, {1})", devicesFile, m_domain.Name);
             }
             catch (Exception e)
             {
@@ -1902,7 +1902,7 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public bool shouldStartThisUser(String userGuid)
         {
-            bool retour=false;;
+            bool shouldStart=false;;
             // false if this user is not authorized to use protocol SIP or protocol CTI
 
             string[] authorized = CContext.Controllers.Authorizations.GetAuthorizedSomethingsGuidsByUser(userGuid, EGuidType.APPLICATION);
@@ -1915,21 +1915,21 @@ namespace Telvirex.TWS.Server.VTI
                     {
                         if (app.ShortName == "com.zenlero.twsd.cticlient")
                         {
-                            retour = true;
+                            shouldStart = true;
                             break;
                         }
                         if (app.ShortName == "com.zenlero.twsd.superviseurclient" || app.ShortName == "com.zenlero.twsd.cticlientqueue")
                         {
-                            retour = true;
+                            shouldStart = true;
                             break;
                         }
                     }
                 }
-                if (retour)
+                if (shouldStart)
                     break;
             }
 
-            return retour;
+            return shouldStart;
         }
 
         /// <summary>
@@ -2041,15 +2041,15 @@ namespace Telvirex.TWS.Server.VTI
         /// </summary>
         public void SaveMonitoredDevice()
         {
-            string fn = m_SerFileName;
-            string fs = m_SerSIPFileName;
-            ClTrace.WriteLine(@"VTI CMonitor::SaveMonitoredDevice({0})", fn);
-            ClTrace.WriteLine(@"VTI CMonitor::SaveMonitoredDevice({0})", fs);
+            string devicesFile = m_SerFileName;
+            string sipDevicesFile = m_SerSIPFileName;
+            ClTrace.WriteLine(@"VTI CMonitor::SaveMonitoredDevice({0})", devicesFile);
+            ClTrace.WriteLine(@"VTI CMonitor::SaveMonitoredDevice({0})", sipDevicesFile);
             lock (this)
             {
                 try
                 {
-                    using (Stream stream = new FileStream(fn, FileMode.Create, FileAccess.Write, FileShare.None))
+                    using (Stream stream = new FileStream(devicesFile, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
                         IFormatter formatter = new BinaryFormatter();
                         formatter.Serialize(stream, Devices);
@@ -2063,7 +2063,7 @@ namespace Telvirex.TWS.Server.VTI
 
                 try
                 {
-                    using (Stream stream = new FileStream(fs, FileMode.Create, FileAccess.Write, FileShare.None))
+                    using (Stream stream = new FileStream(sipDevicesFile, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
                         IFormatter formatter = new BinaryFormatter();
                         formatter.Serialize(stream, virtualSipDevice);
