@@ -305,9 +305,9 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         {
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(CDelimiter.AUDITBUFFER, 0, CDelimiter.AUDITBUFFER.Length);
-            byte[] array = new byte[memoryStream.Position];
-            Array.Copy(memoryStream.GetBuffer(), array, memoryStream.Position);
-            return array;
+            byte[] auditBuffer = new byte[memoryStream.Position];
+            Array.Copy(memoryStream.GetBuffer(), auditBuffer, memoryStream.Position);
+            return auditBuffer;
         }
 
 
@@ -317,17 +317,17 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             IPHostEntry iPHostEntry = null;
             try
             {
-                string value = CContext.Controllers.Parameters.GetValue<string>("EvtServeur.List_TcpListenerAllRmt.IPAddress", "", null, null, false);
-                if (!string.IsNullOrWhiteSpace(value))
+                string addressList = CContext.Controllers.Parameters.GetValue<string>("EvtServeur.List_TcpListenerAllRmt.IPAddress", "", null, null, false);
+                if (!string.IsNullOrWhiteSpace(addressList))
                 {
                     CEventAppPool2.rmtAddresses = new List<System.Net.IPAddress>();
-                    string[] array = value.Split(';');
-                    for (int i = 0; i < array.Length; i++)
+                    string[] addressTexts = addressList.Split(';');
+                    for (int i = 0; i < addressTexts.Length; i++)
                     {
-                        IPAddress item = null;
-                        if (!string.IsNullOrWhiteSpace(array[i]) && IPAddress.TryParse(array[i], out item) && item != null)
+                        IPAddress address = null;
+                        if (!string.IsNullOrWhiteSpace(addressTexts[i]) && IPAddress.TryParse(addressTexts[i], out address) && address != null)
                         {
-                            CEventAppPool2.rmtAddresses.Add(item);
+                            CEventAppPool2.rmtAddresses.Add(address);
                         }
                     }
                     if (CEventAppPool2.rmtAddresses.Count > 0)
@@ -335,14 +335,14 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         iPHostEntry = Dns.GetHostEntry(Dns.GetHostName());
                         for (int j = CEventAppPool2.rmtAddresses.Count - 1; j >= 0; j--)
                         {
-                            foreach (IPAddress iPAddress in iPHostEntry.AddressList)
+                            foreach (IPAddress localAddress in iPHostEntry.AddressList)
                             {
                                 CLogger.Info("Local IP {0} CanReceiveMessage Remote Address {1}", new object[]
                                 {
-                                    iPAddress.ToString(),
+                                    localAddress.ToString(),
                                     CEventAppPool2.rmtAddresses[0].ToString()
                                 });
-                                if (iPAddress.AddressFamily.ToString() == ProtocolFamily.InterNetwork.ToString() && iPAddress.ToString().IndexOf("127.0.0.") != 0 && iPAddress.ToString() == CEventAppPool2.rmtAddresses[j].ToString())
+                                if (localAddress.AddressFamily.ToString() == ProtocolFamily.InterNetwork.ToString() && localAddress.ToString().IndexOf("127.0.0.") != 0 && localAddress.ToString() == CEventAppPool2.rmtAddresses[j].ToString())
                                 {
                                     CEventAppPool2.isRemoteSender = true;
                                     CEventAppPool2.rmtAddresses.RemoveAt(j);
@@ -439,17 +439,17 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 }
                 if (CEventAppPool2.isRemoteReceiver)
                 {
-                    int value = CContext.Controllers.Parameters.GetValue<int>("EvtServeur.List_TcpListenerAllRmt.Port", 9005, null, null, false);
+                    int remotePort = CContext.Controllers.Parameters.GetValue<int>("EvtServeur.List_TcpListenerAllRmt.Port", 9005, null, null, false);
                     if (CEventAppPool2.rmtClients != null && CEventAppPool2.rmtClients.Count == CEventAppPool2.rmtAddresses.Count)
                     {
                         for (int i = 0; i < CEventAppPool2.rmtClients.Count; i++)
                         {
-                            CEventAppPool2.rmtClients[i].AddConnector("SocketEvtAllRmtClientConnection", new IPEndPoint(CEventAppPool2.rmtAddresses[i], value), EncryptType.NoEncryptionNoCompression, CompressionType.NoCompression, null, 65000, 30000);
+                            CEventAppPool2.rmtClients[i].AddConnector("SocketEvtAllRmtClientConnection", new IPEndPoint(CEventAppPool2.rmtAddresses[i], remotePort), EncryptType.NoEncryptionNoCompression, CompressionType.NoCompression, null, 65000, 30000);
                             CEventAppPool2.rmtClients[i].Start();
                             CLogger.Info("cTcpEvtSenderAllClient Connecting On [{0}] [{1}]", new object[]
                             {
                                 CEventAppPool2.rmtAddresses[i].ToString(),
-                                value
+                                remotePort
                             });
                         }
                     }
@@ -530,71 +530,71 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 
         private void OnEvtAllMessage(ISocketConnection tSocketConnection, CEventMessage tCEventMessage)
         {
-            string text = string.Empty;
-            string text2 = string.Empty;
+            string token = string.Empty;
+            string userGuid = string.Empty;
             string text3 = string.Empty;
             if (tCEventMessage != null && tCEventMessage.EventMessageObject.GetType() != text3.GetType())
             {
-                text = CDelimiter.GetTokenGuid(tCEventMessage.EventMessageObject);
-                if (string.IsNullOrEmpty(text) && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.eventType == "CLintercomMessageEvent")
+                token = CDelimiter.GetTokenGuid(tCEventMessage.EventMessageObject);
+                if (string.IsNullOrEmpty(token) && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.eventType == "CLintercomMessageEvent")
                 {
                     CGenericMessageEvent genericMessageEvent = tCEventMessage.EventMessageGeneric.genericMessageEvent;
                     if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("Nonv") < 0)
                     {
-                        string[] value = null;
+                        string[] userGuids = null;
                         if (!string.IsNullOrEmpty(genericMessageEvent.Message))
                         {
-                            value = genericMessageEvent.Message.Split(new char[]
+                            userGuids = genericMessageEvent.Message.Split(new char[]
                             {
                                 ';'
                             });
                         }
                         if (genericMessageEvent.Class == "PO")
                         {
-                            this.AddFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, value);
+                            this.AddFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, userGuids);
                             return;
                         }
                         if (genericMessageEvent.Class == "ENGINE")
                         {
-                            this.RemoveFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, value);
+                            this.RemoveFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, userGuids);
                             return;
                         }
                         if (genericMessageEvent.Class == "POConection")
                         {
-                            this.SetFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, value);
+                            this.SetFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, userGuids);
                             return;
                         }
                     }
                     else if (genericMessageEvent.Application == "TWS" && genericMessageEvent.Class.IndexOf("Nonv") >= 0)
                     {
-                        string[] value2 = null;
+                        string[] eventTypes = null;
                         if (!string.IsNullOrEmpty(genericMessageEvent.Message))
                         {
-                            value2 = genericMessageEvent.Message.Split(new char[]
+                            eventTypes = genericMessageEvent.Message.Split(new char[]
                             {
                                 ';'
                             });
                         }
                         if (genericMessageEvent.Class == "NonvPO")
                         {
-                            this.AddFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, value2);
+                            this.AddFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, eventTypes);
                             return;
                         }
                         if (genericMessageEvent.Class == "NonvENGINE")
                         {
-                            this.RemoveFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, value2);
+                            this.RemoveFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, eventTypes);
                             return;
                         }
                         if (genericMessageEvent.Class == "NonvPOConection")
                         {
-                            this.SetFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, value2);
+                            this.SetFilterValues(CEventAppPool2.connectionEventFilters, tSocketConnection.ConnectionId, eventTypes);
                             return;
                         }
                     }
                 }
                 else
                 {
-                    if (text == EToken.SCR_TOKEN)
+                    if (token == EToken.SCR_TOKEN)
                     {
                         lock (CEventAppPool2.scriptConnections)
                         {
@@ -613,10 +613,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             return;
                         }
                     }
-                    if (!string.IsNullOrEmpty(text) && this.IsConnectionMessage(tCEventMessage.EventMessageObject, "POConection", "PO"))
+                    if (!string.IsNullOrEmpty(token) && this.IsConnectionMessage(tCEventMessage.EventMessageObject, "POConection", "PO"))
                     {
-                        text2 = this.GetUserGuidByToken(text);
-                        if (!string.IsNullOrEmpty(text2) && tSocketConnection != null)
+                        userGuid = this.GetUserGuidByToken(token);
+                        if (!string.IsNullOrEmpty(userGuid) && tSocketConnection != null)
                         {
                             lock (CEventAppPool2.poConnections)
                             {
@@ -635,21 +635,21 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             this.AddFilterValues(CEventAppPool2.connectionUserFilters, tSocketConnection.ConnectionId, new string[]
                             {
-                                text2
+                                userGuid
                             });
-                            if (!string.IsNullOrEmpty(text) || !string.IsNullOrEmpty(text2))
+                            if (!string.IsNullOrEmpty(token) || !string.IsNullOrEmpty(userGuid))
                             {
-                                CLogger.Info("ClientPO Usr = [" + tSocketConnection.RemoteEndPoint.ToString() + "] Token Value: [***] get PO for device [" + text2 + "] [" + tSocketConnection.ConnectionId.ToString(), new object[0]);
+                                CLogger.Info("ClientPO Usr = [" + tSocketConnection.RemoteEndPoint.ToString() + "] Token Value: [***] get PO for device [" + userGuid + "] [" + tSocketConnection.ConnectionId.ToString(), new object[0]);
                             }
                             else
                             {
                                 CLogger.Info("ClientPO Usr = [" + tSocketConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId.ToString(), new object[0]);
                             }
                         }
-                        CGenericMessageEvent genericMessageEvent2 = new CGenericMessageEvent("POConection", "InitConnection", tSocketConnection.RemoteEndPoint.Address.ToString());
-                        CGenericEvent data = new CGenericEvent(text2, string.Empty, string.Empty, genericMessageEvent2);
+                        CGenericMessageEvent initConnectionMessage = new CGenericMessageEvent("POConection", "InitConnection", tSocketConnection.RemoteEndPoint.Address.ToString());
+                        CGenericEvent data = new CGenericEvent(userGuid, string.Empty, string.Empty, initConnectionMessage);
                         tSocketConnection.Send(CEventAppPool2.serializer.serializeGenericEventFromObject(data));
-                        CEventLog.LogEvent(false, text2, tCEventMessage.EventType, tCEventMessage.EventMessageString);
+                        CEventLog.LogEvent(false, userGuid, tCEventMessage.EventType, tCEventMessage.EventMessageString);
                     }
                 }
             }
@@ -671,24 +671,24 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         {
             try
             {
-                bool flag = CEventAppPool2.poConnections.Count > 0;
-                if (tUsers != null && tUsers.Length != 0 && flag && this.IsPoEvent(tCEventMessage))
+                bool hasPoConnections = CEventAppPool2.poConnections.Count > 0;
+                if (tUsers != null && tUsers.Length != 0 && hasPoConnections && this.IsPoEvent(tCEventMessage))
                 {
-                    long[] array = this.GetTargetConnectionIds(tCEventMessage);
-                    if (array != null && array.Length >= 0)
+                    long[] targetConnectionIds = this.GetTargetConnectionIds(tCEventMessage);
+                    if (targetConnectionIds != null && targetConnectionIds.Length >= 0)
                     {
                             foreach (ISocketConnection connection in CEventAppPool2.PoConnectionsCopy())
                             {
-                                if (array.Length == 1 && array[0] == 0L || array.FirstOrDefault<long>((long id) => id == connection.ConnectionId) > 0L)
+                                if (targetConnectionIds.Length == 1 && targetConnectionIds[0] == 0L || targetConnectionIds.FirstOrDefault<long>((long id) => id == connection.ConnectionId) > 0L)
                                 {
                                     if (onlyConnexionTrue)
                                     {
                                         if (CEventAppPool2.connectionUserFilters[connection.ConnectionId] != null && CEventAppPool2.connectionUserFilters[connection.ConnectionId].Count > 0)
                                         {
-                                            string text = CEventAppPool2.connectionUserFilters[connection.ConnectionId][0];
-                                            if (tUsers.Any(g => !string.IsNullOrEmpty(g) && (g == "SYSTEM" || g == text)))
+                                            string connectionUserGuid = CEventAppPool2.connectionUserFilters[connection.ConnectionId][0];
+                                            if (tUsers.Any(g => !string.IsNullOrEmpty(g) && (g == "SYSTEM" || g == connectionUserGuid)))
                                             {
-                                                this.SendToPoConnection(tOriginalUserGuid, text, tCEventMessage, bTracing, connection);
+                                                this.SendToPoConnection(tOriginalUserGuid, connectionUserGuid, tCEventMessage, bTracing, connection);
                                             }
                                         }
                                     }
@@ -708,7 +708,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             }
         }
 
-        private void SendToPoConnection(string tOriginalUserGuid, string text, CEventMessage tCEventMessage, bool bTracing, ISocketConnection connection)
+        private void SendToPoConnection(string tOriginalUserGuid, string connectionUserGuid, CEventMessage tCEventMessage, bool bTracing, ISocketConnection connection)
         {
             if (connection != null)
             {
@@ -717,20 +717,20 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     if (tCEventMessage.EventType != "CGSupervisionEvent")
                     {
                         connection.BeginSend(tCEventMessage.EventMessageObject);
-                        CEventLog.LogEvent(false, text, tCEventMessage.EventType, tCEventMessage.EventMessageString);
+                        CEventLog.LogEvent(false, connectionUserGuid, tCEventMessage.EventType, tCEventMessage.EventMessageString);
                     }
-                    else if (CallSupervisionFilter.Instance.CanISendCallSupervisionEventTo("PO" + connection.ConnectionId.ToString(), tCEventMessage.EventMessageGeneric) || (!string.IsNullOrEmpty(text) && (tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent.m_currentState == EConnectionState.IC_DA || tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent.m_currentState == EConnectionState.IC_CS)))
+                    else if (CallSupervisionFilter.Instance.CanISendCallSupervisionEventTo("PO" + connection.ConnectionId.ToString(), tCEventMessage.EventMessageGeneric) || (!string.IsNullOrEmpty(connectionUserGuid) && (tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent.m_currentState == EConnectionState.IC_DA || tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent.m_currentState == EConnectionState.IC_CS)))
                     {
                         if (tCEventMessage.EventMessageGeneric != null)
                         {
-                            CLogger.Info("Sending CGSupervisionEvent TO [" + connection.RemoteEndPoint.ToString() + "] [" + connection.ConnectionId.ToString() + "] FOR USER TO SUPERVISE [" + text + "]" + this.DescribeSupervision(tOriginalUserGuid, tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent), new object[0]);
+                            CLogger.Info("Sending CGSupervisionEvent TO [" + connection.RemoteEndPoint.ToString() + "] [" + connection.ConnectionId.ToString() + "] FOR USER TO SUPERVISE [" + connectionUserGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent), new object[0]);
                         }
                         connection.BeginSend(tCEventMessage.EventMessageObject);
-                        CEventLog.LogEvent(false, text, tCEventMessage.EventType, tCEventMessage.EventMessageString);
+                        CEventLog.LogEvent(false, connectionUserGuid, tCEventMessage.EventType, tCEventMessage.EventMessageString);
                     }
                     else
                     {
-                        CLogger.Info("Unauthorized CGSupervisionEvent TO [" + connection.RemoteEndPoint.ToString() + "] [" + connection.ConnectionId.ToString() + "] FOR USER TO SUPERVISE [" + text + "]" + this.DescribeSupervision(tOriginalUserGuid, tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent), new object[0]);
+                        CLogger.Info("Unauthorized CGSupervisionEvent TO [" + connection.RemoteEndPoint.ToString() + "] [" + connection.ConnectionId.ToString() + "] FOR USER TO SUPERVISE [" + connectionUserGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent), new object[0]);
                     }
                 }
             }
@@ -755,10 +755,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             string result = "";
             if (gcs != null)
             {
-                string text = (gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].m_publicUserNumber)) ? gcs.m_Users[0].m_publicUserNumber : "";
-                text += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Firstname)) ? ("|" + gcs.m_Users[0].Firstname) : "");
-                text += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Lastname)) ? ("|" + gcs.m_Users[0].Lastname) : "");
-                result = tOriginalUserGuid + "||" + gcs.m_connectionId + "||" + gcs.m_currentState.ToString() + "||" + gcs.m_deviceNumber + "||" + text;
+                string userLabel = (gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].m_publicUserNumber)) ? gcs.m_Users[0].m_publicUserNumber : "";
+                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Firstname)) ? ("|" + gcs.m_Users[0].Firstname) : "");
+                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Lastname)) ? ("|" + gcs.m_Users[0].Lastname) : "");
+                result = tOriginalUserGuid + "||" + gcs.m_connectionId + "||" + gcs.m_currentState.ToString() + "||" + gcs.m_deviceNumber + "||" + userLabel;
             }
             return result;
         }
@@ -766,61 +766,61 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private void ResolveSupervision(string tOriginalUserGuid, CEventMessage tCEventMessage, ref string[] tUsers, string refConcernedUserGuid, bool bTracing)
         {
             CGenericConnectionSupervision genericCallSupervisionEvent = tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent;
-            bool flag = genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(genericCallSupervisionEvent.m_Users[0].m_publicUserNumber);
+            bool hasPublicUserNumber = genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(genericCallSupervisionEvent.m_Users[0].m_publicUserNumber);
             if (!string.IsNullOrEmpty(refConcernedUserGuid) && CEventAppPool2.supervisionAuthorizations.ContainsKey(refConcernedUserGuid) && CEventAppPool2.supervisionAuthorizations[refConcernedUserGuid].Count<string>() > 0)
             {
-                if (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_D || genericCallSupervisionEvent.m_currentState == EConnectionState.IC_CS || (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_DA && flag))
+                if (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_D || genericCallSupervisionEvent.m_currentState == EConnectionState.IC_CS || (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_DA && hasPublicUserNumber))
                 {
-                    DateTime now = DateTime.Now;
-                    IEnumerable<string> enumerable = tUsers.Intersect(CEventAppPool2.supervisionAuthorizations[refConcernedUserGuid].ToArray<string>());
-                    if (enumerable != null && enumerable.Count<string>() > 0)
+                    DateTime resolveStart = DateTime.Now;
+                    IEnumerable<string> authorizedUsers = tUsers.Intersect(CEventAppPool2.supervisionAuthorizations[refConcernedUserGuid].ToArray<string>());
+                    if (authorizedUsers != null && authorizedUsers.Count<string>() > 0)
                     {
                         bool isSameUser = refConcernedUserGuid == tOriginalUserGuid;
-                        string text = isSameUser ? tCEventMessage.UserGuid : tOriginalUserGuid;
+                        string supervisedGuid = isSameUser ? tCEventMessage.UserGuid : tOriginalUserGuid;
 
 
-                        if (!string.IsNullOrEmpty(text))
+                        if (!string.IsNullOrEmpty(supervisedGuid))
                         {
-                            bool flag3 = true;
+                            bool domainAllowed = true;
                             if (!isSameUser)
                             {
-                                if (CEventAppPool2.domainCheckCache.ContainsKey(text))
+                                if (CEventAppPool2.domainCheckCache.ContainsKey(supervisedGuid))
                                 {
-                                    flag3 = CEventAppPool2.domainCheckCache[text];
+                                    domainAllowed = CEventAppPool2.domainCheckCache[supervisedGuid];
                                 }
                                 else
                                 {
-                                    DateTime now2 = DateTime.Now;
-                                    string text2 = "";
-                                    IIntercomGroup iIntercomGroup = CContext.Database.Queryable<CIntercomGroup>().FirstOrDefault(m => m.Guid == text);
+                                    DateTime domainCheckStart = DateTime.Now;
+                                    string domainName = "";
+                                    IIntercomGroup iIntercomGroup = CContext.Database.Queryable<CIntercomGroup>().FirstOrDefault(m => m.Guid == supervisedGuid);
                                     if (iIntercomGroup != null)
                                     {
-                                        text2 = Telvirex.TWS.Server.TWS_EventServer.Helpers.GetParameterCache<string>.Instance.Get("DomainMonit.DomainName", "", iIntercomGroup.DomainGuid, "_SYSTEM_");
-                                        flag3 = (string.IsNullOrEmpty(text2) || iIntercomGroup.Name.ToLower() == text2.ToLower());
+                                        domainName = Telvirex.TWS.Server.TWS_EventServer.Helpers.GetParameterCache<string>.Instance.Get("DomainMonit.DomainName", "", iIntercomGroup.DomainGuid, "_SYSTEM_");
+                                        domainAllowed = (string.IsNullOrEmpty(domainName) || iIntercomGroup.Name.ToLower() == domainName.ToLower());
                                     }
-                                    CEventAppPool2.domainCheckCache[text] = flag3;
-                                    TimeSpan timeSpan = DateTime.Now - now2;
+                                    CEventAppPool2.domainCheckCache[supervisedGuid] = domainAllowed;
+                                    TimeSpan domainCheckTime = DateTime.Now - domainCheckStart;
                                     CLogger.Info("Check Domain" + (isSameUser ? " FOR " : " FOR CONCERNED USER ") + "RS" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + ", Ended At [{0} Ms]", new object[]
                                     {
-                                        timeSpan.TotalMilliseconds,
-                                        text2
+                                        domainCheckTime.TotalMilliseconds,
+                                        domainName
                                     });
                                 }
                             }
-                            if (flag3)
+                            if (domainAllowed)
                             {
-                                IEnumerable<string> enumerable2 = enumerable;
+                                IEnumerable<string> enumerable2 = authorizedUsers;
                                 if (enumerable2 != null && enumerable2.Count<string>() > 0)
                                 {
-                                    CLogger.Info("Check Authorizations For " + enumerable2.Count<string>() + " CONCERNED USERS [" + text + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + " (SESSION AUTORISEE = " + (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || flag).ToString(), new object[0]);
-                                    DateTime refCSResolveID = CallSupervisionResolver.Instance.AddCSResolveID(text, genericCallSupervisionEvent, false);
-                                    if (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || flag)
+                                    CLogger.Info("Check Authorizations For " + enumerable2.Count<string>() + " CONCERNED USERS [" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + " (SESSION AUTORISEE = " + (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || hasPublicUserNumber).ToString(), new object[0]);
+                                    DateTime refCSResolveID = CallSupervisionResolver.Instance.AddCSResolveID(supervisedGuid, genericCallSupervisionEvent, false);
+                                    if (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || hasPublicUserNumber)
                                     {
 
                                         string[] tUsers2 = CallSupervisionSendToFilter.Instance.CanISendCallSupervisionEventTo(tCEventMessage.EventMessageGeneric, enumerable2.ToArray<string>(), false);
                                         if (tUsers2 != null && tUsers2.Length != 0)
                                         {
-                                            CLogger.Info("       --> Remaining {0} AUTHORIZED USERS (Before/After Filter = {1}/{2}) FOR RS" + text + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent), new object[]
+                                            CLogger.Info("       --> Remaining {0} AUTHORIZED USERS (Before/After Filter = {1}/{2}) FOR RS" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent), new object[]
                                             {
                                                 tUsers2.Count<string>(),
                                                 enumerable2.Count<string>(),
@@ -828,20 +828,20 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                             });
                                             tUsers = tUsers.Except<string>(enumerable2.Except<string>(tUsers2)).ToArray<string>();
 
-                                            CEventAppPool2.supervisionTasks.Enqueue(new Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>(text, tOriginalUserGuid, tUsers2, tCEventMessage, bTracing, new CallMethodDelegate2(this.SendEventsToConnected), refCSResolveID), new Action<Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>>(CallSupervisionResolver.Instance.ResolveCallSupervision2));
+                                            CEventAppPool2.supervisionTasks.Enqueue(new Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>(supervisedGuid, tOriginalUserGuid, tUsers2, tCEventMessage, bTracing, new CallMethodDelegate2(this.SendEventsToConnected), refCSResolveID), new Action<Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>>(CallSupervisionResolver.Instance.ResolveCallSupervision2));
                                         }
                                         else
                                         {
-                                            CLogger.Info("       ==> No Remaining AUTHORIZED USERS FOR RS" + text + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent), new object[0]);
+                                            CLogger.Info("       ==> No Remaining AUTHORIZED USERS FOR RS" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent), new object[0]);
                                         }
                                     }
                                 }
                             }
                         }
-                        TimeSpan timeSpan2 = DateTime.Now - now;
+                        TimeSpan resolveTime = DateTime.Now - resolveStart;
                         CLogger.Info("Check CallSupervisionResolver" + (isSameUser ? " FOR " : " FOR CONCERNED USER ") + "RS" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + ", Ended At [{0} Ms]", new object[]
                         {
-                            timeSpan2.TotalMilliseconds
+                            resolveTime.TotalMilliseconds
                         });
                         return;
                     }
@@ -856,45 +856,45 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private void ForwardEvent(object mustSendPresenceEvent)
         {
             CEventMessage tCEventMessage = null;
-            string[] array = null;
-            bool flag = false;
-            DateTime t = DateTime.MinValue;
+            string[] recipients = null;
+            bool bTracing = false;
+            DateTime queuedAt = DateTime.MinValue;
             if (mustSendPresenceEvent != null && mustSendPresenceEvent is Tuple<CEventMessage, string[], bool, DateTime>)
             {
                 Tuple<CEventMessage, string[], bool, DateTime> tuple = (Tuple<CEventMessage, string[], bool, DateTime>)mustSendPresenceEvent;
                 tCEventMessage = tuple.Item1;
-                array = tuple.Item2;
-                flag = tuple.Item3;
-                t = tuple.Item4;
+                recipients = tuple.Item2;
+                bTracing = tuple.Item3;
+                queuedAt = tuple.Item4;
             }
-            if (array != null)
+            if (recipients != null)
             {
                 if (tCEventMessage.EventType != "CGSupervisionEvent")
                 {
-                    bool flag2 = true;
+                    bool mustSend = true;
                     if (tCEventMessage.EventType == "CGCallEvent" && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.genericCallEvent != null)
                     {
                         CContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == tCEventMessage.EventMessageGeneric.userGuid);
                         if (iContact != null && iContact.DefaultDevice != null && iContact.DefaultDevice.Type == (int)EDeviceType.SIP)
                         {
-                            bool flag3 = false;
+                            bool isMonitoredSip = false;
                             if (iContact.DefaultDevice.IsOneNumber)
                             {
-                                flag3 = CContext.Controllers.User.GetActiveProfile(iContact.Guid)?.OutSet == "PhoneNumber";
+                                isMonitoredSip = CContext.Controllers.User.GetActiveProfile(iContact.Guid)?.OutSet == "PhoneNumber";
                             }
                             else if (iContact.DefaultDevice.SipConfiguration.IsMonitoredByServer)
                             {
-                                flag3 = true;
+                                isMonitoredSip = true;
                             }
-                            if (flag3)
+                            if (isMonitoredSip)
                             {
-                                flag2 = false;
+                                mustSend = false;
                             }
                         }
                     }
-                    if (flag2)
+                    if (mustSend)
                     {
-                        this.SendEvents("", array, tCEventMessage, flag, false);
+                        this.SendEvents("", recipients, tCEventMessage, bTracing, false);
                     }
                 }
                 else
@@ -923,16 +923,16 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                         }
                         CLogger.Debug("Concerned " + tOriginalUserGuid, new object[0]);
-                        if (!string.IsNullOrEmpty(tOriginalUserGuid) && !array.Contains(tOriginalUserGuid))
+                        if (!string.IsNullOrEmpty(tOriginalUserGuid) && !recipients.Contains(tOriginalUserGuid))
                         {
-                            List<string> list = array.ToList<string>();
-                            list.Add(tOriginalUserGuid);
-                            array = list.ToArray();
+                            List<string> recipientList = recipients.ToList<string>();
+                            recipientList.Add(tOriginalUserGuid);
+                            recipients = recipientList.ToArray();
                         }
                         if (!string.IsNullOrEmpty(refConcernedUserGuid) && CallSupervisionFilter.Instance.CanISendCallSupervisionEventTo(refConcernedUserGuid, tCEventMessage.EventMessageGeneric))
                         {
-                            array = CallSupervisionSendToFilter.Instance.CanISendCallSupervisionEventTo(tCEventMessage.EventMessageGeneric, array, true);
-                            if (array != null && array.Length != 0)
+                            recipients = CallSupervisionSendToFilter.Instance.CanISendCallSupervisionEventTo(tCEventMessage.EventMessageGeneric, recipients, true);
+                            if (recipients != null && recipients.Length != 0)
                             {
                                 if (!string.IsNullOrEmpty(tOriginalUserGuid) && iIntercomGroup == null && refConcernedUserGuid == tCEventMessage.UserGuid)
                                 {
@@ -940,9 +940,9 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                 }
                                 if (Helpers.CParameters.CheckCallSupervisionResolver)
                                 {
-                                    this.ResolveSupervision(refConcernedUserGuid, tCEventMessage, ref array, tOriginalUserGuid, flag);
+                                    this.ResolveSupervision(refConcernedUserGuid, tCEventMessage, ref recipients, tOriginalUserGuid, bTracing);
                                 }
-                                this.SendEvents(refConcernedUserGuid, array, tCEventMessage, flag, false);
+                                this.SendEvents(refConcernedUserGuid, recipients, tCEventMessage, bTracing, false);
                             }
                         }
                     }
@@ -952,13 +952,13 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 {
                     tCEventMessage.EventType,
                     " Forward to (",
-                    (array?.Length ?? 0).ToString(),
+                    (recipients?.Length ?? 0).ToString(),
                     ") in ",
-                    t.ToString("hh:mm:ss:fff"),
+                    queuedAt.ToString("hh:mm:ss:fff"),
                     " end at  ",
                     now.ToString("hh:mm:ss:fff"),
                     " Execute In [",
-                    (now - t).TotalMilliseconds.ToString(),
+                    (now - queuedAt).TotalMilliseconds.ToString(),
                     " Ms]"
                 }), new object[0]);
             }
@@ -967,27 +967,27 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private void OnSupMessage(ISocketConnection tSocketConnection, CEventMessage tCEventMessage)
         {
             string text = string.Empty;
-            string text2 = tCEventMessage.ServiceName;
-            bool flag = tCEventMessage != null && tCEventMessage.EventMessageObject.GetType() != text.GetType();
-            if (string.IsNullOrWhiteSpace(text2))
+            string serviceName = tCEventMessage.ServiceName;
+            bool messageIsNotString = tCEventMessage != null && tCEventMessage.EventMessageObject.GetType() != text.GetType();
+            if (string.IsNullOrWhiteSpace(serviceName))
             {
-                text2 = tSocketConnection.Creator.Name;
+                serviceName = tSocketConnection.Creator.Name;
             }
             if (!tCEventMessage.IsIdentityEvent)
             {
 
-                string outMessage = "SendingClient :        [" + text2 + "]   ClientIPPort [" + tSocketConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId.ToString();
+                string outMessage = "SendingClient :        [" + serviceName + "]   ClientIPPort [" + tSocketConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId.ToString();
                 if (CEventAppPool2.scriptConnections.Count > 0 && this.IsScriptEvent(tCEventMessage))
                 {
                     lock (CEventAppPool2.scriptConnections)
                     {
-                        foreach (ISocketConnection current in CEventAppPool2.scriptConnections.Values)
+                        foreach (ISocketConnection scriptConnection in CEventAppPool2.scriptConnections.Values)
                         {
 
                             try
                             {
-                                CLogger.Info(outMessage + "   Forward to rcver [" + current.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
-                                current.BeginSend(tCEventMessage.EventMessageObject);
+                                CLogger.Info(outMessage + "   Forward to rcver [" + scriptConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
+                                scriptConnection.BeginSend(tCEventMessage.EventMessageObject);
                             }
                             catch (Exception ex)
                             {
@@ -999,42 +999,42 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         }
                     }
                 }
-                if (text2 == EToken.PJS_SVC.Name && tCEventMessage.ServerTypeDedicated == ESocketServerType.MulticastSocketsEvtServeur)
+                if (serviceName == EToken.PJS_SVC.Name && tCEventMessage.ServerTypeDedicated == ESocketServerType.MulticastSocketsEvtServeur)
                 {
                     if (tCEventMessage?.EventType == "CGCallEvent" && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.genericCallEvent != null)
                     {
-                        CTWSConnection cTWSConnection7 = new CTWSConnection(new OnEventClientHandler(this.OnEvent), tSocketConnection, tCEventMessage.ServerTypeDedicated);
-                        cTWSConnection7.WhoIsIt(tCEventMessage);
-                        CallSIPFilter.Instance.Enqueue(tCEventMessage, cTWSConnection7);
+                        CTWSConnection twsConnection = new CTWSConnection(new OnEventClientHandler(this.OnEvent), tSocketConnection, tCEventMessage.ServerTypeDedicated);
+                        twsConnection.WhoIsIt(tCEventMessage);
+                        CallSIPFilter.Instance.Enqueue(tCEventMessage, twsConnection);
                     }
                 }
-                if (text2 == EToken.PJS_SVC.Name && tCEventMessage.ServerTypeDedicated == ESocketServerType.MulticastSocketsEvtServeur)
+                if (serviceName == EToken.PJS_SVC.Name && tCEventMessage.ServerTypeDedicated == ESocketServerType.MulticastSocketsEvtServeur)
                 {
                     if (tCEventMessage?.EventType == "CGSupervisionEvent" && tCEventMessage.EventMessageGeneric != null && tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent != null)
                     {
-                        CTWSConnection cTWSConnection7 = new CTWSConnection(new OnEventClientHandler(this.OnEvent), tSocketConnection, tCEventMessage.ServerTypeDedicated);
-                        cTWSConnection7.WhoIsIt(tCEventMessage);
-                        CallSIPSupervisionFilter.Instance.Enqueue(tCEventMessage, cTWSConnection7);
+                        CTWSConnection twsConnection = new CTWSConnection(new OnEventClientHandler(this.OnEvent), tSocketConnection, tCEventMessage.ServerTypeDedicated);
+                        twsConnection.WhoIsIt(tCEventMessage);
+                        CallSIPSupervisionFilter.Instance.Enqueue(tCEventMessage, twsConnection);
                     }
                 }
-                string[] array = this.GetRecipients(tCEventMessage, true);
-                CEventLog.LogEvent(array, tCEventMessage.EventType, tCEventMessage.EventMessageString);
-                if (array != null && array.Length != 0)
+                string[] recipients = this.GetRecipients(tCEventMessage, true);
+                CEventLog.LogEvent(recipients, tCEventMessage.EventType, tCEventMessage.EventMessageString);
+                if (recipients != null && recipients.Length != 0)
                 {
-                    CEventAppPool2.forwardTasks.Enqueue(new Tuple<CEventMessage, string[], bool, DateTime>(tCEventMessage, array, flag, DateTime.Now), mustSendPresenceEvent => this.ForwardEvent(mustSendPresenceEvent));
+                    CEventAppPool2.forwardTasks.Enqueue(new Tuple<CEventMessage, string[], bool, DateTime>(tCEventMessage, recipients, messageIsNotString, DateTime.Now), mustSendPresenceEvent => this.ForwardEvent(mustSendPresenceEvent));
                 }
-                string[] array2 = null;
+                string[] userFilterRecipients = null;
                 lock (CEventAppPool2.evtAllConnections)
                 {
-                    foreach (ISocketConnection current2 in CEventAppPool2.evtAllConnections.Values)
+                    foreach (ISocketConnection evtAllConnection in CEventAppPool2.evtAllConnections.Values)
                     {
-                        int num = 0;
-                        if (flag && this.MatchesEventFilter(current2.ConnectionId, tCEventMessage) && this.MatchesUserFilter(current2.ConnectionId, tCEventMessage, ref array2))
+                        int receiverIndex = 0;
+                        if (messageIsNotString && this.MatchesEventFilter(evtAllConnection.ConnectionId, tCEventMessage) && this.MatchesUserFilter(evtAllConnection.ConnectionId, tCEventMessage, ref userFilterRecipients))
                         {
                             try
                             {
-                                CLogger.Info(outMessage + "   Forward to rcver [" + (num++).ToString() + "]  ConcernedClientIPPort [" + current2.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
-                                current2.BeginSend(tCEventMessage.EventMessageObject);
+                                CLogger.Info(outMessage + "   Forward to rcver [" + (receiverIndex++).ToString() + "]  ConcernedClientIPPort [" + evtAllConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
+                                evtAllConnection.BeginSend(tCEventMessage.EventMessageObject);
                             }
                             catch (Exception ex)
                             {
@@ -1053,15 +1053,15 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 }
                 lock (CEventAppPool2.rmtAllConnections)
                 {
-                    foreach (ISocketConnection current3 in CEventAppPool2.rmtAllConnections.Values)
+                    foreach (ISocketConnection rmtAllConnection in CEventAppPool2.rmtAllConnections.Values)
                     {
-                        int num2 = 0;
-                        if (flag)
+                        int receiverIndex = 0;
+                        if (messageIsNotString)
                         {
                             try
                             {
-                                CLogger.Info(outMessage + "   Forward to rcver [" + (num2++).ToString() + "]  ConcernedClientIPPort [" + current3.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
-                                current3.BeginSend(tCEventMessage.EventMessageObject);
+                                CLogger.Info(outMessage + "   Forward to rcver [" + (receiverIndex++).ToString() + "]  ConcernedClientIPPort [" + rmtAllConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId, new object[0]);
+                                rmtAllConnection.BeginSend(tCEventMessage.EventMessageObject);
                             }
                             catch (Exception ex2)
                             {
@@ -1079,26 +1079,26 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private void OnRmtClientMessage(ISocketConnection tSocketConnection, CEventMessage tCEventMessage)
         {
             string text = string.Empty;
-            bool flag = tCEventMessage != null && tCEventMessage.EventMessageObject.GetType() != text.GetType();
-            string text2 = "SendingClient :        [SocketLocalServeurListenerSender/OnEventListened]   ClientIPPort [" + tSocketConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId.ToString();
+            bool messageIsNotString = tCEventMessage != null && tCEventMessage.EventMessageObject.GetType() != text.GetType();
+            string outMessage = "SendingClient :        [SocketLocalServeurListenerSender/OnEventListened]   ClientIPPort [" + tSocketConnection.RemoteEndPoint.ToString() + "] [" + tSocketConnection.ConnectionId.ToString();
             lock (CEventAppPool2.evtAllConnections)
             {
-                foreach (ISocketConnection current in CEventAppPool2.evtAllConnections.Values)
+                foreach (ISocketConnection evtAllConnection in CEventAppPool2.evtAllConnections.Values)
                 {
-                    int num = 0;
-                    if (flag)
+                    int receiverIndex = 0;
+                    if (messageIsNotString)
                     {
                         CLogger.Info(string.Concat(new string[]
                         {
-                            text2,
+                            outMessage,
                             "   Forwarding to <rmt> rcv [",
-                            num++.ToString(),
+                            receiverIndex++.ToString(),
                             "]  ConcernedClientIPPort [",
-                            current.RemoteEndPoint.ToString(),
+                            evtAllConnection.RemoteEndPoint.ToString(),
                             "] [",
                             tSocketConnection.ConnectionId.ToString()
                         }), new object[0]);
-                        current.BeginSend(tCEventMessage.EventMessageObject);
+                        evtAllConnection.BeginSend(tCEventMessage.EventMessageObject);
                     }
                 }
             }
@@ -1284,15 +1284,15 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private bool IsConnectionMessage(object SocketAsyncEventArgsOrByte, string BeginAPPConnectionMessageClass = "POConection", string BeginAPPConnectionMessageType = "PO")
         {
             bool result = false;
-            string text = string.Empty;
+            string messageText = string.Empty;
             if (SocketAsyncEventArgsOrByte is byte[])
             {
-                string value = "<Message Class=\"" + BeginAPPConnectionMessageClass + "\" Type=\"";
-                string value2 = "\" Application=\"GAConnectorEvents\">" + BeginAPPConnectionMessageClass + "\" Type=\"";
-                text = Encoding.GetEncoding(CDelimiter.MsgEncoding).GetString((byte[])SocketAsyncEventArgsOrByte, 0, ((byte[])SocketAsyncEventArgsOrByte).Length);
-                if (text.IndexOf(value) > 0 && text.IndexOf(value2) > 0)
+                string typeStart = "<Message Class=\"" + BeginAPPConnectionMessageClass + "\" Type=\"";
+                string typeEnd = "\" Application=\"GAConnectorEvents\">" + BeginAPPConnectionMessageClass + "\" Type=\"";
+                messageText = Encoding.GetEncoding(CDelimiter.MsgEncoding).GetString((byte[])SocketAsyncEventArgsOrByte, 0, ((byte[])SocketAsyncEventArgsOrByte).Length);
+                if (messageText.IndexOf(typeStart) > 0 && messageText.IndexOf(typeEnd) > 0)
                 {
-                    result = (text.Substring(text.IndexOf(value) + value.Length, text.IndexOf(value2) - (text.IndexOf(value) + value.Length)) == BeginAPPConnectionMessageType);
+                    result = (messageText.Substring(messageText.IndexOf(typeStart) + typeStart.Length, messageText.IndexOf(typeEnd) - (messageText.IndexOf(typeStart) + typeStart.Length)) == BeginAPPConnectionMessageType);
                 }
                 else if (BeginAPPConnectionMessageClass == "POConection")
                 {
@@ -1340,20 +1340,20 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 
         private bool HasPoRecipient(ref string[] tUsers)
         {
-            bool flag = false;
-            Dictionary<long, ISocketConnection>.ValueCollection values = CEventAppPool2.poConnections.Values;
+            bool hasRecipient = false;
+            Dictionary<long, ISocketConnection>.ValueCollection connections = CEventAppPool2.poConnections.Values;
             if (tUsers != null && tUsers.Length != 0)
             {
-                foreach (ISocketConnection current in values)
+                foreach (ISocketConnection connection in connections)
                 {
-                    flag |= this.MatchesUserFilter(current.ConnectionId, null, ref tUsers);
-                    if (flag)
+                    hasRecipient |= this.MatchesUserFilter(connection.ConnectionId, null, ref tUsers);
+                    if (hasRecipient)
                     {
                         break;
                     }
                 }
             }
-            return flag;
+            return hasRecipient;
         }
 
         private bool MatchesUserFilter(long tConnectionId, CEventMessage tCEventMessage, ref string[] tUsers)
@@ -1379,8 +1379,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         }
                         if (tUsers != null && tUsers.Length != 0)
                         {
-                            IEnumerable<string> enumerable = tUsers.ToList<string>().Intersect(CEventAppPool2.connectionUserFilters[tConnectionId]);
-                            if (enumerable != null && enumerable.Count<string>() > 0)
+                            IEnumerable<string> commonUsers = tUsers.ToList<string>().Intersect(CEventAppPool2.connectionUserFilters[tConnectionId]);
+                            if (commonUsers != null && commonUsers.Count<string>() > 0)
                             {
                                 result = true;
                             }
@@ -1459,26 +1459,26 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                         case "CGSupervisionEvent":
                             if (CContext.Controllers.Parameters.GetValue<bool>("EnableMonitoringSessionLocally", true, tCEventMessage.UserGuid, "_SYSTEM_", false))
                             {
-                                string[] array = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.NumeroSupervise, true);
+                                string[] supervisedNumberUsers = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.NumeroSupervise, true);
                                 result = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.MessageSonore, true);
                                 if (result == null)
                                 {
-                                    result = array;
+                                    result = supervisedNumberUsers;
                                 }
-                                else if (array != null)
+                                else if (supervisedNumberUsers != null)
                                 {
-                                    result = result.Union(array).ToArray<string>();
+                                    result = result.Union(supervisedNumberUsers).ToArray<string>();
                                 }
                                 if (result == null || result.Length == 0)
                                 {
                                     break;
                                 }
                                 List<string> tListUserToBeNotified = new List<string>();
-                                string[] array2 = result.ToArray<string>();
-                                bool bOtherLOFlagForConnectionId = this.HasPoRecipient(ref array2);
-                                if (bOtherLOFlagForConnectionId && array2 != null && array2.Length != 0)
+                                string[] poRecipients = result.ToArray<string>();
+                                bool bOtherLOFlagForConnectionId = this.HasPoRecipient(ref poRecipients);
+                                if (bOtherLOFlagForConnectionId && poRecipients != null && poRecipients.Length != 0)
                                 {
-                                    tListUserToBeNotified.AddRange(array2);
+                                    tListUserToBeNotified.AddRange(poRecipients);
                                 }
                                 result.ToList<string>().ForEach(u =>
                                 {
@@ -1549,22 +1549,22 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             break;
                         case "CGUserLintercomRulesEvent":
-                            List<string> list = new List<string>();
-                            list.Add(tCEventMessage.UserGuid);
+                            List<string> ruleRecipients = new List<string>();
+                            ruleRecipients.Add(tCEventMessage.UserGuid);
                             if (tCEventMessage.EventMessageGeneric.genericRuleEvent != null && !tCEventMessage.EventMessageGeneric.genericRuleEvent.UpdateAll)
                             {
                                 IEnumerable<CTWSConnection> connections = CTWSConnection.DicTWSConn.Values.Where(tc => tc.Type == EClientConnectionType.Supervisor);
                                 if (connections != null && connections.Count<CTWSConnection>() > 0)
                                 {
-                                    foreach (CTWSConnection current in connections)
+                                    foreach (CTWSConnection supervisorConnection in connections)
                                     {
-                                        if (!list.Contains(current.User.Guid) && this.IsInDomainGroup(current.User.Guid, tCEventMessage.UserGuid))
+                                        if (!ruleRecipients.Contains(supervisorConnection.User.Guid) && this.IsInDomainGroup(supervisorConnection.User.Guid, tCEventMessage.UserGuid))
                                         {
-                                            list.Add(current.User.Guid);
+                                            ruleRecipients.Add(supervisorConnection.User.Guid);
                                         }
                                     }
                                 }
-                                result = list.ToArray();
+                                result = ruleRecipients.ToArray();
                             }
                             break;
                     }
@@ -1594,8 +1594,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 
         private long[] GetTargetConnectionIds(CEventMessage tCEventMessage)
         {
-            long[] array = null;
-            List<long> list = null;
+            long[] connectionIds = null;
+            List<long> connectionIdList = null;
             try
             {
                 if (CEventAppPool2.poConnections.Count > 0)
@@ -1603,71 +1603,71 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                     string eventType = tCEventMessage.EventType;
                     if (eventType == "CGCallEvent" || eventType == "CGEtatEvent" || eventType == "CGMissedCallsEvent")
                     {
-                        string[] array2 = null;
+                        string[] recipients = null;
                         if (!string.IsNullOrEmpty(tCEventMessage.ObjectGuid) && tCEventMessage.EventType != "CGMissedCallsEvent")
                         {
                             if (tCEventMessage.EventType == "CGCallEvent")
                             {
-                                array2 = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.MessageSonore, true);
+                                recipients = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.MessageSonore, true);
                             }
                             else if (tCEventMessage.EventType == "CGEtatEvent")
                             {
-                                array2 = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.NumeroDeRoutage, true);
+                                recipients = CContext.Controllers.Authorizations.GetAuthorizedUsersGuidsBySomething(tCEventMessage.ObjectGuid, EGuidType.NumeroDeRoutage, true);
                             }
                         }
                         else if (!string.IsNullOrEmpty(tCEventMessage.UserGuid))
                         {
-                            array2 = new string[]
+                            recipients = new string[]
                             {
                                 tCEventMessage.UserGuid
                             };
                         }
                         else
                         {
-                            array2 = new string[0];
+                            recipients = new string[0];
                         }
-                        if (array2 != null && array2.Length != 0)
+                        if (recipients != null && recipients.Length != 0)
                         {
-                            foreach (long current in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
+                            foreach (long connectionId in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
                             {
-                                if (!string.IsNullOrEmpty(array2.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(current) && CEventAppPool2.connectionUserFilters[current] != null && CEventAppPool2.connectionUserFilters[current].Contains(u))))
+                                if (!string.IsNullOrEmpty(recipients.FirstOrDefault<string>(u => CEventAppPool2.connectionUserFilters.ContainsKey(connectionId) && CEventAppPool2.connectionUserFilters[connectionId] != null && CEventAppPool2.connectionUserFilters[connectionId].Contains(u))))
                                 {
-                                    if (list == null)
+                                    if (connectionIdList == null)
                                     {
-                                        list = new List<long>();
+                                        connectionIdList = new List<long>();
                                     }
-                                    list.Add(current);
+                                    connectionIdList.Add(connectionId);
                                 }
                             }
                         }
-                        if (list != null && list.Count > 0)
+                        if (connectionIdList != null && connectionIdList.Count > 0)
                         {
-                            array = list.ToArray();
+                            connectionIds = connectionIdList.ToArray();
                         }
-                        return array;
+                        return connectionIds;
                     }
                 }
                 if (CEventAppPool2.poConnections.Count > 0)
                 {
-                    string eventType3 = tCEventMessage.EventType;
-                    if (eventType3 == "CGPresenceEvent" || eventType3 == "CGSupervisionEvent" || eventType3 == "CGUserLintercomRulesEvent")
+                    string eventType = tCEventMessage.EventType;
+                    if (eventType == "CGPresenceEvent" || eventType == "CGSupervisionEvent" || eventType == "CGUserLintercomRulesEvent")
                     {
-                        string value = "";
+                        string userGuid = "";
                         string domainGuid = "";
                         if (CContext.Controllers.Parameters.GetValue<bool>("_TWS.LogonAtDomainLevelAuthorized", true, "", "InitConnection", false))
                         {
                             if (tCEventMessage.EventType == "CGPresenceEvent")
                             {
-                                value = tCEventMessage.ObjectGuid;
+                                userGuid = tCEventMessage.ObjectGuid;
                             }
                             IIntercomGroup iIntercomGroup;
                             if (tCEventMessage.EventType == "CGSupervisionEvent" || tCEventMessage.EventType == "CGUserLintercomRulesEvent")
                             {
                                 if (!string.IsNullOrEmpty(tCEventMessage.UserGuid))
                                 {
-                                    value = tCEventMessage.UserGuid;
+                                    userGuid = tCEventMessage.UserGuid;
                                 }
-                                if (string.IsNullOrEmpty(value))
+                                if (string.IsNullOrEmpty(userGuid))
                                 {
                                     iIntercomGroup = CContext.Database.Queryable<CIntercomGroup>().FirstOrDefault(m => m.Guid == tCEventMessage.ObjectGuid);
                                     if (iIntercomGroup != null)
@@ -1676,9 +1676,9 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                     }
                                 }
                             }
-                            if (string.IsNullOrEmpty(domainGuid) && !string.IsNullOrEmpty(value))
+                            if (string.IsNullOrEmpty(domainGuid) && !string.IsNullOrEmpty(userGuid))
                             {
-                                CContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == value);
+                                CContact iContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == userGuid);
                                 if (iContact != null)
                                 {
                                     domainGuid = iContact.DomainGuid;
@@ -1686,23 +1686,23 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (!string.IsNullOrEmpty(domainGuid))
                             {
-                                foreach (long current2 in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
+                                foreach (long connectionId in CEventAppPool2.PoConnectionsCopy().Select(c => c.ConnectionId))
                                 {
-                                    if (CEventAppPool2.connectionUserFilters.ContainsKey(current2) && CEventAppPool2.connectionUserFilters[current2] != null)
+                                    if (CEventAppPool2.connectionUserFilters.ContainsKey(connectionId) && CEventAppPool2.connectionUserFilters[connectionId] != null)
                                     {
-                                        foreach (string current3 in CEventAppPool2.connectionUserFilters[current2])
+                                        foreach (string filterUserGuid in CEventAppPool2.connectionUserFilters[connectionId])
                                         {
-                                            CContact iContact2 = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == current3);
-                                            if (iContact2 != null && domainGuid == iContact2.DomainGuid)
+                                            CContact filterContact = CContext.Database.Queryable<CContact>().FirstOrDefault(m => m.Guid == filterUserGuid);
+                                            if (filterContact != null && domainGuid == filterContact.DomainGuid)
                                             {
-                                                if (list == null)
+                                                if (connectionIdList == null)
                                                 {
-                                                    list = new List<long>();
+                                                    connectionIdList = new List<long>();
                                                 }
-                                                list.Add(current2);
-                                                if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(current3, tCEventMessage.UserGuid))
+                                                connectionIdList.Add(connectionId);
+                                                if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && !this.IsInDomainGroup(filterUserGuid, tCEventMessage.UserGuid))
                                                 {
-                                                    list.Remove(current2);
+                                                    connectionIdList.Remove(connectionId);
                                                 }
                                             }
                                         }
@@ -1711,24 +1711,24 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (tCEventMessage.EventType == "CGUserLintercomRulesEvent" && tCEventMessage.EventMessageGeneric.genericRuleEvent != null && tCEventMessage.EventMessageGeneric.genericRuleEvent.UpdateAll)
                             {
-                                list = null;
+                                connectionIdList = null;
                             }
                         }
                         else
                         {
-                            array = new long[]
+                            connectionIds = new long[]
                             {
                                 0L
                             };
                         }
-                        if (list != null && list.Count > 0)
+                        if (connectionIdList != null && connectionIdList.Count > 0)
                         {
-                            array = list.ToArray();
+                            connectionIds = connectionIdList.ToArray();
                         }
-                        return array;
+                        return connectionIds;
                     }
                 }
-                array = new long[]
+                connectionIds = new long[]
                 {
                     0L
                 };
@@ -1737,7 +1737,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             {
                 CLogger.Error(value2, true);
             }
-            return array;
+            return connectionIds;
         }
 
         private bool IsInDomainGroup(string tConcernedUserGuid, string tRuleTargetUser)
@@ -1749,12 +1749,12 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 string[] groupsGuidsByUser = CContext.Controllers.Admin.GetGroupsGuidsByUser(tRuleTargetUser);
                 if (groupsGuidsByUser != null && groupsGuidsByUser.Length != 0)
                 {
-                    IEnumerable<CGroup> enumerable = CContext.Database.Queryable<CGroup>().Where(m => m.Name.ToUpper() == tDomainGroup.ToUpper());
-                    if (enumerable != null && enumerable.Count<CGroup>() > 0)
+                    IEnumerable<CGroup> domainGroups = CContext.Database.Queryable<CGroup>().Where(m => m.Name.ToUpper() == tDomainGroup.ToUpper());
+                    if (domainGroups != null && domainGroups.Count<CGroup>() > 0)
                     {
-                        foreach (CGroup current in enumerable)
+                        foreach (CGroup domainGroup in domainGroups)
                         {
-                            if (groupsGuidsByUser.Contains(current.Guid))
+                            if (groupsGuidsByUser.Contains(domainGroup.Guid))
                             {
                                 result = true;
                                 break;
@@ -1834,10 +1834,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer
 
         private void SetFilterValues(Dictionary<long, List<string>> tDicConnectionIdEvent, long tConnectionId, string[] values)
         {
-            List<string> list = new List<string>();
+            List<string> filterValues = new List<string>();
             if (values != null && values.Length != 0)
             {
-                list = new List<string>(values);
+                filterValues = new List<string>(values);
             }
             lock (tDicConnectionIdEvent)
             {
@@ -1845,11 +1845,11 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                 {
                     if (!tDicConnectionIdEvent.ContainsKey(tConnectionId))
                     {
-                        tDicConnectionIdEvent.Add(tConnectionId, list);
+                        tDicConnectionIdEvent.Add(tConnectionId, filterValues);
                     }
                     else if (tDicConnectionIdEvent.ContainsKey(tConnectionId))
                     {
-                        tDicConnectionIdEvent[tConnectionId] = list;
+                        tDicConnectionIdEvent[tConnectionId] = filterValues;
                     }
                 }
                 catch (Exception value)
