@@ -63,7 +63,7 @@ namespace TWS_UpdateController
 
 		public void SignalUpdate(EUpdateWhat what)
 		{
-			SignalUpdate(what, (string)null, true);
+			SignalUpdate(what, null, true);
 		}
 
 		public void SignalUpdate(EUpdateWhat what, string parameter, bool trigger = true)
@@ -157,12 +157,12 @@ namespace TWS_UpdateController
 			Action<string>[] actions;
 			lock (_subscribers)
 			{
-				List<Action<string>> list;
-				if (!_subscribers.TryGetValue(what, out list))
+				List<Action<string>> subscribedActions;
+				if (!_subscribers.TryGetValue(what, out subscribedActions))
 				{
 					return;
 				}
-				actions = list.ToArray();
+				actions = subscribedActions.ToArray();
 			}
 			foreach (Action<string> action in actions)
 			{
