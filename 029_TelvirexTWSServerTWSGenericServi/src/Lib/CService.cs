@@ -70,30 +70,30 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
         {
             CResult result = new CResult();
             string svcFile = "";
-            string allow = name;
+            string serviceName = name;
             // The short service directory is the part of the name after the first "$"; with no
             // "$", IndexOf gives -1 and the whole name is used, so "A$B" maps to folder "B" and
             // "B" maps to "B".
-            string d = name.Substring(name.IndexOf("$") + 1);
+            string serviceFolder = name.Substring(name.IndexOf("$") + 1);
 
             try
             {
                 if (name == CTwsWindowsServices.ESearch)
                 {
-                    svcFile = string.Format(@"{0}{1}{2}{3}", CPathManager.GetServicesPath(), "\\", d, @"\bin\elasticsearch-service.bat");
+                    svcFile = string.Format(@"{0}{1}{2}{3}", CPathManager.GetServicesPath(), "\\", serviceFolder, @"\bin\elasticsearch-service.bat");
                 }
                 else if (name == CTwsWindowsServices.WebRTC)
                 {
-                    svcFile = string.Format(@"{0}{1}{2}{3}", CPathManager.GetServicesPath(), "\\", d, @"\server\server.bat");
+                    svcFile = string.Format(@"{0}{1}{2}{3}", CPathManager.GetServicesPath(), "\\", serviceFolder, @"\server\server.bat");
                 }
                 else
                 {
-                    svcFile = string.Format(@"{0}{1}{2}{3}{4}{5}", CPathManager.GetServicesPath(), "\\", d, "\\", d, ".exe");
+                    svcFile = string.Format(@"{0}{1}{2}{3}{4}{5}", CPathManager.GetServicesPath(), "\\", serviceFolder, "\\", serviceFolder, ".exe");
                 }
                 // Uninstall goes ahead only once the service is found and stopped, and install
                 // only when the target file exists; otherwise nothing runs and the computed path
                 // is still returned.
-                if ((uninstall && IsServiceStopped(allow)) || (!uninstall && File.Exists(svcFile)))
+                if ((uninstall && IsServiceStopped(serviceName)) || (!uninstall && File.Exists(svcFile)))
                 {
                     if (name == CTwsWindowsServices.ESearch)
                     {
@@ -104,15 +104,15 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         // act.
                         if (uninstall)
                         {
-                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
+                            ProcessStart(CPathManager.GetServicesPath() + "\\" + serviceFolder + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + serviceFolder + @"\bin\elasticsearch-plugin.bat", uninstall);
                             Thread.Sleep(2000);
-                            ProcessStart(svcFile, param + " " + allow, svcFile, uninstall);
+                            ProcessStart(svcFile, param + " " + serviceName, svcFile, uninstall);
                         }
                         else
                         {
-                            ProcessStart(svcFile, param + " " + allow, svcFile, uninstall);
+                            ProcessStart(svcFile, param + " " + serviceName, svcFile, uninstall);
                             Thread.Sleep(2000);
-                            ProcessStart(CPathManager.GetServicesPath() + "\\" + d + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + d + @"\bin\elasticsearch-plugin.bat", uninstall);
+                            ProcessStart(CPathManager.GetServicesPath() + "\\" + serviceFolder + "\\bin\\elasticsearch-plugin.bat", param + (uninstall ? " analysis-phonetic" : " file:\".\\download\\analysis-phonetic.zip\""), CPathManager.GetServicesPath() + "\\" + serviceFolder + @"\bin\elasticsearch-plugin.bat", uninstall);
                         }
                     }
                     else
@@ -121,7 +121,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                         string program = "c:\\windows\\SYSTEM32\\sc.exe";
                         if (name == CTwsWindowsServices.RMTAccess)
                         {
-                            args = uninstall ? "remove " + allow : "install " + allow + " \"" + svcFile + "\"";
+                            args = uninstall ? "remove " + serviceName : "install " + serviceName + " \"" + svcFile + "\"";
                             program = CPathManager.GetBasePath() + "\\TWS_Tools\\nssm\\win64\\nssm.exe";
                         }
                         else if (name == CTwsWindowsServices.WebRTC)
@@ -134,41 +134,41 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                             // Node succeeded.
                             if (!CContext.Controllers.Parameters.GetValue<bool>("Install_NODEJS_REDIS"))
                             {
-                                bool result2 = false;
-                                DirectoryInfo dir = new DirectoryInfo(string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", d));
+                                bool nodeInstalled = false;
+                                DirectoryInfo dir = new DirectoryInfo(string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", serviceFolder));
 
                                 if (dir.Exists)
                                 {
                                     var files = dir.GetFiles("node-*.msi");
                                     if (files.Length > 0)
                                     {
-                                        result2 = InstallMSI(files[0].FullName, string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", d));
+                                        nodeInstalled = InstallMSI(files[0].FullName, string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", serviceFolder));
                                     }
 
-                                    if (result2)
+                                    if (nodeInstalled)
                                     {
                                         files = dir.GetFiles("Redis-*.msi");
                                         if (files.Length > 0)
                                         {
-                                            InstallMSI(files[0].FullName, string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", d));
+                                            InstallMSI(files[0].FullName, string.Format(@"{0}{1}{2}", CPathManager.GetServicesPath(), "\\", serviceFolder));
                                         }
                                     }
                                 }
-                                if (result2)
+                                if (nodeInstalled)
                                 {
                                     CContext.Controllers.Parameters.SetValueForInstall<bool>("Install_NODEJS_REDIS", true);
                                 }
                                 return "";
                             }
 
-                            args = uninstall ? "remove " + allow : "install " + allow + " \"" + svcFile + "\"";
+                            args = uninstall ? "remove " + serviceName : "install " + serviceName + " \"" + svcFile + "\"";
                             program = CPathManager.GetBasePath() + "\\TWS_Tools\\nssm\\win64\\nssm.exe";
                         }
                         else
                         {
                             // The sc.exe syntax needs "binPath=" followed by a space before the
                             // quoted path.
-                            args = uninstall ? "delete " + allow : "create " + allow + " binPath= \"" + svcFile + "\"";
+                            args = uninstall ? "delete " + serviceName : "create " + serviceName + " binPath= \"" + svcFile + "\"";
                         }
                         ProcessStart(program, args, svcFile, uninstall);
                     }
@@ -188,7 +188,7 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
             bool cmd = fileCMD == "cmd.exe";
             try
             {
-                string value;
+                string errorOutput;
                 using (Process process = new Process())
                 {
                     process.StartInfo.UseShellExecute = false;
@@ -199,13 +199,13 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                     process.StartInfo.Arguments = args;
                     process.StartInfo.CreateNoWindow = true;
                     process.Start();
-                    var ee = process.StandardError;
+                    var standardError = process.StandardError;
                     // The wait is capped at 2 seconds, but ReadToEnd then blocks until the tool
                     // closes stderr. Its output is only logged, and the returned result carries
                     // only exceptions, never the exit code.
                     process.WaitForExit(2000);
-                    value = ee.ReadToEnd();
-                    CLogger.Info((uninstall ? "Uninstall" : "Install") + " service done {0} - result : {1}", svcFile, value);
+                    errorOutput = standardError.ReadToEnd();
+                    CLogger.Info((uninstall ? "Uninstall" : "Install") + " service done {0} - result : {1}", svcFile, errorOutput);
                 }
             }
             catch (Exception ex)
@@ -223,16 +223,16 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
         private static bool IsServiceStopped(string name)
         {
             bool result = false;
-            CService s = GetServiceByName(name, true);
-            if (s != null)
+            CService service = GetServiceByName(name, true);
+            if (service != null)
             {
                 // A running service is stopped first so that deletion does not act on a live
                 // service; a service that is not found counts as not stopped.
-                result = s.controller.Status == ServiceControllerStatus.Stopped;
+                result = service.controller.Status == ServiceControllerStatus.Stopped;
                 if (!result)
                 {
-                    StopService(s);
-                    result = s.controller.Status == ServiceControllerStatus.Stopped;
+                    StopService(service);
+                    result = service.controller.Status == ServiceControllerStatus.Stopped;
                 }
             }
             return result;
@@ -321,10 +321,10 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
                 {
                     var svcFile = InstallService(name);
                     Thread.Sleep(500);
-                    CService s = GetServiceByName(name, false);
-                    CLogger.Info("Service {0} {2}installed : {1}", name, svcFile, s != null ? "" : "not ");
-                    if (s != null)
-                        return s;
+                    CService installedService = GetServiceByName(name, false);
+                    CLogger.Info("Service {0} {2}installed : {1}", name, svcFile, installedService != null ? "" : "not ");
+                    if (installedService != null)
+                        return installedService;
                 }
             }
             // Null is returned when no service was found or installed on this pass.
@@ -339,31 +339,31 @@ namespace Telvirex.TWS.Server.TWS_GenericServices.Lib
             CService[] services = GetServicesByName(serviceName);
             if (services != null)
             {
-                foreach (var s in services)
+                foreach (var service in services)
                 {
-                    CLogger.Info(s.name + " starting...");
+                    CLogger.Info(service.name + " starting...");
                     // Up to 5 attempts 2 seconds apart, about 10 seconds in all. Start is skipped
                     // while a start is pending, and errors are swallowed so that Refresh can
                     // report the real state.
-                    for (int i = 5; s.controller.Status != ServiceControllerStatus.Running && i > 0; i--)
+                    for (int i = 5; service.controller.Status != ServiceControllerStatus.Running && i > 0; i--)
                     {
                         try
                         {
-                            if (s.controller.Status != ServiceControllerStatus.StartPending)
-                                s.controller.Start();
+                            if (service.controller.Status != ServiceControllerStatus.StartPending)
+                                service.controller.Start();
                         }
                         catch
                         {
                         }
-                        s.controller.Refresh();
+                        service.controller.Refresh();
                         Thread.Sleep(2000);
                     }
-                    if (s.controller.Status != ServiceControllerStatus.Running)
+                    if (service.controller.Status != ServiceControllerStatus.Running)
                     {
-                        CLogger.Info(s.name + " failed to start...");
+                        CLogger.Info(service.name + " failed to start...");
                         continue;
                     }
-                    CLogger.Info(s.name + " started...");
+                    CLogger.Info(service.name + " started...");
 
                 }
             }
