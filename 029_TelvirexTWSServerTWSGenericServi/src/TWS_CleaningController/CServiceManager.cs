@@ -243,23 +243,23 @@ namespace TWS_CleaningController
         private static CServiceManager[] FindServices(string prefix)
         {
             // Matches on the prefix of either the service name or the display name.
-            ServiceController[] array = GetServices().Where((ServiceController u) => u.ServiceName.StartsWith(prefix) || u.DisplayName.StartsWith(prefix)).ToArray<ServiceController>();
-            List<CServiceManager> list = new List<CServiceManager>();
-            if (array != null)
+            ServiceController[] matchingControllers = GetServices().Where((ServiceController u) => u.ServiceName.StartsWith(prefix) || u.DisplayName.StartsWith(prefix)).ToArray<ServiceController>();
+            List<CServiceManager> managers = new List<CServiceManager>();
+            if (matchingControllers != null)
             {
-                ServiceController[] array2 = array;
+                ServiceController[] array2 = matchingControllers;
                 for (int i = 0; i < array2.Length; i++)
                 {
                     ServiceController srv = array2[i];
-                    CServiceManager item = new CServiceManager
+                    CServiceManager manager = new CServiceManager
                     {
                         serviceName = srv.ServiceName,
                         serviceController = srv
                     };
-                    list.Add(item);
+                    managers.Add(manager);
                 }
             }
-            return list.ToArray();
+            return managers.ToArray();
         }
         private static CServiceManager FindService(string name, bool noInstall = false)
         {
@@ -312,10 +312,10 @@ namespace TWS_CleaningController
         }
         public static void StartAll(string prefix)
         {
-            CServiceManager[] array = FindServices(prefix);
-            if (array != null)
+            CServiceManager[] managers = FindServices(prefix);
+            if (managers != null)
             {
-                CServiceManager[] array2 = array;
+                CServiceManager[] array2 = managers;
                 for (int i = 0; i < array2.Length; i++)
                 {
                     CServiceManager service = array2[i];
@@ -323,8 +323,8 @@ namespace TWS_CleaningController
                     // Five tries with a 2 second pause each, about 10 seconds per service. Start
                     // exceptions are ignored, and no second Start is sent while a start is
                     // pending.
-                    int num = 5;
-                    while (service.serviceController.Status != ServiceControllerStatus.Running && num > 0)
+                    int triesLeft = 5;
+                    while (service.serviceController.Status != ServiceControllerStatus.Running && triesLeft > 0)
                     {
                         try
                         {
@@ -338,7 +338,7 @@ namespace TWS_CleaningController
                         }
                         service.serviceController.Refresh();
                         Thread.Sleep(2000);
-                        num--;
+                        triesLeft--;
                     }
                     if (service.serviceController.Status != ServiceControllerStatus.Running)
                     {
@@ -380,10 +380,10 @@ namespace TWS_CleaningController
                             // unreachable.
                             reachable = TWS_Context.CHelps.HTTPGET("https://localhost", string.Format("{0}/", TWS_Context.CContext.Ports[TWS_Context.EPortsName.http.ToString()]), "").Result.StatusCode == HttpStatusCode.OK;
                         }
-                        catch (Exception ex2)
+                        catch (Exception ex)
                         {
                             reachable = false;
-                            TWS_Logger.CLogger.Error(ex2, "Cant ping toolkit on port 8884", new string[0]);
+                            TWS_Logger.CLogger.Error(ex, "Cant ping toolkit on port 8884", new string[0]);
                         }
                         if (!reachable)
                         {
@@ -392,8 +392,8 @@ namespace TWS_CleaningController
                             Stop(service);
                         }
                     }
-                    int num = 5;
-                    while (service.serviceController.Status != ServiceControllerStatus.Running && num > 0)
+                    int triesLeft = 5;
+                    while (service.serviceController.Status != ServiceControllerStatus.Running && triesLeft > 0)
                     {
                         try
                         {
@@ -407,7 +407,7 @@ namespace TWS_CleaningController
                         }
                         service.serviceController.Refresh();
                         Thread.Sleep(2000);
-                        num--;
+                        triesLeft--;
                     }
                 }
                 // This is checked again after the block, so a disabled service logs "disabled" and
