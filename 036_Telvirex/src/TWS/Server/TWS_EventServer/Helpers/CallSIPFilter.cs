@@ -55,7 +55,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
         {
             string s = string.Join("|", new string[]
             {
-                    c != null ? c.m_ccoState.ToString() : (string)null,
+                    c != null ? c.m_ccoState.ToString() : null,
             });
 
             foreach (var x in c.m_Connections)
@@ -95,7 +95,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 c_s = string.Join("|", new string[]
                 {
                    c_s,
-                   iSCcoStateIncluded ? c != null ? c.m_ccoState.ToString() : (string)null: ""
+                   iSCcoStateIncluded ? c != null ? c.m_ccoState.ToString() : null : ""
                 });
 
                 foreach (var x in c.m_Connections)
@@ -814,7 +814,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 if (m_Timer == null)
                 {
                     m_TimeoutRef = CallSIPFilter.CCallSipEventDetails.Timeout;
-                    m_Timer = new System.Threading.Timer(timerExpiredCallback.Invoke, o, (int)m_TimeoutRef, -1);
+                    m_Timer = new System.Threading.Timer(timerExpiredCallback.Invoke, o, m_TimeoutRef, -1);
                 }
             }
 
@@ -827,7 +827,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 if (m_Timer == null)
                 {
                     m_TimeoutRef = timeout == 0 ? CallSIPFilter.CCallSipEventDetails.DeleteTimeout : timeout;
-                    m_Timer = new System.Threading.Timer(timerExpiredCallback.Invoke, o, (int)m_TimeoutRef, -1);
+                    m_Timer = new System.Threading.Timer(timerExpiredCallback.Invoke, o, m_TimeoutRef, -1);
                 }
             }
 
