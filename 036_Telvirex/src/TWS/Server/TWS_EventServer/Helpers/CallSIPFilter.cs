@@ -469,8 +469,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                     relayThread.Start();
                 }
 
-                var bIsMessage = CContext.Controllers.Parameters.GetValue("parameters.telephony.presence.enabled", true, eventMessage.UserGuid);
-                if (bIsMessage)
+                var telephonyPresenceEnabled = CContext.Controllers.Parameters.GetValue("parameters.telephony.presence.enabled", true, eventMessage.UserGuid);
+                if (telephonyPresenceEnabled)
                 {
                     // We previously not provide busy state to older clients in some account because they handle call events on their clients
                     if ((twsConnection.Type == EClientConnectionType.web && string.Compare(twsConnection.AppVersion, "24.6.1.f6d98597ad") < 0) ||
@@ -618,8 +618,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 }
             }
 
-            bool bIsMessage = CContext.Controllers.Parameters.GetValue("parameters.relaysip.enabled", true, twsConn.User.Guid);
-            if (bIsMessage)
+            bool relaySipEnabled = CContext.Controllers.Parameters.GetValue("parameters.relaysip.enabled", true, twsConn.User.Guid);
+            if (relaySipEnabled)
             {
                 // Virtual line registration sleeps, so it runs on the thread pool instead of the
                 // caller's thread.
