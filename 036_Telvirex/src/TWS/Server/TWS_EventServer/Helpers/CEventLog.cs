@@ -30,14 +30,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
       {
         if (CEventLog._LogEventToPO.HasValue)
         {
-          bool? logEventToPo = CEventLog._LogEventToPO;
-          bool flag = true;
-          return logEventToPo.GetValueOrDefault() == flag & logEventToPo.HasValue;
+          return CEventLog._LogEventToPO == true;
         }
-        CEventLog._LogEventToPO = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGPO", false, (string) null));
-        bool? logEventToPo1 = CEventLog._LogEventToPO;
-        bool flag1 = true;
-        return logEventToPo1.GetValueOrDefault() == flag1 & logEventToPo1.HasValue;
+        CEventLog._LogEventToPO = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGPO", false, null));
+        return CEventLog._LogEventToPO == true;
       }
     }
 
@@ -50,14 +46,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
       {
         if (CEventLog._LogEventToUser.HasValue)
         {
-          bool? logEventToUser = CEventLog._LogEventToUser;
-          bool flag = true;
-          return logEventToUser.GetValueOrDefault() == flag & logEventToUser.HasValue;
+          return CEventLog._LogEventToUser == true;
         }
-        CEventLog._LogEventToUser = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGUSER", false, (string) null));
-        bool? logEventToUser1 = CEventLog._LogEventToUser;
-        bool flag1 = true;
-        return logEventToUser1.GetValueOrDefault() == flag1 & logEventToUser1.HasValue;
+        CEventLog._LogEventToUser = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGUSER", false, null));
+        return CEventLog._LogEventToUser == true;
       }
     }
 
@@ -70,14 +62,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
       {
         if (CEventLog._LogEventFilter.HasValue)
         {
-          bool? logEventFilter = CEventLog._LogEventFilter;
-          bool flag = true;
-          return logEventFilter.GetValueOrDefault() == flag & logEventFilter.HasValue;
+          return CEventLog._LogEventFilter == true;
         }
-        CEventLog._LogEventFilter = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGFILTER", false, (string) null));
-        bool? logEventFilter1 = CEventLog._LogEventFilter;
-        bool flag1 = true;
-        return logEventFilter1.GetValueOrDefault() == flag1 & logEventFilter1.HasValue;
+        CEventLog._LogEventFilter = new bool?(CContext.Controllers.Parameters.GetValue<bool>("USERLOGFILTER", false, null));
+        return CEventLog._LogEventFilter == true;
       }
     }
 
@@ -149,7 +137,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
         Tuple<bool, string, DateTime, string, string> logData = new Tuple<bool, string, DateTime, string, string>(isUserNotPo, str, now, id, eventString);
         // Writing runs on a task so the caller does not wait on disk; its exceptions are caught
         // inside LogInFile.
-        var asyncThreadTask = Task.Factory.StartNew(() => CEventLog.LogInFile(logData));
+        Task.Factory.StartNew(() => CEventLog.LogInFile(logData));
       }
       catch (Exception ex)
       {
