@@ -133,8 +133,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
         // One file per event type, id and day, e.g. "Push_42_20240105.txt" for type Push and id
         // 42.
         string fileName = eventType + "_" + id + "_" + now.Year.ToString() + now.Month.ToString("00") + now.Day.ToString("00") + ".txt";
-        string str = Path.Combine(CEventLog.sFilePath, fileName);
-        Tuple<bool, string, DateTime, string, string> logData = new Tuple<bool, string, DateTime, string, string>(isUserNotPo, str, now, id, eventString);
+        string filePath = Path.Combine(CEventLog.sFilePath, fileName);
+        Tuple<bool, string, DateTime, string, string> logData = new Tuple<bool, string, DateTime, string, string>(isUserNotPo, filePath, now, id, eventString);
         // Writing runs on a task so the caller does not wait on disk; its exceptions are caught
         // inside LogInFile.
         Task.Factory.StartNew(() => CEventLog.LogInFile(logData));
