@@ -755,9 +755,9 @@ namespace Telvirex.TWS.Server.TWS_EventServer
             string result = "";
             if (gcs != null)
             {
-                string userLabel = (gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].m_publicUserNumber)) ? gcs.m_Users[0].m_publicUserNumber : "";
-                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Firstname)) ? ("|" + gcs.m_Users[0].Firstname) : "");
-                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(gcs.m_Users[0].Lastname)) ? ("|" + gcs.m_Users[0].Lastname) : "");
+                string userLabel = (gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != null && !string.IsNullOrEmpty(gcs.m_Users[0].m_publicUserNumber)) ? gcs.m_Users[0].m_publicUserNumber : "";
+                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != null && !string.IsNullOrEmpty(gcs.m_Users[0].Firstname)) ? ("|" + gcs.m_Users[0].Firstname) : "");
+                userLabel += ((gcs.m_Users != null && gcs.m_Users.Length > 0 && gcs.m_Users[0] != null && !string.IsNullOrEmpty(gcs.m_Users[0].Lastname)) ? ("|" + gcs.m_Users[0].Lastname) : "");
                 result = tOriginalUserGuid + "||" + gcs.m_connectionId + "||" + gcs.m_currentState.ToString() + "||" + gcs.m_deviceNumber + "||" + userLabel;
             }
             return result;
@@ -766,7 +766,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
         private void ResolveSupervision(string tOriginalUserGuid, CEventMessage tCEventMessage, ref string[] tUsers, string refConcernedUserGuid, bool bTracing)
         {
             CGenericConnectionSupervision genericCallSupervisionEvent = tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent;
-            bool hasPublicUserNumber = genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null && !string.IsNullOrEmpty(genericCallSupervisionEvent.m_Users[0].m_publicUserNumber);
+            bool hasPublicUserNumber = genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != null && !string.IsNullOrEmpty(genericCallSupervisionEvent.m_Users[0].m_publicUserNumber);
             if (!string.IsNullOrEmpty(refConcernedUserGuid) && CEventAppPool2.supervisionAuthorizations.ContainsKey(refConcernedUserGuid) && CEventAppPool2.supervisionAuthorizations[refConcernedUserGuid].Count<string>() > 0)
             {
                 if (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_D || genericCallSupervisionEvent.m_currentState == EConnectionState.IC_CS || (genericCallSupervisionEvent.m_currentState == EConnectionState.IC_DA && hasPublicUserNumber))
@@ -913,7 +913,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             {
                                 tOriginalUserGuid = tCEventMessage.UserGuid;
                             }
-                            else if (genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null)
+                            else if (genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != null)
                             {
                                 CContact iContact = Telvirex.TWS.Server.TWS_EventServer.Helpers.GetByPhoneNumberCache.Instance.Get(genericCallSupervisionEvent.m_deviceNumber, genericCallSupervisionEvent.m_Users[0].DomainGuid);
                                 if (iContact != null)
@@ -1486,7 +1486,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                                     if (bOtherLOFlagForConnectionId)
                                     {
                                         CGenericConnectionSupervision genericCallSupervisionEvent = tCEventMessage.EventMessageGeneric.genericCallSupervisionEvent;
-                                        string domainGuid = (genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != (CGenericUser)null) ? genericCallSupervisionEvent.m_Users[0].DomainGuid : "";
+                                        string domainGuid = (genericCallSupervisionEvent.m_Users != null && genericCallSupervisionEvent.m_Users.Length != 0 && genericCallSupervisionEvent.m_Users[0] != null) ? genericCallSupervisionEvent.m_Users[0].DomainGuid : "";
                                         bOtherLOFlagForConnectionId = Telvirex.TWS.Server.TWS_EventServer.Helpers.CallSupervisionAuthorization.Instance.IsAuthorized(domainGuid, u, genericCallSupervisionEvent.m_deviceNumber);
                                         if (bOtherLOFlagForConnectionId)
                                         {
