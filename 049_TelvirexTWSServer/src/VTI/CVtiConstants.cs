@@ -31,7 +31,7 @@ namespace Telvirex.TWS.Server.VTI
         PbxVersionHighTrame = 4096,
     }
 
-    /// <summary>encodingLaw / encodingSubLaw values (Device.2 sends law 1 with sub-law 33 for G.711 A-law).</summary>
+    /// <summary>encodingLaw / encodingSubLaw values (Device.SendServiceCxOtherCTI sends law 1 with sub-law 33 for G.711 A-law).</summary>
     public enum EEncodingLaws
     {
         AUTO = 0,
@@ -42,19 +42,19 @@ namespace Telvirex.TWS.Server.VTI
         G711_ALAW_64K = 33,
     }
 
-    /// <summary>encodingLawMode values (Device.2 sends 0).</summary>
+    /// <summary>encodingLawMode values (Device.SendServiceCxOtherCTI sends 0).</summary>
     public enum EEncodingLawsMode
     {
         G711_NO_SILENCE_SUPPRESSION = 0,
     }
 
-    /// <summary>encodingLawType values (Device.2 sends 0).</summary>
+    /// <summary>encodingLawType values (Device.SendServiceCxOtherCTI sends 0).</summary>
     public enum EEncodingLawType
     {
         ELEMENTARY = 0,
     }
 
-    /// <summary>frameRate values (Device.2 sends 1 then 2).</summary>
+    /// <summary>frameRate values (Device.SendServiceCxOtherCTI sends 1 then 2).</summary>
     public enum EFrameRateData
     {
         TX_20 = 1,
