@@ -74,7 +74,7 @@ namespace Backend.Tests
                 Assert.Equal((int)EError.CTI_ERROR_TOOLKITFAIL, toolkit.TWS_MakeCall(Guid.NewGuid().ToString(), "1001", "1002"));
 
                 DirectoryInfo root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!Directory.Exists(Path.Combine(root.FullName, "007_TelvirexTWSServerSIP")))
+                while (!Directory.Exists(Path.Combine(root.FullName, "TWS_PJSIPServices")))
                     root = root.Parent;
                 AppDomain connectorDomain = AppDomain.CreateDomain("TWS_PJSIPServices", null, new AppDomainSetup
                 {
@@ -82,7 +82,7 @@ namespace Backend.Tests
                     ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backend.Tests.dll.config")
                 });
                 Connector connector = (Connector)connectorDomain.CreateInstanceAndUnwrap(typeof(Connector).Assembly.FullName, typeof(Connector).FullName);
-                connector.Start(CContext.DatabaseConnectionString, Path.Combine(root.FullName, "007_TelvirexTWSServerSIP", "TWS_PJSIPServices.config"), domainGuid);
+                connector.Start(CContext.DatabaseConnectionString, Path.Combine(root.FullName, "TWS_PJSIPServices", "TWS_PJSIPServices.config"), domainGuid);
 
                 Assert.Equal((int)EError.ECTINoSuchDevice, toolkit.TWS_MakeCall(token, "1001", "1002"));
             }
