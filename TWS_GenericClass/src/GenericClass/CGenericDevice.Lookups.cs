@@ -167,14 +167,14 @@ namespace Telvirex.TWS.GenericClass
         public EError getMyProvider()
         {
             CLogger.Info("Device n°" + this.m_countId + " : {0} getMyProvider()", (m_user != null ? m_user.UserInfos.Username : "SERVER"), m_countId);
-            // A null provider number is reported as error -6; any other result as 0.
+            // A null provider number is reported as providerNotFound; any other result as ok.
             m_cpNumber = m_genericApplication.m_genericMonitor.GetMyProvider(this, true);
 
             if (m_cpNumber == null)
             {
-                return (EError)(-6);
+                return EError.providerNotFound;
             }
-            return (EError)0;
+            return EError.ok;
         }
         public string getMyPassword()
         {
@@ -283,7 +283,7 @@ namespace Telvirex.TWS.GenericClass
         public EError ForwardUpdate()
         {
             this.getMyForwardRules();
-            return (EError)0;
+            return EError.ok;
         }
 
         /// <summary>
