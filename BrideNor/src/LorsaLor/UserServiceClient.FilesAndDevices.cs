@@ -1,4 +1,4 @@
-// The end of the generated UserServiceClient (UserServiceClient.9.cs stops after
+// The end of the generated UserServiceClient (UserServiceClient.NotificationsAndPresences.cs stops after
 // OnEndTWS_StoreFile), in the generated shape, for the operations whose fields and events the
 // other pieces declare (TWS_StoreFile's completion,
 // TWS_GetFile, TWS_GetPbxLinkByGuid, TWS_SetDeviceAdminInfo, TWS_SetDeviceIp).
