@@ -809,24 +809,23 @@ namespace Telvirex.TWS.Server.TWS_EventServer
                             }
                             if (domainAllowed)
                             {
-                                IEnumerable<string> enumerable2 = authorizedUsers;
-                                if (enumerable2 != null && enumerable2.Count<string>() > 0)
+                                if (authorizedUsers != null && authorizedUsers.Count<string>() > 0)
                                 {
-                                    CLogger.Info("Check Authorizations For " + enumerable2.Count<string>() + " CONCERNED USERS [" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + " (SESSION AUTORISEE = " + (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || hasPublicUserNumber).ToString(), new object[0]);
+                                    CLogger.Info("Check Authorizations For " + authorizedUsers.Count<string>() + " CONCERNED USERS [" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent) + " (SESSION AUTORISEE = " + (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || hasPublicUserNumber).ToString(), new object[0]);
                                     DateTime refCSResolveID = CallSupervisionResolver.Instance.AddCSResolveID(supervisedGuid, genericCallSupervisionEvent, false);
                                     if (genericCallSupervisionEvent.m_currentState != EConnectionState.IC_D || hasPublicUserNumber)
                                     {
 
-                                        string[] tUsers2 = CallSupervisionSendToFilter.Instance.CanISendCallSupervisionEventTo(tCEventMessage.EventMessageGeneric, enumerable2.ToArray<string>(), false);
+                                        string[] tUsers2 = CallSupervisionSendToFilter.Instance.CanISendCallSupervisionEventTo(tCEventMessage.EventMessageGeneric, authorizedUsers.ToArray<string>(), false);
                                         if (tUsers2 != null && tUsers2.Length != 0)
                                         {
                                             CLogger.Info("       --> Remaining {0} AUTHORIZED USERS (Before/After Filter = {1}/{2}) FOR RS" + supervisedGuid + "]" + this.DescribeSupervision(tOriginalUserGuid, genericCallSupervisionEvent), new object[]
                                             {
                                                 tUsers2.Count<string>(),
-                                                enumerable2.Count<string>(),
+                                                authorizedUsers.Count<string>(),
                                                 tUsers.Count<string>()
                                             });
-                                            tUsers = tUsers.Except<string>(enumerable2.Except<string>(tUsers2)).ToArray<string>();
+                                            tUsers = tUsers.Except<string>(authorizedUsers.Except<string>(tUsers2)).ToArray<string>();
 
                                             CEventAppPool2.supervisionTasks.Enqueue(new Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>(supervisedGuid, tOriginalUserGuid, tUsers2, tCEventMessage, bTracing, new CallMethodDelegate2(this.SendEventsToConnected), refCSResolveID), new Action<Tuple<string, string, string[], CEventMessage, bool, CallMethodDelegate2, DateTime>>(CallSupervisionResolver.Instance.ResolveCallSupervision2));
                                         }
