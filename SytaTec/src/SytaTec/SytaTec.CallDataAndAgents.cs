@@ -405,11 +405,16 @@ namespace SytaTec
         /// <summary>
         /// Sets or clears call forwarding on the default device by facility code
         /// </summary>
+        /// <param name="tokenGuid">The authentication token identifier</param>
         /// <param name="szTo">The forwarding destination, empty to clear</param>
         /// <param name="szType">The forwarding type</param>
-        public int TWS_SetForwardByFacility(string szTo, string szType)
+        public int TWS_SetForwardByFacility(string tokenGuid, string szTo, string szType)
         {
-            DorsaLix.CResult result = this.InitContext(szTo, true, EWhereToExecute.None);
+            DorsaLix.CResult result = this.InitContext(tokenGuid, true, EWhereToExecute.None);
+            if (!result.Ok)
+            {
+                return Convert.ToInt32(EError.InvalidTokenError);
+            }
             string szFaCode = string.Empty;
             if (szTo != "")
             {

@@ -514,7 +514,7 @@ namespace SytaTec
         [WebInvoke( Method = "GET" )]
         int TWS_SetMyActiveDeviceSetByName( string tokenGuid, string szDevice, string szName );
 
-        int TWS_SetForwardByFacility( string szTo, string szType );
+        int TWS_SetForwardByFacility( string tokenGuid, string szTo, string szType );
         #endregion
 
         #region Message waiting
