@@ -38,5 +38,15 @@ namespace Backend.Tests
             Assert.Equal(new DateTime(year - 1, 1, 1), lastYear.DateFrom);
             Assert.Equal(new DateTime(year - 1, 12, 31, 23, 59, 59), lastYear.DateTo);
         }
+
+        [Fact]
+        public void SetDatesWithNoIndicatorKeepsTheCurrentDates()
+        {
+            var stats = new CStatsDatasExt(CStatsDatasExt.ETimeIndicators.LASTMONTH);
+            stats.SetDates();
+            Assert.Equal(CStatsDatasExt.ETimeIndicators.NONE, stats.TimeIndicator);
+            Assert.Equal(CStatsDatasExt.LastMonth().Item1, stats.DateFrom);
+            Assert.Equal(CStatsDatasExt.LastMonth().Item2, stats.DateTo);
+        }
     }
 }

@@ -204,7 +204,7 @@ namespace BelteVel.StatsManager
         }
         public void SetDates(ETimeIndicators timeIndicators = ETimeIndicators.NONE)
         {
-            SetDates(null, null, timeIndicators);
+            SetDates(DateFrom, DateTo, timeIndicators);
         }
         /// <summary>
         /// A preset indicator is resolved by reflection to the public method with the same name,
