@@ -79,5 +79,14 @@ namespace Backend.Tests
             Assert.Equal("Token not found if you don't use windows authentication", result.ErrorMessage);
             Assert.Null(result.Result);
         }
+
+        [Fact]
+        public void WelvoniaUnifiedManagerWithoutARegisteredModuleFindsNoneAndUnInitSucceeds()
+        {
+            Assert.False(GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.IsRegistered<ZenvoTec.Interfaces.IAkioUnified>());
+
+            Assert.Null(DaldaLia.ViewModels.Main.CWelvoniaUnifiedManager.GetWelvoniaUnifiedInstance());
+            Assert.True(DaldaLia.ViewModels.Main.CWelvoniaUnifiedManager.UnInit().Ok);
+        }
     }
 }

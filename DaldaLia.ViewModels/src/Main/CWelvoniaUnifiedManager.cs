@@ -24,7 +24,7 @@ namespace DaldaLia.ViewModels.Main
 
         public static IAkioUnified GetWelvoniaUnifiedInstance()
         {
-            return SimpleIoc.Default.GetInstance<IAkioUnified>();
+            return SimpleIoc.Default.IsRegistered<IAkioUnified>() ? SimpleIoc.Default.GetInstance<IAkioUnified>() : null;
         }
 
         /// <summary>
@@ -79,8 +79,8 @@ namespace DaldaLia.ViewModels.Main
             CResult result = new CResult { ErrorMessage = null };
 
             CLogger.Info(result.ErrorMessage ?? "UnInit WelvoniaUnified OK");
-            // Unlike Init, this does not check that the service is registered first.
-            IAkioUnified welvoniaUnified = SimpleIoc.Default.GetInstance<IAkioUnified>();
+            // Like Init, the service is only asked for when it is registered.
+            IAkioUnified welvoniaUnified = SimpleIoc.Default.IsRegistered<IAkioUnified>() ? SimpleIoc.Default.GetInstance<IAkioUnified>() : null;
             if (welvoniaUnified != null)
             {
                 welvoniaUnified.UnInit();
