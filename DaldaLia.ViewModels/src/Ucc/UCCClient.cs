@@ -71,10 +71,17 @@ namespace DaldaLia.ViewModels.Ucc
                 // with them; toPersonGuid is only logged.
                 _hubProxy.On<string, string>("OnInvite", async (fromPersonGuid, toPersonGuid) =>
                 {
-                    CLogger.Info("OnInvite(): " + fromPersonGuid + " - " + toPersonGuid);
-                    var person = await CWebServicesManager.Instance.User.TWS_GetPersonAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, fromPersonGuid, false);
-                    var contactExt = new CContactExt(person, ViewModelLocator.Instance.Main.MyUser, null);
-                    CMessengerManager.CONVSERSATION_OPEN_CHAT.Send(contactExt);
+                    try
+                    {
+                        CLogger.Info("OnInvite(): " + fromPersonGuid + " - " + toPersonGuid);
+                        var person = await CWebServicesManager.Instance.User.TWS_GetPersonAsync(ViewModelLocator.Instance.Main.MyUser.Token.Guid, fromPersonGuid, false);
+                        var contactExt = new CContactExt(person, ViewModelLocator.Instance.Main.MyUser, null);
+                        CMessengerManager.CONVSERSATION_OPEN_CHAT.Send(contactExt);
+                    }
+                    catch (Exception e)
+                    {
+                        CLogger.Error(e);
+                    }
                 });
 
                 // Start runs in the background so Init returns at once; its failures never reach
