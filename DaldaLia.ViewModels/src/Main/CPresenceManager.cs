@@ -446,7 +446,7 @@ namespace DaldaLia.ViewModels.Main
 
         /// <summary>
         /// On success the deleted entry is removed from the local list and the menu is rebuilt on
-        /// the UI thread. t.Result throws there if the web call itself faulted.
+        /// the UI thread. A web call that faulted removes nothing.
         /// </summary>
         private void onDeleteCustomPresence(CMenuItem obj)
         {
@@ -454,7 +454,7 @@ namespace DaldaLia.ViewModels.Main
             {
                 SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUi(delegate
                 {
-                    if (t.Result.Ok)
+                    if (t.Status == TaskStatus.RanToCompletion && t.Result.Ok)
                     {
                         ObservableCollection<CUserPresence> userPresences = ViewModelLocator.Instance.Main.MyUser.UserPresences;
                         CUserPresence cUserPresence = userPresences.FirstOrDefault((CUserPresence u) => u.Guid == obj.CustomGuid);
