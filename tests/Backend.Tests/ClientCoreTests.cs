@@ -159,5 +159,22 @@ namespace Backend.Tests
                 CBlacklist.Clear();
             }
         }
+
+        [Fact]
+        public void ACallQueueTheListDidNotHoldIsAddedWhenTheQueuesAreRebuilt()
+        {
+            CUser user = new CUser(new CToken(), new CUserProfile { User = new CContact { Devices = { new CDevice { Number = "201" } } }, PhoneQueues = new[] { new CPhoneQueue { Guid = "queue-1" } } }, "tws.local", "http://127.0.0.1");
+            user.Parameters = ZenvoTec.CParameters.Instance;
+            user.Parameters.CallQueuesPosition = user.Parameters.CallQueuesPosition ?? new CMiniParameterExt<string>(new CMiniParameter { Name = "CallQueuesPosition" }, "");
+            user.Parameters.DisplayCallQueues = user.Parameters.DisplayCallQueues ?? new CMiniParameterExt<string>(new CMiniParameter { Name = "DisplayCallQueues" }, "");
+            user.Parameters.DisplayExternalCallQueues = user.Parameters.DisplayExternalCallQueues ?? new CMiniParameterExt<string>(new CMiniParameter { Name = "DisplayExternalCallQueues" }, "");
+            user.Parameters.DisplayCustomsInfosQueues = user.Parameters.DisplayCustomsInfosQueues ?? new CMiniParameterExt<string>(new CMiniParameter { Name = "DisplayCustomsInfosQueues" }, "");
+            DaldaLia.ViewModelLocator.Instance.Main.MyUser = user;
+            DaldaLia.ViewModels.Main.CCallQueues queues = new DaldaLia.ViewModels.Main.CCallQueues();
+
+            queues.UpdateDisplay();
+
+            Assert.Equal("queue-1", Assert.Single(queues.AllCallQueues).PhoneQueue.Guid);
+        }
     }
 }

@@ -498,10 +498,9 @@ namespace DaldaLia.ViewModels.Main
 
             foreach (CPhoneQueueExt phoneQueue in this.AllCallQueues)
             {
-                // The indexer throws KeyNotFoundException for a queue that was not in the list
-                // before the rebuild, for example on the first call from Init when the list is
-                // empty. This step relies on the user's queue set matching the old list.
-                if (all[phoneQueue.PhoneQueue.Guid] != null)
+                // A queue that was not in the list before the rebuild has no waiting callers to
+                // carry over.
+                if (all.ContainsKey(phoneQueue.PhoneQueue.Guid) && all[phoneQueue.PhoneQueue.Guid] != null)
                 {
                     phoneQueue.WaitingContacts.AddRange(all[phoneQueue.PhoneQueue.Guid]);
                 }
