@@ -176,5 +176,34 @@ namespace Backend.Tests
 
             Assert.Equal("queue-1", Assert.Single(queues.AllCallQueues).PhoneQueue.Guid);
         }
+
+        [Fact]
+        public void TheContactsScreenShowsItsLoadingStateWhenItsSetupRunsOnTheUiThread()
+        {
+            IDispatcherHelper before = SimpleIoc.Default.IsRegistered<IDispatcherHelper>() ? SimpleIoc.Default.GetInstance<IDispatcherHelper>() : null;
+            // On the UI thread the dispatcher runs each action at once.
+            IDispatcherHelper inline = Fake<IDispatcherHelper>.Create(call =>
+            {
+                if (call.MethodName != "CheckBeginInvokeOnUiAsync")
+                    return before == null ? (object)EApplication.TWS_CALLER : call.MethodBase.Invoke(before, call.Args);
+                ((Action)call.Args[0])();
+                return System.Threading.Tasks.Task.CompletedTask;
+            });
+            if (before != null) SimpleIoc.Default.Unregister<IDispatcherHelper>();
+            SimpleIoc.Default.Register(() => inline);
+            DaldaLia.ViewModels.Contacts.CContactsManagerViewModel contacts;
+            try
+            {
+                contacts = new DaldaLia.ViewModels.Contacts.CContactsManagerViewModel();
+            }
+            finally
+            {
+                SimpleIoc.Default.Unregister<IDispatcherHelper>();
+                if (before != null) SimpleIoc.Default.Register(() => before);
+            }
+
+            // The lists cannot load here, so the loading state stays on.
+            Assert.True(contacts.IsLoading);
+        }
     }
 }

@@ -153,9 +153,9 @@ namespace DaldaLia.ViewModels.Contacts
             // view binds to.
             SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUiAsync(() =>       {
                 TWS_Logger.CLogger.Debug("Instanciation de CContactsManagerViewModel");
-                initDatas();
                 _timerToDisplay = new System.Timers.Timer(200);
                 _timerToDisplay.Elapsed += new ElapsedEventHandler(_timerToDisplay_Tick);
+                initDatas();
                 initMessenger();
             });
         }
