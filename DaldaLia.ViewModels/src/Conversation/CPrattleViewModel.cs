@@ -1063,16 +1063,17 @@ namespace DaldaLia.ViewModels.Conversation
         }
 
         /// <summary>
-        /// Only multi-user groups can be deleted. The continuation runs whatever the result of
-        /// DeleteGroup. The list removal is sent to the UI thread, but CurrentGroup is set from the
-        /// continuation's own thread.
+        /// Only multi-user groups can be deleted. The group is removed here only when the server
+        /// answers 0 (done). The list removal and the return to the wall are sent to the UI thread.
         /// </summary>
         private void onDeleteGroup(CCollabGroup group)
         {
             if (group.Type == EContactType.Group)
             {
-                CTwsManager.SignalRManager.DeleteGroup(group.Guid).ContinueWith(t =>
+                CTwsManager.SignalRManager.DeleteGroup(group.Guid).ContinueWith(async t =>
                 {
+                    if (await t != 0)
+                        return;
                     var groupToDelete = MyGroups.FirstOrDefault(u => u.Guid == group.Guid);
                     if (!(groupToDelete is null))
                     {
@@ -1082,7 +1083,7 @@ namespace DaldaLia.ViewModels.Conversation
                             CTwsManager.SignalRManager.LeaveRoom(groupToDelete.Guid);
                         });
                     }
-                    CurrentGroup = MyWall;
+                    SimpleIoc.Default.GetInstance<IDispatcherHelper>().CheckBeginInvokeOnUi(() => CurrentGroup = MyWall);
                 });
             }
         }
