@@ -7,12 +7,13 @@ namespace PlugIn
     public class Uninit : ModuleCommand
     {
         /// <summary>
-        /// Sends the same "INIT" command string as Init, so the receiver gets identical routing.
+        /// Sends "UNINIT", the counterpart of Init's "INIT", as UnInitAccount's "ACCOUNT_UNINIT" is of
+        /// InitAccount's "ACCOUNT_INIT".
         /// </summary>
         public Uninit()
         {
             Module = "PHONE_MODULE";
-            Command = "INIT";
+            Command = "UNINIT";
         }
     }
 }
