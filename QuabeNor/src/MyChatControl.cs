@@ -119,6 +119,8 @@ namespace QuabeNor
         void unloaded(object sender, RoutedEventArgs e)
         {
             int a = _semaphoreSlim.CurrentCount;
+            // Items no longer load here, so the chain of items may not end to release the gate.
+            releaseGate();
         }
 
         /// <summary>
@@ -127,6 +129,20 @@ namespace QuabeNor
         /// </summary>
         static SemaphoreSlim _semaphoreSlim = new SemaphoreSlim(1, 1);
         static readonly object _locker = new object();
+
+        /// <summary>
+        /// Whether the chain of items building on this control holds the gate.
+        /// </summary>
+        bool _holdsGate;
+
+        void releaseGate()
+        {
+            if (_holdsGate)
+            {
+                _holdsGate = false;
+                _semaphoreSlim.Release();
+            }
+        }
 
         public override void OnApplyTemplate()
         {
@@ -235,11 +251,14 @@ namespace QuabeNor
 
         /// <summary>
         /// Waits at most 100 ms for the gate and carries on even if the wait times out. The gate is
-        /// released by buildTemplate when the chain of items ends, or here if clearing throws.
+        /// released by buildTemplate when the chain of items ends, or here if clearing throws, and
+        /// only by the control that holds it: a build that times out takes over the hold of the
+        /// chain it clears on this control, and holds nothing when another control holds the gate.
         /// </summary>
         async void build()
         {
-            await _semaphoreSlim.WaitAsync(100);
+            if (await _semaphoreSlim.WaitAsync(100))
+                _holdsGate = true;
             try
             {
                 _layoutRoot.RowDefinitions.Clear();
@@ -249,7 +268,7 @@ namespace QuabeNor
             }
             catch (Exception ex)
             {
-                _semaphoreSlim.Release();
+                releaseGate();
             }
         }
 
@@ -272,7 +291,7 @@ namespace QuabeNor
                          CommandLoadingTopItems?.Execute(LoadItemsCount);
                     }
 
-                    _semaphoreSlim.Release();
+                    releaseGate();
                     return;
                 }
 
@@ -334,7 +353,7 @@ namespace QuabeNor
                 }
                 else
                 {
-                    _semaphoreSlim.Release();
+                    releaseGate();
                 }
             }
             catch (Exception ex)
@@ -342,7 +361,7 @@ namespace QuabeNor
                 CLogger.Error(ex);
                 if (!(ex is SemaphoreFullException))
                 {
-                    _semaphoreSlim.Release();
+                    releaseGate();
                 }
             }
            
