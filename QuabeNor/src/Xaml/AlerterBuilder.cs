@@ -130,7 +130,7 @@ namespace QuabeNor.Xaml
 
                         CLogger.Info("before replace URL=" + url);
                         url = replaceTags(url, tokenGuid, servername, user, person, lastSpeaker, true, isLastNameFirst);
-                        exe = replaceTags(exe, tokenGuid, servername, user, person, lastSpeaker, true, isLastNameFirst);
+                        exe = replaceTagsInArguments(exe, a => replaceTags(a, tokenGuid, servername, user, person, lastSpeaker, true, isLastNameFirst));
                         outlook = replaceTags(outlook, tokenGuid, servername, user, person, lastSpeaker, true, isLastNameFirst);
 
                         if (!string.IsNullOrWhiteSpace(url))
@@ -444,7 +444,7 @@ namespace QuabeNor.Xaml
                         newArgs = string.Empty;
                         for (int i = 1; i < args.Length; i++)
                         {
-                            newArgs += args[i] + " ";
+                            newArgs += quoteArgument(args[i]) + " ";
                         }
                         newArgs = newArgs.Trim();
                     }
@@ -459,6 +459,27 @@ namespace QuabeNor.Xaml
             {
                 CLogger.Error(ex);
             }
+        }
+
+        /// <summary>
+        /// Replaces the tags of a command line in each of its arguments and quotes each one, so that
+        /// a replaced value stays one argument; an argument left empty is dropped, and the line is
+        /// empty when replacing its tags as a whole gives empty.
+        /// </summary>
+        static string replaceTagsInArguments(string command, Func<string, string> replace)
+        {
+            string replaced = replace(command);
+            if (string.IsNullOrWhiteSpace(replaced))
+                return replaced;
+            return string.Join(" ", HookTools.CommandLineToArgs(command).Select(replace).Where(a => a.Length > 0).Select(quoteArgument));
+        }
+
+        /// <summary>
+        /// Quotes an argument so that a command line gives it back as it is.
+        /// </summary>
+        static string quoteArgument(string argument)
+        {
+            return "\"" + Regex.Replace(Regex.Replace(argument, @"(\\*)""", @"$1$1\"""), @"(\\+)\z", "$1$1") + "\"";
         }
 
         static string replaceTags(string text, string TokenGuid, string servername, CContact user, CContact person, CContact lastSpeaker, bool returnEmptyIfNotAllReplaced, bool IsLastNameFirst)
@@ -769,7 +790,9 @@ namespace QuabeNor.Xaml
             }
 
             content.Display = replaceTags(content.Display, contact, alerterInformation, content.IsEmptyIsNoMatch);
-            content.Action = replaceTags(content.Action, contact, alerterInformation, content.IsEmptyIsNoMatch);
+            content.Action = content.InfoType == EAlerterContentType.Executable
+                ? replaceTagsInArguments(content.Action, a => replaceTags(a, contact, alerterInformation, content.IsEmptyIsNoMatch))
+                : replaceTags(content.Action, contact, alerterInformation, content.IsEmptyIsNoMatch);
 
             if (string.IsNullOrWhiteSpace(content.Display) && content.IsEmptyIsNoMatch)
             {
