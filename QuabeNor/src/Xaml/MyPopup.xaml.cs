@@ -98,6 +98,10 @@ namespace QuabeNor.Xaml {
 
 			this.Unloaded += myPopup_Unloaded;
 			this.SizeChanged += myPopup_SizeChanged;
+			foreach (Button button in new Button[] { buttonYes, buttonOk, buttonSave, buttonSend, buttonDelete, buttonNo, buttonCancel, buttonClose,
+				buttonWizPrevious, buttonWizNext, buttonWizFinished, buttonWizCancel }) {
+				button.Click += onButtonClick;
+			}
 
 			this.Background = Brushes.Transparent;
 
