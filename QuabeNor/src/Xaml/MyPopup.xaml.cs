@@ -387,8 +387,9 @@ namespace QuabeNor.Xaml {
 
 		#region Events
 		private void myPopup_SizeChanged(object sender, SizeChangedEventArgs e) {
-			// Any popup whose height falls below 100 closes itself.
-			if (ActualHeight < 100) {
+			// A popup whose height falls below 100 from 100 or more closes itself; one that opens
+			// smaller stays.
+			if (ActualHeight < 100 && e.PreviousSize.Height >= 100) {
 				Close();
 			}
 		}
