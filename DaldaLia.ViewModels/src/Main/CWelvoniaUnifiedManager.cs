@@ -80,7 +80,7 @@ namespace DaldaLia.ViewModels.Main
 
             CLogger.Info(result.ErrorMessage ?? "UnInit WelvoniaUnified OK");
             // Like Init, the service is only asked for when it is registered.
-            IAkioUnified welvoniaUnified = SimpleIoc.Default.IsRegistered<IAkioUnified>() ? SimpleIoc.Default.GetInstance<IAkioUnified>() : null;
+            IAkioUnified welvoniaUnified = GetWelvoniaUnifiedInstance();
             if (welvoniaUnified != null)
             {
                 welvoniaUnified.UnInit();
