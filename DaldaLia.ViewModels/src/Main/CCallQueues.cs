@@ -500,9 +500,9 @@ namespace DaldaLia.ViewModels.Main
             {
                 // A queue that was not in the list before the rebuild has no waiting callers to
                 // carry over.
-                if (all.ContainsKey(phoneQueue.PhoneQueue.Guid) && all[phoneQueue.PhoneQueue.Guid] != null)
+                if (all.TryGetValue(phoneQueue.PhoneQueue.Guid, out ObservableCollection<CQueueWaitingContacts> waitingContacts) && waitingContacts != null)
                 {
-                    phoneQueue.WaitingContacts.AddRange(all[phoneQueue.PhoneQueue.Guid]);
+                    phoneQueue.WaitingContacts.AddRange(waitingContacts);
                 }
             }
 
