@@ -53,7 +53,9 @@ namespace MongoServer
                 catch (Exception) { return; }
                 int id = Interlocked.Increment(ref _connectionId);
                 var thread = new Thread(() => Serve(client, id)) { IsBackground = true, Name = "MongoServer conn " + id };
-                thread.Start();
+                // A connection that comes while the runtime shuts down gets no thread: the loop ends.
+                try { thread.Start(); }
+                catch (Exception) { client.Close(); return; }
             }
         }
 
