@@ -465,9 +465,9 @@ namespace Telvirex.TWS.GenericClass
                         }
                     }
 
-                    // A contact number longer than 9 characters marks the call internal. A shorter
-                    // or missing number marks it external.
-                    if (callHistory.ContactPhoneNumber?.Length > 9)
+                    // A contact number of 1 to 9 characters marks the call internal. A longer,
+                    // empty or missing number marks it external.
+                    if (callHistory.ContactPhoneNumber?.Length > 0 && callHistory.ContactPhoneNumber.Length <= 9)
                     {
                         callHistory.InternalCall = (int)ECallInternal.CALLINTERNAL;
                     }

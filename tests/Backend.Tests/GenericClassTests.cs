@@ -122,8 +122,8 @@ namespace Backend.Tests
             Assert.Equal(180, history.TimeSpeaking);
             Assert.Equal("person-1", history.ContactGuid);
             Assert.Equal("0612345678", history.ContactPhoneNumber);
-            // A contact number longer than nine digits marks the call internal.
-            Assert.Equal((int)ECallInternal.CALLINTERNAL, history.InternalCall);
+            // A contact number longer than nine digits marks the call external.
+            Assert.Equal((int)ECallInternal.CALLEXTERNAL, history.InternalCall);
         }
 
         [Fact]
