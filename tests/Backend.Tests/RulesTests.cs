@@ -97,6 +97,26 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void PbxForwardFindsTheAllRuleOnlyForNumbersItDoesNotExcept()
+        {
+            var user = NewUser();
+            Assert.True(CContext.Database.Save(new CDialingPlan { DomainGuid = user.DomainGuid, InternalLength = 4 }).Ok);
+            CRule AllExcept(EPhoneNumberType except)
+            {
+                var rule = NewRule(user, "0612345678");
+                rule.ActivationState = ERuleActivationState.Enabled;
+                rule.CallFilterExceptNberType = except;
+                return Save(rule);
+            }
+            var exceptExternal = AllExcept(EPhoneNumberType.External);
+            var exceptInternal = AllExcept(EPhoneNumberType.Internal);
+            var rules = (CRulesController)CContext.Controllers.Rules;
+
+            Assert.Equal(new[] { exceptExternal.Guid }, rules.GetEnabledUserRuleBasedOnFwdInfo(user.Guid, CTwsApplicationsGuids.PHP, "201", (int)EForwardType.IMMEDIATE_ALL).Select(r => r.Guid));
+            Assert.Equal(new[] { exceptInternal.Guid }, rules.GetEnabledUserRuleBasedOnFwdInfo(user.Guid, CTwsApplicationsGuids.PHP, "0298765432", (int)EForwardType.IMMEDIATE_ALL).Select(r => r.Guid));
+        }
+
+        [Fact]
         public void RuleAppliesOnlyInsideItsHours()
         {
             var user = NewUser();
