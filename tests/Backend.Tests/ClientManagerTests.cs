@@ -233,6 +233,22 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>A document made with a contact opens that contact in the notes page.</summary>
+        [Fact]
+        public void ADocumentOpensTheContactItWasMadeWith()
+        {
+            var contact = new CContact { Guid = Guid.NewGuid().ToString(), Lastname = "Vasseur", IsUser = true, UserInfos = new CUserInfos() };
+            contact.Devices.Add(new CDevice { Number = "245" });
+            var owner = new ZenvoTec.CUser(new CToken { Guid = "token-doc", UserGuid = contact.Guid }, new CUserProfile { User = contact }, "127.0.0.1", null);
+            var opened = new BlockingCollection<ZenvoTec.CContactExt>();
+            ZenvoTec.Messenger.CMessengerManager.OPEN_CONTACT_IN_NOTES_PAGE.Receive(opened, m => opened.Add(m.Content));
+
+            new ZenvoTec.CDocumentExt(new CDocument(), owner, owner.Contact).Command_Open.Execute(null);
+
+            Assert.True(opened.TryTake(out ZenvoTec.CContactExt sent, 5000));
+            Assert.Same(owner.Contact, sent);
+        }
+
         /// <summary>No release feed answers on the server: the updater finds no update, without error.</summary>
         [Fact]
         public void WithoutAFeedTheUpdaterFindsNoUpdate()

@@ -61,6 +61,7 @@ namespace ZenvoTec
         {
             Document = document;
             User = owner;
+            Contact = contact;
             CurrentServerName = owner.CurrentServerName;
         }
 
@@ -348,7 +349,7 @@ namespace ZenvoTec
 
         #region Methodes
         /// <summary>
-        /// This sends Contact, which may be null, because the constructor does not assign it.
+        /// This sends Contact, which may be null when none was given or set.
         /// </summary>
         private void onOpen()
         {
