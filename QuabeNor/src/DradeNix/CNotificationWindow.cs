@@ -458,13 +458,6 @@ namespace DradeNix
                                 _semaphore.Release();
                             }
                         });
-
-                        // Closed is raised here and again from windowClosed, so subscribers can
-                        // receive it twice for one toast.
-                        Closed?.Invoke(toaster.Window, new NotificationEventArgs
-                        {
-                            NotificationId = toaster.NotificationId
-                        });
                     };
 
                     toaster.Window.BeginAnimation(UIElement.OpacityProperty, myDoubleAnimation);
