@@ -47,9 +47,9 @@ namespace CefSharp.MinimalExample.Wpf.Converter
                             result = false;
                         break;
                     case "System.Int32":
-                        // With the "int" parameter, a value whose text is not an integer makes
-                        // Parse throw.
-                        int intValue = int.Parse(value.ToString());
+                        // With the "int" parameter, a value whose text is not an integer reads
+                        // as 0, so it is false.
+                        int.TryParse(value.ToString(), out int intValue);
                         if (intValue < 1)
                             result = false;
                         break;
