@@ -50,11 +50,6 @@ namespace TWS_Preferences.Components
         public Pref_CreateOrEditRule()
         {
             InitializeComponent();
-            // Subscriptions are made in the constructor but dropped on Unloaded and not renewed on
-            // Loaded, so a control unloaded then reloaded stops getting language and
-            // duplicate-filter messages.
-            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
-            CMessengerManager.RULE_FILTERALREADYEXIST.Receive(this, onRuleFilterAlreadyExist);
 
             this.Loaded += Pref_CreateOrEditRule_Loaded;
             this.Unloaded += Pref_CreateOrEditRule_Unloaded;
@@ -92,8 +87,10 @@ namespace TWS_Preferences.Components
 
         private void Pref_CreateOrEditRule_Loaded(object sender, RoutedEventArgs e)
         {
-            // Sets the captions for the current language on first display, since no language
-            // message arrives before then.
+            // Subscribes on each load, since Unloaded drops the subscriptions. Sets the captions
+            // for the current language, since no language message arrives before then.
+            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
+            CMessengerManager.RULE_FILTERALREADYEXIST.Receive(this, onRuleFilterAlreadyExist);
             onLanguageChanged(null);
         }
 

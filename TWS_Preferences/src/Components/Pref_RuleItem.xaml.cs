@@ -31,10 +31,6 @@ namespace TWS_Preferences.Components
         {
             InitializeComponent();
 
-            // Registered in the constructor but removed on unload, so a control that unloads and
-            // then reloads no longer gets language updates.
-            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
-
             this.Loaded += Pref_RuleItem_Loaded;
             this.Unloaded += Pref_RuleItem_Unloaded;
 
@@ -62,8 +58,9 @@ namespace TWS_Preferences.Components
 
         private void Pref_RuleItem_Loaded(object sender, RoutedEventArgs e)
         {
-            // Sets the initials for the current language when shown, since the messenger only
-            // reports later changes.
+            // Subscribes on each load, since Unloaded drops the subscription. Sets the initials for
+            // the current language when shown, since the messenger only reports later changes.
+            CMessengerManager.LANGUAGECHANGED.Receive(this, onLanguageChanged);
             onLanguageChanged(null);
         }
     }
