@@ -442,6 +442,83 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>The media description of a service connection names this machine's address on the PBX link.</summary>
+        [Fact]
+        public void ServiceCxOfAnotherCtiNamesTheLocalAddressOfTheLink()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti9", new CEventServerEnd(), out serviceCx);
+                try
+                {
+                    monitor.GetDevice("1001").SendServiceCxOtherCTI("2002");
+
+                    var sent = Assert.IsType<ServiceCxArgument>(pbx.Receive(PopcOperations.ServiceCx).Invoke.argument().GetTypeValue());
+                    Assert.Equal(IPAddress.Loopback.GetAddressBytes(), sent.newMediaIP().Get(0).DistantNetwork);
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A release with two calls leaves the call group in consult; the next call event sends it
+        /// simplified, then both connections get their own state and reason back.
+        /// </summary>
+        [Fact]
+        public void ACallEventOnACallGroupInConsultRestoresItsSecondConnection()
+        {
+            using (var pbx = new CFakePbx())
+            {
+                var end = new CEventServerEnd();
+                ServiceCxArgument serviceCx;
+                CMonitor monitor = StartWithDevice(pbx, "vti10", end, out serviceCx);
+                try
+                {
+                    Device device = monitor.GetDevice("1001");
+                    TelComArgument release = OfferedCall("1001", "1001", 41, "2002");
+                    release.telComType().SetValue((int)ETelComType.t3_telCallDataRelease);
+                    Call second = release.com2().comCall();
+                    second.status().SetValue(3);
+                    second.remoteUser().identity().directoryNumber().SetValue(Number("3003"));
+                    second.remoteUser().status().SetValue(0);
+                    ROS pdu = Pdu(telComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(release);
+                    pbx.Send(pdu);
+                    CallEvent(end, "1001");
+                    CGenericConnection c2;
+                    EConnectionState state;
+                    EStateReason reason;
+                    lock (device)
+                    {
+                        c2 = device.getGenericConnection("c241");
+                        state = c2.m_currentState;
+                        reason = c2.m_currentReason;
+                    }
+
+                    pdu = Pdu(telComValue_object.operationCode);
+                    pdu.Invoke.argument().SetValue(OfferedCall("1001", "1001", 41, "2002"));
+                    pbx.Send(pdu);
+                    CallEvent(end, "1001");
+                    CallEvent(end, "1001");
+
+                    lock (device)
+                    {
+                        Assert.Same(c2, device.getGenericConnection("c241"));
+                        Assert.Equal(state, c2.m_currentState);
+                        Assert.Equal(reason, c2.m_currentReason);
+                    }
+                }
+                finally
+                {
+                    monitor.Shutdown();
+                }
+            }
+        }
+
         /// <summary>A device whose call group lists the active leg first and the held leg second.</summary>
         class CTransferringDevice : CGenericDevice
         {

@@ -167,6 +167,8 @@ namespace Telvirex.TWS.Server.VTI
                                 // on restore le vrais état des connections pour les clients supervisés
                                 genericCnx.m_currentState = prevGenericCnxState;
                                 genericCnx.m_currentReason = prevGenericCnxReason;
+                                genericCnx2.m_currentState = prevGenericCnx2State;
+                                genericCnx2.m_currentReason = prevGenericCnx2Reason;
 
                                 genericCnx.m_eventReason = EEventReason.c_On_telcom_progress;
 

@@ -56,9 +56,9 @@ namespace Telvirex.TWS.Server.VTI
                     ((NewMediaIPDataSeqOf4)(serviceCxArg.newMediaIP())).Add(selectedFields);
                     
 					// The four-byte buffer is reused here for the distant network address of the
-					// media description, not for a password.
+					// media description, not for a password: this machine's address on the link.
 					passwordBytes = new byte[4];
-                    ToolsBox.IpToByte("10.64.0.40",ref passwordBytes);
+                    ToolsBox.IpToByte(((CGenericProvider)m_provider).localEndPoint.Address.ToString(),ref passwordBytes);
                     ((Asn1OctetStringType)(selectedFields.distantNetwork())).SetValue( passwordBytes );
 
                     ((Asn1IntegerType)(selectedFields.distantRTPTsapId())).SetValue( 0 );
