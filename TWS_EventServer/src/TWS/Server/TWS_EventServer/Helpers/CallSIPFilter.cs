@@ -199,16 +199,19 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                         oldEvts = new List<CCallSipEventDetails>();
                     }
 
-                    // Merging is attempted only for incoming calls when the user has more than one
-                    // client; otherwise the event is simply appended and processed on its own.
-                    if (oldEvts.Count == 0 || !sipEvent.IsIncomingCall || CTWSConnection.GetPresenceTracker().GetConnectionCount(eventMessage.UserGuid) <= 1)
+                    lock (oldEvts)
                     {
-                        oldEvts.Add(sipEvent);
+                        // Merging is attempted only for incoming calls when the user has more than one
+                        // client; otherwise the event is simply appended and processed on its own.
+                        if (oldEvts.Count == 0 || !sipEvent.IsIncomingCall || CTWSConnection.GetPresenceTracker().GetConnectionCount(eventMessage.UserGuid) <= 1)
+                        {
+                            oldEvts.Add(sipEvent);
 
-                        return oldEvts;
+                            return oldEvts;
+                        }
+
+                        return GetSipEventsWithMergedCallsList(oldEvts, sipEvent);
                     }
-
-                    return GetSipEventsWithMergedCallsList(oldEvts, sipEvent);
                 });
 
                 // Processing is queued per user, so events of one user are handled in order while
@@ -370,7 +373,11 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                     // range.
                     for (int i = sipEventsList.Count - 1; i >= 0; i--)
                     {
-                        var sipEventRef = (i >= 0 && i < sipEventsList.Count) ? sipEventsList[i] : null;
+                        CCallSipEventDetails sipEventRef;
+                        lock (sipEventsList)
+                        {
+                            sipEventRef = (i >= 0 && i < sipEventsList.Count) ? sipEventsList[i] : null;
+                        }
 
                         if (sipEventRef != null && sipEventRef.IsNotProcessing)
                         {
@@ -519,8 +526,11 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 {
                     try
                     {
-                        var isEvtRemoved = currentPairList.Contains(sipEvent) ? currentPairList.Remove(sipEvent) : false;
-                        CLogger.Debug(string.Format("Event removal status: {0} -> ", isEvtRemoved) + sipEvent.ToString());
+                        lock (currentPairList)
+                        {
+                            var isEvtRemoved = currentPairList.Contains(sipEvent) ? currentPairList.Remove(sipEvent) : false;
+                            CLogger.Debug(string.Format("Event removal status: {0} -> ", isEvtRemoved) + sipEvent.ToString());
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -550,8 +560,11 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
             {
                 try
                 {
-                    var isEvtRemoved = currentPairList.Contains(sipEvent) ? currentPairList.Remove(sipEvent) : false;
-                    CLogger.Debug(string.Format("Event removal status: {0} -> ", isEvtRemoved) + sipEvent.ToString());
+                    lock (currentPairList)
+                    {
+                        var isEvtRemoved = currentPairList.Contains(sipEvent) ? currentPairList.Remove(sipEvent) : false;
+                        CLogger.Debug(string.Format("Event removal status: {0} -> ", isEvtRemoved) + sipEvent.ToString());
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -611,7 +624,10 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                         // processed before the list is emptied.
                         Thread.Sleep(CCallSipEventDetails.Timeout);
 
-                        newPairList.Clear();
+                        lock (newPairList)
+                        {
+                            newPairList.Clear();
+                        }
                     }
 
                     CLogger.Debug("Removed SIP Calls rebuilding for user: " + twsConn.User.Guid);
