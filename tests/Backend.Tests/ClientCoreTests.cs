@@ -161,6 +161,29 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void AnOutNumberCallThatEndsUnansweredDoesNotTransferALaterHeldCall()
+        {
+            List<string> transfers = new List<string>();
+            ISoftphone softphone = Fake<ISoftphone>.Create(call => { if (call.MethodName == "SingleStepTransfer") transfers.Add((string)call.Args[2]); return null; });
+            Type type = typeof(DaldaLia.ViewModelLocator).Assembly.GetType("DaldaLia.ViewModels.Main.CallManager.CCurrentNumberAction");
+            object action = Activator.CreateInstance(type, softphone, "201", "300");
+            Func<EConnectionState, Telvirex.TWS.GenericClass.CGenericCCo[]> call = state => new[] { new Telvirex.TWS.GenericClass.CGenericCCo { m_Connections = new[] { new Telvirex.TWS.GenericClass.CGenericConnection {
+                m_connectionId = "1", m_deviceNumber = "201", m_currentState = state, m_Users = new[] { new Telvirex.TWS.GenericClass.CGenericUser { m_publicUserNumber = "300" } } } } } };
+            try
+            {
+                type.GetMethod("MakeCall").Invoke(action, new object[] { "400" });
+                CMessengerManager.GENERICEVENT_CALL.Send(call(EConnectionState.cleared));
+                CMessengerManager.GENERICEVENT_CALL.Send(call(EConnectionState.held));
+            }
+            finally
+            {
+                Messenger.Default.Unregister(action);
+            }
+
+            Assert.Empty(transfers);
+        }
+
+        [Fact]
         public void ACallQueueTheListDidNotHoldIsAddedWhenTheQueuesAreRebuilt()
         {
             CUser user = new CUser(new CToken(), new CUserProfile { User = new CContact { Devices = { new CDevice { Number = "201" } } }, PhoneQueues = new[] { new CPhoneQueue { Guid = "queue-1" } } }, "tws.local", "http://127.0.0.1");

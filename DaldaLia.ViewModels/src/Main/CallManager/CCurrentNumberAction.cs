@@ -52,10 +52,10 @@ namespace DaldaLia.ViewModels.Main.CallManager
                     // repeat the transfer.
                     _softphone.SingleStepTransfer(connection.m_connectionId, _deviceNumber, _toNumber);
                 }
-                else if (connection != null && connection.m_currentState == EConnectionState.ESTABLISHED)
+                else if (connection != null && (connection.m_currentState == EConnectionState.ESTABLISHED || connection.m_currentState == EConnectionState.cleared))
                 {
-                    // The subscription is dropped only once the call is established; a call that
-                    // never gets there stays subscribed.
+                    // The subscription is dropped once the call is established, or cleared when it
+                    // fails, is refused or is abandoned before that.
                     CMessengerManager.GENERICEVENT_CALL.Unreceive(this, onReceiveGenericCall);
                 }
             }
