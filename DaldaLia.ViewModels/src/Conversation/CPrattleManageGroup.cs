@@ -16,6 +16,7 @@ using ZenvoTec.Messenger;
 using BrideNor;
 using TWS_Manager;
 using ZenvoTec.Interfaces;
+using TWS_Localizing.Languages;
 
 namespace DaldaLia.ViewModels.Conversation
 {
@@ -273,6 +274,11 @@ namespace DaldaLia.ViewModels.Conversation
 
             CTwsManager.SignalRManager.CreateGroup(GroupName, guids.ToArray()).ContinueWith(async t =>
             {
+                // A failed creation is reported and the form keeps its contents.
+                if (failed(t))
+                {
+                    return;
+                }
                 // A picture can only be uploaded once the server has returned the new group's
                 // guid, so the upload waits for CreateGroup.
                 if (_contactPictureExt != null)
@@ -306,6 +312,7 @@ namespace DaldaLia.ViewModels.Conversation
             // Added holds the selected guids that are not yet members. It is merged before the
             // removals are computed, so a newly added guid is never also removed.
             string[] added = SelectedContacts.Select(u => u.Contact.Guid).Except(collabGroup.GroupCollab.Userguids).ToArray();
+            string[] userguids = collabGroup.Contact.GroupCollab.Userguids;
             collabGroup.Contact.GroupCollab.Userguids = collabGroup.Contact.GroupCollab.Userguids.Concat(added).Distinct().ToArray();
             // Removed holds the members absent from the caller plus selection. For example, with
             // members {me, A, B} and selection {B, C}, added is {C} and removed is {A}. The
@@ -314,13 +321,38 @@ namespace DaldaLia.ViewModels.Conversation
             collabGroup.Contact.GroupCollab.Userguids = collabGroup.Contact.GroupCollab.Userguids.Removes(removed);
 
             // The server update and the notification run in a continuation. Other views hear
-            // GROUP_UPDATED only after the form has been reset.
+            // GROUP_UPDATED only after the form has been reset. A failed update is reported and
+            // puts the members back as they were, with no notification.
             CTwsManager.SignalRManager.UpdateGroup(collabGroup.Guid, added, removed).ContinueWith(t =>
             {
+                if (failed(t))
+                {
+                    collabGroup.Contact.GroupCollab.Userguids = userguids;
+                    return;
+                }
                 onCancel();
                 // Notifier les conversation list que la liste des participants à changé
                 CMessengerManager.GROUP_UPDATED.Send(collabGroup.Contact);
             });
+        }
+
+        /// <summary>
+        /// Opens an error popup when the server call threw or answered with an error, and says
+        /// whether it did.
+        /// </summary>
+        private static bool failed(Task<CResult<CContact>> t)
+        {
+            if (!t.IsFaulted && t.Result.Ok)
+            {
+                return false;
+            }
+            CMessengerManager.OPEN_POPUP.Send(new CNotificationGeneric()
+            {
+                Id = "PopupErrorGroup",
+                Message = Language.serverException + " :  " + (t.IsFaulted ? t.Exception.InnerException.Message : t.Result.ErrorMessage),
+                CanManualClose = true
+            });
+            return true;
         }
 
         /// <summary>
@@ -384,8 +416,11 @@ namespace DaldaLia.ViewModels.Conversation
                 ownerguids.AddRange(listExt.ContactsList.GroupCollab.GroupCollab.Ownerguids);
                 ownerguids.AddRange(SelectedContacts.Select(u => u.Contact.PersonGuid));
                 listExt.ContactsList.GroupCollab.GroupCollab.Userguids = ownerguids.ToArray();
-                await CTwsManager.SignalRManager.CreateGroup(listExt.ContactsList.GroupCollabGuid, added.ToArray());
-                onCancel();
+                // A failed creation is reported and the form keeps its contents.
+                if (!await CTwsManager.SignalRManager.CreateGroup(listExt.ContactsList.GroupCollabGuid, added.ToArray()).ContinueWith(failed))
+                {
+                    onCancel();
+                }
             });
         }
         #endregion
