@@ -549,9 +549,9 @@ namespace DaldaLia.ViewModels.Contacts
         /// <param name="action">       True to action. </param>
         internal async Task UpdateMyContactsList(CContactsList contactsList, bool update, EContactsListAction action)
         {
-            // ContinueWith with an async lambda gives a nested task, and awaiting it waits only
-            // until the lambda reaches its first await. The body may also run off the UI thread
-            // while it changes bound collections.
+            // ContinueWith with an async lambda gives a nested task; Unwrap makes the await last
+            // until the whole body has run and brings its exceptions back here. The body may run
+            // off the UI thread while it changes bound collections.
             await CTwsManager.PeopleManager.SaveListAsync(contactsList).ContinueWith(async u =>
             {
                 if (action == EContactsListAction.turnOffPublic)
@@ -584,10 +584,10 @@ namespace DaldaLia.ViewModels.Contacts
                 }
                 // The action is broadcast whether or not the save returned a result.
                 CMessengerManager.CONTACTSLISTS_ACTION.Send(new CContactsListAction { Update = update, ActionName = action, ObjectGuid = contactsList.Guid });
-            });
+            }).Unwrap();
         }
 
-        internal async void UpdateContact(CContact contact, bool isUpdate = true)
+        internal async Task UpdateContact(CContact contact, bool isUpdate = true)
         {
             if (contact!=null)
             {
