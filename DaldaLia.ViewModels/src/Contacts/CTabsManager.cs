@@ -279,13 +279,14 @@ namespace DaldaLia.ViewModels.Contacts
                 else
                 {
                     // Only a switch to this tab from another one saves the previous selection.
-                    // Either way the tab is sent as the selected list.
+                    // An already selected tab is sent again; with activation off another tab
+                    // stays selected.
                     if(!tab.IsSelected && activeTab)
                     {
                         _lastTabSelected = ViewModelLocator.Instance.ContactsManager.ListsManager.SelectedTwsViewList;
                         CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send(tab);
                     }
-                    else
+                    else if(tab.IsSelected)
                     {
                         CMessengerManager.CONTACTSMANAGER_LISTSELECTED.Send(tab);
                     }
