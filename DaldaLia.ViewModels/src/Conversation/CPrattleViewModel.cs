@@ -708,6 +708,7 @@ namespace DaldaLia.ViewModels.Conversation
         private async Task setCurrentUsers()
         {
             var currentUsers = new List<CContactExt>();
+            var group = CurrentGroup;
             if (CurrentGroup != null && CurrentGroup.GetContact() != null
                 && CurrentGroup.GroupCollab.Userguids != null && CurrentGroup.Type == EContactType.Group)
             {
@@ -721,7 +722,7 @@ namespace DaldaLia.ViewModels.Conversation
                 }
 
                 CTwsManager.PeopleManager.SubscribeForEvents(currentUsers);
-                CurrentGroup.SetUsers(currentUsers);
+                group.SetUsers(currentUsers);
             }
         }
 
