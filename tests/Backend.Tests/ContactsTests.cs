@@ -183,6 +183,35 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void AnImportSentInSeveralCallsKeepsItsFirstBatchesWhenAnotherUsersSyncEnds()
+        {
+            var directory = NewDirectory(NewDomain(), EDirectoryServerType.OdataV4);
+            directory.Fields = new CContact
+            {
+                Firstname = "FirstName", Lastname = "LastName",
+                Phones = new ObservableCollection<CContactInfo> { new CContactInfo { Key = "PHONE_W", Value = "BusinessTelephoneNumber" } },
+                DirectoryInfos = new CDirectoryInfos { ExternalKey = "ExternalKey" }
+            };
+            Assert.True(CContext.Database.Save(directory).Ok);
+            string user = NewGuid(), other = NewGuid();
+            List<object> Batch(string key, string lastname, string number) => new List<object> { new CContactOutlook { ExternalKey = key, LastName = lastname, BusinessTelephoneNumber = number } };
+            void WaitForTheSyncOf(string owner)
+            {
+                for (int i = 0; i < 200 && CContext.Controllers.Notifications.GetNotifications(owner).Length == 0; i++) Thread.Sleep(50);
+                Thread.Sleep(300);
+            }
+
+            Assert.True(Contacts.ImportContacts(directory.Guid, user, Batch("k1", "Early", "0033612120001"), true, false).Ok);
+            Assert.True(Contacts.ImportContacts(directory.Guid, other, Batch("k2", "Other", "0033612120002"), true, true).Ok);
+            WaitForTheSyncOf(other);
+            Assert.True(Contacts.ImportContacts(directory.Guid, user, Batch("k3", "Late", "0033612120003"), false, true).Ok);
+            WaitForTheSyncOf(user);
+
+            var saved = CContext.Database.Queryable<CContact>().Where(c => c.DirectoryInfos.DirectoryGuid == directory.Guid && c.DirectoryInfos.OwnerGuid == user).ToList();
+            Assert.Equal(new[] { "Early", "Late" }, saved.Select(c => c.Lastname).OrderBy(n => n));
+        }
+
+        [Fact]
         public void NumberLookupShowsAPrivateContactOnlyToItsOwner()
         {
             string domain = NewDomain();

@@ -149,12 +149,11 @@ namespace EvlaNex
                 if (directory != null)
                 {
                     CContactsSync contactSync = new CContactsSync(directory, guidUser, contacts);
-                    // When any sync ends, the buffers of all users are cleared, not only the
-                    // buffer of guidUser. An import that is still running for another user loses
-                    // the batches it has sent so far.
+                    // When the sync ends, only the buffer of guidUser is dropped, so an import
+                    // still running for another user keeps the batches it has sent so far.
                     contactSync.End += x =>
                     {
-                        _ODicCachedAuths.Clear();
+                        if (guidUser != null) _ODicCachedAuths.Remove(guidUser);
                     };
                     contactSync.Start();
                 }
