@@ -104,6 +104,20 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ADeletedContactLeavesTheSearchResults()
+        {
+            string domain = NewDomain();
+            var directory = NewDirectory(domain, EDirectoryServerType.OUTLOOK);
+            string lastname = "Gone" + new Random().Next(100000, 999999);
+            var saved = Contacts.Save(NewContact(directory, "Gil", lastname, "0033612345676"));
+            Assert.Single(Contacts.SearchUsersForAdmin(domain, lastname).ResultsGuids);
+
+            Assert.True(Contacts.Delete(new[] { saved.Result.Guid }).Ok);
+
+            Assert.Empty(Contacts.SearchUsersForAdmin(domain, lastname).ResultsGuids);
+        }
+
+        [Fact]
         public void LdapDirectorySyncSavesTheEntriesAndDeletesTheOnesGoneFromTheDirectory()
         {
             var entries = new List<Dictionary<string, string>>

@@ -95,6 +95,7 @@ namespace EvlaNex
             // no longer exists, it is simply removed.
             this.GetWriter().DeleteDocuments(new Term("Guid", guidContact));
             this.GetWriter().Commit();
+            this.reopenIndex = true;
             var query = from q in CContext.Database.Queryable<CContact>()
                         where q.Guid == guidContact
                         select q;
