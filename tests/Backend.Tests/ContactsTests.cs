@@ -104,6 +104,19 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ANameWithAnAcuteAIsFoundBySearchingAPlainA()
+        {
+            string domain = NewDomain();
+            var directory = NewDirectory(domain, EDirectoryServerType.TWS);
+            string lastname = "S\u00e1nchez" + new Random().Next(100000, 999999);
+            Assert.True(Contacts.Save(NewContact(directory, "Ana", lastname, "0033612345677")).Ok);
+
+            var search = Contacts.SearchPeople(ServerStart.StoreToken(NewUser(domain, directory.Guid)), lastname.Replace("\u00e1", "a"));
+
+            Assert.Equal(1, search.Count);
+        }
+
+        [Fact]
         public void ADeletedContactLeavesTheSearchResults()
         {
             string domain = NewDomain();

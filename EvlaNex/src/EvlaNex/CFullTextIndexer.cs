@@ -342,7 +342,7 @@ namespace EvlaNex
                 // letters to act.
                 text = text.ToLower();
                 text = text.Replace("À", " ");
-                text = text.Replace("á", " ");
+                text = text.Replace("á", "a");
                 text = text.Replace("Á", " ");
                 text = text.Replace("á", "a");
                 text = text.Replace("à", "a");
