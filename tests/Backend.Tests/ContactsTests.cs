@@ -131,6 +131,14 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void TheExchangeTemplateMakesADirectoryReadByTheExchangeReader()
+        {
+            CDirectory template = Contacts.GetDiretoryTemplate(EDirectoryServerType.Exchange);
+
+            Assert.IsType<CContactsReaderExchange>(CContactsReaderBase.FromDirectory(template));
+        }
+
+        [Fact]
         public void LdapDirectorySyncSavesTheEntriesAndDeletesTheOnesGoneFromTheDirectory()
         {
             var entries = new List<Dictionary<string, string>>

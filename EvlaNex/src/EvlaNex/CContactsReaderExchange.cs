@@ -396,7 +396,7 @@ namespace EvlaNex
             {
                 CDirectory template = new CDirectory();
                 template.Priority = 1;
-                template.ServerType = EDirectoryServerType.LDAP;
+                template.ServerType = EDirectoryServerType.Exchange;
 
                 // The bracketed parts are placeholders to replace during configuration.
                 template.ConnectionString = "http://server_host_name[:port]/exchange/[user_email]";
