@@ -82,10 +82,10 @@ namespace EvlaNex
                 if (isNumberSearch)
                 {
                     // Only a search starting with a digit gets here; the outside-line prefix is
-                    // cut off by length alone, without checking that the search begins with it,
-                    // and only when at least one character would be left.
+                    // cut off only when the search begins with it and at least one character
+                    // would be left.
                     CDialingPlan plan = TWS_Context.CContext.Controllers.DialingPlan.GetByDomain(_directory.DomainGuid, true);
-                    if (plan?.ExternalPrefix != null && decoratedSearch.Length > plan.ExternalPrefix.Length)
+                    if (plan?.ExternalPrefix != null && decoratedSearch.Length > plan.ExternalPrefix.Length && decoratedSearch.StartsWith(plan.ExternalPrefix))
                         decoratedSearch = decoratedSearch.Substring(plan.ExternalPrefix.Length);
 
                     // we will search only phone numbers not names and the name will be empty
