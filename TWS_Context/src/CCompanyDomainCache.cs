@@ -14,10 +14,11 @@ namespace TWS_Context
 		{
             subscribeToUpdate(
                 EUpdateWhat.DomainCreate,
-                EUpdateWhat.DomainModify,
-                EUpdateWhat.CompanyCreate,
-                EUpdateWhat.CompanyModify
+                EUpdateWhat.DomainModify
             );
+            // Company notices name the company, not a domain key, so they drop every entry.
+            CContext.Controllers.Update.Subscribe(EUpdateWhat.CompanyCreate, guidCompany => onExpiration(null));
+            CContext.Controllers.Update.Subscribe(EUpdateWhat.CompanyModify, guidCompany => onExpiration(null));
         }
 
         protected override CCompany getItem(string guidDomain)

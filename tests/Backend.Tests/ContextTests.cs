@@ -42,6 +42,22 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void CompanyOfADomainIsReadAgainOnTheCompanysUpdateNotice()
+        {
+            var company = new CCompany { Guid = Guid.NewGuid().ToString(), Name = "first" };
+            var domain = new CDomain { Guid = Guid.NewGuid().ToString(), Name = "domain", CompanyGuid = company.Guid };
+            CContext.Database.Save(company);
+            CContext.Database.Save(domain);
+            var cache = new CCompanyDomainCache();
+            Assert.Equal("first", cache.Get(domain.Guid).Name);
+
+            company.Name = "second";
+            CContext.Database.Save(company);
+            CContext.Controllers.Update.SignalUpdate(EUpdateWhat.CompanyModify, company.Guid);
+            Assert.Equal("second", cache.Get(domain.Guid).Name);
+        }
+
+        [Fact]
         public void SmartMultiTasksRunsEveryQueuedItemOnce()
         {
             var tasks = new CSmartMultiTasks<int>("test");
