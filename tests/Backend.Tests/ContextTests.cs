@@ -71,5 +71,23 @@ namespace Backend.Tests
             }
             Assert.Equal(Enumerable.Range(0, 60), done.OrderBy(i => i));
         }
+
+        [Fact]
+        public void SmartMultiTasksRunsAnItemQueuedJustAsTheWorkersFinish()
+        {
+            // One worker, so no other worker can take the item.
+            CContext.Controllers.Parameters.SetValueForInstall("Adhoc_SmartTask_Options", "Mono");
+            var tasks = new CSmartMultiTasks<int>("test");
+            CContext.Controllers.Parameters.SetValueForInstall("Adhoc_SmartTask_Options", "Auto");
+            using (var done = new SemaphoreSlim(0))
+            {
+                // Each item is queued as soon as the one before it has run.
+                for (int i = 0; i < 50000; i++)
+                {
+                    tasks.Enqueue(i, item => done.Release());
+                    Assert.True(done.Wait(TimeSpan.FromSeconds(2)), "item " + i + " was not run");
+                }
+            }
+        }
     }
 }

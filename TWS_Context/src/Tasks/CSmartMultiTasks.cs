@@ -106,12 +106,12 @@ namespace TWS_Context.Tasks
             for (int i = 0; (i < CountOffDeltaEvents) && (i < lenTasks); i++)
             {
                 // A slot is restarted only when it is empty, has no Task, or its task has finished
-                // while still flagged as working. A slot flagged off by a shrink stays idle on
-                // this path.
+                // or is ending while still flagged as working. A slot flagged off by a shrink
+                // stays idle on this path.
                 if (
                      (MTasks[i] == null) ||
                      (MTasks[i].Task == null) ||
-                     (MTasks[i].Task.IsCompleted && MTasks[i].IsWorkingDo)
+                     ((MTasks[i].Task.IsCompleted || ((MTaskState<T>)MTasks[i].Task.AsyncState).IsEnding) && MTasks[i].IsWorkingDo)
                    )
                 {
                     MTasks[i] = new MTask();
@@ -212,17 +212,24 @@ namespace TWS_Context.Tasks
 
         private void TreatQueue(MTaskState<T> state)
         {
-            // Each worker exits as soon as the queue looks empty. Later Enqueue calls restart
-            // finished slots through CreateTasks.
-            while (TreatEvents(out T result, out DateTime start))
+            // Each worker marks itself ending once the queue looks empty, then looks once more
+            // and exits when it is still empty. Later Enqueue calls restart ending or finished
+            // slots through CreateTasks.
+            do
             {
-                if (state != null)
-                    state.DoTreat(result);
+                while (TreatEvents(out T result, out DateTime start))
+                {
+                    if (state != null)
+                        state.DoTreat(result);
 
-                // Sums elapsed milliseconds across all workers without any synchronization.
-                // Despite its name, it is a running total, not an average.
-                moyTreatEvts += (DateTime.Now - start).TotalMilliseconds;
+                    // Sums elapsed milliseconds across all workers without any synchronization.
+                    // Despite its name, it is a running total, not an average.
+                    moyTreatEvts += (DateTime.Now - start).TotalMilliseconds;
+                }
+                state.IsEnding = true;
+                Thread.MemoryBarrier();
             }
+            while (!Queue.IsEmpty);
             // Records when this worker stopped. With several workers, whichever stops last
             // overwrites the value.
             endStats = DateTime.Now;

@@ -16,11 +16,14 @@ namespace TWS_Context.Tasks.Multithreading
 
 	/// <summary>
 	/// State handed to a worker: the action to run on each dequeued item and the worker's slot.
+	/// IsEnding is set by the worker once it has found the queue empty.
 	/// </summary>
 	public class MTaskState<T>
 	{
 		public Action<T> DoTreat { get; set; }
 
 		public int NumTask { get; set; }
+
+		public bool IsEnding { get; set; }
 	}
 }
