@@ -157,12 +157,11 @@ namespace TeltaTor
 					number = ResolveVmNumber(guidDomain, "", number);
 				}
 
-				// Removes everything except word characters, dots, "@" and "-"; the loop below
-				// then keeps only digits, a leading "+", "*" or "#", and "(" or ")" past the first
-				// position.
-				number = Regex.Replace(number, "[^\\w\\.@-]", "");
-				// Square brackets are mapped to parentheses, but the regex above has already
-				// removed them, so this has no effect on the result.
+				// Removes everything except word characters, dots, "@", "-", "+", "*", "#" and
+				// brackets; the loop below then keeps only digits, a leading "+", "*" or "#", and
+				// "(" or ")" past the first position.
+				number = Regex.Replace(number, "[^\\w\\.@+*#()\\[\\]-]", "");
+				// Square brackets are mapped to parentheses, which the loop below keeps.
 				number = number.Replace('[', '(').Replace(']', ')');
 
 				for (int i = 0; i < number.Length; i++)

@@ -293,6 +293,10 @@ namespace Backend.Tests
             Assert.Equal("00049301234", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "0049.30.1234"));
             Assert.Equal("1234", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "1234"));
             Assert.Equal("sip:bob@example.org", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "sip:bob@example.org"));
+            // A leading "+" stands for the international prefix; a short service code keeps its leading "*".
+            Assert.Equal("0612345678", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "+33 6 12 34 56 78"));
+            Assert.Equal("00049301234", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "+49 30 1234"));
+            Assert.Equal("*42", dialingPlan.NormalizeNumberFromCallerToPbx(plan.DomainGuid, "*42"));
         }
 
         [Fact]
