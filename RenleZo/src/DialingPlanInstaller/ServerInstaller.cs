@@ -67,7 +67,7 @@ namespace DialingPlanInstaller
         {
             try
             {
-                variant = ETwsVariant.TELVIREX;
+                variant = variantParam;
                 bool runBasicsDatas = TWS_Context.CContext.Controllers.Parameters.GetValue<bool>(StringTable.dIUvisJocY(4660), true, null, null);
                 if (runBasicsDatas)
                 {
