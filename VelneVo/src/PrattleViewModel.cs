@@ -15,7 +15,7 @@ using ZenvoTec.Extensions;
 using ZenvoTec.Interfaces;
 using ZenvoTec.Tools;
 using DaldaLia;
-using static VelneVo.PrattleManager;
+using VelneVo.PrattleManager;
 namespace VelneVo
 {
     public class PrattleViewModel : ViewModelBase

@@ -50,7 +50,7 @@ namespace QuabeNor.Behavior
             return obj.GetValue(CommandParameterProperty);
         }
 
-        public static void SetCommandParameter(DependencyObject obj, bool value)
+        public static void SetCommandParameter(DependencyObject obj, object value)
         {
             obj.SetValue(CommandParameterProperty, value);
         }
