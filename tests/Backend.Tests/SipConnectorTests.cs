@@ -375,6 +375,19 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// Deleting the internal immediate forward in the request that sets the immediate forward
+        /// clears the internal one only: the returned forward info keeps the forward just set.
+        /// </summary>
+        [Fact]
+        public void SetAllForwardsDeletingTheInternalForwardKeepsTheImmediateForwardSet()
+        {
+            DorsaLix.CForwardInfo info = new Device().SetAllForwards(new DorsaLix.CForwardInfo { ImmInt = "3000" }, new DorsaLix.CForwardInfo { Imm = "4000" });
+
+            Assert.Equal("4000", info.Imm);
+            Assert.Equal("", info.ImmInt);
+        }
+
         [Fact]
         public void ResponseThatComesBeforeTheWaitEndsTheWaitAsSucceeded()
         {

@@ -1981,37 +1981,55 @@ namespace Telvirex.TWS.Server.SIP
                     string szForwardType = "IMM";
 
                     // Each type code belongs to exactly one group. Any code outside the three
-                    // lists keeps "IMM" as its type but leaves the stored forward info unchanged.
+                    // cases keeps "IMM" as its type but leaves the stored forward info unchanged.
                     switch (intForwardType)
                     {
                         case 0:
                         case 1:
+                            szForwardType = "IMM";
+                            m_forwardInfo.Imm = szForwardNum;
+                            break;
                         case 14:
                         case 15:
+                            szForwardType = "IMM";
+                            m_forwardInfo.ImmInt = szForwardNum;
+                            break;
                         case 16:
                         case 17:
                             szForwardType = "IMM";
-                            m_forwardInfo.Imm = szForwardNum;
+                            m_forwardInfo.ImmExt = szForwardNum;
                             break;
 
                         case 2:
                         case 3:
+                            szForwardType = "BUSY";
+                            m_forwardInfo.Busy = szForwardNum;
+                            break;
                         case 6:
                         case 7:
+                            szForwardType = "BUSY";
+                            m_forwardInfo.BusyInt = szForwardNum;
+                            break;
                         case 8:
                         case 9:
                             szForwardType = "BUSY";
-                            m_forwardInfo.Busy = szForwardNum;
+                            m_forwardInfo.BusyExt = szForwardNum;
                             break;
 
                         case 4:
                         case 5:
+                            szForwardType = "NOANS";
+                            m_forwardInfo.NoAns = szForwardNum;
+                            break;
                         case 10:
                         case 11:
+                            szForwardType = "NOANS";
+                            m_forwardInfo.NoAnsInt = szForwardNum;
+                            break;
                         case 12:
                         case 13:
                             szForwardType = "NOANS";
-                            m_forwardInfo.NoAns = szForwardNum;
+                            m_forwardInfo.NoAnsExt = szForwardNum;
                             break;
                     }
 
