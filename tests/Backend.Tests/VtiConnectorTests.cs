@@ -566,6 +566,8 @@ namespace Backend.Tests
             pdu.Invoke.argument().SetValue(new ServiceAuditArgument());
 
             Assert.Equal(0L, provider.SendPDU((object)pdu));
+            // An admin PDU skips the started check; with no socket it is not sent, and says so.
+            Assert.Equal(-1L, provider.SendAdminPDU((object)pdu));
         }
     }
 }

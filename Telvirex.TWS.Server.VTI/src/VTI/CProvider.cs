@@ -172,7 +172,7 @@ namespace Telvirex.TWS.Server.VTI
 
         /// <summary>
         /// Numbers, encodes and frames a ROS PDU. Returns 0 when the provider is not started or
-        /// stopping, otherwise the invoke id just used.
+        /// stopping, -1 when the PDU could not be sent, otherwise the invoke id just used.
         /// </summary>
         public override long SendPDU(object objPdu)
         {
@@ -198,7 +198,10 @@ namespace Telvirex.TWS.Server.VTI
                     rosPdu.Invoke.invokeId().present().SetValue((long)(this.m_InvokeID++));
                     this.encoderVTI.Encode(rosPdu);
 					byte[] data = this.encoderVTI.Data;
-                    this.SendPDU(data);
+                    if (this.SendPDU(data) <= 0L)
+                    {
+                        return -1L;
+                    }
                 }
                 catch (Exception exception)
                 {
@@ -233,7 +236,10 @@ namespace Telvirex.TWS.Server.VTI
                     rosPdu.Invoke.invokeId().present().SetValue((long)(this.m_InvokeID++));
                     this.encoderVTI.Encode(rosPdu);
                     byte[] data = this.encoderVTI.Data;
-                    this.SendPDU(data);
+                    if (this.SendPDU(data) <= 0L)
+                    {
+                        return -1L;
+                    }
                 }
                 catch (Exception exception)
                 {
