@@ -40,7 +40,7 @@ namespace ConnectionRegistry
         }
 
         /// <summary>
-        /// Returns false for a duplicate id, or when another thread created the channel first.
+        /// Returns false for a duplicate id.
         /// </summary>
         public bool AddConnection(string channelName, string connectionId)
         {
@@ -70,8 +70,11 @@ namespace ConnectionRegistry
             {
                 ConnectionsList list = new ConnectionsList();
                 list.Add(connectionId);
-                sucessAdded = this.TryAdd(channelName, list);
-                // Indexes the stored list, which may belong to a concurrent adder if TryAdd lost.
+                // A concurrent adder that created the channel first wins; this id then joins its list.
+                if (!this.TryAdd(channelName, list))
+                {
+                    return AddConnection(channelName, connectionId);
+                }
                 this[channelName].IsZeroTo1 = true;
             }
 
