@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -7,7 +8,10 @@ using System.Net.Sockets;
 using System.Text;
 using RaldaNo;
 using Telvirex.TWS.GenericClass;
+using Telvirex.TWS.Server.SocketsEx;
 using Telvirex.TWS.Server.TWS_EventServer;
+using Telvirex.TWS.Server.TWS_EventServer.Connections;
+using Telvirex.TWS.Server.TWS_EventServer.Helpers;
 using TWS_Context;
 using Xunit;
 
@@ -131,6 +135,58 @@ namespace Backend.Tests
 
             Assert.Null(notAnEvent.EventMessageGeneric);
             Assert.Equal("", notAnEvent.EventType);
+        }
+
+        /// <summary>
+        /// A softphone call of a client older than 24.7 is queued and gives the user's watchers
+        /// its supervision event, though the caller has no public number.
+        /// </summary>
+        [Fact]
+        public void SoftphoneCallOfACallerWithoutPublicNumberGivesTheSupervisionEvent()
+        {
+            var sent = new BlockingCollection<CEventMessage>();
+            CTWSConnection client = SoftphoneClient("24.6.1.a", sent);
+            CEventMessage call = SoftphoneCall(client);
+
+            CallSIPFilter.Instance.Enqueue(call, client);
+
+            CEventMessage supervision;
+            Assert.True(sent.TryTake(out supervision, 5000));
+            Assert.NotNull(supervision.EventMessageGeneric.genericCallSupervisionEvent);
+        }
+
+        /// <summary>A client connection of a user whom another user watches; what the server sends it goes to sent.</summary>
+        static CTWSConnection SoftphoneClient(string appVersion, BlockingCollection<CEventMessage> sent)
+        {
+            var client = new CTWSConnection((socket, message) => sent.Add(message), new CSocket(), ESocketServerType.generic_call_data) { AppVersion = appVersion };
+            client.User.Guid = Guid.NewGuid().ToString();
+            CContext.Database.Save(new DorsaLix.CAuthorization { GuidWho = client.User.Guid, GuidWhoType = EGuidType.USER, GuidWhat = Guid.NewGuid().ToString(), GuidWhatType = EGuidType.USER });
+            return client;
+        }
+
+        /// <summary>A ringing call that the client's softphone reports; the caller has no public number.</summary>
+        static CEventMessage SoftphoneCall(CTWSConnection client)
+        {
+            var connection = new CGenericConnection { m_connectionId = "c1", m_deviceNumber = "201", m_currentState = EConnectionState.alerting, m_Users = new[] { new CGenericUser() } };
+            var call = new CGenericEvent(client.User.Guid, "", "201", new[] { new CGenericCCo { m_ccoId = "1", m_ccoState = ECCoState.delivered, m_Connections = new[] { connection } } });
+            return new CEventMessage(call, ESocketServerType.generic_call_data, ESocketEventActionType.OnReceived, null);
+        }
+
+        /// <summary>The socket of a client connection, with no network behind it.</summary>
+        class CSocket : ISocketConnection
+        {
+            static long _ids;
+            public long ConnectionId { get; } = System.Threading.Interlocked.Increment(ref _ids) + 1000000;
+            public BaseSocketConnectionHost Host => null;
+            public BaseSocketConnectionCreator Creator => null;
+            public IPEndPoint LocalEndPoint { get; } = new IPEndPoint(IPAddress.Loopback, 9004);
+            public IPEndPoint RemoteEndPoint { get; } = new IPEndPoint(IPAddress.Loopback, 50000);
+            public bool CompletelyDisconnected => false;
+            public void BeginSend(byte[] buffer) { }
+            public void Send(byte[] buffer) { }
+            public void BeginReceive() { }
+            public void BeginDisconnect() { }
+            public IClientSocketConnection AsClientConnection() => null;
         }
 
         static CGenericEvent Event(string eventType, string userGuid)

@@ -66,7 +66,7 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                            x.m_currentState.ToString(),
                            x.m_connectionDirection,
                            x.m_deviceNumber,
-                           (x.m_Users != null && x.m_Users[0] != null) ? x.m_Users[0].m_publicUserNumber.Replace("75;phone-context=Sip.TelvirexConsulting.com", "") : "",
+                           (x.m_Users != null && x.m_Users[0] != null) ? x.m_Users[0].m_publicUserNumber?.Replace("75;phone-context=Sip.TelvirexConsulting.com", "") : "",
                 });
             }
             return s;
