@@ -155,6 +155,20 @@ namespace Backend.Tests
             Assert.NotNull(supervision.EventMessageGeneric.genericCallSupervisionEvent);
         }
 
+        /// <summary>Versions compare part by part: a 24.10 client is newer than 24.7 and gets no supervision event.</summary>
+        [Fact]
+        public void SoftphoneCallOfAClientNewerThan24_7GivesNoSupervisionEvent()
+        {
+            var sent = new BlockingCollection<CEventMessage>();
+            CTWSConnection client = SoftphoneClient("24.10.1.a", sent);
+            CEventMessage call = SoftphoneCall(client);
+
+            CallSIPFilter.SIPCallEvents(new CallSIPFilter.CCallSipEventDetails(call, client, call.EventMessageGeneric.genericCallEvent[0]));
+
+            CEventMessage supervision;
+            Assert.False(sent.TryTake(out supervision, 1000));
+        }
+
         /// <summary>A client connection of a user whom another user watches; what the server sends it goes to sent.</summary>
         static CTWSConnection SoftphoneClient(string appVersion, BlockingCollection<CEventMessage> sent)
         {

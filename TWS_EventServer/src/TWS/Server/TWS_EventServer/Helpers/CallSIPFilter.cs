@@ -116,6 +116,24 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
             return c_s;
         }
 
+        /// <summary>
+        /// Compares two client versions part by part, numbers as numbers (24.10 is above 24.7); a
+        /// part that is not a number, such as a build hash, is compared as text.
+        /// </summary>
+        private static int CompareVersions(string version, string other)
+        {
+            var parts = (version ?? "").Split('.');
+            var otherParts = other.Split('.');
+            for (int i = 0; i < Math.Max(parts.Length, otherParts.Length); i++)
+            {
+                string part = i < parts.Length ? parts[i] : "", otherPart = i < otherParts.Length ? otherParts[i] : "";
+                int number, otherNumber;
+                int result = int.TryParse(part, out number) && int.TryParse(otherPart, out otherNumber) ? number.CompareTo(otherNumber) : string.Compare(part, otherPart);
+                if (result != 0) return result;
+            }
+            return 0;
+        }
+
         private static string DumpConcurrentEvt(CallSIPFilter.CCallSipEventDetails c)
         {
             var e = c.EventMsg;
@@ -480,8 +498,8 @@ namespace Telvirex.TWS.Server.TWS_EventServer.Helpers
                 if (telephonyPresenceEnabled)
                 {
                     // We previously not provide busy state to older clients in some account because they handle call events on their clients
-                    if ((twsConnection.Type == EClientConnectionType.web && string.Compare(twsConnection.AppVersion, "24.6.1.f6d98597ad") < 0) ||
-                        string.Compare(twsConnection.AppVersion, "24.7.1.") < 0)
+                    if ((twsConnection.Type == EClientConnectionType.web && CompareVersions(twsConnection.AppVersion, "24.6.1.f6d98597ad") < 0) ||
+                        CompareVersions(twsConnection.AppVersion, "24.7.1.") < 0)
                     {
                         var cco = CGenericCCo.GetActiveConnectionForSupervisionEvent(eventMessage.EventMessageGeneric.genericCallEvent);
 
