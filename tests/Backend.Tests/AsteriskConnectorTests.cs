@@ -350,5 +350,18 @@ namespace Backend.Tests
 
             Assert.Equal("POST /ari/channels/chan-i1/continue", Ari.Next("POST /ari/channels/chan-i1/continue"));
         }
+
+        /// <summary>
+        /// Deleting the internal immediate forward in the request that sets the immediate forward
+        /// clears the internal one only: the returned forward info keeps the forward just set.
+        /// </summary>
+        [Fact]
+        public void SetAllForwardsDeletingTheInternalForwardKeepsTheImmediateForwardSet()
+        {
+            CForwardInfo info = new Device().SetAllForwards(new CForwardInfo { ImmInt = "3000" }, new CForwardInfo { Imm = "4000" });
+
+            Assert.Equal("4000", info.Imm);
+            Assert.Equal("", info.ImmInt);
+        }
     }
 }

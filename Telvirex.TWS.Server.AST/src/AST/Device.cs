@@ -1533,33 +1533,50 @@ namespace Telvirex.TWS.Server.AST
                     {
                         case 0:
                         case 1:
+                            strForwardType = CSTAConstant.CSTAForwardingType.UNCONDITIONAL;
+                            // Deletes pass an empty number, so the stored value for that forward
+                            // becomes empty; the internal and external variants have their own fields.
+                            m_forwardInfo.Imm = szForwardNum;
+                            break;
                         case 14:
                         case 15:
+                            strForwardType = CSTAConstant.CSTAForwardingType.UNCONDITIONAL;
+                            m_forwardInfo.ImmInt = szForwardNum;
+                            break;
                         case 16:
                         case 17:
                             strForwardType = CSTAConstant.CSTAForwardingType.UNCONDITIONAL;
-                            // Deletes pass an empty number, so the stored value for that group
-                            // becomes empty; the internal and external variants share one field
-                            // per group.
-                            m_forwardInfo.Imm = szForwardNum;
+                            m_forwardInfo.ImmExt = szForwardNum;
                             break;
                         case 2:
                         case 3:
-                        case 6:
-                        case 7:
-                        case 8:
-                        case 9:
                             strForwardType = CSTAConstant.CSTAForwardingType.BUSY;
                             m_forwardInfo.Busy = szForwardNum;
                             break;
+                        case 6:
+                        case 7:
+                            strForwardType = CSTAConstant.CSTAForwardingType.BUSY;
+                            m_forwardInfo.BusyInt = szForwardNum;
+                            break;
+                        case 8:
+                        case 9:
+                            strForwardType = CSTAConstant.CSTAForwardingType.BUSY;
+                            m_forwardInfo.BusyExt = szForwardNum;
+                            break;
                         case 4:
                         case 5:
+                            strForwardType = CSTAConstant.CSTAForwardingType.NO_ANSWER;
+                            m_forwardInfo.NoAns = szForwardNum;
+                            break;
                         case 10:
                         case 11:
+                            strForwardType = CSTAConstant.CSTAForwardingType.NO_ANSWER;
+                            m_forwardInfo.NoAnsInt = szForwardNum;
+                            break;
                         case 12:
                         case 13:
                             strForwardType = CSTAConstant.CSTAForwardingType.NO_ANSWER;
-                            m_forwardInfo.NoAns = szForwardNum;
+                            m_forwardInfo.NoAnsExt = szForwardNum;
                             break;
                     }
 
