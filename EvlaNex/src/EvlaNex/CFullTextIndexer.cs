@@ -290,6 +290,7 @@ namespace EvlaNex
                                 // In advanced mode a number term is left out of the main query and
                                 // searched on its own below, so a contact found only by its number
                                 // is still returned.
+                                terms[i] = null;
                                 continue;
                             }
                         }
@@ -301,14 +302,16 @@ namespace EvlaNex
                     // Each term becomes "*term*", a substring match anywhere in the field. Because
                     // KeywordAnalyzer keeps a whole field value as one token, the AND default
                     // operator means every term must occur inside that same single value.
+                    terms = terms.Where(p => p != null).ToArray();
                     List<string> strings = terms.Select(p => "*" + p + "*").ToList();
                     // Only the first term is changed to a prefix match, so "jo smi" becomes "jo*
                     // *smi*".
-                    if (searchUsingStartWith)
+                    if (searchUsingStartWith && terms.Length > 0)
                         strings[0] = terms[0] + "*";
                     string queryString = string.Join(" ",strings);
                     queryString = this.NormalizeText(queryString);
-                    Query queryfilter = qp.Parse(queryString);
+                    // When every term is such a number, the main query is empty and finds nothing.
+                    Query queryfilter = terms.Length > 0 ? qp.Parse(queryString) : new BooleanQuery();
                     // A person can have several contacts, so the person ids are made distinct.
                     List<string> guids = this.SeachQuery(guidUser, guidsDirectories, queryfilter).Select(d => d.Get("PersonGuid")).Distinct().ToList();
                     if (advanced && reverses.Count > 0)
