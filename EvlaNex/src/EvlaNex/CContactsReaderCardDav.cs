@@ -211,10 +211,10 @@ namespace EvlaNex
                 else if (fieldMap.StartsWith("EMAIL") || fieldMap.StartsWith("IMADDRESS"))
                 {
                     int emailIndex = -1;
-                    // A non-numeric fieldName makes TryParse set emailIndex to 0, so it returns the first
-                    // email rather than none. A negative or too-large index matches nothing and
-                    // falls through to the base.
-                    int.TryParse(fieldName, out emailIndex);
+                    // A non-numeric fieldName, like a negative or too-large index, matches nothing
+                    // and falls through to the base.
+                    if (!int.TryParse(fieldName, out emailIndex))
+                        emailIndex = -1;
                     int emailPosition = 0;
                     foreach (EmailAddress emailAddress in this.vcard.EmailAddresses)
                     {
