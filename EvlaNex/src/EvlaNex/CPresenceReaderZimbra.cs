@@ -375,14 +375,16 @@ namespace EvlaNex
                     CContext.Controllers.Contacts.FailedConnectWithCollaborationInfo(connInfo, wex);
                 }
                 CLogger.ErrorLog(filename, wex);
+                return null;
             }
             catch (Exception ex)
             {
                 CLogger.ErrorLog(filename, ex);
+                return null;
             }
 
-            // No current appointment, an empty calendar or any failure all end up here. The caller
-            // always gets a generic Online presence instead of null.
+            // No current appointment or an empty calendar ends up here. The caller gets a generic
+            // Online presence; a failed read gives null instead.
             if (_currentPresence == null)
             {
                 CLogger.ErrorLog(filename, "No presence found for user. Returning generic Presence");
