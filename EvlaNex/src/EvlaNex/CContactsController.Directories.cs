@@ -213,9 +213,8 @@ namespace EvlaNex
             List<CSyncResult> results = new List<CSyncResult>();
             foreach (KeyValuePair<string, CSync> pairDSync in CContactsSync.Dsyncs)
             {
-                // serverType is not used in the filter, so every sync of the user is returned.
                 // This method has no try/catch, so exceptions reach the caller.
-                CSyncResult[] res = pairDSync.Value.Syncs.Where(s => s.OwnerGuid == guidUser).Select(s => s.ToSyncResult()).ToArray();
+                CSyncResult[] res = pairDSync.Value.Syncs.Where(s => s.OwnerGuid == guidUser && s.Directory.ServerType == serverType).Select(s => s.ToSyncResult()).ToArray();
                 results.AddRange(res);
             }
             return results.ToArray();
