@@ -117,6 +117,19 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void SearchInChosenDirectoriesFindsTheNameOrTheNumberOfAContact()
+        {
+            string domain = NewDomain();
+            var directory = NewDirectory(domain, EDirectoryServerType.TWS);
+            string lastname = "Numa" + new Random().Next(100000, 999999);
+            Assert.True(Contacts.Save(NewContact(directory, "Nina", lastname, "0033612345675")).Ok);
+            string token = ServerStart.StoreToken(NewUser(domain, directory.Guid));
+
+            Assert.Equal(1, Contacts.SearchPeople(token, lastname + " 0699999999", new[] { directory.Guid }).Count);
+            Assert.Equal(1, Contacts.SearchPeople(token, "0033612345675", new[] { directory.Guid }).Count);
+        }
+
+        [Fact]
         public void ADeletedContactLeavesTheSearchResults()
         {
             string domain = NewDomain();
@@ -497,6 +510,46 @@ namespace Backend.Tests
             Assert.Equal(true, old.Successful);
             Assert.Null(old.ErrorMessage);
             Assert.Equal("failed", Contacts.GetCollaborationInfo(user, EServerType.ZIMBRA).LastSync.ErrorMessage);
+        }
+
+        [Fact]
+        public void SyncResultsOfAUserAreTheOnesOfTheAskedServerType()
+        {
+            string user = NewGuid();
+            var queue = new CSync();
+            queue.Syncs.Enqueue(new CContactsSync(NewDirectory(NewDomain(), EDirectoryServerType.OdataV4), user, null));
+            queue.Syncs.Enqueue(new CContactsSync(NewDirectory(NewDomain(), EDirectoryServerType.LDAP), user, null));
+            CContactsSync.Dsyncs.Add(user, queue);
+            try
+            {
+                Assert.Single(Contacts.GetSyncsResultByUser(user, EDirectoryServerType.LDAP));
+            }
+            finally
+            {
+                CContactsSync.Dsyncs.Remove(user);
+            }
+        }
+
+        [Fact]
+        public void ZimbraPresenceIsLeftOutWhenTheCalendarCannotBeRead()
+        {
+            string domain = NewDomain();
+            var server = new CCollaborationServer { Guid = NewGuid(), DomainGuid = domain, ServerType = EServerType.ZIMBRA, ServerName = "http://127.0.0.1:1", Login = "reader", Password = CHelps.Crypt("secret", null) };
+            var user = new CContact
+            {
+                Guid = NewGuid(), DomainGuid = domain, IsUser = true, UserInfos = new CUserInfos { Username = "u" + NewGuid() },
+                Emails = new ObservableCollection<CContactInfo> { new CContactInfo { Key = "EMAIL", Value = "zoe@example.org" } }
+            };
+            Assert.True(CContext.Database.Save(user).Ok);
+            Assert.True(CContext.Controllers.Authorizations.AddAuthorizations(new[] { new CAuthorization
+            {
+                GuidWhat = server.Guid, GuidWhatType = EGuidType.COLLABORATION, GuidWhatDomainGuid = domain,
+                GuidWho = user.Guid, GuidWhoType = EGuidType.USER, GuidWhoDomainGuid = domain
+            } }).Ok);
+
+            var presences = new CPresenceReaderZimbra { CollaborationServer = server }.GetPresences();
+
+            Assert.Empty(presences);
         }
 
         [Fact]
