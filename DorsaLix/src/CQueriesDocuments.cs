@@ -511,6 +511,11 @@ namespace DorsaLix
                         }
                     }
                 }
+                else if (searchTerms[0].IndexOf("EQ") > 0)
+                {
+                    string[] searchTerms1 = searchTerms[0].Split(new string[] { "EQ" }, 2, StringSplitOptions.None);
+                    query = Builders<CDocument>.Filter.And(query, Builders<CDocument>.Filter.Eq(searchTerms1[0], searchTerms1[1]));
+                }
                 else
                 {
                     //search with fotos, videos, calls...
