@@ -489,10 +489,12 @@ namespace DorsaLix
                 var collabData = collectionContacts.Find(filterGuid).FirstOrDefault();
 
                 // A missing contact leaves collabData null, so the exception here becomes the
-                // error message. Result is not assigned on any path.
+                // error message.
                 if(collabData.GroupCollab == null){
                     throw new Exception(groupCollabGuid+" No a collaboration group");
                 }
+
+                result.Result = collabData;
 
             }catch(Exception ex){
                 result.ErrorMessage = ex.Message;
