@@ -135,6 +135,22 @@ namespace Backend.Tests
 
             Assert.Equal(new[] { newer.Guid, older.Guid }, page1.Select(d => d.Guid).ToArray());
             Assert.Equal(new[] { older.Guid }, page2.Select(d => d.Guid).ToArray());
+
+            // A single field term, with no '|' around it, filters as well.
+            _db.Update<CDocument>(older.Guid, "Subject", "kept");
+            var kept = _db.QueriesDocuments.GetPersonDocumentsWithAcls("p", new[] { "u|user1" }, 1, 10, "SubjectEQkept");
+            Assert.Equal(new[] { older.Guid }, kept.Select(d => d.Guid).ToArray());
+        }
+
+        [Fact]
+        public void CollaborationGroupIsReadBackByItsGuid()
+        {
+            var group = new CContact { GroupCollab = new CGroupCollab { Userguids = new[] { "u1" }, Ownerguids = new[] { "u2" } } };
+            Assert.True(_db.Save(group).Ok);
+
+            var read = _db.QueriesContacts.GetGroupCollab(group.Guid);
+
+            Assert.Equal(group.Guid, read.Result?.Guid);
         }
 
         [Fact]
