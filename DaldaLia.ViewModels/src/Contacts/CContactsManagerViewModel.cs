@@ -219,7 +219,14 @@ namespace DaldaLia.ViewModels.Contacts
 
         private async void saveListAsync(CContactsListExt ccle)
         {
-            var result = await CTwsManager.PeopleManager.SaveListAsync(ccle);
+            try
+            {
+                var result = await CTwsManager.PeopleManager.SaveListAsync(ccle);
+            }
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+            }
         }
 
         /// <summary>   Initialises the parameters. </summary>
@@ -307,18 +314,25 @@ namespace DaldaLia.ViewModels.Contacts
                 // and sort orders are rebuilt from that preference.
                 if ((from l1 in _myContactsList where l1.ContactsList.IsInCaller && l1.ContactsList.Type==ETypeList.standard select l1).ToArray().Length < 1 && ViewModelLocator.Parameters.TabsView.TypedValue.Split(';').Length > 1)
                 {
-                    // The lambda is async but ForEach does not await it. This method can return
-                    // before these saves finish, and a save failure is not seen here.
-                    _myContactsList.ForEach(async l =>
+                    // The saves are awaited together, so this method returns once they finish. A
+                    // failed save is only logged and the lists still load.
+                    await Task.WhenAll(_myContactsList.Select(async l =>
                     {
                         l.ContactsList.IsInCaller = ViewModelLocator.Parameters.TabsView.TypedValue.Contains(l.ContactsList.Guid);
                         l.ContactsList.SortContact = ViewModelLocator.Instance.ContactsManager.TabsManager.GetSortContactByPrefV4(l.ContactsList.Guid);
                         // A list is saved to the server only when it is shown in the caller area
                         // and its sort differs from the default.
                         if (l.ContactsList.IsInCaller && l.ContactsList.SortContact != ViewModelLocator.Instance.ContactsManager.ContactsManager.GetDefaultSort()) {
-                            var contactList = await CTwsManager.PeopleManager.SaveListAsync(l);
+                            try
+                            {
+                                var contactList = await CTwsManager.PeopleManager.SaveListAsync(l);
+                            }
+                            catch (Exception ex)
+                            {
+                                CLogger.Error(ex);
+                            }
                         }
-                    });
+                    }));
 
                 }
             }
