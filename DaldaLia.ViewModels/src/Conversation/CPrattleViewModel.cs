@@ -685,20 +685,27 @@ namespace DaldaLia.ViewModels.Conversation
 
         /// <summary>
         /// When a reply is pending, its document is sent as the parent. The reply is cleared only
-        /// after the send completes, so a failed send throws from this async void method and the
-        /// reply is kept.
+        /// after the send completes, so a send that throws, as with no group selected, is logged
+        /// and the reply is kept.
         /// </summary>
         public async void SendMessage(string message)
         {
-            if (CurrentReplyMessage is null)
+            try
             {
-                await CTwsManager.SignalRManager.SendMessage2Async(CurrentGroup.Guid, message, document: null);
+                if (CurrentReplyMessage is null)
+                {
+                    await CTwsManager.SignalRManager.SendMessage2Async(CurrentGroup.Guid, message, document: null);
+                }
+                else
+                {
+                    await CTwsManager.SignalRManager.SendMessage2Async(CurrentGroup.Guid, message, CurrentReplyMessage.Document);
+                }
+                CurrentReplyMessage = null;
             }
-            else
+            catch (Exception ex)
             {
-                await CTwsManager.SignalRManager.SendMessage2Async(CurrentGroup.Guid, message, CurrentReplyMessage.Document);
+                CLogger.Error(ex);
             }
-            CurrentReplyMessage = null;
         }
 
         /// <summary>
@@ -830,25 +837,39 @@ namespace DaldaLia.ViewModels.Conversation
         }
         /// <summary>
         /// Adds a "Closed" reply child to the help message's document, saves it, and then asks for
-        /// a refresh so other clients show the request as closed.
+        /// a refresh so other clients show the request as closed. When the save fails, the child
+        /// is taken off again and no refresh is asked for.
         /// </summary>
         private async void onHelpCancel(IMessage message)
         {
             var document = new CDocument() { ActionType = EActionType.Reply, Text = "Closed" };
-
-
-            var doc = message.Document;
-
-            if (doc.ChildDocuments is null)
+            CResult<CDocument> result = null;
+            try
             {
-                doc.ChildDocuments = new ObservableCollection<CDocument>();
+                var doc = message.Document;
+
+                if (doc.ChildDocuments is null)
+                {
+                    doc.ChildDocuments = new ObservableCollection<CDocument>();
+                }
+
+                doc.ChildDocuments.Add(document);
+
+                result = await CWebServicesManager.Instance.SocialCollaboration.TWS_SaveDocument(doc);
+
+                if (result != null && result.Ok)
+                {
+                    await CTwsManager.SignalRManager.RefreshMessage(message.Document);
+                }
             }
-
-            doc.ChildDocuments.Add(document);
-
-            await CWebServicesManager.Instance.SocialCollaboration.TWS_SaveDocument(doc);
-
-            await CTwsManager.SignalRManager.RefreshMessage(message.Document);
+            catch (Exception ex)
+            {
+                CLogger.Error(ex);
+            }
+            if (result is null || !result.Ok)
+            {
+                message?.Document?.ChildDocuments?.Remove(document);
+            }
         }
        
         private void onWriting(NotificationMessage<CPrattleWriter> obj)
