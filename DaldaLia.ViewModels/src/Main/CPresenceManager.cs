@@ -169,10 +169,9 @@ namespace DaldaLia.ViewModels.Main
         private void onChangeAkioState(NotificationMessage<AkioState> obj)
         {
             AkioState akioState = obj.Content;
-            // Only the busy right is checked here. The fuller rule in getTwsPresenceForAkio, where
-            // a state with no rights counts as Busy, is applied only when the whole list is
-            // rebuilt.
-            string statusBusy = (akioState.rights.busy ? ETwsPresences.BUSY.ToString() : ETwsPresences.ONLINE.ToString());
+            // The same rule as for the menu entries, where a state with no rights counts as Busy,
+            // so the reported entry is selected and not pushed back to that system.
+            string statusBusy = getTwsPresenceForAkio(akioState).ToString();
             string id = akioState.stateId.ToString();
             // The cast accepts null, so an id that is not in the menu reaches onChangePresenceTWS
             // as null. There it throws on item.Parameter, and the exception is only logged.
