@@ -656,10 +656,10 @@ namespace DaldaLia.ViewModels.Preferences
                     RaisePropertyChanged(() => VolumeHandsfreeMicroDevice);
                     break;
 
-                // Selecting a normal webcam writes to the conference video setting. No webcam
+                // Selecting a normal webcam writes to the normal video setting. No webcam
                 // history list is kept.
                 case EComputerDeviceType.Webcam:
-                    ViewModelLocator.Instance.Main.MyUser.LocalSettings.SelectedConfVideoDevice = computerDevice;
+                    ViewModelLocator.Instance.Main.MyUser.LocalSettings.SelectedVideoDevice = computerDevice;
                     break;
 
                 case EComputerDeviceType.ConferenceAudio:
