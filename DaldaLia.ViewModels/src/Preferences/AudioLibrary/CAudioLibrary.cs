@@ -394,7 +394,7 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
         private void selectDefaultSoundAlerts()
         {
             // Only empty settings are filled, from the sound with the matching default name. If no
-            // such sound is loaded yet, the setting stays null.
+            // such sound is loaded yet, the setting stays null until the sound list has loaded.
             if (string.IsNullOrWhiteSpace(ViewModelLocator.Parameters.IncomingCallFileId.TypedValue))
             {
                 ViewModelLocator.Parameters.IncomingCallFileId.TypedValue = MySoundsList.FirstOrDefault(u => u.Name == "DefaultIncomingCall")?.Guid;
@@ -492,6 +492,8 @@ namespace DaldaLia.ViewModels.Preferences.AudioLibrary
                         // The announcement list is rebuilt from the new sound list, so this call
                         // must follow the refill.
                         buildAnnouncementList();
+                        // Empty alert settings are filled once the default sounds are in the list.
+                        selectDefaultSoundAlerts();
                         // These properties are recomputed on every read and have no backing field,
                         // so the view only refreshes them when they are raised here.
                         RaisePropertyChanged(nameof(MySoundsAlertList));
