@@ -201,6 +201,40 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void AContactCenterStateWithNoRightsIsSelectedInThePresenceMenu()
+        {
+            DaldaLia.ViewModelLocator.Instance.Main.MyUser = DaldaLia.ViewModelLocator.Instance.Main.MyUser ?? new CUser(new CToken(), new CUserProfile { User = new CContact { Devices = { new CDevice { Number = "201" } } } }, "tws.local", "http://127.0.0.1");
+            CMenuItem pause = new CMenuItem { Parameter = ETwsPresences.BUSY, CustomGuid = "7", PresenceType = EPresenceType.akio };
+            DaldaLia.ViewModels.Main.CPresenceManager.Instance.PresencesMenu = new System.Collections.ObjectModel.ObservableCollection<IMenuItem> { pause };
+
+            CMessengerManager.AKIOCLIENT_STATE.Send(new AkioState { stateId = 7, stateLabel = "Pause", rights = new Rights() });
+
+            Assert.True(pause.IsSelected);
+        }
+
+        [Fact]
+        public void ChoosingTheCallWebcamKeepsTheConferenceWebcam()
+        {
+            CUser user = new CUser(new CToken(), new CUserProfile { User = new CContact { Devices = { new CDevice { Number = "201" } } } }, "tws.local", "http://127.0.0.1") { LocalSettings = new ZenvoTec.LocalDatabase.CUserSettingsDb() };
+            DaldaLia.ViewModelLocator.Instance.Main.MyUser = user;
+            ICamera camera = Fake<ICamera>.Create(call => call.MethodName == "GetWebcams"
+                ? new System.Collections.ObjectModel.ObservableCollection<CComputerDevice> { new CComputerDevice { Id = 1, Name = "front" }, new CComputerDevice { Id = 2, Name = "desk" } } : null);
+            SimpleIoc.Default.Register(() => camera);
+            try
+            {
+                DaldaLia.ViewModels.Preferences.CDevicesParameters devices = new DaldaLia.ViewModels.Preferences.CDevicesParameters();
+                devices.SelectedConfVideoDeviceId = 1;
+                devices.SelectedVideoDeviceId = 2;
+            }
+            finally
+            {
+                SimpleIoc.Default.Unregister<ICamera>();
+            }
+
+            Assert.Equal(1, user.LocalSettings.SelectedConfVideoDevice.Id);
+        }
+
+        [Fact]
         public void TheContactsScreenShowsItsLoadingStateWhenItsSetupRunsOnTheUiThread()
         {
             IDispatcherHelper before = SimpleIoc.Default.IsRegistered<IDispatcherHelper>() ? SimpleIoc.Default.GetInstance<IDispatcherHelper>() : null;
