@@ -217,7 +217,7 @@ namespace DaldaLia.ViewModels.Contacts
             }
         }
 
-        private async void saveListAsync(CContactsListExt ccle)
+        private async Task saveListAsync(CContactsListExt ccle)
         {
             try
             {
@@ -323,14 +323,7 @@ namespace DaldaLia.ViewModels.Contacts
                         // A list is saved to the server only when it is shown in the caller area
                         // and its sort differs from the default.
                         if (l.ContactsList.IsInCaller && l.ContactsList.SortContact != ViewModelLocator.Instance.ContactsManager.ContactsManager.GetDefaultSort()) {
-                            try
-                            {
-                                var contactList = await CTwsManager.PeopleManager.SaveListAsync(l);
-                            }
-                            catch (Exception ex)
-                            {
-                                CLogger.Error(ex);
-                            }
+                            await saveListAsync(l);
                         }
                     }));
 
